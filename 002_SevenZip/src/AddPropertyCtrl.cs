@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AddPropertyCtrl
+{
+    public int artifice;
+
+    public int strength;
+
+    public int intelligence;
+
+    public int energy;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for movers that push a transform root around.
+/// </summary>
+public class COM {
+    public Transform TRoot;
+}

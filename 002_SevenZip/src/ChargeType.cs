@@ -1,0 +1,11 @@
+/// <summary>
+/// Charge type.
+/// </summary>
+public enum ChargeType
+{
+	//Dialog actived.
+	Dialog,
+	
+	//Main panel active.
+	MainPanel
+}

@@ -1,0 +1,37 @@
+public class ClientBattleCtrl
+{
+	public string battleName;
+
+	public string battleBigNameEn;
+
+	public string imageId;
+
+	public int rule;
+
+	public int price;
+
+	public string battleId;
+
+	public string reward;
+
+	public string rewardStage;
+
+	public ClientFieldCtrl[] field;
+
+	/// <summary>
+	/// The number after "_" is 1-based, so "Ba10003_2" returns field[1]. A number past the array
+	/// returns null.
+	/// </summary>
+	public ClientFieldCtrl GetField(string id)
+	{
+		string[] array = id.Split('_');
+		string s = array[1];
+		int num = int.Parse(s);
+		num--;
+		if (field.Length > num)
+		{
+			return field[num];
+		}
+		return null;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class CultivateCtrl
+{
+	public string id;
+	
+	public int count;
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Plain id and flag pair with no logic.
+/// </summary>
+public class CurAwardGift
+{
+	public int id;
+
+	public bool haveGet;
+}

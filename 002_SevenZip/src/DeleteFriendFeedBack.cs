@@ -1,0 +1,4 @@
+public class DeleteFriendFeedBack:ServerFeedBackBase
+{
+    public string friend_delete;
+}

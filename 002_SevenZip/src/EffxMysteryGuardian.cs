@@ -1,0 +1,17 @@
+using UnityEngine;
+/// <summary>
+/// Guardian marker kept at the body anchor; removal waits one second.
+/// </summary>
+public class EffxMysteryGuardian : Effx {
+	public ParticleSystem PS;
+	public override void Explow() {
+		PS.Play(true);
+	}
+	public override void ActionOn(Monster SHELL) {
+		transform.parent = SHELL.CHARFRAME.BodyAnchor;
+		transform.position = SHELL.CHARFRAME.BodyAnchor.position;
+	}
+	public override void Delete() {
+		Delete(1f);
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+/// <summary>
+/// Silence marker placed above the head.
+/// </summary>
+public class EffxSilent : Effx {
+	public override void ActionOn(Monster SHELL) {
+		transform.parent = SHELL.CHARFRAME.HeadUp;
+		transform.position = SHELL.CHARFRAME.HeadUp.position;
+	}
+	public override void Delete() {
+		base.Delete();
+	}
+}

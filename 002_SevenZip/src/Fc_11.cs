@@ -1,0 +1,35 @@
+// 暴击升级
+
+/* Fc_11 暴击升级
+ * Calculus
+ * 
+ * */
+public class Fc_11 : Fc
+{
+  public Fc_11() { }
+  public override void Go()
+  {
+    // Targets are searched again on each run, before any effect is built.
+    SearchThirdlyTarget();
+    OnsetEff(); 
+  }
+  /* Onset 开始执行
+  */
+  public void OnsetEff()
+  {
+    for (int i = 0; i < LogicSKDT.ThirdlyTarget.Count; i++)
+    {
+      Ghost target = LogicSKDT.ThirdlyTarget[i];
+      Eff_11 eff = new Eff_11();
+      eff.Load(GS_EFF);
+      eff.from = LogicSKDT.SKCaster;
+      eff.to = target;
+      eff.Trigger = Eff.TRIGGER.Buff;
+      // The level is truncated to an integer, so 3.7 gives level 3.
+      eff.CriticlLv = (int)GS_EFF.currentDamage;
+      eff.Round = GS_EFF.fc_duration;
+
+      SaveEff(eff);
+    }
+  }
+}

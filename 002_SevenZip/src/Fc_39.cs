@@ -1,0 +1,33 @@
+ // 格挡降低 @
+
+
+
+/* Fc_39 格挡降低
+ * 获取目标
+ * */
+public class Fc_39 : Fc
+{
+  public Fc_39() { }
+  public override void Go()
+  {
+    SearchThirdlyTarget();
+    OnsetEff(); 
+  }
+  public void OnsetEff()
+  {
+    for (int i = 0; i < LogicSKDT.ThirdlyTarget.Count; i++)
+    {
+      Ghost target = LogicSKDT.ThirdlyTarget[i];
+      Eff_39 eff = new Eff_39();
+      eff.Load(GS_EFF);
+      eff.from = LogicSKDT.SKCaster;
+      eff.to = target;
+      eff.Trigger = Eff.TRIGGER.Debuff;
+      // Negated and truncated.
+      eff.BlockLv = (int)(-1 * GS_EFF.currentDamage);
+      eff.Round = GS_EFF.fc_duration;
+      SaveEff(eff);
+    }
+  }
+
+}

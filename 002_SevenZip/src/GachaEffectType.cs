@@ -1,0 +1,21 @@
+public enum GachaEffectType
+{
+	/// <summary>
+	/// Pet is 0, and HuntTreasureTen ends at 7.
+	/// </summary>
+	Pet =0,
+	
+	PetTen,
+	
+	SkillOnce,
+	
+	SkillTen,
+	
+	DaoJu,
+	
+	LiBao,
+	
+	HuntTreasureOnce,
+	
+	HuntTreasureTen,
+}

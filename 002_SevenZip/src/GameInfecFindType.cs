@@ -1,0 +1,8 @@
+public enum GameInfecFindType
+{
+    /// <summary>
+    /// MonsterID 0, MessageID 1.
+    /// </summary>
+    MonsterID,
+    MessageID,
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class GameUI_Con_Activity_AwardCharge : GameUIConbase {
+	/// <summary>
+	/// Static handle to the last instance whose Awake ran.
+	/// </summary>
+	public static GameUI_Con_Activity_AwardCharge Ins = null;
+
+	void Awake ()
+	{
+		Ins = this;
+	}
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class GameUI_Con_Activity_DailyCharge : GameUIConbase 
+{
+	/// <summary>
+	/// Static handle to the last instance whose Awake ran.
+	/// </summary>
+	public static GameUI_Con_Activity_DailyCharge Ins = null;
+
+	void Awake ()
+	{
+		Ins = this;
+	}
+
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+public class GameUI_Con_Activity_OpBuy : GameUIConbase
+{
+	/// <summary>
+	/// Static handle to the last instance whose Awake ran.
+	/// </summary>
+	public static GameUI_Con_Activity_OpBuy Ins=null;
+	void Awake()
+	{
+		Ins=this;
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+public class GameUI_Con_Activity_TatalRecharge : GameUIConbase
+{
+	/// <summary>
+	/// Static handle to the last instance whose Awake ran.
+	/// </summary>
+	public static GameUI_Con_Activity_TatalRecharge Ins=null;
+	void Awake()
+	{
+		Ins=this;
+	}
+}

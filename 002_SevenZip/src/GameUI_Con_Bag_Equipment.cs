@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GameUI_Con_Bag_Equipment : GameUIConbase {
+
+	/// <summary>
+	/// Static handle to the last instance whose Awake ran.
+	/// </summary>
+	public static GameUI_Con_Bag_Equipment Ins=null;
+	void Awake()
+	{
+		Ins=this;
+	}
+}

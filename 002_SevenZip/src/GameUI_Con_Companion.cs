@@ -1,0 +1,13 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain launcher; Awake stores the instance that callers open through.
+/// </summary>
+public class GameUI_Con_Companion : GameUIConbase
+{
+	public static GameUI_Con_Companion Ins;
+    void Awake()
+    {
+        Ins = this;
+    }
+}

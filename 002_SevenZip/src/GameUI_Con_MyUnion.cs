@@ -1,0 +1,15 @@
+using UnityEngine;
+
+/// <summary>
+/// Opener whose Awake stores the latest instance in Ins.
+/// </summary>
+public class GameUI_Con_MyUnion : GameUIConbase
+{
+    public static GameUI_Con_MyUnion Ins;
+
+    
+    void Awake()
+    {
+        Ins = this;
+    }
+}

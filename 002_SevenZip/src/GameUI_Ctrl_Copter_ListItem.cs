@@ -1,0 +1,10 @@
+using UnityEngine;
+using HeroFramework;
+
+/// <summary>
+/// Has no members; serves only as a marker component.
+/// </summary>
+public class GameUI_Ctrl_Copter_ListItem : MonoBehaviour
+{
+
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to the GameUI base.
+/// </summary>
+public class GameUI_InviteFBFriend : GameUI {
+}

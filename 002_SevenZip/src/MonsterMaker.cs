@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Singleton with no members.
+/// </summary>
+public class MonsterMaker : HxSingleton<MonsterMaker> {
+	
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ServerCultivateCtrl
+{
+	public int level;
+	
+	public int exp;
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ServerDrama
+{
+    void Start()
+    {
+    
+    }
+    
+    void Update()
+    {
+    
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ServerDramaCtrl 
+{
+	public string dramaid;
+	
+	public int count;
+}

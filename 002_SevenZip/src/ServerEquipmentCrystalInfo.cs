@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ServerEquipmentCrystalInfo
+{
+    public string id;
+
+    public int index;
+}

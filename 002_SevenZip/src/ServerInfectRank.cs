@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Own rank and the leaderboard entries.
+/// </summary>
+public class ServerInfectRank
+{
+    public int rank;
+    public List<ServerInfectRankCtrl> infectRankList;
+}

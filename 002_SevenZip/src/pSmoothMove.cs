@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class pSmoothMove : MonoBehaviour {
+	public Vector3 tar;
+	void Update () {
+		// vel is reset each frame, so the stop check only sees this frame's computed velocity.
+		Vector3 vel = Vector3.zero;
+		
+		transform.position =  Vector3.SmoothDamp (transform.position, tar, ref vel, 0.05f);
+		// Disables itself once the x velocity reaches exactly zero, which may take a while to
+		// happen.
+		if(vel.x == 0)
+			enabled = false;
+	}
+}

@@ -1,0 +1,52 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+/// <summary>
+/// Spawns one body effect at the step anchor of each secondary target, with no impact effect.
+/// </summary>
+public class skHolyFlame : sk {
+    public GameObject TxBody;
+    public GameObject TxHit;
+
+    List<Vector3> TxLaunchAnchor = new List<Vector3>();
+
+
+
+    public override void Run(){
+        GetLaunchAnchor ();
+        CmdReady();
+        Next();
+    }
+
+    /// <summary>
+    /// The list is rebuilt on every Run so a reused component never carries targets over; zero
+    /// targets spawns nothing.
+    /// </summary>
+    void GetLaunchAnchor(){ 
+        TxLaunchAnchor.Clear ();
+        for (int i=0; i<CurrentDt.SecondryTarget.Count; i++) {
+            TxLaunchAnchor.Add (CurrentDt.SecondryTarget [i].SHELL.CHARFRAME.StepAnchor.position);
+        }
+    }
+
+    /// <summary>
+    /// Each clone gets its position while inactive, so it first shows at its target.
+    /// </summary>
+    void LaunchBody(){
+        for (int i=0; i<TxLaunchAnchor.Count; i++) {
+            GameObject go = (GameObject)Instantiate (TxBody);
+            go.SetActive (false);
+
+            go.transform.position = TxLaunchAnchor [i];
+
+            go.SetActive (true);
+        }
+    }
+
+    void TxExplow(){
+
+    }
+
+    public override void LaunchTrigger() { LaunchBody (); }
+    public override void OnTrigger() { TxExplow (); CurrentDt.OnTrigger(); }
+}

@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// A tracked projectile flies from the caster's launch point to the primary target's body.
+/// </summary>
+public class skSeedGun : sk {
+	public GameObject TxBody;
+	public GameObject TxHit;
+
+	private TrackMovement Launcher;
+
+	private Vector3 TxStartAnchor = Vector3.zero;
+	private Vector3 TxLaunchAnchor = Vector3.zero;
+
+	public override void Run(){
+		GetStartAnchor ();
+		GetLaunchAnchor ();
+		CmdReady ();
+		Next ();
+	}
+
+	private void GetStartAnchor(){
+		TxStartAnchor = CurrentDt.SKCaster.SHELL.CHARFRAME.LaunchAnchor.position;
+	}
+
+	private void GetLaunchAnchor(){
+		TxLaunchAnchor = CurrentDt.PrimaryTarget.SHELL.CHARFRAME.BodyAnchor.position;
+	}
+
+	private void LaunchBody(){
+		GameObject _proj;
+		_proj = (GameObject)Instantiate (TxBody);
+		_proj.SetActive (false);
+
+		// The start point is read again from the caster here, not taken from TxStartAnchor.
+		_proj.transform.position = CurrentDt.SKCaster.SHELL.CHARFRAME.LaunchAnchor.position;
+		Launcher = _proj.GetComponent<TrackMovement> ();
+		// Launch receives the target point while the clone is still inactive, before
+		// SetActive(true).
+		Launcher.Launch (TxLaunchAnchor);
+
+		_proj.SetActive (true);
+	}
+
+	private void TxExplow(){
+		GameObject _hit;
+		_hit = (GameObject)Instantiate (TxHit);
+		_hit.SetActive (false);
+
+		// The hit uses the same body anchor given to Launch.
+		_hit.transform.position = TxLaunchAnchor;
+		_hit.SetActive (true);
+	}
+
+	public override void LaunchTrigger(){
+
+		LaunchBody ();
+	}
+
+	public override void OnTrigger(){
+		TxExplow ();
+		CurrentDt.OnTrigger ();
+	}
+}

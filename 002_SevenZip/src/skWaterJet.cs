@@ -1,0 +1,99 @@
+using UnityEngine;
+
+/// <summary>
+/// Flies a body from the caster's body anchor to the primary target. On trigger it spawns a hit
+/// effect at the locked target point.
+/// </summary>
+public class skWaterJet : sk
+{
+    #region 資料
+    /// <summary>
+    /// 身體
+    /// </summary>
+    public GameObject TxBody = null;
+    /// <summary>
+    /// 撞擊特效
+    /// </summary>
+    public GameObject TxHit = null;
+    /// <summary>
+    /// 出發點,用鑽石,旋風的飛行
+    /// </summary>
+    Vector3 TxStartAnchor = Vector3.zero;
+    /// <summary>
+    /// 落點
+    /// </summary>
+    Vector3 TxLaunchAnchor = Vector3.zero;
+    #endregion
+    #region 系統
+    public override void Run()
+    {
+        GetStartAnchor();
+        GetLaunchAnchor();
+        CmdReady();
+        Next();
+    }
+
+    /// <summary>
+    /// 鎖定發射點
+    /// </summary>
+    void GetStartAnchor()
+    {
+        TxStartAnchor = CurrentDt.SKCaster.SHELL.CHARFRAME.BodyAnchor.position;
+    }
+
+    /// <summary>
+    /// 鎖定落點
+    /// </summary>
+    void GetLaunchAnchor()
+    {
+        TxLaunchAnchor = CurrentDt.PrimaryTarget.SHELL.CHARFRAME.BodyAnchor.position;
+    }
+
+    /// <summary>
+    /// 發射身體
+    /// </summary>
+    void LaunchBody()
+    {
+        TrackMovement t = null;
+        var a = Instantiate(TxBody) as GameObject;
+        a.SetActive(false);
+        // Parented under the caster's body anchor. The world position set just after overrides the
+        // zeroed local position.
+        a.transform.parent = CurrentDt.SKCaster.SHELL.CHARFRAME.BodyAnchor.transform;
+        a.transform.localPosition = Vector3.zero;
+        a.transform.position = TxStartAnchor;
+        a.SetActive(true);
+        t = a.GetComponent<TrackMovement>();
+        // TRoot is given the caster's shell before Launch, then the body flies to the locked
+        // target point.
+        t.TRoot = CurrentDt.SKCaster.SHELL.transform;
+        t.Launch(TxLaunchAnchor);
+    }
+
+    /// <summary>
+    /// 爆炸特效
+    /// </summary>
+    void TxExplow()
+    {
+        var a = Instantiate(TxHit) as GameObject;
+        a.SetActive(false);
+        a.transform.position = TxLaunchAnchor;
+        a.SetActive(true);
+    }
+    #endregion
+    #region 觸發
+    public override void LaunchTrigger()
+    {
+        LaunchBody();
+    }
+
+    public override void OnTrigger()
+    {
+
+        // The hit effect is placed at the target point locked in Run, then the queued effects are
+        // applied.
+        TxExplow();
+        CurrentDt.OnTrigger();
+    }
+    #endregion
+}
