@@ -1,9 +1,4 @@
 using UnityEngine;
-using XLua;
-using ObviLia;
-using FenvoVan;
-using FenvoVan.Config.CulvertAd;
-using TALVATRA;
 
 public class GameUI_Act_Tot : GameUIbase {
     private static GameUI_Act_Tot ins = null;

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientCore.Drama;
-using HFrame;
 
 public class PurchaseCheck
 {

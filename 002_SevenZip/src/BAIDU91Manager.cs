@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClipperLib;
 
 
 public class BAIDU91Manager : SDKPlatformBase {

@@ -1,5 +1,3 @@
-using App.Event;
-using App.Event.Common;
 using UnityEngine;
 
 /// <summary>

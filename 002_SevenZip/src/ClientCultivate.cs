@@ -1,4 +1,3 @@
-using MusicSetting;
 
 /// <summary>
 /// This class never registers in clientDataList and loads no config. GetCultivateVal returns the

@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31UI;
 
 public class Fc_5 : Fc
 {

@@ -5,12 +5,6 @@ using UnityEngine;
 /// 待機 = 0
 /// 跑步 = 1
 /// </summary>
-public enum FieldMapPlayerState
-{
-    Idle = 0,
-    Run,
-}
-
 public class FieldMapPlayerCtrl : MonoBehaviour
 {
     public static FieldMapPlayerCtrl instance;

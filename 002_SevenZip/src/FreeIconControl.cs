@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DragonDereamWorld;
 
 /// <summary>
 /// Shows a clone of a freed icon sliding from IconPre to the icon's slot, then reveals the real

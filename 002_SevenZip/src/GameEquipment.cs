@@ -1,4 +1,3 @@
-using PROTO;
 using System.Linq;
 using System.Collections.Generic;
 using System;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using hg.TDD;
 
 /// <summary>
 /// One pet draw slot. count is draws used, freeCount comes from config by type, and leftTime is the

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using bclient.config;
 
 /// <summary>
 /// Client-side mirror of the player's guild state. Private handlers apply each server reply locally

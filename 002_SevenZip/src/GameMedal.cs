@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using LibSkuld;
 
 /// <summary>
 /// Singleton that holds the client-side state of each medal, keyed by medal id. It mirrors server

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 using Parse;
-using PVPTT;
 
 public class GameThread
 {

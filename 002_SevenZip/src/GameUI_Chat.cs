@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
-using PureMVC.Facade;
-using PureMVC.Interface;
 using UnityEngine;
-using Ea;
 
 /// <summary>
 /// Chat window with three tabs (public chat, system notices, guild chat). Each message list is a

@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using P31RestKit;
-using PureMVC.Interface;
 using LitJson;
 
 /// <summary>

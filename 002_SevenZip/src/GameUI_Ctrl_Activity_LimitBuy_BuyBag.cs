@@ -1,4 +1,3 @@
-using Network.ServerConfigDataModel;
 using UnityEngine;
 
 /// <summary>

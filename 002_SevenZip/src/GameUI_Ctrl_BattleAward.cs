@@ -1,4 +1,3 @@
-using Utility;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// Start panel of the tower mode: today's stats, start button, and the buttons that swap it for the

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeroFramework;
 using System.Collections.Generic;
 
 /// <summary>

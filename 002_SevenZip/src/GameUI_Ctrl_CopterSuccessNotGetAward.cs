@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// Result panel shown when a run ends without an award to claim; it decides which panel comes next.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// Panel offering the early attribute bonus derived from yesterday's best floor.

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// One pet slot in the formation editor; follows the pointer while dragged and hands the drop to

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HeroFramework;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// Has no members; serves only as a marker component.

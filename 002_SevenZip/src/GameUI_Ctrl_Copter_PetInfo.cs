@@ -1,5 +1,4 @@
 using UnityEngine;
-using HeroFramework;
 
 /// <summary>
 /// One team slot display: full with a card, free when the card or its data is null, or locked via

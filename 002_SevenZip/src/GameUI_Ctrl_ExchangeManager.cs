@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ClientData;
 using UnityEngine;
 /// <summary>
 /// Arena screen: rank reward rows in getObjs and point exchange rows in exchangeObjs, rebuilt after

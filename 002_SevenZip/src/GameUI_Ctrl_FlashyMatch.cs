@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientData;
 /// <summary>
 /// Elite stage entry: unlock state by player level, and icons for its possible drops.
 /// </summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HxJson;
 
 /// <summary>
 /// Detail panel for one equipment item. The caller sets the static equipment, showChange and

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HxJson;
 
 /// <summary>
 /// Detail panel for one pet card. The caller sets the static petId, showChange and wasTeam before

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HxJson;
 
 /// <summary>
 /// Detail panel for one skill. The caller sets the static skill and showChange before the panel is

@@ -1,7 +1,6 @@
 using UnityEngine;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using HxLOL.Const;
 /// <summary>
 /// Pop-up bag menu: a frame that scales open with a bounce, after which its icons pop in.
 /// </summary>

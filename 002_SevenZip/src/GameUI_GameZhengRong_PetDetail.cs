@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameRequestTypes;
 using System.Linq;
 
 /// <summary>

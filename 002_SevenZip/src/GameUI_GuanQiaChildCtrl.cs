@@ -1,5 +1,4 @@
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Stage entry in the stage list. Init must run before any click handler, because every handler

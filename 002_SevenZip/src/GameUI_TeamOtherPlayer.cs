@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameRequestTypes;
 
 /// <summary>
 /// Read-only view of another player's team: one pet, its five equipment slots, three skills and its

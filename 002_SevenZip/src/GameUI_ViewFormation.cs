@@ -1,4 +1,3 @@
-using Att;
 using System;
 using System.Linq;
 using UnityEngine;

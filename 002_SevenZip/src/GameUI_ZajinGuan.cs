@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System;
-using P31RestKit;
 
 
 public class GameUI_ZaJinGuan:GameUI 

@@ -1,5 +1,4 @@
 using System;
-using LitJsonGT;
 
 public class JsonUtil
 {

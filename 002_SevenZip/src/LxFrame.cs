@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using P31UI;
-using base_data;
-using RenewUI;
 
 /// <summary>
 /// Logic container for one skill: it runs its Fc steps in order against the stored targets.

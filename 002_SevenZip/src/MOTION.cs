@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31RestKit;
 
 /// <summary>
 /// Plays named clips on the Animation found on this object or its children, skipping any name the

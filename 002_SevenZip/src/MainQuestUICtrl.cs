@@ -1,5 +1,4 @@
 using UnityEngine;
-using DragonDereamWorld;
 /// <summary>
 /// Shows the current main quest button, routes a click to NPC or stage navigation, and reports
 /// completion. The four handlers subscribed in Awake must stay paired with the removals in

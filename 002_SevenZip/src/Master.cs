@@ -1,4 +1,3 @@
-using Hx;
 using UnityEngine;
 
 /// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using P31RestKit;
-using Hx;
 
 /// <summary>
 /// Battle-side view of one fighter: body model, shadow, health bar, movement and the delayed

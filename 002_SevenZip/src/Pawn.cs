@@ -1,5 +1,4 @@
 using UnityEngine;
-using P31RestKit;
 /// <summary>
 /// Holds the game data (GHOST) for one fighter and a copy of its stats taken from GHOST.Copy.
 /// </summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using GameDraw;
-using P31UI;
 
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System;
-using Thinksquirrel.Utilities;
 using UnityEngine;
 
 /// <summary>

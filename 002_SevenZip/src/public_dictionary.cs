@@ -853,54 +853,6 @@ public enum ResultType
     State
 }
 
-public enum SDKMsgType
-{
-    INIT,
-    LOGIN,
-    LOGOUT,
-    PAY,
-    USERCENTER,
-    CLOSEPAGEVIEW,
-    CLOSEWEBVIEW
-}
-
-/// <summary>
-/// Platform values are positional. Insertions renumber every later platform for anything that keeps
-/// the int.
-/// </summary>
-public enum SDKPlatformType
-{
-    PP,
-    ITOOLS,
-    TBT,
-    KY,
-    BAIDU91,
-    BAIDUDK,
-    PPS,
-    WDJ,
-    OPPO,
-    MUZHIWAN,
-    QIHU360,
-    MI,
-    UC,
-    CXAND,
-    GAME4399,
-    PURE,
-    LJ,
-    AS,
-    XY,
-    XX,
-    PGY,
-    SKY,
-    FBIOS,
-    FBANDROID,
-    FBANDROID2,
-    FBANDROID3,
-    QianXun,
-    ENGOOGLEPLAY,
-    ENAPPSTORE
-}
-
 /// <summary>
 /// As with the other replies, ids is null in a default instance and shared between copies.
 /// </summary>

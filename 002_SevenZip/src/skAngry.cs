@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameDraw;
-using P31UI;
-using RenewUI;
 
 
 public class skAngry : sk

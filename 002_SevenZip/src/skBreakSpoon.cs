@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using GameDraw;
-using P31UI;
-using RenewUI;
 
 
 public class skBreakSpoon : sk

@@ -1,9 +1,4 @@
 using UnityEngine;
-using XLua;
-using ObviLia;
-using FenvoVan;
-using FenvoVan.Config.CulvertAd;
-using TALVATRA;
 
 namespace MainDll
 {
