@@ -40,7 +40,7 @@ public class ClientTest : ClientBase
         if (!GameTools.MD5Right(configKey, textAsset.text))
         {
 
-            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.CT_OnlyConfirm, "Error, please login again");
+            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.CENTER, "Error, please login again");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             InitCallBack();
             return;

@@ -18,48 +18,48 @@ public class GameNewTools{
             GetItemCtrl get = new GetItemCtrl();
             switch (drop.type)
             {
-                case DropType.Hero:
+                case DropType.CARD:
                     // The dictionary indexers throw if drop.id is missing from the loaded tables.
                     get.icon = HxSingleton<HxIO>.Ins.LoadPetIcon(GameCards.Instance.dic[drop.id].data.icon);
                     get.itemName = GameCards.Instance.dic[drop.id].data.name;
                     get.count = drop.count;
                     break;
-                case DropType.Equip:
+                case DropType.EQUIP:
                     get.icon = HxSingleton<HxIO>.Ins.LoadEquip(GameEquipment.Instance.dic[drop.id].icon);
                     get.itemName = GameEquipment.Instance.dic[drop.id].name;
                     get.count = drop.count;
                     break;
-                case DropType.Exp:
+                case DropType.EXP:
                     get.count = drop.count;
                     break;
-                case DropType.Item:
+                case DropType.ITEM:
                     get.icon = HxSingleton<HxIO>.Ins.LoadItem(GameItemData.Instance.datas[drop.id].icon);
                     get.itemName = GameItemData.Instance.datas[drop.id].name;
                     get.count = drop.count;
                     break;
-                case DropType.Crystal:
+                case DropType.CRYSTAL:
                     get.icon = HxSingleton<HxIO>.Ins.LoadPreciousStone(GameCrystal.Instance.datas[drop.id].icon);
                     get.itemName = GameCrystal.Instance.datas[drop.id].crystalName;
                     get.count = drop.count;
                     break;
-                case DropType.Gold:
+                case DropType.GOLD:
                     get.icon = HxSingleton<HxIO>.Ins.LoadOther("gold");
                     get.itemName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_61);
                     get.count = drop.count;
                     break;
-                case DropType.Gem:
+                case DropType.GEM:
                     get.icon = HxSingleton<HxIO>.Ins.LoadOther("gem");
                     get.itemName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_51);
                     get.count = drop.count;
                     break;
-                case DropType.Honor:
+                case DropType.HONORPOINT:
                     break;
-                case DropType.Stone:
+                case DropType.STONE:
                     get.icon = HxSingleton<HxIO>.Ins.LoadStone(GameStone.Instance.allStonesDic[drop.id].icon);
                     get.itemName = GameStone.Instance.allStonesDic[drop.id].name;
                     get.count = drop.count;
                     break;
-                case DropType.Power:
+                case DropType.ST:
                     break;
                 case DropType.AddCard:
                     break;
@@ -68,7 +68,7 @@ public class GameNewTools{
                     get.itemName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_187);
                     get.count = drop.count;
                     break;
-                case DropType.HeroChip:
+                case DropType.CardChip:
                     get.icon = HxSingleton<HxIO>.Ins.LoadPetIcon(ClientCardData.Instance.GetClientCardCtrl(drop.id).icon);
                     get.itemName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_53);
                     get.count = drop.count;
@@ -78,7 +78,7 @@ public class GameNewTools{
                     get.itemName ="技能残章";
                     get.count = drop.count;
                     break;
-                case DropType.EquipChip:
+                case DropType.EquipmentChip:
                     get.icon = HxSingleton<HxIO>.Ins.LoadEquip(ClientEquipment.Instance.GetEquipCtrl(drop.id).icon);
                     get.itemName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_50);
                     get.count = drop.count;

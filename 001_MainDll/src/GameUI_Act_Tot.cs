@@ -3,7 +3,7 @@ using UnityEngine;
 public class GameUI_Act_Tot : GameUIbase {
     private static GameUI_Act_Tot ins = null;
     public GameUIType curType;
-    public GameUIType defaultOpenType = GameUIType.ActivityMain;
+    public GameUIType defaultOpenType = GameUIType.MainMenu_Activity;
     private GameUI_Act_Tot()
     {
     }
@@ -69,7 +69,7 @@ public class GameUI_Act_Tot : GameUIbase {
         Debug.Log("<<<<<<<<<<<");
         Ins.InitUI(obj);
         // Must come after InitUI, which would otherwise overwrite it with defaultOpenType.
-        Ins.curType = GameUIType.SignSanyApr;
+        Ins.curType = GameUIType.Game_Activity_Sign;
         GameUI_HuoDong_All.Ins.InitUI(obj);
         Debug.Log("222");
         GameUI_HuoDong_All.Ins.Open(Ins.curType);

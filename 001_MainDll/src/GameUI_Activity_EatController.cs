@@ -193,7 +193,7 @@ public class GameUI_Activity_EatController:GameUIbase {
     void EatOKCallBack(int index)
     {
         string info = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_10013);
-        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.OK, info);
+        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, info);
         GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
         // Init runs again after a meal to refresh the labels and the button state.
         Init();

@@ -120,14 +120,14 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
         int num = int.Parse(mCountInput.text);
         if (num < 1)
         {
-            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.關閉提示, "数量不能小于1");
+            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "数量不能小于1");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             return;
         }
         int _price = int.Parse(mPrice.text);
         if (_price > GamePlayer.Instance.data.gem)
         {
-            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.關閉提示, "钻石不足");
+            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "钻石不足");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             return;
         }
@@ -150,7 +150,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
         else
         {
 
-            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.關閉提示, "請輸入數字");
+            GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "請輸入數字");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             num = 1;
             mCountInput.text = "1";

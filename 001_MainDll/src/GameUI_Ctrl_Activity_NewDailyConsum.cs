@@ -146,7 +146,7 @@ public class GameUI_Ctrl_Activity_NewDailyConsum : GameUIbase
         Resources.UnloadUnusedAssets();
         if (GameUI_MainManager.uiManager != null)
         {
-            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.None;
+            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.NONE;
         }
 
         Close();
@@ -182,31 +182,31 @@ public class GameUI_Ctrl_Activity_NewDailyConsum : GameUIbase
         // Types outside these cases leave the icon and name as they are in the prefab.
         switch (nowResponType)
         {
-            case DropType.Item:
+            case DropType.ITEM:
                 ClientItemCtrl item = ClientItemData.Instance.GetClientItemCtrl(mResponId);
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadItem(item.icon);
                 mResponName.text = item.name;
                 break;
-            case DropType.Equip:
+            case DropType.EQUIP:
                 ClientEquipmentCtrl equip = ClientEquipment.Instance.GetEquipCtrl(mResponId);
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadEquip(equip.icon);
                 mResponName.text = equip.name;
                 break;
-            case DropType.Pet:
+            case DropType.CARD:
                 ClientCardCtrl pet = ClientCardData.Instance.dic[mResponId];
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(pet.icon);
                 mResponName.text = pet.name;
                 break;
-            case DropType.Gold:
+            case DropType.GOLD:
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadOther("gold");
                 mResponName.text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_61);
                 break;
-            case DropType.STpet:
+            case DropType.CardChip:
                 ClientCardCtrl stpet = ClientCardData.Instance.dic[mResponId];
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(stpet.icon);
                 mResponName.text = stpet.name + "[ff0000](" + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_53) + ")[-]";
                 break;
-            case DropType.STequip:
+            case DropType.EquipmentChip:
                 ClientEquipmentCtrl stequip = ClientEquipment.Instance.GetEquipCtrl(mResponId);
                 mResponIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadEquip(stequip.icon);
                 mResponName.text = stequip.name + "[ff0000](" + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_50) + ")[-]";

@@ -161,7 +161,7 @@ public class GameUI_Ctrl_Activity_NewFirstSelection : GameUIbase
         Resources.UnloadUnusedAssets();
         if (GameUI_MainManager.uiManager != null)
         {
-            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.None;
+            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.NONE;
         }
 
         base.CloseUI(mself);

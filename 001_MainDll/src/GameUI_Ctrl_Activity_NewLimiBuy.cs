@@ -334,7 +334,7 @@ public class GameUI_Ctrl_Activity_NewLimiBuy : GameUIbase
         Resources.UnloadUnusedAssets();
         if (GameUI_MainManager.uiManager != null)
         {
-            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.UITYPE_MAINMENU;
+            GameUI_MainManager.uiManager.mainMenuUIType = GameUIType.NONE;
         }
         Close();
     }
@@ -398,7 +398,7 @@ public class GameUI_Ctrl_Activity_NewLimiBuy : GameUIbase
 
         // Money shows the first two price icons, any other coin type the last two; mGem order
         // follows initGemtanr.
-        if (GameNewActivity.Instance.coinType == DropType.DropType_MONEY)
+        if (GameNewActivity.Instance.coinType == DropType.GEM)
         {
             mGem[0].SetActive(true);
             mGem[1].SetActive(true);
@@ -495,7 +495,7 @@ public class GameUI_Ctrl_Activity_NewLimiBuy : GameUIbase
     public void GetBagCallBack(params object[] da)
     {
         List<GetItemCtrl> itemlist = (List<GetItemCtrl>)da[0];
-        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.TYPE_EQUIP, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_82));
+        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_82));
         GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
         GameNewActivity.Instance.GameGetGroupBuyCount();
     }

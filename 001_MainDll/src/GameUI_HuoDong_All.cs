@@ -131,20 +131,20 @@ public class GameUI_HuoDong_All : GameUIbase
             {
                 // When VipLock is off, only the sign-in icon stays out of the first six. Every
                 // other typed icon is hidden.
-                if (!InitData.Instance.VipLock && !buttonType.uiType.Equals(GameUIType.Activity_HuoDong_SignIn))
+                if (!InitData.Instance.VipLock && !buttonType.uiType.Equals(GameUIType.Game_Activity_Sign))
                 {
                     obj_Totle[i].SetActive(false);
                     continue;
                 }
                 // The two-day icon is hidden once its award has been taken.
-                if (buttonType.uiType.Equals(GameUIType.Activity_HuoDong_TwoDayBonus) && ServerEight.Instance.twoDayBonus.awardTwoDayBonus)
+                if (buttonType.uiType.Equals(GameUIType.Game_Activity_TwoDay) && ServerEight.Instance.twoDayBonus.awardTwoDayBonus)
                 {
 
                     Activity_01_TwoDayTransform.gameObject.SetActive(false);
                     continue;
                 }
                 // The freshman icon is hidden once freshmanBonusList holds 8 entries.
-                if (buttonType.uiType.Equals(GameUIType.Activity_HuoDong_Freshman) && ServerEight.Instance.freshmanBonusList.Count == 8)
+                if (buttonType.uiType.Equals(GameUIType.Game_Activity_Eight) && ServerEight.Instance.freshmanBonusList.Count == 8)
                 {
                     Activity_06_EightTransform.gameObject.SetActive(false);
                     continue;
@@ -396,132 +396,132 @@ public class GameUI_HuoDong_All : GameUIbase
     {
         switch (uiType)
         {
-            case GameUIType.Activity_HuoDong_Eat:
+            case GameUIType.Game_Activity_Eat:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_Eat.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_MM:
+            case GameUIType.Game_Activity_NewCat:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_MiaoMiao.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_SignIn:
+            case GameUIType.Game_Activity_Sign:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_Sign.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_Freshman:
+            case GameUIType.Game_Activity_Eight:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Eight.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_TwoDayBonus:
+            case GameUIType.Game_Activity_TwoDay:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 Game_Con_TwoDay.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_PayCard:
+            case GameUIType.Game_Activity_PayCard:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_PayCard.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_Slot:
+            case GameUIType.Game_Activity_Slot:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_Slot.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_AwardCost:
+            case GameUIType.Game_Activity_AwardCharge:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_AwardCharge.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_AwardConsume:
+            case GameUIType.Game_Activity_AwardCost:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_AwardCost.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_OpBuy:
+            case GameUIType.Game_Activity_OpBuy:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_OpBuy.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_DailyCharge:
+            case GameUIType.Game_Activity_DailyCharge:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_DailyCharge.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_FiveStarKeys:
+            case GameUIType.Game_Activity_FiveStar:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_FiveStar.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_FuLi:
+            case GameUIType.Game_Activity_FuLi:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Avtivity_FuLi.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_Lucky:
+            case GameUIType.Game_Activity_ZhuanPan:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Avtivity_ZhuanPan.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_ChargeGift:
+            case GameUIType.Game_Activity_PayGift:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_Paygift.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_DubleChargeCost:
+            case GameUIType.Game_Activity_ShuangB:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_ShuangB.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_ZaJinGuanCostGet:
+            case GameUIType.Game_Activity_ZaJinGuan:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_ZaJinGuan.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_SingleChargeBack:
+            case GameUIType.Game_Activity_SingleReturn:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_eSingleReturn.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_FirstBuy:
+            case GameUIType.Game_Activity_FirstReturn:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_eFirstReturn.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_MeiTuanShop:
+            case GameUIType.Game_Activity_MysteryShop:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_eMysteryShop.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_RefreshSkillCost:
+            case GameUIType.Game_Activity_RefSkill:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_eRefSkill.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_PetLvUpConsum:
+            case GameUIType.Game_Activity_PetEvolution:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_ePetEvolution.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_PetAdvance:
+            case GameUIType.Game_Activity_PetAdvance:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_ePetAdvance.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_EquipLvUpConsum:
+            case GameUIType.Game_Activity_EquipmentEvo:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_eEquipmentEvo.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HuoDong_StoneConsum:
+            case GameUIType.Game_Activity_PerformWonder:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 GameUI_Con_Activity_ePerformWonder.Ins.InstanceUIObj();
                 break;
-            case GameUIType.Activity_HotFixedType:
+            case GameUIType.Game_Activity_HotFixed:
                 GameUI_MainManager.CloseAllUI();
                 GameUI_NewMainController.Ins.CloseAllUI();
                 openhotfixui(nhotfixedidx);

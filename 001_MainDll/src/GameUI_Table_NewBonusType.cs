@@ -135,31 +135,31 @@ public class GameUI_Table_NewBonusType : GameUIbase
         switch ((DropType)drops.dropType)
         {
             //高岭
-            case DropType.Pet:
+            case DropType.CARD:
                 _texture = HxSingleton<HxIO>.Ins.LoadPetIcon(ClientCardData.Instance.GetClientCardCtrl(drops.dropId).icon);
                 break;
             //高碎
-            case DropType.PetPiece:
+            case DropType.CardChip:
                 _texture = HxSingleton<HxIO>.Ins.LoadPetIcon(ClientCardData.Instance.GetClientCardCtrl(drops.dropId).icon);
                 break;
             //高班
-            case DropType.Equip:
+            case DropType.EQUIP:
                 _texture = HxSingleton<HxIO>.Ins.LoadEquip(ClientEquipment.Instance.GetEquipCtrl(drops.dropId).icon);
                 break;
             //高班碎片
-            case DropType.EquipPiece:
+            case DropType.EquipmentChip:
                 _texture = HxSingleton<HxIO>.Ins.LoadEquip(ClientEquipment.Instance.GetEquipCtrl(drops.dropId).icon);
                 break;
             //金币
-            case DropType.Gold:
+            case DropType.GOLD:
                 _texture = HxSingleton<HxIO>.Ins.LoadOther("gold");
                 break;
             //道具
-            case DropType.Item:
+            case DropType.ITEM:
                 _texture = HxSingleton<HxIO>.Ins.LoadItem(ClientItemData.Instance.GetClientItemCtrl(drops.dropId).icon);
                 break;
             //水晶
-            case DropType.CrystalPiece:
+            case DropType.CRYSTAL:
                 break;
         }
         return _texture;

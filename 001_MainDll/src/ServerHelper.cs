@@ -36,7 +36,7 @@ public class ServerHelper
     //手动刷新
     public void RequestFengBaoRateRefresh(string strbuilding, ResponseHandler handler)
     {
-        PostParam param = new PostParam(ServerUrlType.ST_GAME_JAVA);
+        PostParam param = new PostParam(ServerUrlType.Logic);
         param.AddPair("trainhero/refreshrate");
         param.AddPair(strbuilding);
         param.AddPair("0");
@@ -46,7 +46,7 @@ public class ServerHelper
     //双倍
     public void RequestFengBaoRateDoubleRateOneKeyRefresh(string strbuilding, ResponseHandler handler)
     {
-        PostParam param = new PostParam(ServerUrlType.ST_GAME_JAVA);
+        PostParam param = new PostParam(ServerUrlType.Logic);
         param.AddPair("trainhero/refreshrate");
         param.AddPair(strbuilding);
         param.AddPair("1");
@@ -57,7 +57,7 @@ public class ServerHelper
     //训练
     public void RequestFengBaoRateTrain(string strbuilding,string strheroid,ResponseHandler handler)
     {
-        PostParam param = new PostParam(ServerUrlType.ST_GAME_JAVA);
+        PostParam param = new PostParam(ServerUrlType.Logic);
         param.AddPair("trainhero/train");
         param.AddPair(strbuilding);
         param.AddPair(strheroid);
@@ -71,7 +71,7 @@ public class ServerHelper
     /// </summary>
     public void RequestNoCD(string strbuilding, ResponseHandler handler)
     {
-        PostParam param = new PostParam(ServerUrlType.ST_GAME_JAVA);
+        PostParam param = new PostParam(ServerUrlType.Logic);
         param.AddPair("trainhero/refreshcoldtime");
         param.AddPair(strbuilding);
         NetworkCtrl.Post(param, handler);

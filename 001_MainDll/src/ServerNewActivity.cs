@@ -84,10 +84,10 @@ public class ServerNewActivity {
 		// any coin type other than Gem or Gold is not deducted.
 		DropType t = GameActivities.Instance.coinType;
 		switch(t) {
-		case DropType.Gem:
+		case DropType.GEM:
 			ServerPlayer.Instance.data.gem -= GameActivities.Instance.groupBuyNowPrice;
 			break;
-		case DropType.Gold:
+		case DropType.GOLD:
 			ServerPlayer.Instance.data.gold -= GameActivities.Instance.groupBuyNowPrice;
 			break;
 		}

@@ -121,8 +121,8 @@ public class AfGooglePlayManager : SDKPlatformBase
 		GameUI_Title_LoginSelect.enSdkBindStatus = res.value;
 		GameUI_Title.Ins.loginSelect.clickLoginBtCallBack -= EnLogin;
 		GameUI_Title.Ins.loginSelect.clickLoginBtCallBack += EnLogin;
-		GameUI_Title.Ins.loginSelect.OpenUI();
-		GameUI_Title.Ins.login.CloseUI();
+		GameUI_Title.Ins.loginSelect.OpenUI(GameUIType.NONE);
+		GameUI_Title.Ins.login.CloseUI(GameUIType.NONE);
 	}
 
 	private void DeviceRegistCallBack(Response res)
@@ -550,8 +550,8 @@ public class AfGooglePlayManager : SDKPlatformBase
 					if (t.IsCompleted)
 					{
 						Debug.Log("ParseRegistPlayBtn() SignUp complete");
-						GameUI_Title.Ins.regist.CloseUI();
-						GameUI_Title.Ins.loginSelect.OpenUI();
+						GameUI_Title.Ins.regist.CloseUI(GameUIType.NONE);
+						GameUI_Title.Ins.loginSelect.OpenUI(GameUIType.NONE);
 						LoginEnRegistPlay();
 					}
 					else

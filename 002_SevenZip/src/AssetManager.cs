@@ -333,7 +333,7 @@ public class AssetManager : MonoBehaviour {
     private IEnumerator DotNetZipDeCompressIe(string dirPath, string fileName, string tailName) {
         if(File.Exists(dirPath)) {
             int count = 0;
-            using (ZipFile zip = ZipFile.Read(dirPath, System.Text.Encoding.Default)) {
+            using (ZipFile zip = ZipFile.Read(dirPath, new ReadOptions { Encoding = System.Text.Encoding.Default })) {
                 //如果要解压缩的目标文件夹不存在则创建
                 if(!Directory.Exists(fileName)) {
                     Directory.CreateDirectory(fileName);
@@ -341,7 +341,7 @@ public class AssetManager : MonoBehaviour {
                 foreach(ZipEntry entry in zip) {
                     //如果该实体为文件则解压
                     if(!entry.IsDirectory && IsInsideFolder(fileName, Path.Combine(fileName, entry.FileName))) {
-                        entry.Extract(fileName, true);
+                        entry.Extract(fileName, ExtractExistingFileAction.OverwriteSilently);
                     }
                     if(count % 20 == 0) {
                         yield return 1;
@@ -380,7 +380,7 @@ public class AssetManager : MonoBehaviour {
                         outStream.Write(buffer, 0, buffer.Length);
                         outStream.Close();
                         outStream.Dispose();
-                        CompressTools.DotNetZipDeCompress(filePath, path);
+                        CompressToolsNew.DotNetZipDeCompress(filePath, path);
                     }
                 }
                 yield return 1;

@@ -32,7 +32,7 @@ public class CompressToolsNew {
     public static void DotNetZipDeCompress(string dirPath, string fileName)
     {
         //read打开压缩文件
-        using (ZipFile zip = ZipFile.Read(dirPath, System.Text.Encoding.Default))
+        using (ZipFile zip = ZipFile.Read(dirPath, new ReadOptions { Encoding = System.Text.Encoding.Default }))
         {
             //如果要解压缩的目标文件夹不存在则创建
             if (!Directory.Exists(fileName))
@@ -44,7 +44,7 @@ public class CompressToolsNew {
                 //如果该实体为文件则解压
                 if (!item.IsDirectory && IsInsideFolder(fileName, Path.Combine(fileName, item.FileName)))
                 {
-                    item.Extract(fileName, true);
+                    item.Extract(fileName, ExtractExistingFileAction.OverwriteSilently);
                 }
             }
             zip.Dispose();

@@ -35,5 +35,9 @@ public enum DropType
 	
 	MEDLCHIP,
 	
-	CRYSTAL
+	CRYSTAL,
+	
+	HONORPOINT,
+	
+	AddCard
 }

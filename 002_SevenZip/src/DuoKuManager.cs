@@ -62,7 +62,7 @@ public class DuoKuManager : SDKPlatformBase
         pak.uuId = InitData.Instance.deviceId;
         pak.sessionOrToken = package.sessionOrToken;
         pak.userId = package.userId;
-        pak.platformType = ((int)PlatformType.DuoKu).ToString();
+        pak.platformType = ((int)SDKPlatformType.BAIDUDK).ToString();
         SDKServer.Ins.SDKLogin(pak);
         SDKManager.ins.userInfo.userId = package.userId;
     }

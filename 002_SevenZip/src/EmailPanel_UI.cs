@@ -74,7 +74,7 @@ public class EmailPanel_UI : MonoBehaviour
 				string subId = id.Substring(8);
 				string[] strList = subId.Split(',');
 				ClientDropCtrl model1 = new ClientDropCtrl();
-				model1.type = ((int)DropType.COIN).ToString();
+				model1.type = ((int)DropType.GOLD).ToString();
 				model1.count = int.Parse(strList[0]);
 				ClientDropCtrl model2 = new ClientDropCtrl();
 				model2.type = ((int)DropType.HONORPOINT).ToString();

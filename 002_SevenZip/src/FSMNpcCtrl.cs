@@ -171,10 +171,10 @@ public class FSMNpcCtrl : MonoBehaviour {
 
         anim = npcGameObject.GetComponent<Animation>();
 
-        Sex = (robot.gender == (int)SexType.male) ? SexType.male : SexType.female;
+        Sex = (robot.gender == (int)SexType.M) ? SexType.M : SexType.F;
 
         string colorText = string.Empty;
-        if (Sex == SexType.female)
+        if (Sex == SexType.F)
         {
             colorText = "[ff87cf]{0}[-]";
             Lable_Name.effectColor = new Color(49 / 255f, 0 / 255f, 0 / 255f, 255 / 255f);

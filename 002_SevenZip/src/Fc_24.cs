@@ -41,8 +41,8 @@ public class Fc_24 : Fc
       ETag eT =LogicSKDT.etag[i];
       Ghost target = eT.To;
       // The chance is rolled before the type check, so a roll is used up even for tags that are
-      // not Normal.
-      if(IsSuccess()&&eT.type==ETag.TYPE.Normal)
+      // not Damage.
+      if(IsSuccess()&&eT.type==ETag.TYPE.Damage)
       {
         Eff_24 eff = new Eff_24();
         eff.Load(GS_EFF);

@@ -105,7 +105,7 @@ public class GameChatHeart : MonoBehaviour {
 		GameErrorType error1 = (GameErrorType)error;
 		switch (error1)
 		{
-			case GameErrorType.ERR_NULL:
+			case GameErrorType.NO_ERROR:
 				ServerChat.Instance.LoadChatInfoHandler(msg);
 				break;
 			default:

@@ -489,7 +489,7 @@ public class GameEquipment : GameBase
 
 	public List<GameEquipmentCtrl> SortEquipment(EquipmentPositionType equipType)
 	{
-		if (equipType == EquipmentPositionType.all)
+		if (equipType == EquipmentPositionType.ALL)
 		{
          // "all" skips the position filter.
          return dic.Values.OrderByDescending(equip => (int)equip.quality).ToList();

@@ -69,7 +69,7 @@ public class GameErrorCheck : MonoBehaviour {
 		checkArgs = checkArgs.Replace(" ", string.Empty);			//替换空格
 
 		//客户端子服专用接口
-		string url = "http://cdkey.gameservice.example/cardcdkeyserver/checklog/dopost?message=" + checkArgs ;
+		string url = NetBase.CheckLogUrl + "/cardcdkeyserver/checklog/dopost?message=" + checkArgs ;
 
 		// A non-empty form body makes WWW send a POST carrying NetBase.hash as headers.
 		WWWForm form = new WWWForm();

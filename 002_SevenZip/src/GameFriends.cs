@@ -114,7 +114,7 @@ public class GameFriends : GameBase
 
             
 
-            if (item.status == FriendStatus.OTHERAPPLY)
+            if (item.status == (int)FriendStatus.OTHERAPPLY)
             {
                 GameFriendCtrl ctrl = new GameFriendCtrl();
                 ctrl.Init(item);
@@ -125,7 +125,7 @@ public class GameFriends : GameBase
         LoginCtrl.nowProgress = "初始化好友...";
     }
     /// <summary>
-    /// The robot and apply dictionaries are recreated on every Init. The server subscription only
+    /// The robot, apply and nearby-player dictionaries are recreated on every Init. The server subscription only
     /// happens when firstLogin is true.
     /// </summary>
     public override void Init()
@@ -135,6 +135,7 @@ public class GameFriends : GameBase
         Dic_Robot = new Dictionary<string, ServerRobotCtrl>();
         dic_CompleteApply = new Dictionary<int, int>();
         dic_OtherApply = new Dictionary<int, GameFriendCtrl>();
+        PeoplesDic = new Dictionary<string, GameFriendCtrl>();
 
         if (!InitData.Instance.firstLogin)
         {

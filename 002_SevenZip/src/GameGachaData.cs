@@ -244,7 +244,7 @@ public class GameGacha : GameBase
             string id = null;
             foreach(DropCtrl item in feed.drop)
             {
-                if(item.type==(int)DropType.PET)
+                if(item.type==(int)DropType.CARD)
                 {
                     id = item.insId;
                 }
@@ -262,7 +262,7 @@ public class GameGacha : GameBase
         List<string> ids = new List<string>();
         foreach(DropCtrl item in feed.drop)
         {
-            if(item.type==(int)DropType.PET)
+            if(item.type==(int)DropType.CARD)
             {
                 ids.Add(item.insId);
             }
@@ -404,7 +404,7 @@ public class GameGacha : GameBase
                 PetGachaState state = ClientBaseConfig.Instance.GetGachaState(type);
                 switch (state)
                 {
-                    case PetGachaState.limit:
+                    case PetGachaState.PayNoChance:
                         return false;
                 }
                 return true;

@@ -325,7 +325,7 @@ public class GameHeart : MonoBehaviour {
 		GameErrorType error1 = (GameErrorType)error;
 		switch (error1)
 		{
-			case GameErrorType.ERR_NULL:
+			case GameErrorType.NO_ERROR:
 				msg = GameTools.cleanString(msg);
 				NotifyCtrl notifyCtrl = JsonUtil.DeserializeObject<NotifyCtrl>(msg);
 				//服务器数据来做强制勇者推送提示

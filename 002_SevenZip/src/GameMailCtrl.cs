@@ -65,7 +65,7 @@ public class GameMailCtrl
 		this.roleid = roleid;
 		// Only the exact string "male" gives Male. Anything else, including other casing, gives
 		// Female.
-		sex = ((!ctrl.sex.Equals("male")) ? SexType.Female : SexType.Male);
+		sex = ((!ctrl.sex.Equals("male")) ? SexType.F : SexType.M);
 		if (ServerImage.Instance.GetImage(this.roleid, avatar_id) == null)
 		{
 			ServerImage.Instance.LoadIcon(this.roleid);
@@ -81,7 +81,7 @@ public class GameMailCtrl
 		level = feed.level;
 		avatar_id = feed.avatar_id;
 		roleid = feed.roleid;
-		sex = ((!feed.sex.Equals("male")) ? SexType.Female : SexType.Male);
+		sex = ((!feed.sex.Equals("male")) ? SexType.F : SexType.M);
 		if (ServerImage.Instance.GetImage(roleid, avatar_id) == null)
 		{
 			ServerImage.Instance.LoadIcon(roleid);

@@ -232,7 +232,7 @@ public class GameMall : GameBase
 	public List<ClientMallCtrl> GetVipItemCtrls()
 	{
 		List<ClientMallCtrl> list = new List<ClientMallCtrl>();
-		ClientMallCtrl[] vipBags = ClientMallData.Instance.vipBags;
+		List<ClientMallCtrl> vipBags = ClientMallData.Instance.vipBags;
 		foreach (ClientMallCtrl clientMallCtrl in vipBags)
 		{
 			if (!alreadyBuyVipBoxList.Contains(clientMallCtrl.itemId))

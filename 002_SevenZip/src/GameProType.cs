@@ -26,5 +26,6 @@ public enum GameProType
 	BLOCKLV = 20,
 	WRECKLV = 21,
 	SPEED =22,
+	EXP = 23,
 
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LitJson;
 
 /// <summary>
 /// Launcher that builds its own screen and never calls InitObj, InitData or registers with uiList.

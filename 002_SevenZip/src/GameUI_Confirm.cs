@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using LitJson;
 
 /// <summary>
 /// Modal confirm or notice pop-up. The static conType and infoText must be set before the object is

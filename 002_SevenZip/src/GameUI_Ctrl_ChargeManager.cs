@@ -72,7 +72,7 @@ public class GameUI_Ctrl_ChargeManager : DynamicListManagerBase
             chargeDatas.Add(ClientVipData.Instance.en_android_productList[i]);
         }
         // Each entry must be a string, because SetOneItem casts the data back to string.
-        InitData(chargeDatas, CameraState.Top);
+        InitData(chargeDatas, CameraState.Top, 0);
     }
 
     private void Update()

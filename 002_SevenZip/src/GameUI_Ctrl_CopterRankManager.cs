@@ -87,7 +87,7 @@ public class GameUI_Ctrl_CopterRankManager : DynamicListManagerBase
         List<object> ctrls = new List<object>();
         foreach (var v in ctrl.towerRankList)
             ctrls.Add(v);
-        InitData(ctrls, CameraState.Top);
+        InitData(ctrls, CameraState.Top, 0);
     }
 
     private void LateUpdate()

@@ -110,7 +110,7 @@ public class GameUI_Ctrl_ExchangeManager : MonoBehaviour
                 }
                 getIndex++;
                 DropCtrl dropCtrl = new DropCtrl();
-                dropCtrl.type = (int)DropType.POINT;
+                dropCtrl.type = (int)DropType.ITEM;
                 dropCtrl.id = "it_ql002";
                 dropCtrl.insId = "it_ql002";
                 temp.iconCtrl.Init(dropCtrl);
@@ -130,7 +130,7 @@ public class GameUI_Ctrl_ExchangeManager : MonoBehaviour
             RankExchangeCtrl serverData = ClientRankScore.Instance.rankExchangeDatas[i];
             GameUI_Ctrl_ExchangeItem exchangeItem = exchangeObjs[i];
             DropCtrl dropCtrl = new DropCtrl();
-            ClientData.ClientDropCtrl[] dc = ClientDropData.Instance.dic[serverData.dropId];
+            ClientDropCtrl[] dc = ClientDropData.Instance.dic[serverData.dropId];
             // Only the first entry of the drop decides the type, name and icon shown; any other
             // type leaves the label and icon as they were.
             dropCtrl.type = int.Parse (dc [0].type);

@@ -39,7 +39,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
         GameUI_DownMenu.Ins.Low();
         drops = tempDrops;
         huntType = tempHuntType;
-        if (huntType == HuntTreasureType.Once)
+        if (huntType == HuntTreasureType.ONCE)
         {
             huntOnceObj.SetActive(true);
             huntTenObj.SetActive(false);
@@ -60,7 +60,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
 
     void InitData(HuntTreasureType type, List<GameDropCtrl> drops)
     {
-        if (type == HuntTreasureType.Once)
+        if (type == HuntTreasureType.ONCE)
         {
             // A single open is expected to yield at least one drop; only the first is shown.
             GameDropCtrl dropData = drops[0];
@@ -148,7 +148,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
 
     public void ShowItems()
     {
-        if (huntType == HuntTreasureType.Once)
+        if (huntType == HuntTreasureType.ONCE)
         {
             huntOnceObj.SetActive(true);
             huntTenObj.SetActive(false);
@@ -176,7 +176,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
         gameObject.SetActive(false);
         GameUI_Mall.instance.CloseUI(GameUIType.NONE);
         GameUI_DownMenu.Ins.High();
-        if (huntType == HuntTreasureType.Once)
+        if (huntType == HuntTreasureType.ONCE)
         {
             GameUI_Con_Mall.Ins.SetOpenType(GachaEffectType.HuntTreasureOnce);
         }
@@ -190,7 +190,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
 
     public void ContinueHunt()
     {
-        if (huntType == HuntTreasureType.Once)
+        if (huntType == HuntTreasureType.ONCE)
         {
             GameMall.Instance.GameHuntTreasureOnce(GameUI_Ctrl_MallBOX.Ins.boxId, GameUI_Ctrl_MallBOX.Ins.keyId);
         }
@@ -219,7 +219,7 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
         {
             keyCount = GameItemData.Instance.datas[tempGameUI_Ctrl_MallBOX.keyId].count;
         }
-        if (huntType == HuntTreasureType.Once)
+        if (huntType == HuntTreasureType.ONCE)
         {
             if (boxCount > 0 && keyCount > 0)
             { 

@@ -137,7 +137,7 @@ public class GameUI_Ctrl_MallDaoJu : DynamicListManagerBase {
         // come from the substituted item.
         tempCtrl.hasCountLabel.text = GameItemData.Instance.GetItemCount(temp.itemId).ToString();
         DropCtrl dropCtrl = new DropCtrl();
-        dropCtrl.type = DropType.ITEM;
+        dropCtrl.type = (int)DropType.ITEM;
         dropCtrl.id = itemIdTemp;
         dropCtrl.insId = itemIdTemp;
         tempCtrl.iconCtrl.Init(dropCtrl);

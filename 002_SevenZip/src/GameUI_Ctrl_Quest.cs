@@ -80,10 +80,10 @@ public class GameUI_Ctrl_Quest : MonoBehaviour
         // quest.desc.
         label_QuestDes.text = quest.name;
 
-		if (quest.finishType == (int)QuestType.Stage) {
+		if (quest.finishType == (int)QuestCompleteType.ZHANSHENGGUANQIA) {
 			tx_QuestIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadOther ("Fight");
         }
-		else if (quest.finishType == (int)QuestType.Dialog) {
+		else if (quest.finishType == (int)QuestCompleteType.NPCTALK) {
 			// For dialog quests the icon is the photo of the first line whose npcId is not "0"; if
 			// every line is "0", LoadPhoto gets an empty string.
 			string dialogId = quest.finishValue[0];

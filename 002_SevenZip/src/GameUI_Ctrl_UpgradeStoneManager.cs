@@ -68,7 +68,7 @@ public class GameUI_Ctrl_UpgradeStoneManager : DynamicListManagerBase
             objs.Add(st);
         }
 
-        InitData(objs, CameraState.Top);
+        InitData(objs, CameraState.Top, 0);
     }
 
     public override void SetOneItem(DynamicListItemBase itemObj, object dataCtrl,int index)

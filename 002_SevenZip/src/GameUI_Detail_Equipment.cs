@@ -205,7 +205,7 @@ public class GameUI_Detail_Equipment : GameUI {
 			// least as many entries as mInlayItem.
 			if(equipment.crystals==null)
 				for(int i=0;i<this.mInlayItem.Length;++i)
-					this.mInlayItem[i].NotOpen();
+					this.mInlayItem[i].NotOpen(false);
 			else
 				for(int i=0; i<this.mInlayItem.Length;++i)
 					this.mInlayItem[i].Init(equipment.crystals[i],false);
@@ -259,7 +259,7 @@ public class GameUI_Detail_Equipment : GameUI {
 		return str;
 	}
 
-	public override void CloseUI(GameUIType type){
+	public override void CloseUI(GameUIType type = GameUIType.NONE){
 		Close();
 	}
 

@@ -72,7 +72,7 @@ public class GameUI_Detail_Pet : GameUI {
 		this.gameObject.SetActive(true);
 	}
 	
-	public override void CloseUI(GameUIType type){
+	public override void CloseUI(GameUIType type = GameUIType.NONE){
 		Close();
 	}
 

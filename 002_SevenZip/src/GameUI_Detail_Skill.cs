@@ -71,7 +71,7 @@ public class GameUI_Detail_Skill : GameUI {
 		
 	}
 
-	public override void CloseUI(GameUIType type){
+	public override void CloseUI(GameUIType type = GameUIType.NONE){
 		Close();
 	}
 

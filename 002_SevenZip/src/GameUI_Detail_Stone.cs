@@ -22,7 +22,7 @@ public class GameUI_Detail_Stone : GameUI {
 		Ins = this;
 	}
 
-	public override void OpenUI (GameUIType _type)
+	public override void OpenUI (GameUIType _type = GameUIType.NONE)
 	{
 		base.OpenUI (_type);
 	}
@@ -39,7 +39,7 @@ public class GameUI_Detail_Stone : GameUI {
 	/// Releases atlases and the detail control, destroys the panel, then unloads unused assets and
 	/// forces a GC.
 	/// </summary>
-	public override void CloseUI (GameUIType type)
+	public override void CloseUI (GameUIType type = GameUIType.NONE)
 	{
 		base.CloseUI (type);
 

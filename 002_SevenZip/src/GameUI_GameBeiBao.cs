@@ -1,6 +1,4 @@
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 /// <summary>
 /// Pop-up bag menu: a frame that scales open with a bounce, after which its icons pop in.
 /// </summary>

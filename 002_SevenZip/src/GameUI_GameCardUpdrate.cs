@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ProtoBuf;
-using ProtoBuf.Meta;
 /// <summary>
 /// Card upgrade screen: feeds up to 8 chosen pets, or up to 4 item stacks, into the card
 /// mainCardId.

@@ -329,9 +329,9 @@ public class GameUI_GamePetEducate : GameUI
         if (GameUI_Ctrl_PetEducate.instance.clickIndex != -1)
         {
             GameEducateCtrl educateCtrl = GameEducate.Instance.ctrls[GameUI_Ctrl_PetEducate.instance.clickIndex];
-            // Instant finish is requested only for a slot in the COR state; other states do
+            // Instant finish is requested only for a slot in the INEDUCATE state; other states do
             // nothing.
-            if (educateCtrl != null && educateCtrl.state == GameEducateState.COR)
+            if (educateCtrl != null && educateCtrl.state == EducateQueueState.INEDUCATE)
             {
                 GameEducate.Instance.gameEndEducateOKCallBack += EndEducateOKCallBack;
                 GameEducate.Instance.FinishTrain(GameUI_Ctrl_PetEducate.instance.clickIndex + 1);

@@ -255,7 +255,7 @@ public class GameUI_GamePlayerInfo : GameUI
         else
         {
             int id = -1;
-            if (GamePlayer.Instance.data.sex == (int)GameSex.GAME_SEX_FEMALE)
+            if (GamePlayer.Instance.data.sex == SexType.F)
             {
                 id = 5;
             }
@@ -347,7 +347,7 @@ public class GameUI_GamePlayerInfo : GameUI
         this.myIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadPhoto(player.avatar.ToString() + "_Icon");
         this.myName.text = player.playerName;
         this.myLevel.text = player.playerLevel.ToString();
-        this.mySex.spriteName = (player.sex == (int)GameSex.GAME_SEX_FEMALE ? "nv" : "nan");
+        this.mySex.spriteName = (player.sex == SexType.F ? "nv" : "nan");
         this.mySex.MakePixelPerfect();
         this.myVIP.text = player.vipLevel.ToString();
         this.label_PlayerSignature.text = GamePlayer.Instance.playerSignature;
@@ -445,7 +445,7 @@ public class GameUI_GamePlayerInfo : GameUI
             else
             {
                 int id = -1;
-                if (GamePlayer.Instance.data.sex == (int)GameSex.GAME_SEX_FEMALE)
+                if (GamePlayer.Instance.data.sex == SexType.F)
                 {
                     id = 5;
                 }

@@ -631,7 +631,7 @@ public class GameUI_MainManager : MonoBehaviour
                     CloseMainMenuUI(GameUIType.MainMenu_Cultivate);
                     break;
                 case GameUIType.Game_Cultivate_GachaStone:
-                    GameUI_Con_Stone.Ins.SetData(StoneFromType.GachaStone, null);
+                    GameUI_Con_Stone.Ins.SetData(StoneFromType.GachaStone, null, null);
                     GameUI_Con_Stone.Ins.InstanceUIObj();
                     CloseMainMenuUI(GameUIType.MainMenu_Cultivate);
                     break;
@@ -887,7 +887,7 @@ public class GameUI_MainManager : MonoBehaviour
 		}
 		// NONE asks whether any reminder of this type is set, for example to light the red dot on
 		// a group button. Any other value asks about that single control.
-		if( remindCtrlType == RemindCtrlType.NONE)
+		if( remindCtrlType == RemindCtrlType.None)
 		{
 			if( remindDic[remindType].Keys.Count == 0)
 			{

@@ -1,4 +1,5 @@
 using UnityEngine;
+using LitJson;
 using System;
 
 
@@ -39,7 +40,7 @@ public class GameUpBoard : MonoBehaviour
                 string MsgValue = WWW.UnEscapeURL(JsonMapper.ToJson(jsonGet["msg"]));
                 int errorValue = int.Parse(JsonMapper.ToJson(jsonGet["error"]));
                 GameErrorType type = (GameErrorType)errorValue;
-                if (type==GameErrorType.NONE)
+                if (type==GameErrorType.NO_ERROR)
                 {
                     if(MsgValue.Equals(string.Empty))
                     {

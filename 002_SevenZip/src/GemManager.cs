@@ -13,7 +13,7 @@ public class GemManager : HxSingleton<GemManager>
     public GameObject Make(string ResName)
     {
         GameObject m = Resources.Load(Path + ResName) as GameObject;
-        return Instantiate(m) as GameObject;
+        return Object.Instantiate(m) as GameObject;
     }
     public GameObject Load(string ResName)
     {

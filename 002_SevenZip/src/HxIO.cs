@@ -1,5 +1,4 @@
 using UnityEngine;
-using Parse;
 
 /// <summary>
 /// Singleton loader for textures and prefabs: each method tries Resources first, then often a
@@ -481,9 +480,9 @@ public class HxIO : HxSingleton<HxIO>
     public Texture LoadAttributeIcon(AttributeAddType type)
     {
         string str = "Att_" + type.ToString();
-        // Type T uses the cache key "NULL", while the Resources path below uses the enum name
+        // NONE uses the cache key "NULL", while the Resources path below uses the enum name
         // itself and not the "Att_" key.
-        if (type == AttributeAddType.T)
+        if (type == AttributeAddType.NONE)
             str = "NULL";
 
         Texture tex = ICON[str];

@@ -5,8 +5,6 @@ using System.Reflection;
 using CLRSharp;
 using Mono.Cecil.Cil;
 using UnityEngine;
-using UnityEngine.Events;
-using UnityEngine.UI;
 
 
 public class MonoManager : MonoBehaviour
@@ -69,7 +67,7 @@ public class MonoManager : MonoBehaviour
         }
     }
 
-    public void RegCallBack(CommonCallBack call, string key, bool ifCanMulRegister)
+    public void RegCallBack(CommonCallBack call, string key, bool ifCanMulRegister = false)
     {
         List<CommonCallBack> CbList = null;
 

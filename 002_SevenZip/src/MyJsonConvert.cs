@@ -9,7 +9,7 @@ public class MyJsonConvert
     {
         if (MonoManager.Ins.useSystemAssem)
         {
-            return P31.JsonUitlity.JsonUtil.DeserializeObject<T>(json);
+            return JsonUtil.DeserializeObject<T>(json);
         }
         else
         {
@@ -76,7 +76,7 @@ public class MyJsonConvert
             }
             else
             {
-                return P31.JsonUitlity.JsonUtil.DeserializeObject<T>(node.ToString());
+                return JsonUtil.DeserializeObject<T>(node.ToString());
             }
         }
         else if (node.type == jsontype.Array)

@@ -14,6 +14,7 @@ public class NetBase
     public static string ChatUrl = string.Empty; //聊天服登录地址
     public static string CDNUrl = "http://192.168.0.141:8089/cardpayserver/webservice"; //充值页面地址
     public static string LogicUrl = string.Empty;
+    public static string CheckLogUrl = "http://cdkey.gameservice.example"; //error report address
 
     public static Hashtable hash = new Hashtable();
 
@@ -40,6 +41,15 @@ public class NetBase
             Debug.LogError("======>> PC");
             FirstUrl = "http://server-one.example:80";
             ChatUrl = "http://server-one.example:80/";
+        }
+        // GAME_SERVER_URL (e.g. http://127.0.0.1:5080/) points every address at another server.
+        string serverUrl = System.Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+        if (!string.IsNullOrEmpty(serverUrl))
+        {
+            FirstUrl = serverUrl.TrimEnd('/');
+            ChatUrl = FirstUrl + "/";
+            CDNUrl = FirstUrl + "/cdn";
+            CheckLogUrl = FirstUrl;
         }
 
     }

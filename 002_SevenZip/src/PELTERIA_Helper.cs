@@ -9,7 +9,6 @@ using System.Linq;
 using System.Globalization;
 
 using UnityEngine;
-using UnityEngine.UI;
 
 public class PELTERIA_Helper : MonoBehaviour
 {

@@ -5,7 +5,6 @@ using System.Security.Cryptography;
 using System.Collections.Generic;
 
 using UnityEngine;
-using UnityEngine.UI;
 
 public class PELTERIA_LoadModeTest : MonoBehaviour
 {

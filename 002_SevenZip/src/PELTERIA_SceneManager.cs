@@ -274,15 +274,15 @@ public class PELTERIA_SceneManager : MonoBehaviour
 		if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.City.ToString()))
 		{
 		}
-		else if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.Battle_PVB.ToString()))
+		else if (HxSingleton<SceneManager>.Ins.TempScene.Equals("Battle_PVB"))
 		{
             GameUI_Con_GodMain.Ins.OpenInfectHitOverUI();
 		}
-        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.Battle_Catch.ToString()))
+        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals("Battle_Catch"))
         {
             GameUI_Con_PetCapTure.Ins.DoCaptrueComeBack();
         }
-        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.Battle_Gold.ToString()))
+        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals("Battle_Gold"))
         {
             GameUI_Con_GoldBattle.Ins.InstanceUIObj();
         }
@@ -344,15 +344,15 @@ public class PELTERIA_SceneManager : MonoBehaviour
             }
             
 		}
-        else if (FromScene.Equals(SceneManager.SCENE.Battle_PVB.ToString()))
+        else if (FromScene.Equals("Battle_PVB"))
         {
             GameUI_Con_GodMain.Ins.OpenInfectHitOverUI();
         }
-        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.Battle_Catch.ToString()))
+        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals("Battle_Catch"))
         {
             GameUI_Con_PetCapTure.Ins.DoCaptrueComeBack();
         }
-        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals(SceneManager.SCENE.Battle_Gold.ToString()))
+        else if (HxSingleton<SceneManager>.Ins.TempScene.Equals("Battle_Gold"))
         {
             GameUI_Con_GoldBattle.Ins.InstanceUIObj();
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Parse;
 
 //在PVP戰鬥中, 劇情流程
 //Monster生成戰鬥

@@ -299,7 +299,7 @@ public class SDKManager: MonoBehaviour
                 //设置付费卡的时间
                 if(pay.type == (int)PayCardType.GEM)
                 {
-                    if(ServerVIP.Ins.GetFirstPayState == FirstPayState.PAYED)
+                    if(ServerVIP.Ins.GetFirstPayState == FirstPayState.NOPAY)
 					{
                         bool isRightProductCode = true;
                         if(((AfGooglePlayManager)SDKManager.ins.platformBaseIns).orderInfo.productId == "com.welvoro.pocketarenalegends.7")
@@ -314,13 +314,13 @@ public class SDKManager: MonoBehaviour
 						}
 					}
                 }
-                else if(pay.type == (int)PayCardType.CARD)
+                else if(pay.type == (int)PayCardType.WEEK)
                 {
                     //1.首先判断是否已经存在
                     bool isExistDCCard = false;
                     foreach(var card in ServerMall.Instance.payCard.payCardList)
                     {
-                        if(card != null && card.type == (int)PayCardType.CARD)
+                        if(card != null && card.type == (int)PayCardType.WEEK)
                         {
                             isExistDCCard = true;
                             card.heaptime += 7;
@@ -330,14 +330,14 @@ public class SDKManager: MonoBehaviour
                     if(!isExistDCCard)
                     {
                         PayCardCtrl ctrl = new PayCardCtrl();
-                        ctrl.type = (int)PayCardType.CARD;
+                        ctrl.type = (int)PayCardType.WEEK;
                         ctrl.heaptime = 7;
                         ServerMall.Instance.payCard.payCardList.Add(ctrl);
                     }
                     //设置使用方式
                     if((int)ServerMall.Instance.payCard.usingType == (int)PayCardType.GEM)
                     {
-                        ServerMall.Instance.payCard.usingType = (DCardUsingType)PayCardType.CARD;
+                        ServerMall.Instance.payCard.usingType = (int)PayCardType.WEEK;
                     }
                 }
 				else if(pay.type == (int)PayCardType.MONTH)
@@ -362,7 +362,7 @@ public class SDKManager: MonoBehaviour
 					}
 					if((int)ServerMall.Instance.payCard.usingType == (int)PayCardType.GEM)
 					{
-						ServerMall.Instance.payCard.usingType = (DCardUsingType)PayCardType.MONTH;
+						ServerMall.Instance.payCard.usingType = (int)PayCardType.MONTH;
 					}
 				}
             }

@@ -631,7 +631,7 @@ public class ServerCard
     {
         // This handler checks errorMsg before touching the reply. On success the single drop is
         // wrapped in a list for CheckDrop.
-        if (res.errorMsg != GameErrorType.OK)
+        if (res.errorMsg != GameErrorType.NO_ERROR)
         {
             if (serverChooseFirstPetErrorCallBack != null)
             {

@@ -80,7 +80,7 @@ public class ServerImage {
 		string md5 = "";
 		switch(res.errorMsg)
 		{
-		case GameErrorType.OK:   // 正常下载。
+		case GameErrorType.NO_ERROR:   // 正常下载。
 	        // LoadImage resizes the 1x1 placeholder to the decoded image.
 	        texture.LoadImage(res.bytes);
 			tex = loadDic[role_id];

@@ -95,7 +95,7 @@ public class ServerInfect {
         // SendFriendHanlder.
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectData data = JsonUtil.DeserializeObject<ServerInfectData>(res.value);
                 if (serverInfectRefreshMonsterCallBack != null)
                 {
@@ -185,7 +185,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 // value is parsed as the remaining HP, and a value that is not an integer throws.
                 int leftHp = int.Parse(res.value);
                 string messageId = (string)res.args[0];
@@ -210,7 +210,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectHit hit = JsonUtil.DeserializeObject<ServerInfectHit>(res.value);
                 string messageId = (string)res.args[0];
                 // args[1] must be a boxed int, otherwise the unboxing cast throws.
@@ -236,7 +236,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectBuy ctrl = JsonUtil.DeserializeObject<ServerInfectBuy>(res.value);
                 if (serverInfectBuyEnergyCallBack != null)
                 {
@@ -259,7 +259,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectHitReward ctrl = JsonUtil.DeserializeObject<ServerInfectHitReward>(res.value);
                 string messageId = (string)res.args[0];
                 if (serverHitRewardCallBack != null)
@@ -283,7 +283,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 // The parsed cost is passed to UpdatePlayer as gems before listeners are told.
                 int cost = int.Parse(res.value);
                 ServerPlayer.Instance.UpdatePlayer(MoneyType.Gem, cost);
@@ -308,7 +308,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 List<DropCtrl> ctrls = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
                 // The drops are converted and handed to GameDrop first. Listeners receive the
                 // unconverted DropCtrl list.
@@ -335,7 +335,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectRank rank = JsonUtil.DeserializeObject<ServerInfectRank>(res.value);
                 if (serverGetPrestigeRankCallBack != null)
                 {
@@ -359,7 +359,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectRank rank = JsonUtil.DeserializeObject<ServerInfectRank>(res.value);
                 if (serverGetDpsRankCallBack != null)
                 {
@@ -382,7 +382,7 @@ public class ServerInfect {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 ServerInfectMeritAwardCtrl ctrl = JsonUtil.DeserializeObject<ServerInfectMeritAwardCtrl>(res.value);
                 // args[0] is passed on as the index of the exchanged award.
                 int index = (int)res.args[0];

@@ -86,7 +86,7 @@ public class ServerLevelUp {
     {
         switch(res.errorMsg)
         {
-            case GameErrorType.OK:
+            case GameErrorType.NO_ERROR:
                 List<DropCtrl> ctrls = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
                 if (serverGetLevelUpPricesOKCallBack != null)
                 {

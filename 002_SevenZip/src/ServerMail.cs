@@ -73,7 +73,7 @@ public class ServerMail  {
 
     public void SendMailHandler(Response res)
     {
-        if (res.errorMsg == GameErrorType.None)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerFeedBackBase feedback = JsonUtil.DeserializeObject<ServerFeedBackBase>(res.value);
         }
@@ -93,7 +93,7 @@ public class ServerMail  {
 
     public void DeleteOnceMailHandler(Response res)
     {
-        if (res.errorMsg == GameErrorType.None)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerDeleteOneMailFeedBack feedback = JsonUtil.DeserializeObject<ServerDeleteOneMailFeedBack>(res.value);
 
@@ -112,7 +112,7 @@ public class ServerMail  {
 
     public void DeletePlayerMailHandler(Response res)
     {
-        if (res.errorMsg == GameErrorType.None)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerFeedBackBase feedback = JsonUtil.DeserializeObject<ServerFeedBackBase>(res.value);
 
@@ -136,7 +136,7 @@ public class ServerMail  {
         // None.
         IdleFeedBack feedBack = JsonUtil.DeserializeObject<IdleFeedBack>(res.value);
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.None)
+        if (type == GameErrorType.NO_ERROR)
         {
             if (serverCheckMailOKCallBack != null)
             {

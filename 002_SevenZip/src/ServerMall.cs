@@ -58,7 +58,7 @@ public class ServerMall  {
     {
         GameErrorType type = res.errorMsg;
         // On error nothing is changed and no event is raised here.
-        if (type != GameErrorType.None)
+        if (type != GameErrorType.NO_ERROR)
         {
             return;
         }

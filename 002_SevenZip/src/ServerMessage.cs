@@ -91,7 +91,7 @@ public class ServerMessage {
     {
         IdleFeedBack feed = JsonUtil.DeserializeObject<IdleFeedBack>(res.value);
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.SuccessError)
+        if (type == GameErrorType.NO_ERROR)
         {
             if (serverCheckMessageOKCallBack != null)
             {
@@ -159,7 +159,7 @@ public class ServerMessage {
     {
         SendMessageFeedBack feed;
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.SuccessError)
+        if (type == GameErrorType.NO_ERROR)
         {
             feed = JsonUtil.DeserializeObject<SendMessageFeedBack>(res.value);
             if (serverSendNewMessageOKCallBack != null)
@@ -192,7 +192,7 @@ public class ServerMessage {
         string messageId;
 
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.SuccessError)
+        if (type == GameErrorType.NO_ERROR)
         {
             feed = JsonUtil.DeserializeObject<ServerDeleteMessageFeedBack>(res.value);
             
@@ -224,7 +224,7 @@ public class ServerMessage {
     {
 
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.SuccessError)
+        if (type == GameErrorType.NO_ERROR)
         {
             
             if (serverAddBanMessageOKCallBack != null)
@@ -257,7 +257,7 @@ public class ServerMessage {
     {
 
         GameErrorType type = res.errorMsg;
-        if (type == GameErrorType.SuccessError)
+        if (type == GameErrorType.NO_ERROR)
         {
             visitFriendFeedBack = JsonUtil.DeserializeObject<VisitFriendFeedBack>(res.value);
             

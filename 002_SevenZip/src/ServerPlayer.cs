@@ -287,7 +287,7 @@ public class ServerPlayer
     public void EquipmentCoolDownSpeedUpHandler(Response res) 
     {
         GameErrorType error = res.errorMsg;
-        if (error != GameErrorType.OK)
+        if (error != GameErrorType.NO_ERROR)
         {
             if (serverEquipCoolDownResetErrorCallBack != null) 
             {

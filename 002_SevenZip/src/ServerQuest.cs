@@ -193,7 +193,7 @@ public class ServerQuest
 	public void GetMainQuestAwardHandler(Response res)
     {
         GameErrorType error = res.errorMsg;
-        if (error == GameErrorType.OK)
+        if (error == GameErrorType.NO_ERROR)
         {
             mainQuest_Award.Remove((string)(res.args[0]));
             List<DropCtrl> drop = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
@@ -221,7 +221,7 @@ public class ServerQuest
     public void GetAchieveQuestAwardHandler(Response res)
     {
         GameErrorType error = res.errorMsg;
-        if (error == GameErrorType.OK)
+        if (error == GameErrorType.NO_ERROR)
         {
             List<DropCtrl> drop = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
             //检查掉落
@@ -314,7 +314,7 @@ public class ServerQuest
     public void LevelUpAndUpDateAchieveHandler(Response res)
     {
         GameErrorType error = res.errorMsg;
-        if (error == GameErrorType.OK)
+        if (error == GameErrorType.NO_ERROR)
         {
             ServerAchieveAward serverAchieveAward = JsonUtil.DeserializeObject<ServerAchieveAward>(res.value); ;
             if (serverAchieveAward.repeatCount >= 0)

@@ -38,7 +38,7 @@ public class ServerVIP
     }
     public void SetFirstPay()
     {
-        firstPayState = (int)FirstPayState.HAVEPAY;
+        firstPayState = (int)FirstPayState.NOGETAWARD;
     }
     public void SetGetAward()
     {

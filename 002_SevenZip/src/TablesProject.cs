@@ -72,7 +72,7 @@ public class ServerEducate {
     public void StartEducateHandler(Response res) {
       
         switch (res.errorMsg) {
-            case GameErrorType.Success:
+            case GameErrorType.NO_ERROR:
                 feed = JsonUtil.DeserializeObject<ServerEducateFeedBack>(res.value);
                 int nowIndex = feed.train.idx;
                 // Server idx is one-based. trainers and ctrls are updated at the same slot idx -
@@ -175,7 +175,7 @@ public class ServerEducate {
 
     public void OpenEducateTrenchHandler(Response res) {
         switch (res.errorMsg) {
-            case GameErrorType.Success:
+            case GameErrorType.NO_ERROR:
 
                 feedAll = JsonUtil.DeserializeObject<ServerEducateAllFeedBack>(res.value);
                 // Each returned trainer overwrites only its own slot. Slots that are not returned
@@ -205,7 +205,7 @@ public class ServerEducate {
     public void RefreshPetTrainerHandler(Response res) {
         
         switch (res.errorMsg) {
-            case GameErrorType.Success:
+            case GameErrorType.NO_ERROR:
                 EducateCallFeedBack feed = JsonUtil.DeserializeObject<EducateCallFeedBack>(res.value);
 
                 // lastEdu takes the pending trainer index from the server and is then passed to
@@ -296,7 +296,7 @@ public class ServerEight {
     {
         switch (res.errorMsg)
         {
-            case GameErrorType.Success:
+            case GameErrorType.NO_ERROR:
                 ServerEightCtrl data = JsonUtil.DeserializeObject<ServerEightCtrl>(res.value);
                 oneDayServerDrops = ServerDrops.Instance.CheckDrop(data.drop);
                 GameDrop.Instance.CheckDrop(oneDayServerDrops);
@@ -354,7 +354,7 @@ public class ServerEight {
         Debug.Log("连续两天登陆的奖励:" + res.value);
         switch (res.errorMsg)
         {
-            case GameErrorType.Success:
+            case GameErrorType.NO_ERROR:
                 List<DropCtrl> data = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
                 twoDayServerDrops = ServerDrops.Instance.CheckDrop(data);
                 GameDrop.Instance.CheckDrop(twoDayServerDrops);

@@ -178,6 +178,7 @@ public enum GameUIType
     /// 60014.
     /// </summary>
     Game_Pet_Inherit = 60013,
+    MainMenu_NewFuBen = 10026,          //新副本
 }
 
 public enum GameUpdateState
@@ -791,6 +792,7 @@ public enum RemindCtrlType
     PetGacha=14,
     PetEducate=15,
     LimitedPackages=16,
+    Self=17,
 }
 public enum RemindType
 {

@@ -1,0 +1,6 @@
+/// <summary>
+/// Debuff that holds the ghost: it takes no turn while it carries this (see Ghost.CanAct).
+/// </summary>
+public class Eff_3 : Eff
+{
+}

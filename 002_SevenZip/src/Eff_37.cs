@@ -1,0 +1,6 @@
+/// <summary>
+/// Critical level lowered (negative CriticlLv).
+/// </summary>
+public class Eff_37 : Eff_11
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// A value shown over a fighter's head (Monster.ShowVALUE hands it to WordLayer).
+/// </summary>
+public class Numerical
+{
+}

@@ -1,0 +1,33 @@
+/// <summary>
+/// Score of a fight against an infected monster: the hp the enemy side has lost.
+/// </summary>
+public class PVBScore : HxSingleMono<PVBScore>
+{
+    private int MaxHp;
+
+    /// <summary>
+    /// Called when the wave is born: the enemies' hp as they start.
+    /// </summary>
+    public void EnemyMaxHp()
+    {
+        MaxHp = EnemyHp();
+    }
+
+    public int EnemyLostHp()
+    {
+        return MaxHp - EnemyHp();
+    }
+
+    int EnemyHp()
+    {
+        int hp = 0;
+        foreach (Ghost ghost in HxSingleMono<BattleArea>.Ins.ENEMY.MEMBER)
+        {
+            if (ghost != null)
+            {
+                hp += ghost.Copy.hp;
+            }
+        }
+        return hp;
+    }
+}

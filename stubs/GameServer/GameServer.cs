@@ -1,0 +1,314 @@
+// Stands in for the game's server: answers the client's HTTP requests on 127.0.0.1, keeping accounts and players in memory.
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
+using System.Threading;
+using System.Web;
+
+public class GameServer
+{
+	// The game's error codes (GameErrorType) this server answers with.
+	const int EMAIL_OR_PASSWORD_ERROR = -2;
+	const int SESSION_INVALID = -3;
+	const int NICKNAME_EMPTY_ERROR = 9;
+	const int EMAIL_ALREADY_EXISTS_ERROR = 10;
+
+	class Account
+	{
+		public string uid;
+		public string name;
+		public string password;
+		public JsonObject player;
+	}
+
+	HttpListener listener;
+	string dataDir;
+	byte[] bundle;
+	int nextUid = 10001;
+	object gate = new object();
+	Dictionary<string, Account> accountsByName = new Dictionary<string, Account>();
+	Dictionary<string, Account> accountsByUid = new Dictionary<string, Account>();
+	Dictionary<string, Account> accountsByDevice = new Dictionary<string, Account>();
+
+	public string Url { get; private set; }
+
+	public static void Main(string[] args)
+	{
+		int port = args.Length > 0 ? int.Parse(args[0]) : 5080;
+		GameServer server = Start(port);
+		Console.WriteLine("game server stand-in on " + server.Url);
+		Thread.Sleep(Timeout.Infinite);
+	}
+
+	/// <summary>Starts on the port given, or on a free one when it is 0.</summary>
+	public static GameServer Start(int port)
+	{
+		if (port == 0)
+		{
+			TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+		}
+		GameServer server = new GameServer();
+		server.dataDir = Path.Combine(AppContext.BaseDirectory, "GameServerData");
+		server.bundle = server.ZipTables();
+		server.Url = "http://127.0.0.1:" + port + "/";
+		server.listener = new HttpListener();
+		server.listener.Prefixes.Add(server.Url);
+		server.listener.Start();
+		new Thread(server.Serve) { IsBackground = true }.Start();
+		return server;
+	}
+
+	public void Stop()
+	{
+		listener.Close();
+	}
+
+	void Serve()
+	{
+		while (listener.IsListening)
+		{
+			HttpListenerContext ctx;
+			try
+			{
+				ctx = listener.GetContext();
+			}
+			catch (Exception)
+			{
+				return;
+			}
+			ThreadPool.QueueUserWorkItem(_ => Answer(ctx));
+		}
+	}
+
+	void Answer(HttpListenerContext ctx)
+	{
+		try
+		{
+			byte[] body;
+			lock (gate)
+			{
+				body = Route(ctx.Request.Url, ctx.Response);
+			}
+			if (body == null)
+			{
+				ctx.Response.StatusCode = 404;
+				body = new byte[0];
+			}
+			ctx.Response.ContentLength64 = body.Length;
+			ctx.Response.OutputStream.Write(body, 0, body.Length);
+			ctx.Response.Close();
+		}
+		catch (Exception e)
+		{
+			Console.Error.WriteLine("[server] " + e.Message);
+			ctx.Response.Abort();
+		}
+	}
+
+	byte[] Route(Uri url, HttpListenerResponse response)
+	{
+		string[] parts = url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
+		string path = string.Join("/", parts);
+		NameValueCollection query = HttpUtility.ParseQueryString(url.Query);
+		Console.WriteLine("[server] " + path + url.Query);
+
+		if (path.StartsWith("webservice/"))
+		{
+			string file = Path.Combine(dataDir, "webservice", Path.GetFileName(path));
+			return File.Exists(file) ? File.ReadAllBytes(file) : null;
+		}
+		if (path.StartsWith("cdn/") && path.EndsWith(".assetbundle"))
+		{
+			return bundle;
+		}
+		if (path == "getlobby")
+		{
+			JsonArray list = new JsonArray();
+			list.Add(new JsonObject { ["serverId"] = 1, ["name"] = "Local", ["addr"] = Url.TrimEnd('/'), ["status"] = 1, ["openTimestamp"] = 0 });
+			return Text(list.ToJsonString());
+		}
+
+		if (parts.Length >= 3 && parts[0] == "game")
+		{
+			Account player;
+			if (!accountsByUid.TryGetValue(parts[1], out player))
+			{
+				return Error(SESSION_INVALID);
+			}
+			return Logic(player, string.Join("/", parts.Skip(2)));
+		}
+		if (path == "cardcdkeyserver/checklog/dopost")
+		{
+			// The client's error report: it is only printed.
+			Console.WriteLine("[server] client report " + query["message"]);
+			return Text("1");
+		}
+		if (parts.Length < 2 || parts[0] != "cardpayserver")
+		{
+			return null;
+		}
+		string route = parts.Length >= 3 ? parts[1] + "/" + parts[2] : parts[1];
+		string[] p = parts.Skip(3).ToArray();
+		switch (route)
+		{
+			case "login/getsession":
+				string session = Guid.NewGuid().ToString("N");
+				response.AppendHeader("Set-Cookie", "JSESSIONID=" + session);
+				return Text(session);
+			case "dovalid":
+				string md5 = Convert.ToHexString(MD5.HashData(bundle)).ToLowerInvariant();
+				JsonObject valid = new JsonObject
+				{
+					["cdnServer"] = Url + "cdn",
+					["chatServer"] = Url,
+					["GameDatas.assetbundle"] = md5,
+					["GameDatas_AND.assetbundle"] = md5,
+					["GameDatas_IOS.assetbundle"] = md5
+				};
+				return Text(valid.ToJsonString());
+			case "login/getbindstatusenfb":
+				// 5: a device the server has not seen, 1: a device bound to an account.
+				return Text(accountsByDevice.ContainsKey(p[0]) ? "1" : "5");
+			case "regist/doregistdevice":
+				if (!accountsByDevice.ContainsKey(p[0]))
+				{
+					accountsByDevice[p[0]] = NewAccount(p[0], null);
+				}
+				return Text("1");
+			case "regist/doregist":
+			case "regist/dobind":
+				if (accountsByName.ContainsKey(p[1]))
+				{
+					return Error(EMAIL_ALREADY_EXISTS_ERROR);
+				}
+				Account created = NewAccount(p[1], p[2]);
+				accountsByName[p[1]] = created;
+				accountsByDevice[p[0]] = created;
+				return LoginReply(created);
+			case "login/dologin":
+				Account named;
+				if (!accountsByName.TryGetValue(p[1], out named) || named.password != p[2])
+				{
+					return Error(EMAIL_OR_PASSWORD_ERROR);
+				}
+				accountsByDevice[p[0]] = named;
+				return LoginReply(named);
+			case "login/dologindeviceid":
+			case "login/dologinenguest":
+				return LoginReply(DeviceAccount(p[0]));
+			case "login/dologinenemail":
+			case "login/dologinenfb":
+				// p[1] is the sign-in service's user id; its session was checked by that service.
+				Account user;
+				if (!accountsByName.TryGetValue(p[1], out user))
+				{
+					user = NewAccount(p[1], null);
+					accountsByName[p[1]] = user;
+				}
+				accountsByDevice[p[0]] = user;
+				return LoginReply(user);
+			case "regist/dosettingrole":
+				string nickname = query["nickname"];
+				Account device;
+				if (string.IsNullOrEmpty(nickname) || !accountsByDevice.TryGetValue(p[0], out device))
+				{
+					return Error(NICKNAME_EMPTY_ERROR);
+				}
+				JsonObject data = (JsonObject)device.player["player"];
+				data["name"] = nickname;
+				data["roleType"] = int.Parse(p[1]);
+				data["avatarId"] = p[1];
+				return Text(new JsonObject { ["name"] = nickname, ["roleType"] = int.Parse(p[1]) }.ToJsonString());
+			case "login/dologout":
+				return Text("1");
+		}
+		return null;
+	}
+
+	byte[] Logic(Account player, string route)
+	{
+		switch (route)
+		{
+			case "playerdata":
+				player.player["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				return Text(player.player.ToJsonString());
+		}
+		return null;
+	}
+
+	Account NewAccount(string name, string password)
+	{
+		Account account = new Account();
+		account.uid = (nextUid++).ToString();
+		account.name = name;
+		account.password = password;
+		account.player = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "player.json")));
+		((JsonObject)account.player["player"])["playerId"] = account.uid;
+		accountsByUid[account.uid] = account;
+		return account;
+	}
+
+	Account DeviceAccount(string deviceId)
+	{
+		Account account;
+		if (!accountsByDevice.TryGetValue(deviceId, out account))
+		{
+			account = NewAccount(deviceId, null);
+			accountsByDevice[deviceId] = account;
+		}
+		return account;
+	}
+
+	byte[] LoginReply(Account account)
+	{
+		bool named = !string.IsNullOrEmpty((string)account.player["player"]["name"]);
+		JsonObject reply = new JsonObject
+		{
+			["logicServer"] = Url + "game/" + account.uid,
+			["settingNickname"] = named,
+			["settingCard"] = named,
+			["settingRoulette"] = named,
+			["status"] = 1,
+			["uid"] = account.uid,
+			["bantime"] = 0,
+			["bancontent"] = ""
+		};
+		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>The reply PackageModel.GetResponse reads as an error: error, msg and tag at fixed offsets.</summary>
+	static byte[] Error(int code)
+	{
+		return Text("{\"error\":" + code + ",\"msg\":\"\",\"tag\":0}");
+	}
+
+	static byte[] Text(string text)
+	{
+		return Encoding.UTF8.GetBytes(text);
+	}
+
+	/// <summary>The config bundle: a zip of the tables, each entry named as the asset the client loads.</summary>
+	byte[] ZipTables()
+	{
+		MemoryStream ms = new MemoryStream();
+		using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+		{
+			foreach (string file in Directory.GetFiles(Path.Combine(dataDir, "tables")).OrderBy(f => f))
+			{
+				zip.CreateEntryFromFile(file, Path.GetFileName(file));
+			}
+		}
+		return ms.ToArray();
+	}
+}
