@@ -12,7 +12,7 @@ public static class Program
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
-	static bool logoShown, loginTapped, accountEntered, roleNamed, prologueSkipped;
+	static bool logoShown, loginTapped, accountEntered, roleNamed, prologueSkipped, loggedIn, configLoaded, playerRead;
 	static BeginAnimationCon prologue;
 
 	public static int Main(string[] args)
@@ -29,6 +29,7 @@ public static class Program
 		Directory.CreateDirectory(EngineHost.DataPath);
 		EngineHost.Platform = RuntimePlatform.Android;
 		EngineHost.SceneLoaded += SceneLoaded;
+		// before the Title screen's own handler, which loads the screen's prefab (see ShowRoleCreation)
 		LoginCtrl.needNickNameCallback += ShowRoleCreation;
 		if (wrongPassword)
 		{
@@ -41,7 +42,10 @@ public static class Program
 		CreateStartScene();
 		bool reached = Run();
 		server.Stop();
-		return reached ? 0 : 1;
+		Directory.Delete(EngineHost.DataPath, true);
+		// the game's own threads (GameThread) keep running until the process ends
+		Environment.Exit(reached ? 0 : 1);
+		return 0;
 	}
 
 	static void Step(string text)
@@ -112,6 +116,21 @@ public static class Program
 				title.ParseRegistPlayBtn();
 			}
 		}
+		if (!loggedIn && NetBase.LogicUrl.Length > 0)
+		{
+			loggedIn = true;
+			Step("logged in to the game server; logic server " + NetBase.LogicUrl);
+		}
+		if (!configLoaded && ClientBaseConfig.Instance.data != null)
+		{
+			configLoaded = true;
+			Step("config tables loaded from the bundle (stamina recovers every " + ClientBaseConfig.Instance.data.statmina_recover_interval + " s)");
+		}
+		if (!playerRead && ServerPlayer.Instance.data != null)
+		{
+			playerRead = true;
+			Step("player data read: " + ServerPlayer.Instance.data.name + ", " + ServerPlayer.Instance.data.gold + " gold, " + ServerPlayer.Instance.data.gem + " gems");
+		}
 		if (!roleNamed && prologue != null)
 		{
 			roleNamed = true;
@@ -175,6 +194,8 @@ public static class Program
 		managers.AddComponent<AudioSource>();
 		managers.AddComponent<GameMusicManager>();
 		Make<SDKManager>("SDKManager", managers);
+		PELTERIA_SceneManager scenes = Make<PELTERIA_SceneManager>("SceneManager", null);
+		scenes.source = scenes.gameObject.AddComponent<AudioSource>();
 		Make<LoginManager>("LoginManager", managers);
 		GameUI_NetingEx neting = Make<GameUI_NetingEx>("Neting", managers);
 		neting.root = Make("root", neting.gameObject);
@@ -234,6 +255,7 @@ public static class Program
 		Step("scene " + name);
 		if (name == "Title")
 		{
+			Step("server list: " + NetBase.serverList.Count + " server(s), last is " + NetBase.GetServerName());
 			CreateTitleScene();
 		}
 	}
@@ -248,6 +270,10 @@ public static class Program
 		UISlider bar = Make<UISlider>("LoginBar", ui);
 		GameUI_Ctrl_LoginBar loginBar = bar.gameObject.AddComponent<GameUI_Ctrl_LoginBar>();
 		loginBar.info = Make<UILabel>("info", bar.gameObject);
+
+		TitleFadeCameraCtrl fade = Make<TitleFadeCameraCtrl>("TitleCamera", ui);
+		fade.ta_Fade = Make<TweenAlpha>("fade", fade.gameObject);
+		fade.ta_Fade.gameObject.SetActive(false);
 
 		GameUI_Title title = Make<GameUI_Title>("Title", ui);
 		title.creatRolePath = "GameUIPrefab/CreatRole";
@@ -313,7 +339,9 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The role creation screen the game opens for a new account: its prologue with the parts it shows.
+	/// The role creation screen the game opens for a new account: its prologue with the parts it shows, as
+	/// the prefab at GameUI_Title.creatRolePath holds it. Resources.Load gives no prefab, so the Title screen's
+	/// own Instantiate of it fails right after this (the exception in the output).
 	/// </summary>
 	static void ShowRoleCreation()
 	{

@@ -217,6 +217,7 @@ public class BattleMonster : HxSingleton<BattleMonster>
 		copyData.pe = data.pe;
 		copyData.pi = data.pi;
 		copyData.nature = data.nature;
+		copyData.attackType = data.attackType;
 		
 		return copyData;
 	}

@@ -142,7 +142,8 @@ public class MyJsonConvert
             }
             else
             {
-                return null;
+                // A list of plain classes (the hot-update part's types load as such) goes the object's way.
+                return JsonUtil.DeserializeObject<T>(node.ToString());
             }
 
         }

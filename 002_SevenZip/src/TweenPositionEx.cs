@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Position tween that bends through a middle point: the path is the quadratic curve from "from"
-/// to "to" pulled toward "mid" (mid halfway between the ends gives a straight line).
+/// to "to" that passes "mid" half way (mid halfway between the ends gives a straight line).
 /// </summary>
 public class TweenPositionEx : TweenPosition
 {
@@ -11,6 +11,7 @@ public class TweenPositionEx : TweenPosition
     protected override void OnUpdate(float factor, bool isFinished)
     {
         float inv = 1f - factor;
-        transform.localPosition = from * (inv * inv) + mid * (2f * inv * factor) + to * (factor * factor);
+        Vector3 control = mid * 2f - (from + to) * 0.5f;
+        transform.localPosition = from * (inv * inv) + control * (2f * inv * factor) + to * (factor * factor);
     }
 }

@@ -20,6 +20,12 @@ public class GameServer
 	const int SESSION_INVALID = -3;
 	const int NICKNAME_EMPTY_ERROR = 9;
 	const int EMAIL_ALREADY_EXISTS_ERROR = 10;
+	const int STAMINA_AWARD_NOT_ALLOWED_AT_THIS_TIME = 93;
+	const int LOGIN_SIGN_AWARD_ALREADY_USED_ERROR = 94;
+	// DropType
+	const int DROP_ITEM = 4;
+	const int DROP_GEM = 6;
+	const int DROP_GOLD = 10;
 
 	class Account
 	{
@@ -121,7 +127,7 @@ public class GameServer
 		string[] parts = url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
 		string path = string.Join("/", parts);
 		NameValueCollection query = HttpUtility.ParseQueryString(url.Query);
-		Console.WriteLine("[server] " + path + url.Query);
+		Console.WriteLine("[server] " + path + Uri.UnescapeDataString(url.Query));
 
 		if (path.StartsWith("webservice/"))
 		{
@@ -150,8 +156,7 @@ public class GameServer
 		}
 		if (path == "cardcdkeyserver/checklog/dopost")
 		{
-			// The client's error report: it is only printed.
-			Console.WriteLine("[server] client report " + query["message"]);
+			// the client's error report, printed above
 			return Text("1");
 		}
 		if (parts.Length < 2 || parts[0] != "cardpayserver")
@@ -243,8 +248,80 @@ public class GameServer
 			case "playerdata":
 				player.player["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 				return Text(player.player.ToJsonString());
+			case "stage/staminaaward":
+				return Meal(player);
+			case "daily/award":
+				return SignIn(player);
+			case "heart/notify":
+				// nothing new for the player since the last beat
+				return Text("{\"error\":0,\"msg\":{},\"tag\":0}");
+			case "announce/getannounce":
+				return Text("{\"top\":[],\"bottom\":[]}");
 		}
 		return null;
+	}
+
+	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>
+	byte[] Meal(Account player)
+	{
+		JsonNode game = Table("game");
+		JsonArray cds = (JsonArray)player.player["cdList"];
+		TimeSpan now = DateTime.Now.TimeOfDay;
+		for (int meal = 0; meal < 2; meal++)
+		{
+			JsonArray time = (JsonArray)game["meal_time" + (meal + 1)];
+			// cdList entries 4 and 5 count the two meals eaten today
+			JsonNode eaten = cds[4 + meal];
+			if (now >= TimeSpan.Parse((string)time[0]) && now <= TimeSpan.Parse((string)time[1]) && (int)eaten["count"] == 0)
+			{
+				eaten["count"] = 1;
+				JsonNode data = player.player["player"];
+				data["stamina"] = (int)data["stamina"] + (int)game["meal_point"];
+				return Text(data["stamina"].ToString());
+			}
+		}
+		return Error(STAMINA_AWARD_NOT_ALLOWED_AT_THIS_TIME);
+	}
+
+	/// <summary>Today's sign-in award: the drop of the day's row in the sign-in table, added to the player.</summary>
+	byte[] SignIn(Account player)
+	{
+		JsonNode daily = player.player["daily"];
+		if ((bool)daily["sign"])
+		{
+			return Error(LOGIN_SIGN_AWARD_ALREADY_USED_ERROR);
+		}
+		JsonArray signin = (JsonArray)Table("signin");
+		string dropId = (string)signin[((int)daily["count"] - 1) % signin.Count]["dropid"];
+		JsonNode data = player.player["player"];
+		JsonArray items = (JsonArray)player.player["packages"]["item"];
+		JsonArray drops = new JsonArray();
+		foreach (JsonNode row in (JsonArray)Table("drop")[dropId])
+		{
+			int type = int.Parse((string)row["type"]);
+			string id = (string)row["id"];
+			int count = (int)row["count"];
+			if (type == DROP_GOLD)
+			{
+				data["gold"] = (int)data["gold"] + count;
+			}
+			else if (type == DROP_GEM)
+			{
+				data["gem"] = (int)data["gem"] + count;
+			}
+			else if (type == DROP_ITEM)
+			{
+				items.Add(new JsonObject { ["id"] = player.uid + "_" + items.Count, ["itemId"] = id, ["count"] = count });
+			}
+			drops.Add(new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count });
+		}
+		daily["sign"] = true;
+		return Text(drops.ToJsonString());
+	}
+
+	JsonNode Table(string name)
+	{
+		return JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "tables", name + "_md5.json")));
 	}
 
 	Account NewAccount(string name, string password)

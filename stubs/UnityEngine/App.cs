@@ -14,7 +14,6 @@ namespace UnityEngine
 		WebGLPlayer = 17, MetroPlayerX86 = 18, WP8Player = 21, BlackBerryPlayer = 22, TizenPlayer = 23, PSP2 = 24, PS4 = 25, XboxOne = 27
 	}
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 	public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
 	public static class Application
@@ -22,30 +21,21 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get { return EngineHost.Platform; } }
 		public static bool isPlaying { get { return true; } }
 		public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static string persistentDataPath { get { return Dir(EngineHost.DataPath); } }
 		public static string dataPath { get { return Dir(Path.Combine(EngineHost.DataPath, "Data")); } }
 		public static string streamingAssetsPath { get { return Dir(Path.Combine(EngineHost.DataPath, "StreamingAssets")); } }
 		public static string temporaryCachePath { get { return Dir(Path.Combine(EngineHost.DataPath, "Cache")); } }
 		static string Dir(string p) { Directory.CreateDirectory(p); return p.Replace('\\', '/'); }
 		public static string version { get; set; } = "1.0";
-		public static string unityVersion { get { return "4.6.0"; } }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static string loadedLevelName { get { return EngineHost.loadedLevelName; } }
-		public static int loadedLevel { get { return EngineHost.loadedLevel; } }
-		public static bool isLoadingLevel { get { return false; } }
-		public static bool quitRequested { get; private set; }
 
-		public static void LoadLevel(string name) { EngineHost.LoadLevel(name, 0, false); }
-		public static void LoadLevel(int index) { EngineHost.LoadLevel(index.ToString(), index, false); }
-		public static void LoadLevelAdditive(string name) { EngineHost.LoadLevel(name, EngineHost.loadedLevel, true); }
-		public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadLevel(name, 0, false); }
-		public static AsyncOperation LoadLevelAsync(int index) { return EngineHost.LoadLevel(index.ToString(), index, false); }
-		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineHost.LoadLevel(name, EngineHost.loadedLevel, true); }
-		public static void Quit() { quitRequested = true; Debug.Log("Application.Quit"); }
+		public static void LoadLevel(string name) { EngineHost.LoadLevel(name, false); }
+		public static void LoadLevelAdditive(string name) { EngineHost.LoadLevel(name, true); }
+		public static AsyncOperation LoadLevelAsync(string name) { return EngineHost.LoadLevel(name, false); }
+		public static AsyncOperation LoadLevelAdditiveAsync(string name) { return EngineHost.LoadLevel(name, true); }
+		public static void Quit() { Debug.Log("Application.Quit"); }
 		public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
 	}
 
@@ -167,8 +157,6 @@ namespace UnityEngine
 				}
 			return l.ToArray();
 		}
-		public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
 		public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { done = true }; }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }

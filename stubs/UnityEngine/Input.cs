@@ -18,11 +18,7 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
 		public TouchPhase phase { get; set; }
 	}
 
@@ -32,19 +28,14 @@ namespace UnityEngine
 	{
 		public float latitude { get; set; }
 		public float longitude { get; set; }
-		public float altitude { get; set; }
-		public float horizontalAccuracy { get; set; }
-		public double timestamp { get; set; }
 	}
 
 	// the host has no GPS: the service stays stopped and reports no position
 	public class LocationService
 	{
-		public bool isEnabledByUser { get { return false; } }
 		public LocationServiceStatus status { get { return LocationServiceStatus.Stopped; } }
 		public LocationInfo lastData { get { return new LocationInfo(); } }
 		public void Start() { }
-		public void Start(float desiredAccuracyInMeters, float updateDistanceInMeters) { }
 		public void Stop() { }
 	}
 
@@ -54,25 +45,9 @@ namespace UnityEngine
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return 0; } }
 		public static Touch[] touches { get { return new Touch[0]; } }
-		public static bool multiTouchEnabled { get; set; }
-		public static bool anyKey { get { return false; } }
-		public static bool anyKeyDown { get { return false; } }
-		public static string inputString { get { return ""; } }
-		public static Vector3 acceleration { get { return Vector3.zero; } }
 		public static Touch GetTouch(int index) { throw new IndexOutOfRangeException("Index out of bounds."); }
-		public static bool GetKey(KeyCode key) { return false; }
-		public static bool GetKey(string name) { return false; }
 		public static bool GetKeyDown(KeyCode key) { return false; }
-		public static bool GetKeyDown(string name) { return false; }
-		public static bool GetKeyUp(KeyCode key) { return false; }
-		public static bool GetKeyUp(string name) { return false; }
-		public static bool GetMouseButton(int button) { return false; }
 		public static bool GetMouseButtonDown(int button) { return false; }
 		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool GetButton(string name) { return false; }
-		public static bool GetButtonDown(string name) { return false; }
-		public static bool GetButtonUp(string name) { return false; }
-		public static float GetAxis(string name) { return 0f; }
-		public static float GetAxisRaw(string name) { return 0f; }
 	}
 }

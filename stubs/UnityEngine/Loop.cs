@@ -16,7 +16,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -24,24 +23,16 @@ namespace UnityEngine
 		internal float prog;
 		public virtual bool isDone { get { return done; } }
 		public virtual float progress { get { return done ? 1f : prog; } }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 	}
 
 	public static class Time
 	{
-		internal static float t, dt, ut, udt, scale = 1f, fixedDt = 0.02f, levelStart;
+		internal static float t, dt, ut, scale = 1f;
 		internal static int frames;
 		public static float time { get { return t; } }
 		public static float deltaTime { get { return dt; } }
-		public static float smoothDeltaTime { get { return dt; } }
-		public static float unscaledTime { get { return ut; } }
-		public static float unscaledDeltaTime { get { return udt; } }
 		public static float realtimeSinceStartup { get { return ut; } }
-		public static float timeSinceLevelLoad { get { return t - levelStart; } }
-		public static float fixedTime { get { return t; } }
-		public static float fixedDeltaTime { get { return fixedDt; } set { fixedDt = value; } }
-		public static float maximumDeltaTime { get; set; } = 0.333f;
 		public static float timeScale { get { return scale; } set { scale = value; } }
 		public static int frameCount { get { return frames; } }
 	}
@@ -66,7 +57,6 @@ namespace UnityEngine
 		static readonly Dictionary<string, MethodInfo[]> methods = new Dictionary<string, MethodInfo[]>();
 		static bool inFrame;
 		internal static string loadedLevelName = "";
-		internal static int loadedLevel;
 
 		public static void RunFrames(int count)
 		{
@@ -82,7 +72,7 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			levels.Clear();
-			Time.t = Time.dt = Time.ut = Time.udt = Time.levelStart = 0f;
+			Time.t = Time.dt = Time.ut = 0f;
 			Time.scale = 1f;
 			Time.frames = 0;
 			PlayerPrefs.Reload();
@@ -94,9 +84,8 @@ namespace UnityEngine
 			try
 			{
 				Time.frames++;
-				Time.udt = FrameTime;
 				Time.dt = FrameTime * Time.scale;
-				Time.ut += Time.udt;
+				Time.ut += FrameTime;
 				Time.t += Time.dt;
 				MonoBehaviour[] now = behaviours.ToArray();
 				foreach (MonoBehaviour b in now)
@@ -188,16 +177,6 @@ namespace UnityEngine
 				foreach (Component c in g.components) if (!c.destroyed && type.IsInstanceOfType(c)) l.Add(c);
 			}
 			return l;
-		}
-
-		internal static Type FindType(string name)
-		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-			{
-				Type t = a.GetType(name, false);
-				if (t != null) return t;
-			}
-			return null;
 		}
 
 		internal static void Added(Component c)
@@ -471,10 +450,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method));
 		}
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			return invokes.Exists(i => i.owner == (object)owner && (method == null || i.method == method));
-		}
 
 		static void RunInvokes()
 		{
@@ -495,10 +470,9 @@ namespace UnityEngine
 		static readonly List<Level> levels = new List<Level>();
 
 		// a load asked for during a frame takes place at the frame's end
-		internal static AsyncOperation LoadLevel(string name, int index, bool additive)
+		internal static AsyncOperation LoadLevel(string name, bool additive)
 		{
 			Level l = new Level { name = name, additive = additive, op = new AsyncOperation() };
-			if (!additive) loadedLevel = index;
 			levels.Add(l);
 			if (!inFrame) LoadNow();
 			return l.op;
@@ -514,7 +488,6 @@ namespace UnityEngine
 				{
 					foreach (GameObject g in objects.ToArray())
 						if (!g.destroyed && g.transform.parent == null && !g.keep) DestroyNow(g);
-					Time.levelStart = Time.t;
 					loadedLevelName = l.name;
 				}
 				if (SceneLoaded != null) SceneLoaded(l.name);

@@ -10,64 +10,17 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
+	// fields sent url-encoded, as the engine sends a form without binary data
 	public sealed class WWWForm
 	{
-		readonly List<string> names = new List<string>();
-		readonly List<byte[]> values = new List<byte[]>();
-		readonly List<string> files = new List<string>();
-		readonly List<string> types = new List<string>();
-		readonly string boundary = "----UnityFormBoundary" + Guid.NewGuid().ToString("N").Substring(0, 16);
-		bool multipart;
+		readonly StringBuilder body = new StringBuilder();
 
-		public void AddField(string fieldName, string value) { AddField(fieldName, value, Encoding.UTF8); }
-		public void AddField(string fieldName, string value, Encoding e)
+		public void AddField(string fieldName, string value)
 		{
-			names.Add(fieldName); values.Add(e.GetBytes(value ?? "")); files.Add(null); types.Add("text/plain; charset=\"utf-8\"");
+			if (body.Length > 0) body.Append('&');
+			body.Append(WWW.EscapeURL(fieldName)).Append('=').Append(WWW.EscapeURL(value ?? ""));
 		}
-		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, null, null); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, null); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType)
-		{
-			multipart = true;
-			names.Add(fieldName); values.Add(contents ?? new byte[0]); files.Add(fileName ?? fieldName + ".dat"); types.Add(mimeType ?? "application/octet-stream");
-		}
-		public Hashtable headers
-		{
-			get
-			{
-				Hashtable h = new Hashtable();
-				h["Content-Type"] = multipart ? "multipart/form-data; boundary=\"" + boundary + "\"" : "application/x-www-form-urlencoded";
-				return h;
-			}
-		}
-		public byte[] data
-		{
-			get
-			{
-				MemoryStream m = new MemoryStream();
-				if (!multipart)
-				{
-					for (int i = 0; i < names.Count; i++)
-					{
-						if (i > 0) m.WriteByte((byte)'&');
-						W(m, WWW.EscapeURL(names[i]) + "=" + WWW.EscapeURL(Encoding.UTF8.GetString(values[i])));
-					}
-					return m.ToArray();
-				}
-				for (int i = 0; i < names.Count; i++)
-				{
-					W(m, "--" + boundary + "\r\nContent-Type: " + types[i] + "\r\nContent-disposition: form-data; name=\"" + names[i] + "\"");
-					if (files[i] != null) W(m, "; filename=\"" + files[i] + "\"");
-					W(m, "\r\n\r\n");
-					m.Write(values[i], 0, values[i].Length);
-					W(m, "\r\n");
-				}
-				W(m, "--" + boundary + "--\r\n");
-				return m.ToArray();
-			}
-		}
-		static void W(MemoryStream m, string s) { byte[] b = Encoding.UTF8.GetBytes(s); m.Write(b, 0, b.Length); }
+		public byte[] data { get { return Encoding.UTF8.GetBytes(body.ToString()); } }
 	}
 
 	public sealed class WWW : IDisposable
@@ -81,12 +34,8 @@ namespace UnityEngine
 		AssetBundle bundle;
 		Texture2D tex;
 
-		public WWW(string url) : this(url, null, (IDictionary)null) { }
-		public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-		public WWW(string url, byte[] postData) : this(url, postData, (IDictionary)null) { }
-		public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, (IDictionary)headers) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, (IDictionary)headers) { }
-		WWW(string url, byte[] postData, IDictionary headers)
+		public WWW(string url) : this(url, null, null) { }
+		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			u = url;
 			if (url != null && url.StartsWith("file://"))
@@ -141,11 +90,8 @@ namespace UnityEngine
 		public string url { get { return u; } }
 		public bool isDone { get { return done; } }
 		public float progress { get { return done ? 1f : 0f; } }
-		public float uploadProgress { get { return done ? 1f : 0f; } }
-		public int bytesDownloaded { get { return done ? body.Length : 0; } }
 		public int size { get { return done ? body.Length : 0; } }
 		public string error { get { return done ? err : null; } }
-		public ThreadPriority threadPriority { get; set; }
 		public Dictionary<string, string> responseHeaders { get { return done ? respHeaders : new Dictionary<string, string>(); } }
 		public byte[] bytes { get { return done ? body : new byte[0]; } }
 		public string text
@@ -174,19 +120,11 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-		public Texture2D textureNonReadable { get { return texture; } }
-		public void LoadImageIntoTexture(Texture2D t) { if (done) t.LoadImage(body); }
-		public AudioClip audioClip { get { return GetAudioClip(false); } }
-		public AudioClip GetAudioClip(bool threeD) { AudioClip c = new AudioClip(); c.name = Path.GetFileNameWithoutExtension(u); return c; }
-		public AudioClip GetAudioClip(bool threeD, bool stream) { return GetAudioClip(threeD); }
 		public void Dispose() { }
 
 		public static string EscapeURL(string s) { return System.Web.HttpUtility.UrlEncode(s, Encoding.UTF8); }
-		public static string EscapeURL(string s, Encoding e) { return System.Web.HttpUtility.UrlEncode(s, e); }
 		public static string UnEscapeURL(string s) { return System.Web.HttpUtility.UrlDecode(s, Encoding.UTF8); }
-		public static string UnEscapeURL(string s, Encoding e) { return System.Web.HttpUtility.UrlDecode(s, e); }
 		public static WWW LoadFromCacheOrDownload(string url, int version) { return new WWW(url); }
-		public static WWW LoadFromCacheOrDownload(string url, int version, uint crc) { return new WWW(url); }
 	}
 
 	public class AssetBundleCreateRequest : AsyncOperation
@@ -194,10 +132,6 @@ namespace UnityEngine
 		public AssetBundle assetBundle { get; internal set; }
 	}
 
-	public class AssetBundleRequest : AsyncOperation
-	{
-		public Object asset { get; internal set; }
-	}
 
 	public class AssetBundle : Object
 	{
@@ -242,22 +176,7 @@ namespace UnityEngine
 
 		public Object mainAsset { get { return order.Count > 0 ? assets[order[0]] : null; } }
 		public bool Contains(string name) { return assets.ContainsKey(name); }
-		public Object Load(string name) { return Load(name, typeof(Object)); }
-		public Object Load(string name, Type type)
-		{
-			TextAsset t;
-			return assets.TryGetValue(name, out t) && type.IsInstanceOfType(t) ? t : null;
-		}
-		public T Load<T>(string name) where T : Object { return Load(name, typeof(T)) as T; }
-		public AssetBundleRequest LoadAsync(string name, Type type) { return new AssetBundleRequest { asset = Load(name, type), done = true }; }
-		public Object[] LoadAll() { return LoadAll(typeof(Object)); }
-		public Object[] LoadAll(Type type)
-		{
-			List<Object> l = new List<Object>();
-			foreach (string k in order) if (type.IsInstanceOfType(assets[k])) l.Add(assets[k]);
-			return l.ToArray();
-		}
-		public string[] GetAllAssetNames() { return order.ToArray(); }
+		public Object Load(string name) { TextAsset t; return assets.TryGetValue(name, out t) ? t : null; }
 		public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
 	}
 }

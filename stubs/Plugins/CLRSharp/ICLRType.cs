@@ -1,6 +1,5 @@
 // Stand-in for the CLRSharp script runtime: types, methods and fields of the loaded modules, handed on to .NET reflection.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 

@@ -1,0 +1,259 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+	PlayerArea player;
+	EnemyArea enemy;
+	PVPController ctrl;
+	PVEController pve;
+
+	static Fighter F(string n, int hp, int atk, int spd, params GameSkillCtrl[] skills)
+	{
+		Fighter f = new Fighter { name = n, monsterName = n, attack = atk, speed = spd, pd = 20, hit = 30, initStar = 1, attackType = eCardAttackType.P };
+		f.hp = hp;
+		if (skills.Length > 0) f.allSkills = new List<GameSkillCtrl>(skills);
+		return f;
+	}
+
+	static void Fresh()
+	{
+		EngineHost.Reset();
+		HxSingleton<FightData>.SINGLE = null;
+		HxSingleton<BattleMonster>.SINGLE = null;
+		MainThread.keyVal = 7;
+		GamePlayer.Instance.data = new GamePlayerCtrl { playerLevel = 1 };
+		ClientSkillData.Instance.dic = new Dictionary<string, ClientSkillCtrl>();
+		UnityEngine.Random.seed = 12345;
+	}
+
+	/// <summary>
+	/// A skill table row (auto in PVP when isActive is 1) and the card skill that points at it.
+	/// </summary>
+	static GameSkillCtrl Skill(string id, int prob, int cooldown, params GameSkillEffectCtrl[] steps)
+	{
+		ClientSkillData.Instance.dic[id] = new ClientSkillCtrl { name = id, EF_01 = id, isActive = 1, probability = prob, cooldown = cooldown };
+		return new GameSkillCtrl { skillid = id, effects = steps };
+	}
+
+	static GameSkillEffectCtrl Step(SkillEffectType type, SkillEffectTarget target, float value, int rounds)
+	{
+		return new GameSkillEffectCtrl { effectType = type, targetType = target, currentDamage = value, fc_duration = rounds };
+	}
+
+	static void Boards(BattleSide side, int count, int targets)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			BattleBoard b = new GameObject("Board" + i).AddComponent<BattleBoard>();
+			b.transform.parent = side.transform;
+			b.PrimaryTargetID = new int[targets];
+			for (int k = 0; k < targets; k++) b.PrimaryTargetID[k] = k + 1;
+			b.Column = i + 1;
+			side.BOARD.Add(b);
+		}
+	}
+
+	/// <summary>
+	/// Both sides built by the game's BattleMonster from fight data and seated as a PVP fight.
+	/// </summary>
+	void Setup(List<Fighter> mine, List<Fighter> theirs, bool story = false)
+	{
+		HxSingleton<FightData>.Ins.InitPlayerData(new FightDataCtrl { fighters = mine });
+		HxSingleton<FightData>.Ins.InitPVPEnemyData(new FightDataCtrl { fighters = theirs });
+		BattleArea area = new GameObject("BattleArea").AddComponent<BattleArea>();
+		area.PLAYER = player = new GameObject("P").AddComponent<PlayerArea>();
+		area.ENEMY = enemy = new GameObject("E").AddComponent<EnemyArea>();
+		Boards(player, mine.Count, theirs.Count);
+		Boards(enemy, theirs.Count, mine.Count);
+		ctrl = new GameObject("PVP").AddComponent<PVPController>();
+		pve = new GameObject("PVE").AddComponent<PVEController>();
+		pve.User = new GameObject("Using").AddComponent<ENUseing>();
+		BattleMonster bm = HxSingleton<BattleMonster>.Ins;
+		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVP);
+		bm.SearchEnemy(PetMaker.TYPE.PVP);
+		if (story) bm.PLAYER.PVEFormation(); else bm.PLAYER.PVPFormation();
+		bm.ENEMY.PVPFormation();
+		player.Seat(bm.PLAYER, enemy);
+		enemy.Seat(bm.ENEMY, player);
+	}
+
+	bool Round()
+	{
+		if (!player.IsAlive() || !enemy.IsAlive()) return false;
+		ctrl.BattleReady();
+		ctrl.BattleAction();
+		ctrl.WaitForCheckResult();
+		return true;
+	}
+
+	void StoryRound()
+	{
+		pve.BattleReady();
+		pve.BattleAction();
+		pve.WaitForCheckResult();
+	}
+
+	[Fact]
+	public void BattlePvpFightEndsWithTheStrongerSideStanding()
+	{
+		Fresh();
+		Setup(new List<Fighter> { F("P1", 1500, 160, 10), F("P2", 1400, 170, 20) },
+			new List<Fighter> { F("E1", 450, 55, 12), F("E2", 450, 55, 8) });
+
+		int rounds = 0;
+		while (rounds < 30 && Round()) rounds++;
+
+		Assert.True(player.IsAlive());
+		Assert.False(enemy.IsAlive());
+		Assert.True(rounds > 1);
+		Assert.All(enemy.MEMBER, g => Assert.Equal(0, g.Copy.hp));
+		Assert.Contains(player.MEMBER, g => g.Copy.hp < g.Base.hp);
+		Assert.All(player.MEMBER, g => Assert.True(g.Copy.hp <= g.Base.hp));
+	}
+
+	/// <summary>
+	/// Hits as the basic attack rolls them, on ghosts the game's BattleMonster made: a physical
+	/// attacker meets physical defence (the attack type the game's Pawn reads from Copy); a critical
+	/// is half again, a block half, a dodge nothing and leaves hp as it was.
+	/// </summary>
+	[Fact]
+	public void BattleHitRollsDodgeCriticalAndBlockAgainstTheRightDefence()
+	{
+		Fresh();
+		Fighter a = F("A", 1000, 100, 10);
+		a.critical = 50;
+		Fighter d = F("D", 100000, 10, 10);
+		d.pd = 100;
+		d.md = 0;
+		d.dodge = 30;
+		d.block = 50;
+		Ghost from = HxSingleton<BattleMonster>.Ins.MakeGhost(a);
+		Ghost to = HxSingleton<BattleMonster>.Ins.MakeGhost(d);
+
+		HashSet<DAMAGE.TYPE> seen = new HashSet<DAMAGE.TYPE>();
+		for (int i = 0; i < 400; i++)
+		{
+			DAMAGE hit = HxSingleton<LogicHedge>.Ins.NormalAttack(from, to);
+			seen.Add(hit.type);
+			int before = to.Copy.hp;
+			to.TakeDamage(hit);
+			switch (hit.type)
+			{
+				case DAMAGE.TYPE.Dodge: Assert.Equal(0, hit.Value); break;
+				case DAMAGE.TYPE.Criticle: Assert.Equal(75, hit.Value); break;
+				case DAMAGE.TYPE.Block: Assert.Equal(25, hit.Value); break;
+				default: Assert.Equal(50, hit.Value); break;
+			}
+			Assert.Equal(before - (int)hit.Value, to.Copy.hp);
+		}
+		Assert.Equal(4, seen.Count);
+	}
+
+	/// <summary>
+	/// An auto skill from a skill table row, chosen by PVPFormation and run through Fc_21 on the
+	/// primary target, stuns the enemy before its turn every round: it never hits back.
+	/// </summary>
+	[Fact]
+	public void BattleAutoStunSkillFromTheTableSkipsTheTargetsTurn()
+	{
+		Fresh();
+		GameSkillCtrl stun = Skill("stun", 100, 0, Step(SkillEffectType.Fc_21, SkillEffectTarget.Primary, 0, 0));
+		Setup(new List<Fighter> { F("P1", 500, 60, 10, stun) }, new List<Fighter> { F("E1", 500, 80, 30) });
+
+		for (int r = 0; r < 5; r++) Assert.True(Round());
+
+		Ghost p = player.MEMBER[0];
+		Assert.Same(p.ABILITY.TotalAbility[0], Assert.Single(p.ABILITY.AutoAbility));
+		Assert.Equal(500, p.Copy.hp);
+		Assert.Equal(500, enemy.MEMBER[0].Copy.hp);
+
+		// Without the skill the same enemy hits back from the first round.
+		Fresh();
+		Setup(new List<Fighter> { F("P1", 500, 60, 10) }, new List<Fighter> { F("E1", 500, 80, 30) });
+		Assert.True(Round());
+		Assert.True(player.MEMBER[0].Copy.hp < 500);
+	}
+
+	/// <summary>
+	/// One cast of a skill with a damage over time (Fc_2, 3 rounds) and a lowered damage enhance
+	/// level (Fc_18, 2 rounds): the dot hits when cast and at each of the next rounds while it
+	/// lasts; the level stays lowered for its rounds and is given back after.
+	/// </summary>
+	[Fact]
+	public void BattleLastingEffectsActForTheirRoundsAndAreUndone()
+	{
+		Fresh();
+		GameSkillCtrl curse = Skill("curse", 100, 99,
+			Step(SkillEffectType.Fc_2, SkillEffectTarget.Primary, 50, 3),
+			Step(SkillEffectType.Fc_18, SkillEffectTarget.Primary, 2, 2));
+		Fighter target = F("E1", 5000, 10, 5);
+		target.pd = 10000;
+		Setup(new List<Fighter> { F("P1", 5000, 10, 10, curse) }, new List<Fighter> { target });
+		Ghost e = enemy.MEMBER[0];
+
+		// Basic hits through that defence come to 1; the dot is its skill hit (1) plus 50.
+		List<int> lost = new List<int>();
+		List<int> pe = new List<int>();
+		for (int r = 0; r < 5; r++)
+		{
+			int before = e.Copy.hp;
+			Assert.True(Round());
+			lost.Add(before - e.Copy.hp);
+			pe.Add(e.Copy.pe);
+		}
+		Assert.Equal(new[] { 51, 52, 52, 1, 1 }, lost);
+		Assert.Equal(new[] { -2, -2, 0, 0, 0 }, pe);
+		Assert.Empty(e.EFF);
+	}
+
+	/// <summary>
+	/// A heal skill (Fc_1) on the friend with the lowest share of hp left (BattleRadar compares
+	/// Copy.hp / Base.hp, not hp) heals it, but never above its most hp.
+	/// </summary>
+	[Fact]
+	public void BattleHealPicksTheLowestHpShareAndStopsAtMostHp()
+	{
+		Fresh();
+		GameSkillCtrl heal = Skill("heal", 100, 0, Step(SkillEffectType.Fc_1, SkillEffectTarget.Friend_Lowest_Hp, 900, 0));
+		Setup(new List<Fighter> { F("H", 800, 10, 30, heal), F("W1", 1000, 10, 5), F("W2", 400, 10, 5) },
+			new List<Fighter> { F("E1", 5000, 40, 1) });
+		Ghost w1 = player.MEMBER[1];
+		Ghost w2 = player.MEMBER[2];
+		w1.Copy.hp = 300;
+		w2.Copy.hp = 200;
+
+		Assert.True(Round());
+
+		Assert.Equal(1000, w1.Copy.hp);
+		Assert.Equal(200, w2.Copy.hp);
+	}
+
+	/// <summary>
+	/// In a story fight (PVEController, PVEFormation) an active skill is not used by itself: it
+	/// fires only from a played card, which keys the ghost until it has run, and then the ghost
+	/// still takes its normal turn.
+	/// </summary>
+	[Fact]
+	public void BattlePveSkillFiresOnlyFromAPlayedCard()
+	{
+		Fresh();
+		GameSkillCtrl blast = Skill("blast", 100, 0, Step(SkillEffectType.Fc_42, SkillEffectTarget.Primary, 300, 0));
+		Setup(new List<Fighter> { F("P1", 5000, 60, 10, blast) }, new List<Fighter> { F("E1", 5000, 10, 5) }, true);
+		Ghost p = player.MEMBER[0];
+		Ghost e = enemy.MEMBER[0];
+		Assert.Empty(p.ABILITY.AutoAbility);
+
+		// Basic hit: 60 * 100 / (100 + pd 20) = 50; the skill adds its 300.
+		StoryRound();
+		Assert.Equal(4950, e.Copy.hp);
+
+		p.AbilityCardReady(p.ABILITY.TotalAbility[0]);
+		pve.AbilityAction.Add(p);
+		Assert.Equal(1, p.SkillKey);
+		StoryRound();
+		Assert.Equal(4950 - 350 - 50, e.Copy.hp);
+		Assert.Equal(0, p.SkillKey);
+	}
+}

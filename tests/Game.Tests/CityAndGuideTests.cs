@@ -1,0 +1,319 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
+using System.Reflection;
+using System.Text;
+using FSM;
+using UnityEngine;
+using Xunit;
+
+public class CityAndGuideTests
+{
+	static GameObject Make(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	static T Make<T>(string name, Transform parent) where T : Component
+	{
+		return Make(name, parent).AddComponent<T>();
+	}
+
+	// A prefab: kept under an inactive holder, so it wakes only as the copies Instantiate makes.
+	static GameObject Model(Transform assets, string name, params string[] clips)
+	{
+		GameObject go = Make(name, assets);
+		Animation anim = go.AddComponent<Animation>();
+		foreach (string clip in clips) anim.AddClip(new AnimationClip(), clip);
+		return go;
+	}
+
+	/// <summary>
+	/// The main city as its scene sets it: the nav points, the model loader, the player and the
+	/// robot spawner with its robot prefab; the robot list comes from the server's earlier reply.
+	/// </summary>
+	static FSMNpcCtrl CityRobot()
+	{
+		Transform assets = Make("assets", null).transform;
+		assets.gameObject.SetActive(false);
+
+		MainCityNavPos nav = Make<MainCityNavPos>("NavPos", null);
+		nav.listTargetPos = new List<NpcTypeID>();
+		foreach (npcID id in Enum.GetValues(typeof(npcID)))
+		{
+			if (id == npcID.NULLType) continue;
+			NpcTypeID point = Make<NpcTypeID>(id.ToString(), nav.transform);
+			point.id = id;
+			point.isNpc = false;
+			point.transform.position = new Vector3(100f * (int)id, 0f, 0f);
+			nav.listTargetPos.Add(point);
+		}
+
+		LoadPlayerModeCtrl loader = Make<LoadPlayerModeCtrl>("LoadPlayerMode", null);
+		loader.prefab_PetRoot = Model(assets, "PetRoot", "Idle", "Run");
+		loader.prefab_PetRoot.AddComponent<PetNav>();
+		HxSingleton<HxIO>.Ins.PrefabGo = new HxQueue<GameObject>();
+		HxSingleton<HxIO>.Ins.PrefabGo.Add("RoleType_2", Model(assets, "RoleType_2", "Idle_1", "Idle_2", "Idle_3", "Run"));
+		ClientCardData.Instance.dic = new Dictionary<string, ClientCardCtrl> { { "Cd1", new ClientCardCtrl { model = "M1" } } };
+
+		GameObject player = Make("Player", null);
+		player.SetActive(false);
+		PlayerMoveCtrl.instance = player.AddComponent<PlayerMoveCtrl>();
+
+		GameObject robot = Make("Robot", assets);
+		FSMNpcCtrl npc = robot.AddComponent<FSMNpcCtrl>();
+		npc.Root = Make("Root", robot.transform);
+		npc.Lable_Name = Make<UILabel>("Name", robot.transform);
+		npc.ob_Vip = Make("Vip", robot.transform);
+		npc.label_vip = Make<UILabel>("VipLevel", npc.ob_Vip.transform);
+
+		GameFriends.Instance.Dic_Robot = new Dictionary<string, ServerRobotCtrl>
+		{
+			{ "1001", new ServerRobotCtrl { roleId = "1001", name = "Mia", gender = (int)SexType.F, roleType = 2, cardId = "Cd1" } }
+		};
+		FSMRobotsCtrl robots = Make<FSMRobotsCtrl>("Robots", null);
+		robots.Prefab_Robot = robot;
+		robots.RobotRoot = Make("RobotRoot", null);
+
+		// spawning waits a second after the city opens
+		for (int i = 0; i < 40 && robots.Dic_Robots.Count == 0; i++) EngineHost.RunFrames(1);
+		return Assert.Single(robots.Dic_Robots.Values);
+	}
+
+	static StateID State(FSMNpcCtrl npc)
+	{
+		FSMSystem fsm = (FSMSystem)typeof(FSMNpcCtrl).GetField("fsm", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(npc);
+		return fsm.CurrentState.ID;
+	}
+
+	static int FramesUntilLeaving(FSMNpcCtrl npc, StateID state, int limit)
+	{
+		int frames = 0;
+		while (State(npc) == state && frames < limit)
+		{
+			EngineHost.RunFrames(1);
+			frames++;
+		}
+		return frames;
+	}
+
+	/// <summary>
+	/// A city robot stands idle for its 3 to 6 seconds, walks to another city point (the square
+	/// ones mark it as at the square) and idles again once there.
+	/// </summary>
+	[Fact]
+	public void CityRobotIdlesThenWalksToACityPointAndIdlesOnArrival()
+	{
+		EngineHost.Reset();
+		// a seed whose first walk doesn't target the spawn point
+		UnityEngine.Random.seed = 1;
+		FSMNpcCtrl npc = CityRobot();
+		Assert.Equal("[ff87cf]Mia[-]", npc.Lable_Name.text);
+		Assert.Equal(StateID.Idle, State(npc));
+		Vector3 start = npc.transform.position;
+
+		int idle = FramesUntilLeaving(npc, StateID.Idle, 300);
+		Assert.InRange(idle * EngineHost.FrameTime, 2.9f, 6.1f);
+		Assert.Equal(StateID.Nav, State(npc));
+		bool square = npc.AtSquare;
+
+		FramesUntilLeaving(npc, StateID.Nav, 2000);
+		Assert.Equal(StateID.Idle, State(npc));
+		Vector3 stopped = npc.transform.position;
+		NpcTypeID point = MainCityNavPos.instance.listTargetPos.Find(p => Vector3.Distance(p.transform.position, stopped) < 15f);
+		Assert.NotEqual(start, point.transform.position);
+		Assert.InRange(point.id, npcID.Npc_05, npcID.Pos_Square3);
+		Assert.Equal(point.id.ToString().StartsWith("Pos"), square);
+		EngineHost.RunFrames(10);
+		Assert.Equal(stopped, npc.transform.position);
+	}
+
+	/// <summary>
+	/// A transition the current state doesn't have is ignored; a portal hides the robot's model
+	/// for 5 seconds, then it shows again and the robot walks on.
+	/// </summary>
+	[Fact]
+	public void CityRobotTakesOnlyItsStatesTransitionsAndHidesAtAPortal()
+	{
+		EngineHost.Reset();
+		FSMNpcCtrl npc = CityRobot();
+		GameObject model = npc.GetComponentInChildren<Animation>().gameObject;
+
+		npc.SetTransition(Transition.NavPortal);
+		npc.SetTransition(Transition.NullTransition);
+		Assert.Equal(StateID.Idle, State(npc));
+
+		npc.SetTransition(Transition.IdleTimeOver);
+		Assert.Equal(StateID.Nav, State(npc));
+		npc.SetTransition(Transition.NavPortal);
+		Assert.Equal(StateID.Hide, State(npc));
+		EngineHost.RunFrames(1);
+		Assert.False(model.activeSelf);
+
+		int hidden = FramesUntilLeaving(npc, StateID.Hide, 300);
+		Assert.InRange(hidden * EngineHost.FrameTime, 4.9f, 5.2f);
+		Assert.Equal(StateID.Nav, State(npc));
+		Assert.True(model.activeSelf);
+	}
+
+	/// <summary>
+	/// The tweens that pass through a middle value, set up as their callers do (a card swinging
+	/// out to the left and back, a count popping past its size, a fade in and out): half way
+	/// they are at mid, at the end at "to", and then call back once.
+	/// </summary>
+	[Fact]
+	public void MiddleValueTweensPassThroughMidAndCallBackAtTheEnd()
+	{
+		EngineHost.Reset();
+		List<UITweener> finished = new List<UITweener>();
+
+		TweenPositionEx card = Make<TweenPositionEx>("Card", null);
+		card.from = Vector3.zero;
+		card.mid = new Vector3(-200f, 0f, 0f);
+		card.to = Vector3.zero;
+		card.duration = 1f;
+		card.onFinished = t => finished.Add(t);
+		card.Reset();
+		card.Play(true);
+
+		TweenScaleEx count = Make<TweenScaleEx>("Count", null);
+		count.from = Vector3.zero;
+		count.mid = new Vector3(1.5f, 1.5f, 1.5f);
+		count.to = Vector3.one;
+		count.onFinished = t => finished.Add(t);
+		count.Reset();
+		count.Play(true);
+
+		TweenAlphaEx fade = Make<TweenAlphaEx>("Fade", null);
+		UILabel label = Make<UILabel>("Label", fade.transform);
+		fade.from = 0f;
+		fade.mid = 1f;
+		fade.to = 0f;
+		fade.onFinished = t => finished.Add(t);
+		fade.Reset();
+		fade.Play(true);
+
+		EngineHost.RunFrames(15);
+		Assert.True(Vector3.Distance(card.mid, card.transform.localPosition) < 1f);
+		Assert.True(Vector3.Distance(count.mid, count.transform.localScale) < 0.01f);
+		Assert.InRange(label.alpha, 0.99f, 1f);
+
+		EngineHost.RunFrames(20);
+		Assert.Equal(card.to, card.transform.localPosition);
+		Assert.Equal(count.to, count.transform.localScale);
+		Assert.Equal(0f, label.alpha);
+		Assert.Equal(new UITweener[] { card, count, fade }, finished);
+		Assert.False(card.enabled || count.enabled || fade.enabled);
+	}
+
+	/// <summary>
+	/// Reaching a quest's NPC opens its dialogue: pages follow on each click ("#" is the player's
+	/// name, npc "0" the player speaking), the last one closes the box and finishes the talk for
+	/// the quest; an unknown dialogue closes at once and still finishes it.
+	/// </summary>
+	[Fact]
+	public void ReachingAQuestNpcShowsItsDialoguePageByPageThenFinishesTheTalk()
+	{
+		EngineHost.Reset();
+		InitData init = Make<InitData>("InitData", null);
+		init.clientDataList = new List<ClientDataBase>();
+		MemoryStream zip = new MemoryStream();
+		using (ZipArchive archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+		using (StreamWriter w = new StreamWriter(archive.CreateEntry("dialog_md5.json").Open(), new UTF8Encoding(false)))
+			w.Write("{\"Dl1\":[{\"npcId\":\"Np1\",\"npcName\":\"Professor\",\"info\":\"Hello #!\"},{\"npcId\":\"0\",\"npcName\":\"\",\"info\":\"I am #.\"}]}");
+		init.bundle = AssetBundle.CreateFromMemory(zip.ToArray()).assetBundle;
+		ClientDialogData.Instance.Init();
+		ClientDialogData.Instance.LoadConfig();
+		GamePlayer.Instance.data = new GamePlayerCtrl { playerName = "Ash" };
+
+		DialogueControl box = Make<DialogueControl>("Dialogue", null);
+		box.Root = Make("Root", box.transform);
+		box.label_Content = Make<UILabel>("Content", box.Root.transform);
+		box.label_NpcName = Make<UILabel>("NpcName", box.Root.transform);
+		box.tx_Photo = Make<UITexture>("Photo", box.Root.transform);
+		UIButtonMessage next = Make<UIButtonMessage>("Next", box.Root.transform);
+		next.target = box.gameObject;
+		next.functionName = "ClickNext";
+		box.Root.SetActive(false);
+		Make<QuestNavCtrl>("QuestNav", null);
+		EngineHost.RunFrames(1);
+
+		List<string> talked = new List<string>();
+		GameUI_CallBack.FinishTalkCallBack done = q => talked.Add(q);
+		GameUI_CallBack.Instance.finishTalkCallBack += done;
+		try
+		{
+			GameQuestData.Instance.current_MainQuest = new GameQuestCtrl { getType = QuestCompleteType.NPCTALK, getValue = new[] { "Dl1" } };
+			GameUI_CallBack.Instance.FinishCityNav("Rw10001");
+			Assert.True(box.Root.activeSelf);
+			Assert.Equal("Hello Ash!", box.label_Content.text);
+			Assert.Equal("Professor", box.label_NpcName.text);
+
+			next.SendMessage("OnClick");
+			Assert.Equal("I am Ash.", box.label_Content.text);
+			Assert.Equal("Ash", box.label_NpcName.text);
+			Assert.Empty(talked);
+
+			next.gameObject.SendMessage("OnClick");
+			Assert.False(box.Root.activeSelf);
+			Assert.Equal(new[] { "Rw10001" }, talked);
+
+			GameQuestData.Instance.current_MainQuest.getValue = new[] { "Dl404" };
+			GameUI_CallBack.Instance.FinishCityNav("Rw10002");
+			Assert.False(box.Root.activeSelf);
+			Assert.Equal(new[] { "Rw10001", "Rw10002" }, talked);
+		}
+		finally { GameUI_CallBack.Instance.finishTalkCallBack -= done; }
+	}
+
+	/// <summary>
+	/// The guided battle's tutorial pages: each round's start shows the next page alone; after
+	/// the last page none is shown.
+	/// </summary>
+	[Fact]
+	public void GuidePagesShowOneAtATimeAndNoneAfterTheLast()
+	{
+		EngineHost.Reset();
+		GuideSystem guide = Make<GuideSystem>("Guide", null);
+		guide.Steps = new[] { Make("Page1", guide.transform), Make("Page2", guide.transform) };
+		foreach (GameObject page in guide.Steps) page.SetActive(false);
+
+		HxSingleMono<GuideSystem>.Ins.Next();
+		Assert.True(guide.Steps[0].activeSelf);
+		HxSingleMono<GuideSystem>.Ins.Next();
+		Assert.False(guide.Steps[0].activeSelf);
+		Assert.True(guide.Steps[1].activeSelf);
+		HxSingleMono<GuideSystem>.Ins.Next();
+		HxSingleMono<GuideSystem>.Ins.Next();
+		Assert.False(guide.Steps[0].activeSelf || guide.Steps[1].activeSelf);
+	}
+
+	/// <summary>
+	/// The buttons over a clicked city player: "add friend" posts the friend request for that
+	/// role and closes the buttons.
+	/// </summary>
+	[Fact]
+	public void AddingAClickedPlayerAsFriendPostsTheRequest()
+	{
+		EngineHost.Reset();
+		NetworkCtrl.Init();
+		Make<GameHeart>("GameHeart", null);
+		Social_ButtonRootUI buttons = Make<Social_ButtonRootUI>("Social_ButtonRoot", null);
+		buttons.Root = Make("Root", buttons.transform);
+		buttons.label_Name = Make<UILabel>("Name", buttons.Root.transform);
+		UIButtonMessage add = Make<UIButtonMessage>("AddFriend", buttons.Root.transform);
+		add.target = buttons.gameObject;
+		add.functionName = "ClickAddFriend";
+
+		buttons.ClickPlayerSetPosition("1001", "Mia");
+		Assert.Equal("Mia", buttons.label_Name.text);
+		add.gameObject.SendMessage("OnClick");
+
+		NetworkCtrl.NetworkEvent post = Assert.Single(NetworkCtrl.m_EventList);
+		Assert.EndsWith("/friend/addfriend/1001", post.param.GetParamString());
+		Assert.False(buttons.Root.activeSelf);
+	}
+}
