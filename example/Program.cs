@@ -103,6 +103,7 @@ public static class Program
 				Step("player signs in by e-mail " + Email + " with a wrong password");
 				title.loginSelect.nameLabel.text = Email;
 				title.loginSelect.passLabel.text = "wrong-" + Password;
+				// the e-mail login that Play picks for a player who signed in by e-mail before
 				title.loginSelect.enLoginType = EnLoginType.EmailLogin;
 				title.loginSelect.clickSelectLoginBt();
 			}
@@ -186,9 +187,8 @@ public static class Program
 		initData.isLocalTest = true;
 		managers.AddComponent<F>();
 		managers.AddComponent<AssetManager>();
-		managers.AddComponent<AssetMainManager>();
 		managers.AddComponent<MainThread>();
-		managers.AddComponent<GameHeart>();
+		managers.AddComponent<GameHeart>().heartTime = 30f;
 		managers.AddComponent<GameErrorCheck>();
 		managers.AddComponent<GameCardLocalNotification>();
 		managers.AddComponent<AudioSource>();
@@ -196,7 +196,6 @@ public static class Program
 		Make<SDKManager>("SDKManager", managers);
 		PELTERIA_SceneManager scenes = Make<PELTERIA_SceneManager>("SceneManager", null);
 		scenes.source = scenes.gameObject.AddComponent<AudioSource>();
-		Make<LoginManager>("LoginManager", managers);
 		GameUI_NetingEx neting = Make<GameUI_NetingEx>("Neting", managers);
 		neting.root = Make("root", neting.gameObject);
 		LoadingAnimationEx loading = Make<LoadingAnimationEx>("Loading", managers);

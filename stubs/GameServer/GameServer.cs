@@ -43,6 +43,7 @@ public class GameServer
 	Dictionary<string, Account> accountsByName = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsByUid = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsByDevice = new Dictionary<string, Account>();
+	Dictionary<string, Account> accountsBySignIn = new Dictionary<string, Account>();
 
 	public string Url { get; private set; }
 
@@ -216,10 +217,10 @@ public class GameServer
 			case "login/dologinenfb":
 				// p[1] is the sign-in service's user id; its session was checked by that service.
 				Account user;
-				if (!accountsByName.TryGetValue(p[1], out user))
+				if (!accountsBySignIn.TryGetValue(p[1], out user))
 				{
 					user = NewAccount(p[1], null);
-					accountsByName[p[1]] = user;
+					accountsBySignIn[p[1]] = user;
 				}
 				accountsByDevice[p[0]] = user;
 				return LoginReply(user);

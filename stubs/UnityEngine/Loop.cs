@@ -349,6 +349,7 @@ namespace UnityEngine
 		{
 			Object o = v as Object;
 			if (!ReferenceEquals(o, null)) { Object m; return map.TryGetValue(o, out m) ? m : o; }
+			if (v is AnimationState) return ((AnimationState)v).Copy();
 			Array a = v as Array;
 			if (a != null && a.Rank == 1)
 			{

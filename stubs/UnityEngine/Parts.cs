@@ -136,11 +136,12 @@ namespace UnityEngine
 			set { startedAt = speed == 0f ? Time.time : Time.time - value / speed; }
 		}
 		internal bool Playing { get { return enabled && time < length; } }
+		internal AnimationState Copy() { return (AnimationState)MemberwiseClone(); }
 	}
 
 	public class Animation : Behaviour
 	{
-		readonly List<AnimationState> states = new List<AnimationState>();
+		List<AnimationState> states = new List<AnimationState>();
 		AnimationClip defaultClip;
 		public AnimationClip clip { get { return defaultClip; } set { defaultClip = value; if (value != null && this[value.name] == null) AddClip(value, value.name); } }
 		public AnimationState this[string name] { get { return states.Find(s => s.name == name); } }

@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Http;
 using System.Runtime.CompilerServices;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
@@ -54,5 +56,51 @@ public class StartFlowTests
 		Assert.DoesNotContain("dologinenemail", output);
 		Assert.DoesNotContain("MainThread.Init has run", output);
 		Assert.Equal(0, exitCode);
+	}
+
+	static T Widget<T>(GameObject parent) where T : Component
+	{
+		GameObject go = new GameObject(typeof(T).Name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void GameServerRefusesWrongPasswordWithTheGameErrorCode()
+	{
+		EngineHost.Reset();
+		GameServer server = GameServer.Start(0);
+		try
+		{
+			GameUI_MessageBox box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
+			box.root = new GameObject("root");
+			box.hide = new GameObject("hide");
+			box.title = Widget<UILabel>(box.gameObject);
+			box.message = Widget<UILabel>(box.gameObject);
+			box.okButton = Widget<UIButtonMessage>(box.gameObject);
+			box.cancelButton = Widget<UIButtonMessage>(box.gameObject);
+			box.centerButton = Widget<UIButtonMessage>(box.gameObject);
+			EngineHost.RunFrames(1);
+			HttpClient http = new HttpClient();
+			Func<string, string> post = path => http.PostAsync(server.Url + "cardpayserver/" + path, new StringContent("1=1")).Result.Content.ReadAsStringAsync().Result;
+			post("regist/doregist/device1/player%40example.com/secret123");
+
+			Response wrong = PackageModel.GetResponse(post("login/dologin/device1/player%40example.com/wrong"), null);
+			Assert.Equal(GameErrorType.EMAIL_OR_PASSWORD_ERROR, wrong.errorMsg);
+			Assert.Equal("Name or Password is wrong", box.message.text);
+			Assert.True(box.root.activeSelf);
+
+			Response unknown = PackageModel.GetResponse(post("login/dologin/device1/nobody%40example.com/secret123"), null);
+			Assert.Equal(GameErrorType.EMAIL_OR_PASSWORD_ERROR, unknown.errorMsg);
+
+			Response right = PackageModel.GetResponse(post("login/dologin/device1/player%40example.com/secret123"), null);
+			Assert.Equal(GameErrorType.NO_ERROR, right.errorMsg);
+			Assert.Contains("\"logicServer\":\"" + server.Url + "game/", right.value);
+		}
+		finally
+		{
+			server.Stop();
+			EngineHost.Reset();
+		}
 	}
 }
