@@ -9,6 +9,7 @@ public static class Program
 	const string Email = "player@example.com";
 	const string Password = "secret123";
 	const int FrameLimit = 30000;
+	const string CreatRolePath = "GameUIPrefab/CreatRole";
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
@@ -29,8 +30,7 @@ public static class Program
 		Directory.CreateDirectory(EngineHost.DataPath);
 		EngineHost.Platform = RuntimePlatform.Android;
 		EngineHost.SceneLoaded += SceneLoaded;
-		// before the Title screen's own handler, which loads the screen's prefab (see ShowRoleCreation)
-		LoginCtrl.needNickNameCallback += ShowRoleCreation;
+		AddPrefabs();
 		if (wrongPassword)
 		{
 			// the account the player registered earlier, kept by the sign-in service
@@ -65,9 +65,10 @@ public static class Program
 				Step("MainThread.Init has run (frame " + frame + "): player " + GamePlayer.Instance.data.playerName + ", level " + GamePlayer.Instance.data.playerLevel + ", stamina max " + MainThread.maxSt);
 				return true;
 			}
-			if (wrongPassword && loginTapped && GameUI_Con_Other_Confirm.info == "Login was failed.")
+			GameUI_Confirm dialog = GameUI_Confirm.Ins;
+			if (wrongPassword && loginTapped && dialog != null && dialog.info.text == "Login was failed.")
 			{
-				Step("the game refused the login and shows: " + GameUI_Con_Other_Confirm.info);
+				Step("the game refused the login and shows: " + dialog.info.text + " (" + dialog.name + ")");
 				return true;
 			}
 			Thread.Sleep(1);
@@ -131,6 +132,11 @@ public static class Program
 		{
 			playerRead = true;
 			Step("player data read: " + ServerPlayer.Instance.data.name + ", " + ServerPlayer.Instance.data.gold + " gold, " + ServerPlayer.Instance.data.gem + " gems");
+		}
+		if (prologue == null && BeginAnimationCon.Ins != null)
+		{
+			prologue = BeginAnimationCon.Ins;
+			Step("the game opens the role creation screen " + prologue.name);
 		}
 		if (!roleNamed && prologue != null)
 		{
@@ -275,7 +281,7 @@ public static class Program
 		fade.ta_Fade.gameObject.SetActive(false);
 
 		GameUI_Title title = Make<GameUI_Title>("Title", ui);
-		title.creatRolePath = "GameUIPrefab/CreatRole";
+		title.creatRolePath = CreatRolePath;
 		title.loginBtObj = Make("loginButton", title.gameObject);
 		title.guestBtnObj = Make("guestButton", title.gameObject);
 		title.registerBtnOjb = Make("registerButton", title.gameObject);
@@ -338,26 +344,44 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The role creation screen the game opens for a new account: its prologue with the parts it shows, as
-	/// the prefab at GameUI_Title.creatRolePath holds it. Resources.Load gives no prefab, so the Title screen's
-	/// own Instantiate of it fails right after this (the exception in the output).
+	/// The prefabs the game loads from Resources, built as they hold their screens: the screen's component and
+	/// the widgets its fields point at, a screen switched off while built.
 	/// </summary>
-	static void ShowRoleCreation()
+	static void AddPrefabs()
 	{
-		Step("the game opens the role creation screen");
+		// the role creation screen the game opens for a new account: its prologue with the parts it shows
 		GameObject go = Make("CreatRole", null);
 		go.SetActive(false);
-		prologue = go.AddComponent<BeginAnimationCon>();
-		prologue.chooseRoleRoot = Make("chooseRole", go);
-		prologue.pvpRoot = Make("pvp", go);
-		prologue.fieldMapRoot = Make("fieldMap", go);
-		prologue.APrelubeRoot = Make("prelude", go);
-		prologue.APrelubeRoot.SetActive(false);
-		prologue.beginFont = Make("beginFont", go);
-		prologue.nextSetUI = Make("nextSet", go);
-		prologue.bigTx = Make("bigTx", go);
-		prologue.bt_Skip = Make("skip", go);
-		prologue.bt_Skip.SetActive(false);
-		go.SetActive(true);
+		BeginAnimationCon creatRole = go.AddComponent<BeginAnimationCon>();
+		creatRole.chooseRoleRoot = Make("chooseRole", go);
+		creatRole.pvpRoot = Make("pvp", go);
+		creatRole.fieldMapRoot = Make("fieldMap", go);
+		creatRole.APrelubeRoot = Make("prelude", go);
+		creatRole.APrelubeRoot.SetActive(false);
+		creatRole.beginFont = Make("beginFont", go);
+		creatRole.nextSetUI = Make("nextSet", go);
+		creatRole.bigTx = Make("bigTx", go);
+		creatRole.bt_Skip = Make("skip", go);
+		creatRole.bt_Skip.SetActive(false);
+		EngineHost.AddPrefab(CreatRolePath, go);
+
+		// the confirm dialog: its first child is the part it shows, under which the blocker goes
+		go = Make("GameUI_Confirm", null);
+		go.SetActive(false);
+		GameUI_Confirm confirm = go.AddComponent<GameUI_Confirm>();
+		GameObject root = Make("root", go);
+		confirm.bg = Make("bg", root);
+		confirm.info = Make<UILabel>("info", root);
+		confirm.confirm = Make("confirm", root);
+		confirm.cancel = Make("cancel", root);
+		confirm.centerConfirm = Make("centerConfirm", root);
+		confirm.alpha = root.AddComponent<TweenAlpha>();
+		confirm.alpha.enabled = false;
+		EngineHost.AddPrefab("GameUIPrefab/GameUI_Confirm", go);
+
+		// the blocker put behind a dialog: it takes the taps meant for the screens below
+		go = Make("HidePanel", null);
+		go.AddComponent<BoxCollider>();
+		EngineHost.AddPrefab("GameUIPrefab/HidePanel", go);
 	}
 }

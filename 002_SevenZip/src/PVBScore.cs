@@ -1,7 +1,14 @@
 /// <summary>
 /// Score of a fight against an infected monster: the hp the enemy side has lost.
 /// </summary>
-public class PVBScore : HxSingleMono<PVBScore>
+public class PVBScore : PVBScore<PVBScore>
+{
+}
+
+/// <summary>
+/// The hp the enemy side has lost since the wave was born; PvBossScore counts the same way.
+/// </summary>
+public class PVBScore<T> : HxSingleMono<T>
 {
     private int MaxHp;
 

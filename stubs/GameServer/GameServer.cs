@@ -46,6 +46,8 @@ public class GameServer
 	Dictionary<string, Account> accountsBySignIn = new Dictionary<string, Account>();
 
 	public string Url { get; private set; }
+	/// <summary>The server's clock: meal times and the player's serverTime are read from it.</summary>
+	public Func<DateTime> Now = () => DateTime.Now;
 
 	public static void Main(string[] args)
 	{
@@ -247,7 +249,7 @@ public class GameServer
 		switch (route)
 		{
 			case "playerdata":
-				player.player["serverTime"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+				player.player["serverTime"] = Now().ToString("yyyy-MM-dd HH:mm:ss");
 				return Text(player.player.ToJsonString());
 			case "stage/staminaaward":
 				return Meal(player);
@@ -267,7 +269,7 @@ public class GameServer
 	{
 		JsonNode game = Table("game");
 		JsonArray cds = (JsonArray)player.player["cdList"];
-		TimeSpan now = DateTime.Now.TimeOfDay;
+		TimeSpan now = Now().TimeOfDay;
 		for (int meal = 0; meal < 2; meal++)
 		{
 			JsonArray time = (JsonArray)game["meal_time" + (meal + 1)];

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: Application, PlayerPrefs (a JSON file), Resources (a folder) and TextAsset.
+// Stands in for the Unity engine: Application, PlayerPrefs (a JSON file), Resources (a folder and the host's prefabs) and TextAsset.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -140,6 +140,8 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			GameObject prefab = EngineHost.Prefab(path);
+			if (prefab != null) return systemTypeInstance.IsInstanceOfType(prefab) ? prefab : null;
 			string f = Find(path);
 			return f == null ? null : Make(f, systemTypeInstance);
 		}

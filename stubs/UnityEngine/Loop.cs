@@ -72,6 +72,7 @@ namespace UnityEngine
 			invokes.Clear();
 			destroys.Clear();
 			levels.Clear();
+			prefabs.Clear();
 			Time.t = Time.dt = Time.ut = 0f;
 			Time.scale = 1f;
 			Time.frames = 0;
@@ -285,6 +286,26 @@ namespace UnityEngine
 			behaviours.Remove(b);
 			StopCoroutines(b, x => true);
 			invokes.RemoveAll(i => i.owner == b);
+		}
+
+		// ---- prefabs: assets the host supplies, out of the scene until instantiated ----
+		static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>(StringComparer.OrdinalIgnoreCase);
+
+		// the host builds root switched off, so nothing of it wakes, as nothing of an asset does; Resources.Load finds it
+		public static void AddPrefab(string path, GameObject root)
+		{
+			foreach (Transform t in root.transform.AllUnder())
+			{
+				objects.Remove(t.go);
+				foreach (Component c in t.go.components) if (c is MonoBehaviour) behaviours.Remove((MonoBehaviour)c);
+			}
+			prefabs[path.Replace('\\', '/')] = root;
+		}
+
+		internal static GameObject Prefab(string path)
+		{
+			GameObject g;
+			return prefabs.TryGetValue(path.Replace('\\', '/'), out g) ? g : null;
 		}
 
 		// ---- Instantiate ----

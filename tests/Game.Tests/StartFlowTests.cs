@@ -41,7 +41,11 @@ public class StartFlowTests
 		Assert.Contains("[server] cardpayserver/login/dologinenemail/", output);
 		Assert.Contains("[server] cardpayserver/regist/dosettingrole/", output);
 		Assert.Contains("/playerdata", output);
+		// the role screen came from its prefab, so the game's data loading ran on into MainDll's beginloadclt
+		Assert.Contains("the game opens the role creation screen CreatRole(Clone)", output);
+		Assert.Contains("Client cnt:", output);
 		Assert.Contains("MainThread.Init has run", output);
+		Assert.DoesNotContain("Exception", output);
 		Assert.Equal(0, exitCode);
 	}
 
