@@ -13,7 +13,7 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using System.Web;
 
-public class GameServer
+public partial class GameServer
 {
 	// The game's error codes (GameErrorType) this server answers with.
 	const int EMAIL_OR_PASSWORD_ERROR = -2;
@@ -155,7 +155,7 @@ public class GameServer
 			{
 				return Error(SESSION_INVALID);
 			}
-			return Logic(player, string.Join("/", parts.Skip(2)));
+			return Logic(player, string.Join("/", parts.Skip(2)), query);
 		}
 		if (path == "cardcdkeyserver/checklog/dopost")
 		{
@@ -244,7 +244,7 @@ public class GameServer
 		return null;
 	}
 
-	byte[] Logic(Account player, string route)
+	byte[] Logic(Account player, string route, NameValueCollection query)
 	{
 		switch (route)
 		{
@@ -261,7 +261,8 @@ public class GameServer
 			case "announce/getannounce":
 				return Text("{\"top\":[],\"bottom\":[]}");
 		}
-		return null;
+		// the jobs' requests, one file of this class a group
+		return CardJobs(player, route, query) ?? StageJobs(player, route, query) ?? SocialJobs(player, route, query) ?? ShopJobs(player, route, query);
 	}
 
 	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>
