@@ -1,10 +1,234 @@
 // Stands in for the game's server: its requests for friends, mail and chat.
+using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
+using System.Text.Json.Nodes;
 
 public partial class GameServer
 {
+	const int OBJECT_ENTITY_NOT_EXISTS_ERROR = 16;
+	const int FRIEND_REQUEST_WAITING_WARN = 109;
+	const int ALREADY_BOTH_FRIENDSHIP_WARN = 110;
+	const int FRIEND_REQUEST_NOT_EXISTS_WARN = 112;
+	const int FRIEND_OPERATION_PLAYER_ID_NOT_ALLOWED_SELF_ERROR = 113;
+	const int SEARCH_NICKNAME_NOT_EXISTS_WARN = 118;
+	const int SEARCH_NICKNAME_CONDITION_EMPTY_ERROR = 119;
+	const int EMAIL_NOT_EXISTS_ERROR = 154;
+	// ServerFriendCtrl.status: 1 a friend, 2 a request this player sent, 3 a request from the other player
+	const int FRIEND = 1;
+	const int REQUEST_SENT = 2;
+	const int REQUEST_GOT = 3;
+	// a room keeps its last messages (ServerChat.m_iMaxListCount), oldest first
+	const int CHAT_KEPT = 30;
+
+	Dictionary<string, JsonArray> chatRooms = new Dictionary<string, JsonArray>();
+	int nextMessageId = 1;
+
 	byte[] SocialJobs(Account player, string route, NameValueCollection query)
 	{
+		string[] parts = route.Split('/');
+		switch (parts[0] + "/" + (parts.Length > 1 ? parts[1] : ""))
+		{
+			case "friend/search":
+				return SearchFriend(player, query["nickname"]);
+			case "friend/addfriend":
+			case "friend/applyfriend":
+			case "friend/refusefriend":
+			case "friend/deletefriend":
+				Account other;
+				if (parts.Length < 3 || !accountsByUid.TryGetValue(parts[2], out other))
+				{
+					return Error(OBJECT_ENTITY_NOT_EXISTS_ERROR);
+				}
+				if (other == player)
+				{
+					return Error(FRIEND_OPERATION_PLAYER_ID_NOT_ALLOWED_SELF_ERROR);
+				}
+				return FriendJob(player, other, parts[1]);
+			case "email/read":
+				return ReadMail(player, parts.Length > 2 ? parts[2] : "");
+		}
 		return null;
+	}
+
+	/// <summary>The player of that exact name, with the searcher's tie to them as status (0: none).</summary>
+	byte[] SearchFriend(Account player, string nickname)
+	{
+		if (string.IsNullOrEmpty(nickname))
+		{
+			return Error(SEARCH_NICKNAME_CONDITION_EMPTY_ERROR);
+		}
+		Account found = accountsByUid.Values.FirstOrDefault(a => (string)a.player["player"]["name"] == nickname);
+		if (found == null)
+		{
+			return Error(SEARCH_NICKNAME_NOT_EXISTS_WARN);
+		}
+		JsonNode tie = FriendEntry(player, found.uid);
+		return Text(FriendCtrl(found, tie == null ? 0 : (int)tie["status"]).ToJsonString());
+	}
+
+	/// <summary>Adds, accepts, refuses or deletes: both players' friend lists change together.</summary>
+	byte[] FriendJob(Account player, Account other, string job)
+	{
+		JsonNode tie = FriendEntry(player, other.uid);
+		int status = tie == null ? 0 : (int)tie["status"];
+		JsonArray mine = (JsonArray)player.player["friendList"];
+		JsonArray theirs = (JsonArray)other.player["friendList"];
+		switch (job)
+		{
+			case "addfriend":
+				if (status == FRIEND)
+				{
+					return Error(ALREADY_BOTH_FRIENDSHIP_WARN);
+				}
+				if (status != 0)
+				{
+					return Error(FRIEND_REQUEST_WAITING_WARN);
+				}
+				mine.Add(FriendCtrl(other, REQUEST_SENT));
+				theirs.Add(FriendCtrl(player, REQUEST_GOT));
+				return Text(FriendCtrl(other, REQUEST_SENT).ToJsonString());
+			case "applyfriend":
+				if (status != REQUEST_GOT)
+				{
+					return Error(FRIEND_REQUEST_NOT_EXISTS_WARN);
+				}
+				Unfriend(player, other);
+				mine.Add(FriendCtrl(other, FRIEND));
+				theirs.Add(FriendCtrl(player, FRIEND));
+				return Text(FriendCtrl(other, FRIEND).ToJsonString());
+			case "refusefriend":
+				if (status != REQUEST_GOT)
+				{
+					return Error(FRIEND_REQUEST_NOT_EXISTS_WARN);
+				}
+				Unfriend(player, other);
+				return Text(other.uid);
+			default:
+				if (status != FRIEND)
+				{
+					return Error(OBJECT_ENTITY_NOT_EXISTS_ERROR);
+				}
+				Unfriend(player, other);
+				return Text(new JsonObject { ["friend_delete"] = other.uid }.ToJsonString());
+		}
+	}
+
+	JsonNode FriendEntry(Account player, string uid)
+	{
+		return ((JsonArray)player.player["friendList"]).FirstOrDefault(f => (int)f["playerId"] == int.Parse(uid));
+	}
+
+	void Unfriend(Account player, Account other)
+	{
+		((JsonArray)player.player["friendList"]).Remove(FriendEntry(player, other.uid));
+		((JsonArray)other.player["friendList"]).Remove(FriendEntry(other, player.uid));
+	}
+
+	/// <summary>A ServerFriendCtrl of the account, as the other player sees it.</summary>
+	static JsonObject FriendCtrl(Account account, int status)
+	{
+		JsonNode data = account.player["player"];
+		return new JsonObject
+		{
+			["name"] = (string)data["name"],
+			["level"] = (int)data["level"],
+			["gender"] = (int)data["gender"],
+			["roleType"] = (int)data["roleType"],
+			["playerId"] = int.Parse(account.uid),
+			["status"] = status,
+			["vipLevel"] = (int)data["vipLevel"],
+			["signature"] = (string)account.player["signature"],
+			["needRequest"] = status == REQUEST_GOT,
+			["state"] = 0
+		};
+	}
+
+	/// <summary>Reads a mail: its drop goes to the player and the mail is gone; the reply is the drop list.</summary>
+	byte[] ReadMail(Account player, string emailId)
+	{
+		JsonArray mails = (JsonArray)player.player["emailDataList"];
+		JsonNode mail = mails.FirstOrDefault(m => (string)m["emailId"] == emailId);
+		if (mail == null)
+		{
+			return Error(EMAIL_NOT_EXISTS_ERROR);
+		}
+		mails.Remove(mail);
+		JsonArray drops = new JsonArray();
+		string dropId = (string)mail["dropId"];
+		if (string.IsNullOrEmpty(dropId))
+		{
+			return Text(drops.ToJsonString());
+		}
+		JsonNode data = player.player["player"];
+		JsonArray items = (JsonArray)player.player["packages"]["item"];
+		foreach (JsonNode row in (JsonArray)Table("drop")[dropId])
+		{
+			int type = int.Parse((string)row["type"]);
+			string id = (string)row["id"];
+			int count = (int)row["count"];
+			JsonObject drop = new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count };
+			if (type == DROP_GOLD)
+			{
+				data["gold"] = (int)data["gold"] + count;
+			}
+			else if (type == DROP_GEM)
+			{
+				data["gem"] = (int)data["gem"] + count;
+			}
+			else if (type == DROP_ITEM)
+			{
+				string insId = player.uid + "_" + items.Count;
+				items.Add(new JsonObject { ["id"] = insId, ["itemId"] = id, ["count"] = count });
+				drop["insId"] = insId;
+			}
+			drops.Add(drop);
+		}
+		return Text(drops.ToJsonString());
+	}
+
+	/// <summary>The chat address (cardchatserver/load, send, loadguild, sendguild): a room, or a guild's room, of the server's last messages.</summary>
+	byte[] Chat(string job, NameValueCollection query)
+	{
+		string key = query["room"] + "/" + query["guild"];
+		JsonArray room;
+		if (!chatRooms.TryGetValue(key, out room))
+		{
+			room = new JsonArray();
+			chatRooms[key] = room;
+		}
+		if (job == "send" || job == "sendguild")
+		{
+			// the client's "avatar-vip-name-text", DES-encrypted as ServerChat.DESEncryptToJava does
+			string[] said = ChatText(query["message"]).Split('-', 4);
+			room.Add(new JsonObject
+			{
+				["roleType"] = int.Parse(said[0]),
+				["vipLevel"] = int.Parse(said[1]),
+				["name"] = said[2],
+				["content"] = said[3],
+				["messageId"] = (nextMessageId++).ToString()
+			});
+			if (room.Count > CHAT_KEPT)
+			{
+				room.RemoveAt(0);
+			}
+			return Text("1");
+		}
+		// GameChatHeart reads the list from msg, as it reads the heart's notices
+		return Text("{\"error\":0,\"msg\":" + room.ToJsonString() + ",\"tag\":0}");
+	}
+
+	/// <summary>Undoes PELTERIA_Helper.DesEncryptFixKey and its URL-safe swaps, with the key and IV written there.</summary>
+	static string ChatText(string sent)
+	{
+		byte[] bytes = Convert.FromBase64String(sent.Replace("-", "+").Replace("_", "/").Replace(".", "="));
+		DES des = DES.Create();
+		des.Key = Encoding.UTF8.GetBytes("YOUR_KEY");
+		des.IV = new byte[] { 18, 52, 86, 120, 144, 171, 205, 239 };
+		return Encoding.UTF8.GetString(des.DecryptCbc(bytes, des.IV));
 	}
 }

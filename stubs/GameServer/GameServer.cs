@@ -162,6 +162,10 @@ public partial class GameServer
 			// the client's error report, printed above
 			return Text("1");
 		}
+		if (parts.Length == 2 && parts[0] == "cardchatserver")
+		{
+			return Chat(parts[1], query);
+		}
 		if (parts.Length < 2 || parts[0] != "cardpayserver")
 		{
 			return null;
@@ -336,6 +340,8 @@ public partial class GameServer
 		account.password = password;
 		account.player = (JsonObject)JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "player.json")));
 		((JsonObject)account.player["player"])["playerId"] = account.uid;
+		// the welcome mail is as old as the account
+		foreach (JsonNode mail in (JsonArray)account.player["emailDataList"]) mail["createTimestamp"] = ((DateTimeOffset)Now()).ToUnixTimeMilliseconds().ToString();
 		accountsByUid[account.uid] = account;
 		return account;
 	}

@@ -1,0 +1,281 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net.Http;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Friends (search, request, accept, refuse, delete) and reading a mail, as their screens call them,
+/// for two players the server stand-in knows.
+/// </summary>
+public class SocialJobsTests : IDisposable
+{
+	GameServer server;
+	GameUI_MessageBox box;
+
+	public SocialJobsTests()
+	{
+		EngineHost.Reset();
+		server = GameServer.Start(0);
+		NetBase.hash.Clear();
+		NetBase.BaseUrl = server.Url.TrimEnd('/');
+		NetBase.ChatUrl = server.Url;
+		GameUI_MainManager.uiManager = null;
+		new GameObject("Network").AddComponent<NetworkGameObject>();
+		new GameObject("MonoManager").AddComponent<MonoManager>();
+		new GameObject("Heart").AddComponent<GameHeart>();
+		new GameObject("ChatHeart").AddComponent<GameChatHeart>();
+		InitData init = new GameObject("InitData").AddComponent<InitData>();
+		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
+		box.root = new GameObject("root");
+		box.hide = new GameObject("hide");
+		box.root.SetActive(false);
+		box.title = new GameObject("title").AddComponent<UILabel>();
+		box.message = new GameObject("message").AddComponent<UILabel>();
+		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
+		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
+		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
+		EngineHost.RunFrames(1);
+		// the Game* singletons subscribe to the Server* events on the first login only: the mail test does its own
+		init.firstLogin = false;
+		init.clientDataList = new List<ClientDataBase>();
+		init.gameList = new List<GameBase>();
+		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
+		ClientLanguageData.Instance.Init();
+		ClientEmailData.Instance.Init();
+		init.clientDataList.ForEach(c => c.LoadConfig());
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		GameEmail.Instance.ClearData();
+		ClientLanguageData.Instance.dic = null;
+		EngineHost.Reset();
+	}
+
+	static void PumpUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
+			EngineHost.RunFrames(1);
+			Thread.Sleep(2);
+		}
+	}
+
+	static bool QueueEmpty()
+	{
+		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
+	}
+
+	/// <summary>Logs the device in, names its player and loads its player, friends and mail as GetPlayerDataHandler does; gives its id.</summary>
+	static int Login(string device, string name)
+	{
+		int uid = 0;
+		bool loaded = false;
+		ServerHelper.Instance.LoginWithDevice(device, login =>
+		{
+			ServerLoginFeedBack feed = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value);
+			NetBase.LogicUrl = feed.logicServer;
+			uid = int.Parse(feed.uid);
+			InitData.Instance.deviceId = device;
+			ServerHelper.Instance.SetNameAndModel(name, 1, named => ServerHelper.Instance.GetPlayerData(res =>
+			{
+				ServerPlayerDataFeedBack data = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
+				ServerPlayer.Instance.data = data.player;
+				ServerFriend.Instance.InitData(data.friendList);
+				ServerEmail.Instance.InitData(data.emailDataList);
+				loaded = true;
+			}));
+		});
+		PumpUntil(() => loaded);
+		return uid;
+	}
+
+	/// <summary>Leo asks Mia to be friends; gives Mia's id.</summary>
+	static int LeoAsksMia(out int leo)
+	{
+		int mia = Login("device-mia", "Mia");
+		leo = Login("device-leo", "Leo");
+		GameFriends.Instance.AddFriend(mia);
+		PumpUntil(() => ServerFriend.Instance.dic_Friends_Request.ContainsKey(mia));
+		return mia;
+	}
+
+	[Fact]
+	public void SearchingANameFindsThatPlayerAndAnUnknownNameShowsTheWarning()
+	{
+		int mia = Login("device-mia", "Mia");
+		Login("device-leo", "Leo");
+		ServerFriendCtrl found = null;
+		ServerFriend.ServerSearchFriendOKCallBack got = c => found = c;
+		ServerFriend.Instance.serverSearchFriendOKCallBack += got;
+		try
+		{
+			GameFriends.Instance.SearchFriend("Mia");
+			PumpUntil(() => found != null);
+
+			Assert.Equal(mia, found.playerId);
+			Assert.Equal("Mia", found.name);
+			Assert.Equal(0, found.status);
+			Assert.False(box.root.activeSelf);
+
+			found = null;
+			GameFriends.Instance.SearchFriend("Nobody");
+			PumpUntil(QueueEmpty);
+
+			Assert.Null(found);
+			Assert.True(box.root.activeSelf);
+			Assert.Equal("No player has that name", box.message.text);
+		}
+		finally
+		{
+			ServerFriend.Instance.serverSearchFriendOKCallBack -= got;
+		}
+	}
+
+	[Fact]
+	public void AFriendRequestWaitsOnBothSidesAndCannotBeSentTwice()
+	{
+		int leo;
+		int mia = LeoAsksMia(out leo);
+		Assert.Equal(2, ServerFriend.Instance.dic_Friends_Request[mia].status);
+		Assert.Equal("Mia", ServerFriend.Instance.dic_Friends_Request[mia].name);
+
+		GameFriends.Instance.AddFriend(mia);
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("The friend request is already sent", box.message.text);
+		Assert.Single(ServerFriend.Instance.dic_Friends_Request);
+
+		Login("device-mia", "Mia");
+		Assert.Equal(3, ServerFriend.Instance.dic_Friends_Request[leo].status);
+		Assert.True(ServerFriend.Instance.isHaveFriendRequest());
+		Assert.Empty(ServerFriend.Instance.dic_Friends);
+	}
+
+	[Fact]
+	public void AcceptingARequestMakesBothPlayersFriends()
+	{
+		int leo;
+		int mia = LeoAsksMia(out leo);
+		Login("device-mia", "Mia");
+
+		GameFriends.Instance.AgreeFriend(leo);
+		PumpUntil(() => ServerFriend.Instance.dic_Friends.ContainsKey(leo));
+		Assert.Empty(ServerFriend.Instance.dic_Friends_Request);
+		Assert.Equal("Leo", ServerFriend.Instance.dic_Friends[leo].name);
+
+		Login("device-leo", "Leo");
+		Assert.Equal(1, ServerFriend.Instance.dic_Friends[mia].status);
+		Assert.Empty(ServerFriend.Instance.dic_Friends_Request);
+	}
+
+	[Fact]
+	public void RefusingARequestDropsItOnBothSides()
+	{
+		int leo;
+		LeoAsksMia(out leo);
+		Login("device-mia", "Mia");
+
+		GameFriends.Instance.DegreeFriend(leo);
+		PumpUntil(() => !ServerFriend.Instance.dic_Friends_Request.ContainsKey(leo));
+		Assert.False(box.root.activeSelf);
+
+		Login("device-leo", "Leo");
+		Assert.Empty(ServerFriend.Instance.dic_Friends_Request);
+		Assert.Empty(ServerFriend.Instance.dic_Friends);
+	}
+
+	[Fact]
+	public void DeletingAFriendEndsTheFriendshipOnBothSides()
+	{
+		int leo;
+		int mia = LeoAsksMia(out leo);
+		Login("device-mia", "Mia");
+		GameFriends.Instance.AgreeFriend(leo);
+		PumpUntil(() => ServerFriend.Instance.dic_Friends.ContainsKey(leo));
+
+		GameFriends.Instance.RemoveFriend(leo);
+		PumpUntil(() => !ServerFriend.Instance.dic_Friends.ContainsKey(leo));
+
+		Login("device-leo", "Leo");
+		Assert.False(ServerFriend.Instance.dic_Friends.ContainsKey(mia));
+	}
+
+	[Fact]
+	public void ReadingTheWelcomeMailTakesItsGoldOnce()
+	{
+		Login("device-leo", "Leo");
+		GamePlayer.Instance.Init();
+		InitData.Instance.firstLogin = true;
+		GameEmail.Instance.Init();
+		GameEmail.Instance.InitGameData();
+		Assert.True(GameEmail.Instance.dic_EmailData.ContainsKey("1"));
+
+		// the screen's read button
+		ServerEmail.Instance.EmailRead("1");
+		PumpUntil(() => !GameEmail.Instance.dic_EmailData.ContainsKey("1"));
+
+		// the mail's drop is 100 gold (drop table)
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.Equal(1100, GamePlayer.Instance.data.money);
+		Assert.False(box.root.activeSelf);
+
+		ServerEmail.Instance.EmailRead("1");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("The mail is gone", box.message.text);
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+	}
+
+	/// <summary>Sends as the chat screen does, with the player's name, look and VIP level copied as GamePlayer.InitGameData does.</summary>
+	static void Say(string text)
+	{
+		GamePlayer.Instance.Init();
+		GamePlayer.Instance.data.playerName = ServerPlayer.Instance.data.name;
+		GamePlayer.Instance.data.avatar = ServerPlayer.Instance.data.roleType;
+		GamePlayer.Instance.data.vipLevel = ServerPlayer.Instance.data.vipLevel;
+		bool sent = false;
+		ServerChat.ChatSendMessageCallBack done = () => sent = true;
+		ServerChat.Instance.chatSendMessageCallBack += done;
+		ServerChat.Instance.ChatSendMessage(text);
+		PumpUntil(() => sent);
+		ServerChat.Instance.chatSendMessageCallBack -= done;
+	}
+
+	[Fact]
+	public void ChatMessagesReachTheOtherPlayersOfTheRoomInOrder()
+	{
+		ServerChat.Instance.InitData();
+		Login("device-leo", "Leo");
+		Say("hello - all");
+		Login("device-mia", "Mia");
+		Say("hi Leo");
+
+		int added = -1;
+		ServerChat.LoadChatInfoCallBack loaded = count => added = count;
+		ServerChat.Instance.loadChatInfoCallBack += loaded;
+		try
+		{
+			ServerChat.Instance.LoadChatInfo();
+			PumpUntil(() => added >= 0);
+		}
+		finally
+		{
+			ServerChat.Instance.loadChatInfoCallBack -= loaded;
+		}
+
+		Assert.Equal(2, added);
+		List<ServerChatCtrl> chat = ServerChat.Instance.list_Chat;
+		Assert.Equal(new[] { "Leo", "Mia" }, chat.ConvertAll(c => c.name));
+		// the game swaps a '-' typed for a wide one, as the text's fields are '-'-separated
+		Assert.Equal("hello － all", chat[0].content);
+		Assert.Equal("hi Leo", chat[1].content);
+		Assert.Equal(1, chat[1].roleType);
+	}
+}
