@@ -266,7 +266,8 @@ public partial class GameServer
 				return Text("{\"top\":[],\"bottom\":[]}");
 		}
 		// the jobs' requests, one file of this class a group
-		return CardJobs(player, route, query) ?? StageJobs(player, route, query) ?? SocialJobs(player, route, query) ?? ShopJobs(player, route, query);
+		return CardJobs(player, route, query) ?? StageJobs(player, route, query) ?? SocialJobs(player, route, query) ?? ShopJobs(player, route, query)
+			?? EquipmentJobs(player, route, query) ?? GuildJobs(player, route, query);
 	}
 
 	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>
