@@ -1,14 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Linq;
-using System.Net.Http;
 using System.Reflection;
 using System.Text.Json.Nodes;
-using System.Threading;
-using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// The team, levelling and breakdown of the player's pets, as their screens call them, for a new
@@ -16,103 +12,26 @@ using Xunit;
 /// </summary>
 public class CardJobsTests : IDisposable
 {
-	GameServer server;
-	GameUI_MessageBox box;
-	static bool loggedInBefore;
-
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
-	static bool QueueEmpty()
-	{
-		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
-	}
-
-	/// <summary>Each test class's first login subscribes the Game* singletons again: one handler of each is kept.</summary>
-	static void OneHandlerEach(object sender)
-	{
-		foreach (FieldInfo f in sender.GetType().GetFields(BindingFlags.NonPublic | BindingFlags.Instance))
-		{
-			if (f.GetValue(sender) is Delegate d)
-			{
-				f.SetValue(sender, Delegate.Combine(d.GetInvocationList().Distinct().ToArray()));
-			}
-		}
-	}
+	LoggedInGame game;
+	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in at the player level given (set on the server first) and loads its pets and team as the login handlers do.</summary>
 	void Login(int playerLevel)
 	{
-		EngineHost.Reset();
-		// MainThread's key for the pet table's encoded stats, set at its start
-		MainThread.keyVal = 7;
-		server = GameServer.Start(0);
-		NetBase.hash.Clear();
-		NetBase.BaseUrl = server.Url.TrimEnd('/');
-		GameUI_MainManager.uiManager = null;
-		new GameObject("Network").AddComponent<NetworkGameObject>();
-		new GameObject("MonoManager").AddComponent<MonoManager>();
-		InitData init = new GameObject("InitData").AddComponent<InitData>();
-		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
-		EngineHost.RunFrames(1);
-		init.clientDataList = new List<ClientDataBase>();
-		init.gameList = new List<GameBase>();
-
-		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
-		ClientBaseConfig.Instance.Init();
-		ClientLanguageData.Instance.Init();
-		ClientCardData.Instance.Init();
-		ClientCardExp.Instance.Init();
-		ClientTrpData.Instance.Init();
-		ClientSkillData.Instance.Init();
-		ClientSkillEffectData.Instance.Init();
-		ClientLuckData.Instance.Init();
-		init.clientDataList.ForEach(c => c.LoadConfig());
-
-		bool loaded = false;
-		ServerHelper.Instance.LoginWithDevice("device-" + Guid.NewGuid().ToString("N"), login =>
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientCardData.Instance, ClientCardExp.Instance,
+			ClientTrpData.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance });
+		game.Login(feed =>
 		{
-			ServerLoginFeedBack feed0 = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value);
-			NetBase.LogicUrl = feed0.logicServer;
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server))[feed0.uid];
+			ServerTeam.Instance.Init();
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitCardPartner(feed.cardPartners);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+		}, loggedIn: uid =>
+		{
+			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
 			((JsonObject)account.GetType().GetField("player").GetValue(account))["player"]["level"] = playerLevel;
-			ServerHelper.Instance.GetPlayerData(res =>
-			{
-				ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
-				ServerPlayer.Instance.data = feed.player;
-				ServerTeam.Instance.Init();
-				ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
-				ServerCard.Instance.InitCardPartner(feed.cardPartners);
-				ServerCard.Instance.InitChipData(feed.cardChipList);
-				loaded = true;
-			});
 		});
-		PumpUntil(() => loaded);
-		init.firstLogin = !loggedInBefore;
-		loggedInBefore = true;
-		GamePlayer.Instance.Init();
-		init.firstLogin = true;
-		GameCards.Instance.Init();
-		GameTeam.Instance.Init();
-		OneHandlerEach(ServerCard.Instance);
-		OneHandlerEach(ServerTeam.Instance);
-		OneHandlerEach(ServerPlayer.Instance);
+		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance);
 		// what GamePlayer.InitGameData copies for these jobs (its icon needs the UI manager's)
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
@@ -123,9 +42,7 @@ public class CardJobsTests : IDisposable
 
 	public void Dispose()
 	{
-		server?.Stop();
-		ClientLanguageData.Instance.dic = null;
-		EngineHost.Reset();
+		game?.Dispose();
 	}
 
 	[Fact]

@@ -1,12 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// The request queue (NetworkCtrl through NetworkUtil, PackageModel and the handlers) against a local HTTP server.
@@ -57,17 +57,6 @@ public class NetworkQueueTests
 		return port;
 	}
 
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
 	/// <summary>A fresh engine, the queue's object as the start scene has it, and the logic address at the given port.</summary>
 	static void Start(int port)
 	{
@@ -110,16 +99,7 @@ public class NetworkQueueTests
 		Start(port);
 		ClientLanguageData.Instance.dic = null;
 		GameUI_MainManager.uiManager = null;
-		// The message box as its prefab would make it.
-		GameUI_MessageBox box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
+		GameUI_MessageBox box = MessageBox();
 		EngineHost.RunFrames(1);
 		Assert.Same(box, GameUI_MessageBox.g_messageBox);
 

@@ -1,100 +1,34 @@
 using System;
-using System.Collections.Generic;
-using System.Diagnostics;
-using System.Net.Http;
-using System.Threading;
-using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// The meal and the daily sign-in, as their screens call them, for a player the server stand-in knows.
 /// </summary>
 public class PlayerJobsTests : IDisposable
 {
-	GameServer server;
-	GameUI_MessageBox box;
-	// The game subscribes its Game* singletons to the Server* events on the first login only.
-	static bool loggedInBefore;
-
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
-	/// <summary>Pumps until the queue is empty and gives what the game logged meanwhile.</summary>
-	static bool QueueEmpty()
-	{
-		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
-	}
+	LoggedInGame game;
+	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in at the server's time given and loads its player as the login handlers do.</summary>
 	void Login(DateTime serverNow)
 	{
-		EngineHost.Reset();
-		server = GameServer.Start(0);
-		server.Now = () => serverNow;
-		NetBase.hash.Clear();
-		NetBase.BaseUrl = server.Url.TrimEnd('/');
-		GameUI_MainManager.uiManager = null;
-		new GameObject("Network").AddComponent<NetworkGameObject>();
-		new GameObject("MonoManager").AddComponent<MonoManager>();
-		InitData init = new GameObject("InitData").AddComponent<InitData>();
-		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
-		EngineHost.RunFrames(1);
-		init.firstLogin = !loggedInBefore;
-		loggedInBefore = true;
-		init.clientDataList = new List<ClientDataBase>();
-		init.gameList = new List<GameBase>();
-
-		// the config tables, from the bundle the server serves
-		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
-		ClientBaseConfig.Instance.Init();
-		ClientDropData.Instance.Init();
-		ClientSign.Instance.Init();
-		ClientLanguageData.Instance.Init();
-		init.clientDataList.ForEach(c => c.LoadConfig());
-
-		bool loaded = false;
-		ServerHelper.Instance.LoginWithDevice("device-" + Guid.NewGuid().ToString("N"), login =>
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientSign.Instance, ClientLanguageData.Instance });
+		game.server.Now = () => serverNow;
+		game.Login(feed =>
 		{
-			NetBase.LogicUrl = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value).logicServer;
-			ServerHelper.Instance.GetPlayerData(res =>
-			{
-				ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
-				ServerPlayer.Instance.data = feed.player;
-				ServerEat.Instance.InitData(feed.cdList);
-				ServerSign.Instance.Init(feed.daily);
-				GameActivities.Instance.InitNowTime(feed.serverTime);
-				loaded = true;
-			});
+			ServerEat.Instance.InitData(feed.cdList);
+			ServerSign.Instance.Init(feed.daily);
+			GameActivities.Instance.InitNowTime(feed.serverTime);
 		});
-		PumpUntil(() => loaded);
-		GamePlayer.Instance.Init();
-		GameEat.Instance.Init();
-		GameSign.Instance.Init();
+		game.Init(GamePlayer.Instance, GameEat.Instance, GameSign.Instance);
 		GameEat.Instance.InitGameData();
 		GameSign.Instance.InitGameData();
 	}
 
 	public void Dispose()
 	{
-		server?.Stop();
-		ClientLanguageData.Instance.dic = null;
-		EngineHost.Reset();
+		game?.Dispose();
 	}
 
 	[Fact]

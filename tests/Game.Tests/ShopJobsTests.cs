@@ -1,112 +1,41 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Net.Http;
-using System.Threading;
 using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// The mall, the pet draw, the mystery shop and the fortune draw, as their screens call them, for a player the server stand-in knows.
 /// </summary>
 public class ShopJobsTests : IDisposable
 {
-	GameServer server;
-	GameUI_MessageBox box;
-	// GameMall and GameGacha subscribe to their Server* events on the first login only.
-	static bool subscribed;
-
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
-	static bool QueueEmpty()
-	{
-		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
-	}
+	LoggedInGame game;
+	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in and loads the parts of its player the shops use, as the login handlers do.</summary>
 	void Login()
 	{
-		EngineHost.Reset();
-		// the key MainThread picks for the numbers the card tables keep
-		MainThread.keyVal = 7;
-		server = GameServer.Start(0);
-		NetBase.hash.Clear();
-		NetBase.BaseUrl = server.Url.TrimEnd('/');
-		GameUI_MainManager.uiManager = null;
-		new GameObject("Network").AddComponent<NetworkGameObject>();
-		new GameObject("MonoManager").AddComponent<MonoManager>();
-		InitData init = new GameObject("InitData").AddComponent<InitData>();
-		// its Start makes it GameUIManager.Instance, which ServerImage reads
-		new GameObject("UIManager").AddComponent<GameUIManager>();
-		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
-		EngineHost.RunFrames(1);
-		init.clientDataList = new List<ClientDataBase>();
-		init.gameList = new List<GameBase>();
-
-		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
-		ClientBaseConfig.Instance.Init();
-		ClientLanguageData.Instance.Init();
-		ClientMallData.Instance.Init();
-		ClientMysteryShop.Instance.Init();
-		ClientCardData.Instance.Init();
-		ClientCardExp.Instance.Init();
-		ClientItemData.Instance.Init();
-		ClientLevelData.Instance.Init();
-		ClientTrpData.Instance.Init();
-		ClientSkillData.Instance.Init();
-		ClientSkillEffectData.Instance.Init();
-		ClientLuckData.Instance.Init();
-		ClientLuckyCat.Instance.Init();
-		init.clientDataList.ForEach(c => c.LoadConfig());
-
-		bool loaded = false;
-		ServerHelper.Instance.LoginWithDevice("device-" + Guid.NewGuid().ToString("N"), login =>
+		// the UI manager's Start makes it GameUIManager.Instance, which ServerImage reads
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientMallData.Instance, ClientMysteryShop.Instance,
+			ClientCardData.Instance, ClientCardExp.Instance, ClientItemData.Instance, ClientLevelData.Instance, ClientTrpData.Instance,
+			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientLuckyCat.Instance }, typeof(GameUIManager));
+		game.Login(feed =>
 		{
-			NetBase.LogicUrl = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value).logicServer;
-			ServerHelper.Instance.GetPlayerData(res =>
-			{
-				ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
-				ServerPlayer.Instance.data = feed.player;
-				ServerGacha.Instance.InitData(feed);
-				ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
-				ServerCard.Instance.InitChipData(feed.cardChipList);
-				ServerCard.Instance.InitCardPartner(feed.cardPartners);
-				ServerItem.Instance.InitData(feed.packages.item);
-				ServerImage.Instance.Init();
-				ServerMall.Instance.InitData(feed.alreadyBuyVipBoxList, feed.buyItemLimitedList);
-				ServerLuckyCat.Instance.InitMiaoMiaoData(feed.fortuneCount);
-				ServerActivities.Instance.shop = null;
-				loaded = true;
-			});
+			ServerGacha.Instance.InitData(feed);
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerCard.Instance.InitCardPartner(feed.cardPartners);
+			ServerItem.Instance.InitData(feed.packages.item);
+			ServerImage.Instance.Init();
+			ServerMall.Instance.InitData(feed.alreadyBuyVipBoxList, feed.buyItemLimitedList);
+			ServerLuckyCat.Instance.InitMiaoMiaoData(feed.fortuneCount);
+			ServerActivities.Instance.shop = null;
 		});
-		PumpUntil(() => loaded);
-		init.firstLogin = false;
-		GamePlayer.Instance.Init();
-		GameCards.Instance.Init();
-		GameItemData.Instance.Init();
+		game.Init(GamePlayer.Instance, GameCards.Instance, GameItemData.Instance);
+		// GameAlmanac subscribes to GameHeart too, which this scene has not
+		game.init.firstLogin = false;
 		GameAlmanac.Instance.Init();
-		init.firstLogin = !subscribed;
-		subscribed = true;
-		GameGacha.Instance.Init();
-		GameMall.Instance.Init();
-		GameLuckyCat.Instance.Init();
+		game.Init(GameGacha.Instance, GameMall.Instance, GameLuckyCat.Instance);
 		GamePlayer.Instance.InitGameData();
 		GameCards.Instance.InitGameData();
 		GameItemData.Instance.InitGameData();
@@ -116,11 +45,9 @@ public class ShopJobsTests : IDisposable
 
 	public void Dispose()
 	{
-		server?.Stop();
 		// the server the login screen picked, set for the purchase case
 		PlayerPrefs.DeleteKey("ServerIndex");
-		ClientLanguageData.Instance.dic = null;
-		EngineHost.Reset();
+		game?.Dispose();
 	}
 
 	[Fact]

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Net.Http;
-using System.Threading;
-using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// Friends (search, request, accept, refuse, delete) and reading a mail, as their screens call them,
@@ -12,92 +9,27 @@ using Xunit;
 /// </summary>
 public class SocialJobsTests : IDisposable
 {
-	GameServer server;
-	GameUI_MessageBox box;
-
-	public SocialJobsTests()
-	{
-		EngineHost.Reset();
-		server = GameServer.Start(0);
-		NetBase.hash.Clear();
-		NetBase.BaseUrl = server.Url.TrimEnd('/');
-		NetBase.ChatUrl = server.Url;
-		GameUI_MainManager.uiManager = null;
-		new GameObject("Network").AddComponent<NetworkGameObject>();
-		new GameObject("MonoManager").AddComponent<MonoManager>();
-		new GameObject("Heart").AddComponent<GameHeart>();
-		new GameObject("ChatHeart").AddComponent<GameChatHeart>();
-		InitData init = new GameObject("InitData").AddComponent<InitData>();
-		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
-		EngineHost.RunFrames(1);
-		// the Game* singletons subscribe to the Server* events on the first login only: the mail test does its own
-		init.firstLogin = false;
-		init.clientDataList = new List<ClientDataBase>();
-		init.gameList = new List<GameBase>();
-		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
-		ClientLanguageData.Instance.Init();
-		ClientEmailData.Instance.Init();
-		init.clientDataList.ForEach(c => c.LoadConfig());
-	}
+	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientLanguageData.Instance, ClientEmailData.Instance }, typeof(GameHeart), typeof(GameChatHeart));
+	GameUI_MessageBox box => game.box;
 
 	public void Dispose()
 	{
-		server.Stop();
 		GameEmail.Instance.ClearData();
-		ClientLanguageData.Instance.dic = null;
-		EngineHost.Reset();
-	}
-
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
-	static bool QueueEmpty()
-	{
-		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
+		game.Dispose();
 	}
 
 	/// <summary>Logs the device in, names its player and loads its player, friends and mail as GetPlayerDataHandler does; gives its id.</summary>
-	static int Login(string device, string name)
+	int Login(string device, string name)
 	{
-		int uid = 0;
-		bool loaded = false;
-		ServerHelper.Instance.LoginWithDevice(device, login =>
+		return game.Login(feed =>
 		{
-			ServerLoginFeedBack feed = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value);
-			NetBase.LogicUrl = feed.logicServer;
-			uid = int.Parse(feed.uid);
-			InitData.Instance.deviceId = device;
-			ServerHelper.Instance.SetNameAndModel(name, 1, named => ServerHelper.Instance.GetPlayerData(res =>
-			{
-				ServerPlayerDataFeedBack data = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
-				ServerPlayer.Instance.data = data.player;
-				ServerFriend.Instance.InitData(data.friendList);
-				ServerEmail.Instance.InitData(data.emailDataList);
-				loaded = true;
-			}));
-		});
-		PumpUntil(() => loaded);
-		return uid;
+			ServerFriend.Instance.InitData(feed.friendList);
+			ServerEmail.Instance.InitData(feed.emailDataList);
+		}, device, name);
 	}
 
 	/// <summary>Leo asks Mia to be friends; gives Mia's id.</summary>
-	static int LeoAsksMia(out int leo)
+	int LeoAsksMia(out int leo)
 	{
 		int mia = Login("device-mia", "Mia");
 		leo = Login("device-leo", "Leo");
@@ -211,8 +143,9 @@ public class SocialJobsTests : IDisposable
 	public void ReadingTheWelcomeMailTakesItsGoldOnce()
 	{
 		Login("device-leo", "Leo");
-		GamePlayer.Instance.Init();
-		InitData.Instance.firstLogin = true;
+		game.Init(GamePlayer.Instance);
+		// GameEmail subscribes to this scene's GameHeart too, and its ClearData (Dispose) unsubscribes
+		game.init.firstLogin = true;
 		GameEmail.Instance.Init();
 		GameEmail.Instance.InitGameData();
 		Assert.True(GameEmail.Instance.dic_EmailData.ContainsKey("1"));
@@ -234,9 +167,9 @@ public class SocialJobsTests : IDisposable
 	}
 
 	/// <summary>Sends as the chat screen does, with the player's name, look and VIP level copied as GamePlayer.InitGameData does.</summary>
-	static void Say(string text)
+	void Say(string text)
 	{
-		GamePlayer.Instance.Init();
+		game.Init(GamePlayer.Instance);
 		GamePlayer.Instance.data.playerName = ServerPlayer.Instance.data.name;
 		GamePlayer.Instance.data.avatar = ServerPlayer.Instance.data.roleType;
 		GamePlayer.Instance.data.vipLevel = ServerPlayer.Instance.data.vipLevel;

@@ -1,10 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.Net.Http;
-using System.Threading;
-using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
 /// A story stage's start and result, the main quest's award and the daily tasks, as their screens
@@ -12,101 +9,36 @@ using Xunit;
 /// </summary>
 public class StageJobsTests : IDisposable
 {
-	GameServer server;
-	GameUI_MessageBox box;
-	// The game subscribes its Game* singletons to the Server* events on the first login only.
-	static bool loggedInBefore;
-
-	static void PumpUntil(Func<bool> done)
-	{
-		Stopwatch sw = Stopwatch.StartNew();
-		while (!done())
-		{
-			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
-			EngineHost.RunFrames(1);
-			Thread.Sleep(2);
-		}
-	}
-
-	static bool QueueEmpty()
-	{
-		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
-	}
+	LoggedInGame game;
+	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in and loads its player, stages, quests and items as the login handler does.</summary>
 	void Login()
 	{
-		EngineHost.Reset();
-		// the key MainThread picks for the counts it keeps hidden
-		MainThread.keyVal = 7;
-		server = GameServer.Start(0);
-		NetBase.hash.Clear();
-		NetBase.BaseUrl = server.Url.TrimEnd('/');
-		GameUI_MainManager.uiManager = null;
-		new GameObject("Network").AddComponent<NetworkGameObject>();
-		new GameObject("MonoManager").AddComponent<MonoManager>();
-		InitData init = new GameObject("InitData").AddComponent<InitData>();
-		box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-		box.root = new GameObject("root");
-		box.hide = new GameObject("hide");
-		box.root.SetActive(false);
-		box.title = new GameObject("title").AddComponent<UILabel>();
-		box.message = new GameObject("message").AddComponent<UILabel>();
-		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
-		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
-		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
-		EngineHost.RunFrames(1);
-		init.firstLogin = !loggedInBefore;
-		loggedInBefore = true;
-		init.clientDataList = new List<ClientDataBase>();
-		init.gameList = new List<GameBase>();
-
-		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
-		ClientBaseConfig.Instance.Init();
-		ClientDropData.Instance.Init();
-		ClientLanguageData.Instance.Init();
-		ClientBattleData.Instance.Init();
-		ClientMonsterData.Instance.Init();
-		ClientQuestData.Instance.Init();
-		ClientLevelData.Instance.Init();
-		ClientItemData.Instance.Init();
-		init.clientDataList.ForEach(c => c.LoadConfig());
-
-		bool loaded = false;
-		ServerHelper.Instance.LoginWithDevice("device-" + Guid.NewGuid().ToString("N"), login =>
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientLanguageData.Instance, ClientBattleData.Instance,
+			ClientMonsterData.Instance, ClientQuestData.Instance, ClientLevelData.Instance, ClientItemData.Instance });
+		game.Login(feed =>
 		{
-			NetBase.LogicUrl = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value).logicServer;
-			ServerHelper.Instance.GetPlayerData(res =>
-			{
-				ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
-				ServerPlayer.Instance.data = feed.player;
-				ServerQuest.Instance.InitData(feed.questCurrent, feed.questAwardList, feed.achieveAwardList);
-				ServerBattle.Instance.InitGameData(feed.lastStage, feed.awardStageBonusList, feed.awardStageClearList,
-					feed.elitePlayCount, feed.eliteBuyCount, feed.goldStageCount,
-					feed.magnificentMatchBean.playCount, feed.magnificentMatchBean.buyCount);
-				ServerBattle.Instance.InitData(feed.normalRecord);
-				ServerTeam.Instance.Init();
-				ServerItem.Instance.InitData(feed.packages.item);
-				loaded = true;
-			});
+			ServerQuest.Instance.InitData(feed.questCurrent, feed.questAwardList, feed.achieveAwardList);
+			ServerBattle.Instance.InitGameData(feed.lastStage, feed.awardStageBonusList, feed.awardStageClearList,
+				feed.elitePlayCount, feed.eliteBuyCount, feed.goldStageCount,
+				feed.magnificentMatchBean.playCount, feed.magnificentMatchBean.buyCount);
+			ServerBattle.Instance.InitData(feed.normalRecord);
+			ServerTeam.Instance.Init();
+			ServerItem.Instance.InitData(feed.packages.item);
 		});
-		PumpUntil(() => loaded);
-		GamePlayer.Instance.Init();
+		game.Init(GamePlayer.Instance);
 		// the level GamePlayer.InitGameData copies (its avatar part needs the UI manager's icon)
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
-		GameBattles.Instance.Init();
-		GameQuestData.Instance.Init();
+		game.Init(GameBattles.Instance, GameQuestData.Instance);
 		GameQuestData.Instance.InitGameData();
-		GameTeam.Instance.Init();
-		GameItemData.Instance.Init();
+		game.Init(GameTeam.Instance, GameItemData.Instance);
 		GameBattles.Instance.SetFirstEnterFieldID(string.Empty);
 	}
 
 	public void Dispose()
 	{
-		server?.Stop();
-		ClientLanguageData.Instance.dic = null;
-		EngineHost.Reset();
+		game?.Dispose();
 	}
 
 	/// <summary>Enters the field as its stage screen does and fights to the given stars.</summary>

@@ -1,0 +1,136 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Net.Http;
+using System.Threading;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// What the job tests share: the server stand-in, the start scene's objects, the config tables from
+/// the server's bundle, a device logged in as the login screen does, and frames pumped until a handler ran.
+/// </summary>
+public class LoggedInGame : IDisposable
+{
+	public readonly GameServer server;
+	public readonly InitData init;
+	public readonly GameUI_MessageBox box;
+	// The game subscribes its Game* singletons to the Server* events on its first login only:
+	// in this process each is subscribed by the first test that inits it.
+	static readonly HashSet<GameBase> subscribed = new HashSet<GameBase>();
+
+	/// <summary>Starts the server and the start scene (plus an object for each component type given) and loads the tables given from the server's bundle.</summary>
+	public LoggedInGame(ClientDataBase[] tables, params Type[] sceneObjects)
+	{
+		EngineHost.Reset();
+		// the key MainThread picks at its start for the numbers it keeps hidden
+		MainThread.keyVal = 7;
+		server = GameServer.Start(0);
+		NetBase.hash.Clear();
+		NetBase.BaseUrl = server.Url.TrimEnd('/');
+		NetBase.ChatUrl = server.Url;
+		GameUI_MainManager.uiManager = null;
+		new GameObject("Network").AddComponent<NetworkGameObject>();
+		new GameObject("MonoManager").AddComponent<MonoManager>();
+		init = new GameObject("InitData").AddComponent<InitData>();
+		foreach (Type t in sceneObjects)
+		{
+			new GameObject(t.Name).AddComponent(t);
+		}
+		box = MessageBox();
+		EngineHost.RunFrames(1);
+		init.clientDataList = new List<ClientDataBase>();
+		init.gameList = new List<GameBase>();
+		init.bundle = AssetBundle.CreateFromMemoryImmediate(new HttpClient().GetByteArrayAsync(server.Url + "cdn/GameDatas_AND.assetbundle").Result);
+		foreach (ClientDataBase table in tables)
+		{
+			table.Init();
+		}
+		init.clientDataList.ForEach(c => c.LoadConfig());
+	}
+
+	/// <summary>The message box as its prefab would make it, closed.</summary>
+	public static GameUI_MessageBox MessageBox()
+	{
+		GameUI_MessageBox box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
+		box.root = new GameObject("root");
+		box.hide = new GameObject("hide");
+		box.root.SetActive(false);
+		box.title = new GameObject("title").AddComponent<UILabel>();
+		box.message = new GameObject("message").AddComponent<UILabel>();
+		box.okButton = new GameObject("ok").AddComponent<UIButtonMessage>();
+		box.cancelButton = new GameObject("cancel").AddComponent<UIButtonMessage>();
+		box.centerButton = new GameObject("center").AddComponent<UIButtonMessage>();
+		return box;
+	}
+
+	public static void PumpUntil(Func<bool> done)
+	{
+		Stopwatch sw = Stopwatch.StartNew();
+		while (!done())
+		{
+			Assert.True(sw.Elapsed < TimeSpan.FromSeconds(15), "no reply in time");
+			EngineHost.RunFrames(1);
+			Thread.Sleep(2);
+		}
+	}
+
+	public static bool QueueEmpty()
+	{
+		return NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0;
+	}
+
+	/// <summary>
+	/// Logs the device (a new one by default) in, names its player first when a name is given, and
+	/// loads its playerdata as GetPlayerDataHandler does: the player, then the parts <paramref name="load"/>
+	/// takes. <paramref name="loggedIn"/> gets the player's id before the playerdata is read. Gives that id.
+	/// </summary>
+	public int Login(Action<ServerPlayerDataFeedBack> load, string device = null, string name = null, Action<string> loggedIn = null)
+	{
+		device = device ?? "device-" + Guid.NewGuid().ToString("N");
+		int uid = 0;
+		bool loaded = false;
+		Action playerData = () => ServerHelper.Instance.GetPlayerData(res =>
+		{
+			ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
+			ServerPlayer.Instance.data = feed.player;
+			load(feed);
+			loaded = true;
+		});
+		ServerHelper.Instance.LoginWithDevice(device, login =>
+		{
+			ServerLoginFeedBack feed = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value);
+			NetBase.LogicUrl = feed.logicServer;
+			uid = int.Parse(feed.uid);
+			init.deviceId = device;
+			loggedIn?.Invoke(feed.uid);
+			if (name == null)
+			{
+				playerData();
+			}
+			else
+			{
+				ServerHelper.Instance.SetNameAndModel(name, 1, named => playerData());
+			}
+		});
+		PumpUntil(() => loaded);
+		return uid;
+	}
+
+	/// <summary>Inits the Game* singletons given as the login does; each subscribes to its Server* events the first time only.</summary>
+	public void Init(params GameBase[] games)
+	{
+		foreach (GameBase game in games)
+		{
+			init.firstLogin = subscribed.Add(game);
+			game.Init();
+		}
+	}
+
+	public void Dispose()
+	{
+		server.Stop();
+		ClientLanguageData.Instance.dic = null;
+		EngineHost.Reset();
+	}
+}
