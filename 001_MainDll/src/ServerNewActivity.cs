@@ -80,15 +80,15 @@ public class ServerNewActivity {
 		ServerNewHelper.Instance.OpGroupBuy(count,ServerOpGroupBuyHandler);
 	}
 	private void ServerOpGroupBuyHandler(Response res){
-		// The price is deducted locally from the current coin type and price in GameActivities;
+		// The price is deducted locally from the current coin type and price in GameNewActivity;
 		// any coin type other than Gem or Gold is not deducted.
-		DropType t = GameActivities.Instance.coinType;
+		DropType t = GameNewActivity.Instance.coinType;
 		switch(t) {
 		case DropType.GEM:
-			ServerPlayer.Instance.data.gem -= GameActivities.Instance.groupBuyNowPrice;
+			ServerPlayer.Instance.data.gem -= GameNewActivity.Instance.groupBuyNowPrice;
 			break;
 		case DropType.GOLD:
-			ServerPlayer.Instance.data.gold -= GameActivities.Instance.groupBuyNowPrice;
+			ServerPlayer.Instance.data.gold -= GameNewActivity.Instance.groupBuyNowPrice;
 			break;
 		}
 		var drops = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);

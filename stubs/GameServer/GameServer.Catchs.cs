@@ -1,10 +1,214 @@
 // Stands in for the game's server: its requests for catching pets and exploring.
+using System;
+using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
+using System.Text.Json.Nodes;
 
 public partial class GameServer
 {
+	// GameErrorType
+	const int EXPLORE_MAX_LIMIT_ERROR = 100;
+	const int ITEM_NOT_ENOUGH_ERROR = 134;
+	const int ENTER_CATCH_FIELD_NOT_ALLOWED_ERROR = 210;
+	const int CATCH_FIELD_COUNT_NOT_ENOUGH_ERROR = 211;
+	const int CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR = 212;
+	const int CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR = 213;
+	const int CATCH_PET_INDEX_NOT_ENOUGH_ERROR = 217;
+	// DropType
+	const int DROP_EXP = 9;
+	// cdList types: the explore's bought critical steps, and the explores used
+	const int CD_EXPLORE_CRITICAL = 11;
+	const int CD_EXPLORE = 12;
+	// one used explore comes back every ten minutes, as the explore screen counts it down
+	const int EXPLORE_RECOVER_SECONDS = 600;
+	// the balls by eCaptrueBallType (1-3): their items, as ServerPetCaptrue names them, and their chance in the catch_pet table
+	static readonly string[] ballItems = { "it_buzhuo_jinglingqiu", "it_buzhuo_chaojiqiu", "it_buzhuo_dashiqiu" };
+	static readonly string[] ballChances = { "geniusBall", "superBall", "grandBall" };
+
+	// the wild pet (its catch_pet key, a monster id) each player met on entering a catch field and not yet ended, by uid
+	Dictionary<string, string> catchMet = new Dictionary<string, string>();
+	Random catchDice = new Random();
+
 	byte[] CatchJobs(Account player, string route, NameValueCollection query)
 	{
+		string[] p = route.Split('/');
+		switch (p[0] + "/" + (p.Length > 1 ? p[1] : ""))
+		{
+			case "catch/enter":
+				return EnterCatchField(player, p[2]);
+			case "catch/end":
+				return EndCatchField(player, p[2] == "1");
+			case "catch/docatch":
+				return ThrowBall(player, p[2], int.Parse(p[3]));
+			case "explore/doexplore":
+				return Explore(player);
+			case "explore/freshexplore":
+				RecoverExplores(player);
+				JsonNode cd = ExploreCd(player, CD_EXPLORE);
+				return Text(new JsonObject { ["type"] = CD_EXPLORE, ["count"] = (int)cd["count"], ["cd"] = (int)cd["cooldown"] }.ToJsonString());
+		}
 		return null;
+	}
+
+	/// <summary>
+	/// Enters a field of the catch_field table (by its flag) once the player has its level, a free pet slot and a play left:
+	/// meets a pet of that field (catch_pet's is&lt;Flag&gt;), whose monster the reply names.
+	/// </summary>
+	byte[] EnterCatchField(Account player, string flag)
+	{
+		JsonNode field = ((JsonArray)Table("catch_field")).FirstOrDefault(f => (string)f["flag"] == flag);
+		if (field == null)
+		{
+			return Error(CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR);
+		}
+		JsonNode bean = player.player["catchLoginBean"];
+		if ((int)player.player["player"]["level"] < (int)field["level"])
+		{
+			return Error(ENTER_CATCH_FIELD_NOT_ALLOWED_ERROR);
+		}
+		if (((JsonArray)bean["index"]).Sum(i => (int)i["open"]) <= ((JsonArray)bean["pet"]).Count)
+		{
+			return Error(CATCH_PET_INDEX_NOT_ENOUGH_ERROR);
+		}
+		JsonArray counts = (JsonArray)bean["count"];
+		JsonNode count = counts.FirstOrDefault(c => (string)c["fieldId"] == flag);
+		if (count == null)
+		{
+			count = new JsonObject { ["fieldId"] = flag, ["playCount"] = 0, ["buyCount"] = 0 };
+			counts.Add(count);
+		}
+		if ((int)count["playCount"] >= (int)field["time"])
+		{
+			return Error(CATCH_FIELD_COUNT_NOT_ENOUGH_ERROR);
+		}
+		string zone = "is" + char.ToUpper(flag[0]) + flag.Substring(1);
+		List<string> pets = ((JsonObject)Table("catch_pet")).Where(kv => ((int?)kv.Value[zone] ?? 0) > 0).Select(kv => kv.Key).ToList();
+		if (pets.Count == 0)
+		{
+			return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
+		}
+		count["playCount"] = (int)count["playCount"] + 1;
+		catchMet[player.uid] = pets[catchDice.Next(pets.Count)];
+		return Text("\"" + catchMet[player.uid] + "\"");
+	}
+
+	/// <summary>The fight with the met pet is over: a win keeps it in the player's pets for its keepSecond (overTime in ms).</summary>
+	byte[] EndCatchField(Account player, bool won)
+	{
+		string met;
+		if (!catchMet.Remove(player.uid, out met))
+		{
+			return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
+		}
+		if (!won)
+		{
+			return Text("0");
+		}
+		JsonNode row = Table("catch_pet")[met];
+		JsonObject pet = new JsonObject
+		{
+			["id"] = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12),
+			["cardId"] = (string)row["cardId"],
+			["tired"] = 0,
+			["overTime"] = ((DateTimeOffset)Now()).ToUnixTimeMilliseconds() + (int)row["keepSecond"] * 1000L
+		};
+		((JsonArray)player.player["catchLoginBean"]["pet"]).Add(pet);
+		return Text(pet.ToJsonString());
+	}
+
+	/// <summary>
+	/// Throws one ball of the type at a kept pet: the ball's chance (catch_pet, in hundredths) makes it a card of the player's,
+	/// else the pet tires by one, up to 10.
+	/// </summary>
+	byte[] ThrowBall(Account player, string petId, int type)
+	{
+		JsonArray pets = (JsonArray)player.player["catchLoginBean"]["pet"];
+		JsonNode pet = pets.FirstOrDefault(x => (string)x["id"] == petId);
+		if (pet == null || type < 1 || type > ballItems.Length)
+		{
+			return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
+		}
+		JsonArray items = (JsonArray)player.player["packages"]["item"];
+		JsonNode ball = items.FirstOrDefault(i => (string)i["itemId"] == ballItems[type - 1]);
+		if (ball == null || (int)ball["count"] < 1)
+		{
+			return Error(ITEM_NOT_ENOUGH_ERROR);
+		}
+		ball["count"] = (int)ball["count"] - 1;
+		string cardId = (string)pet["cardId"];
+		JsonNode row = ((JsonObject)Table("catch_pet")).First(kv => (string)kv.Value["cardId"] == cardId).Value;
+		JsonObject drop = new JsonObject { ["type"] = DROP_CARD, ["insId"] = "", ["id"] = cardId, ["count"] = 0, ["level"] = 1 };
+		if (catchDice.Next(100) < (int)row[ballChances[type - 1]])
+		{
+			pets.Remove(pet);
+			drop["insId"] = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			drop["count"] = 1;
+			((JsonArray)player.player["packages"]["card"]).Add(new JsonObject { ["id"] = (string)drop["insId"], ["cardId"] = cardId, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
+		}
+		else
+		{
+			pet["tired"] = Math.Min((int)pet["tired"] + 1, 10);
+		}
+		return Text(new JsonObject { ["dropBean"] = drop, ["tired"] = (int)pet["tired"] }.ToJsonString());
+	}
+
+	JsonNode ExploreCd(Account player, int type)
+	{
+		return ((JsonArray)player.player["cdList"]).First(c => (int)c["type"] == type);
+	}
+
+	/// <summary>Gives back the used explores whose ten minutes have passed since the last came back; cooldown is the seconds to the next.</summary>
+	void RecoverExplores(Account player)
+	{
+		JsonNode cd = ExploreCd(player, CD_EXPLORE);
+		long now = Now().Ticks / TimeSpan.TicksPerSecond;
+		long since = (long?)cd["since"] ?? now;
+		long back = (now - since) / EXPLORE_RECOVER_SECONDS;
+		int used = (int)Math.Max(0, (int)cd["count"] - back);
+		cd["count"] = used;
+		cd["since"] = since + back * EXPLORE_RECOVER_SECONDS;
+		cd["cooldown"] = used == 0 ? 0 : (int)(since + (back + 1) * EXPLORE_RECOVER_SECONDS - now);
+	}
+
+	/// <summary>
+	/// One explore of the city, while fewer than explore_max_count are used: gold and exp of the player's level
+	/// (explore_gold_and_exp_revision), times explore_critical_income_rate on a critical (its chance grows with the bought steps).
+	/// </summary>
+	byte[] Explore(Account player)
+	{
+		JsonNode game = Table("game");
+		RecoverExplores(player);
+		JsonNode cd = ExploreCd(player, CD_EXPLORE);
+		if ((int)cd["count"] >= (int)game["explore_max_count"])
+		{
+			return Error(EXPLORE_MAX_LIMIT_ERROR);
+		}
+		if ((int)cd["count"] == 0)
+		{
+			cd["since"] = Now().Ticks / TimeSpan.TicksPerSecond;
+			cd["cooldown"] = EXPLORE_RECOVER_SECONDS;
+		}
+		cd["count"] = (int)cd["count"] + 1;
+		int steps = (int)ExploreCd(player, CD_EXPLORE_CRITICAL)["count"];
+		bool critical = catchDice.Next(100) < (int)game["explore_critical_probability"] + (int)game["explore_critical_probability_growth"] * steps;
+		int rate = critical ? (int)game["explore_critical_income_rate"] : 1;
+		JsonNode data = player.player["player"];
+		JsonArray revision = (JsonArray)game["explore_gold_and_exp_revision"];
+		int gold = (int)((double)revision[0] * (int)data["level"]) * rate;
+		int exp = (int)((double)revision[1] * (int)data["level"]) * rate;
+		data["gold"] = (int)data["gold"] + gold;
+		AddExp(player, exp);
+		JsonObject reply = new JsonObject
+		{
+			["alreadyCount"] = (int)cd["count"],
+			["trigger"] = false,
+			["drop"] = new JsonArray(new JsonObject { ["type"] = DROP_GOLD, ["id"] = "", ["insId"] = "", ["count"] = gold },
+				new JsonObject { ["type"] = DROP_EXP, ["id"] = "", ["insId"] = "", ["count"] = exp }),
+			["wasCritical"] = critical,
+			["recommendFriend"] = new JsonObject { ["playerId"] = 0 },
+			["infectTrigger"] = new JsonObject { ["quality"] = 0, ["monsterId"] = "", ["messageId"] = "" }
+		};
+		return Text(reply.ToJsonString());
 	}
 }

@@ -15,6 +15,8 @@ public class LoggedInGame : IDisposable
 	public readonly GameServer server;
 	public readonly InitData init;
 	public readonly GameUI_MessageBox box;
+	/// <summary>The last playerdata reply as it came, for what reads it as text (MainDll's LoginCtrlEx).</summary>
+	public string playerDataText;
 	// The game subscribes its Game* singletons to the Server* events on its first login only:
 	// in this process each is subscribed by the first test that inits it.
 	static readonly HashSet<GameBase> subscribed = new HashSet<GameBase>();
@@ -92,6 +94,7 @@ public class LoggedInGame : IDisposable
 		bool loaded = false;
 		Action playerData = () => ServerHelper.Instance.GetPlayerData(res =>
 		{
+			playerDataText = res.value;
 			ServerPlayerDataFeedBack feed = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value);
 			ServerPlayer.Instance.data = feed.player;
 			load(feed);
