@@ -162,6 +162,10 @@ public partial class GameServer
 			// the client's error report, printed above
 			return Text("1");
 		}
+		if (path == "cardchatserver/getlimitedgroupbuy")
+		{
+			return GroupBuyCount();
+		}
 		if (parts.Length == 2 && parts[0] == "cardchatserver")
 		{
 			return Chat(parts[1], query);
@@ -268,7 +272,8 @@ public partial class GameServer
 		// the jobs' requests, one file of this class a group
 		return CardJobs(player, route, query) ?? StageJobs(player, route, query) ?? SocialJobs(player, route, query) ?? ShopJobs(player, route, query)
 			?? EquipmentJobs(player, route, query) ?? GuildJobs(player, route, query)
-			?? TowerJobs(player, route, query) ?? CatchJobs(player, route, query) ?? ActivityJobs(player, route, query);
+			?? TowerJobs(player, route, query) ?? CatchJobs(player, route, query) ?? ActivityJobs(player, route, query)
+			?? SkillJobs(player, route, query) ?? InfectJobs(player, route, query) ?? MedalJobs(player, route, query);
 	}
 
 	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>

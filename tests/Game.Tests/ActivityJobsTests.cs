@@ -131,6 +131,8 @@ public class ActivityJobsTests : IDisposable
 	{
 		Login();
 		Call("GameOPGroupBuy", 1, "gameGroupBuyOKCallBack_game");
+		activity.GetMethod("GameGetGroupBuyCount").Invoke(events, null);
+		PumpUntil(() => (int)Field(events, "groupBuyNowCount") == 1);
 		// one player joined: the one player tier gives its 200 gold, the ten player tier is refused
 		object[] shown = Call("GameOPGroupBuyAward", "gb1", "gameGroupBuyAwardCallBack_game");
 		Assert.Equal(200, Assert.Single((List<GameDropCtrl>)shown[0]).count);
