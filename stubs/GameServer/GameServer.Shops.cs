@@ -134,7 +134,7 @@ public partial class GameServer
 		JsonObject pets = (JsonObject)Table("pet");
 		string cardId = pets.ElementAt(dice.Next(pets.Count)).Key;
 		string insId = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-		((JsonArray)player.player["packages"]["card"]).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
+		((JsonArray)player.player["packages"]["card"]).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1, ["idx"] = 0 });
 		JsonNode data = player.player["player"];
 		JsonObject reply = new JsonObject
 		{

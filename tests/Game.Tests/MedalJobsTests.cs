@@ -1,0 +1,105 @@
+using System;
+using Xunit;
+using static LoggedInGame;
+
+/// <summary>
+/// The medal screen's combine, protection and wrest list, as its buttons call them, for a new player the
+/// server stand-in knows (two of each of Me10001's two chips).
+/// </summary>
+public class MedalJobsTests : IDisposable
+{
+	LoggedInGame game;
+	GameUI_MessageBox box => game.box;
+
+	public void Dispose()
+	{
+		game?.Dispose();
+	}
+
+	/// <summary>Logs a device in (a new one by default) and loads its player and medals as the login handler does.</summary>
+	void Login(string name = null)
+	{
+		game = game ?? new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientLevelData.Instance, ClientMedalData.Instance }, typeof(GameHeart));
+		game.Login(feed => ServerMedal.Instance.InitData(feed.medalQList, feed.medalChipList, feed.wasSettingCombineMedal, feed.protectedLeftTime), name: name);
+		game.Init(GamePlayer.Instance, GameMedal.Instance);
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GameMedal.Instance.InitGameData();
+	}
+
+	GameMedalCtrl Medal => GameMedal.Instance.datas["Me10001"];
+
+	[Fact]
+	public void TheFirstCombineOfAMedalEndsAtOnceAndSpendsItsChips()
+	{
+		Login();
+		Assert.False(GameMedal.Instance.wasSettingCombineMedal);
+
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(() => Medal.level == 1);
+
+		// medal_attr Me10001_0 gives 10 energy
+		Assert.Equal(10, Medal.exp);
+		Assert.False(Medal.wasCombine);
+		Assert.Equal(new[] { 1, 1 }, Array.ConvertAll(Medal.chip, c => c.count));
+		Assert.True(GameMedal.Instance.wasSettingCombineMedal);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void LaterCombinesStartTheMedalsCooldownAndOneRunningIsRefused()
+	{
+		Login();
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(() => Medal.level == 1);
+
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(() => Medal.wasCombine);
+		Assert.Equal(3600, Medal.leftTime);
+		Assert.Equal(1, Medal.level);
+		Assert.False(box.root.activeSelf);
+
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("This medal is being combined already", box.message.text);
+		Assert.Equal(new[] { 1, 1 }, Array.ConvertAll(Medal.chip, c => c.count));
+	}
+
+	[Fact]
+	public void AvoidingWarCostsTheLevelsBrandCostAndIsRefusedWhileProtected()
+	{
+		Login();
+		GameMedal.Instance.AvoidWar();
+		PumpUntil(() => GameMedal.Instance.protectLeftTime > 0);
+
+		// medal_loot's first row: brandCost 1
+		Assert.Equal(3600, GameMedal.Instance.protectLeftTime);
+		Assert.Equal(999, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+
+		GameMedal.Instance.AvoidWar();
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("You are protected already", box.message.text);
+		Assert.Equal(999, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void TheWrestListOffersOtherPlayersHoldingTheChipButNotProtectedOnes()
+	{
+		Login("Rival");
+		Login("Guarded");
+		GameMedal.Instance.AvoidWar();
+		PumpUntil(() => GameMedal.Instance.protectLeftTime > 0);
+		Login();
+
+		GameMedal.Instance.tempEnemyArray = null;
+		GameMedal.Instance.GetMedalEnemyList("Me10001_1");
+		PumpUntil(() => GameMedal.Instance.tempEnemyArray != null);
+
+		ServerMedalEnemy enemy = Assert.Single(GameMedal.Instance.tempEnemyArray);
+		Assert.Equal("Rival", enemy.name);
+		Assert.Equal(1, enemy.level);
+		Assert.Equal(new[] { "card1" }, enemy.cardIds);
+	}
+}
