@@ -139,22 +139,13 @@ public partial class GameServer
 	/// <summary>Adds the op drop (opDropConfigs), times over, to the player and gives the drops the client reads.</summary>
 	JsonArray GiveOpDrop(Account player, string dropId, int times)
 	{
-		JsonNode data = player.player["player"];
 		JsonArray drops = new JsonArray();
 		foreach (JsonNode row in (JsonArray)player.player["opDropConfigs"][dropId])
 		{
-			int type = (int)row["dropType"];
-			string id = (string)row["dropId"];
-			int count = (int)row["count"] * times;
-			if (type == DROP_ITEM)
+			JsonObject drop = Give(player, (int)row["dropType"], (string)row["dropId"], (int)row["count"] * times);
+			if (drop != null)
 			{
-				drops.Add(GiveItem(player, id, count));
-			}
-			else if (type == DROP_GOLD || type == DROP_GEM)
-			{
-				string field = type == DROP_GOLD ? "gold" : "gem";
-				data[field] = (int)data[field] + count;
-				drops.Add(new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count });
+				drops.Add(drop);
 			}
 		}
 		return drops;

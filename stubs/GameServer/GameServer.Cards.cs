@@ -49,12 +49,54 @@ public partial class GameServer
 
 	JsonArray PlayerCards(Account player)
 	{
-		return (JsonArray)player.player["packages"]["card"];
+		return PlayerPackage(player, "card");
 	}
 
 	JsonNode PlayerCard(Account player, string id)
 	{
 		return PlayerCards(player).FirstOrDefault(c => (string)c["id"] == id);
+	}
+
+	int TeamSlots()
+	{
+		return ((JsonArray)Table("game")["team_member_open_level"]).Count;
+	}
+
+	/// <summary>The team slot (1-based) must be one and hold a card: the game's error reply when not.</summary>
+	byte[] TeamSlotError(Account player, int team)
+	{
+		if (team < 1 || team > TeamSlots())
+		{
+			return Error(CardError.OBJECT_TEAM_INDEX_ERROR);
+		}
+		return TeamSlotCard(player, team) == null ? Error(CardError.TEAM_IDX_NOT_INSTALL_CARD_ERROR) : null;
+	}
+
+	/// <summary>Adds the package's entries of the ids, each once, to picked; an error reply when one is missing (or is main) or is on the team (field not 0).</summary>
+	byte[] PickUnused(JsonArray package, IEnumerable<string> ids, string field, JsonNode main, List<JsonNode> picked)
+	{
+		foreach (string id in ids.Distinct())
+		{
+			JsonNode entry = package.FirstOrDefault(e => (string)e["id"] == id);
+			if (entry == null || entry == main)
+			{
+				return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+			}
+			if ((int)entry[field] != 0)
+			{
+				return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
+			}
+			picked.Add(entry);
+		}
+		return null;
+	}
+
+	/// <summary>A new card of the player's, not in the team; the drop the client reads.</summary>
+	JsonObject NewCard(Account player, string cardId)
+	{
+		string insId = NewId(player);
+		PlayerCards(player).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["idx"] = 0, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
+		return new JsonObject { ["type"] = DROP_CARD, ["insId"] = insId, ["id"] = cardId, ["count"] = 1, ["level"] = 1 };
 	}
 
 	/// <summary>The card in the team slot (1-based idx), or null for an empty slot.</summary>
@@ -131,7 +173,7 @@ public partial class GameServer
 	/// <summary>card/exchangeteam/a/b: two slots holding cards swap them, with their equipment and stones.</summary>
 	byte[] ExchangeTeam(Account player, int a, int b)
 	{
-		int slots = ((JsonArray)Table("game")["team_member_open_level"]).Count;
+		int slots = TeamSlots();
 		if (a < 1 || b < 1 || a > slots || b > slots || a == b)
 		{
 			return Error(CardError.OBJECT_TEAM_INDEX_ERROR);
@@ -146,7 +188,7 @@ public partial class GameServer
 		second["idx"] = a;
 		foreach (string kind in new[] { "equipment", "stone" })
 		{
-			foreach (JsonNode item in (JsonArray)player.player["packages"][kind])
+			foreach (JsonNode item in PlayerPackage(player, kind))
 			{
 				int team = (int?)item["teamIndex"] ?? 0;
 				if (team == a || team == b)
@@ -181,18 +223,10 @@ public partial class GameServer
 			return Error(CardError.SWALLOWED_CARD_ENTITY_IDS_EMPTY_ERROR);
 		}
 		List<JsonNode> eaten = new List<JsonNode>();
-		foreach (string id in ids.Distinct())
+		byte[] refused = PickUnused(PlayerCards(player), ids, "idx", main, eaten);
+		if (refused != null)
 		{
-			JsonNode card = PlayerCard(player, id);
-			if (card == null || card == main)
-			{
-				return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
-			}
-			if ((int)card["idx"] != 0)
-			{
-				return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
-			}
-			eaten.Add(card);
+			return refused;
 		}
 		JsonNode data = player.player["player"];
 		int playerLevel = (int)data["level"];
@@ -201,10 +235,10 @@ public partial class GameServer
 			return Error(CardError.CARD_LEVELUP_MUST_BE_LESS_THAN_PLAYER_LEVEL_ERROR);
 		}
 		JsonNode game = Table("game");
-		int cost = (int)game["pet_levelup_gold_cost"] * eaten.Count;
-		if ((int)data["gold"] < cost)
+		refused = PayFor(player, "gold", (int)game["pet_levelup_gold_cost"] * eaten.Count);
+		if (refused != null)
 		{
-			return Error(CardError.GOLD_NOT_ENOUGH_ERROR);
+			return refused;
 		}
 		JsonNode pets = Table("pet");
 		JsonNode petLevel = Table("pet_level");
@@ -230,7 +264,6 @@ public partial class GameServer
 		}
 		main["level"] = level;
 		main["exp"] = exp;
-		data["gold"] = (int)data["gold"] - cost;
 		return Text(main.ToJsonString());
 	}
 
@@ -238,18 +271,10 @@ public partial class GameServer
 	byte[] BreakDownCards(Account player, string joined)
 	{
 		List<JsonNode> cards = new List<JsonNode>();
-		foreach (string id in joined.Split('_').Distinct())
+		byte[] refused = PickUnused(PlayerCards(player), joined.Split('_'), "idx", null, cards);
+		if (refused != null)
 		{
-			JsonNode card = PlayerCard(player, id);
-			if (card == null)
-			{
-				return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
-			}
-			if ((int)card["idx"] != 0)
-			{
-				return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
-			}
-			cards.Add(card);
+			return refused;
 		}
 		JsonArray trp = (JsonArray)Table("trp");
 		JsonNode data = player.player["player"];

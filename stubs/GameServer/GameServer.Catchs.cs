@@ -9,14 +9,11 @@ public partial class GameServer
 {
 	// GameErrorType
 	const int EXPLORE_MAX_LIMIT_ERROR = 100;
-	const int ITEM_NOT_ENOUGH_ERROR = 134;
 	const int ENTER_CATCH_FIELD_NOT_ALLOWED_ERROR = 210;
 	const int CATCH_FIELD_COUNT_NOT_ENOUGH_ERROR = 211;
 	const int CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR = 212;
 	const int CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR = 213;
 	const int CATCH_PET_INDEX_NOT_ENOUGH_ERROR = 217;
-	// DropType
-	const int DROP_EXP = 9;
 	// cdList types: the explore's bought critical steps, and the explores used
 	const int CD_EXPLORE_CRITICAL = 11;
 	const int CD_EXPLORE = 12;
@@ -28,7 +25,6 @@ public partial class GameServer
 
 	// the wild pet (its catch_pet key, a monster id) each player met on entering a catch field and not yet ended, by uid
 	Dictionary<string, string> catchMet = new Dictionary<string, string>();
-	Random catchDice = new Random();
 
 	byte[] CatchJobs(Account player, string route, NameValueCollection query)
 	{
@@ -45,7 +41,7 @@ public partial class GameServer
 				return Explore(player);
 			case "explore/freshexplore":
 				RecoverExplores(player);
-				JsonNode cd = ExploreCd(player, CD_EXPLORE);
+				JsonNode cd = Cd(player, CD_EXPLORE);
 				return Text(new JsonObject { ["type"] = CD_EXPLORE, ["count"] = (int)cd["count"], ["cd"] = (int)cd["cooldown"] }.ToJsonString());
 		}
 		return null;
@@ -89,7 +85,7 @@ public partial class GameServer
 			return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
 		}
 		count["playCount"] = (int)count["playCount"] + 1;
-		catchMet[player.uid] = pets[catchDice.Next(pets.Count)];
+		catchMet[player.uid] = pets[dropRandom.Next(pets.Count)];
 		return Text("\"" + catchMet[player.uid] + "\"");
 	}
 
@@ -108,10 +104,11 @@ public partial class GameServer
 		JsonNode row = Table("catch_pet")[met];
 		JsonObject pet = new JsonObject
 		{
-			["id"] = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12),
+			["id"] = NewId(player),
 			["cardId"] = (string)row["cardId"],
 			["tired"] = 0,
-			["overTime"] = ((DateTimeOffset)Now()).ToUnixTimeMilliseconds() + (int)row["keepSecond"] * 1000L
+			// the client reads it back 8 hours on and counts it against its clock 8 hours on too
+			["overTime"] = JavaTime(Now().AddSeconds((int)row["keepSecond"]))
 		};
 		((JsonArray)player.player["catchLoginBean"]["pet"]).Add(pet);
 		return Text(pet.ToJsonString());
@@ -129,40 +126,32 @@ public partial class GameServer
 		{
 			return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
 		}
-		JsonArray items = (JsonArray)player.player["packages"]["item"];
-		JsonNode ball = items.FirstOrDefault(i => (string)i["itemId"] == ballItems[type - 1]);
-		if (ball == null || (int)ball["count"] < 1)
+		byte[] refused = TakeItem(player, ballItems[type - 1], 1);
+		if (refused != null)
 		{
-			return Error(ITEM_NOT_ENOUGH_ERROR);
+			return refused;
 		}
-		ball["count"] = (int)ball["count"] - 1;
 		string cardId = (string)pet["cardId"];
 		JsonNode row = ((JsonObject)Table("catch_pet")).First(kv => (string)kv.Value["cardId"] == cardId).Value;
-		JsonObject drop = new JsonObject { ["type"] = DROP_CARD, ["insId"] = "", ["id"] = cardId, ["count"] = 0, ["level"] = 1 };
-		if (catchDice.Next(100) < (int)row[ballChances[type - 1]])
+		JsonObject drop;
+		if (dropRandom.Next(100) < (int)row[ballChances[type - 1]])
 		{
 			pets.Remove(pet);
-			drop["insId"] = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-			drop["count"] = 1;
-			((JsonArray)player.player["packages"]["card"]).Add(new JsonObject { ["id"] = (string)drop["insId"], ["cardId"] = cardId, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
+			drop = NewCard(player, cardId);
 		}
 		else
 		{
+			drop = new JsonObject { ["type"] = DROP_CARD, ["insId"] = "", ["id"] = cardId, ["count"] = 0, ["level"] = 1 };
 			pet["tired"] = Math.Min((int)pet["tired"] + 1, 10);
 		}
 		return Text(new JsonObject { ["dropBean"] = drop, ["tired"] = (int)pet["tired"] }.ToJsonString());
 	}
 
-	JsonNode ExploreCd(Account player, int type)
-	{
-		return ((JsonArray)player.player["cdList"]).First(c => (int)c["type"] == type);
-	}
-
 	/// <summary>Gives back the used explores whose ten minutes have passed since the last came back; cooldown is the seconds to the next.</summary>
 	void RecoverExplores(Account player)
 	{
-		JsonNode cd = ExploreCd(player, CD_EXPLORE);
-		long now = Now().Ticks / TimeSpan.TicksPerSecond;
+		JsonNode cd = Cd(player, CD_EXPLORE);
+		long now = NowSeconds();
 		long since = (long?)cd["since"] ?? now;
 		long back = (now - since) / EXPLORE_RECOVER_SECONDS;
 		int used = (int)Math.Max(0, (int)cd["count"] - back);
@@ -179,19 +168,19 @@ public partial class GameServer
 	{
 		JsonNode game = Table("game");
 		RecoverExplores(player);
-		JsonNode cd = ExploreCd(player, CD_EXPLORE);
+		JsonNode cd = Cd(player, CD_EXPLORE);
 		if ((int)cd["count"] >= (int)game["explore_max_count"])
 		{
 			return Error(EXPLORE_MAX_LIMIT_ERROR);
 		}
 		if ((int)cd["count"] == 0)
 		{
-			cd["since"] = Now().Ticks / TimeSpan.TicksPerSecond;
+			cd["since"] = NowSeconds();
 			cd["cooldown"] = EXPLORE_RECOVER_SECONDS;
 		}
 		cd["count"] = (int)cd["count"] + 1;
-		int steps = (int)ExploreCd(player, CD_EXPLORE_CRITICAL)["count"];
-		bool critical = catchDice.Next(100) < (int)game["explore_critical_probability"] + (int)game["explore_critical_probability_growth"] * steps;
+		int steps = (int)Cd(player, CD_EXPLORE_CRITICAL)["count"];
+		bool critical = dropRandom.Next(100) < (int)game["explore_critical_probability"] + (int)game["explore_critical_probability_growth"] * steps;
 		int rate = critical ? (int)game["explore_critical_income_rate"] : 1;
 		JsonNode data = player.player["player"];
 		JsonArray revision = (JsonArray)game["explore_gold_and_exp_revision"];

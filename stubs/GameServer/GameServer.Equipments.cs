@@ -43,11 +43,6 @@ public partial class GameServer
 		return null;
 	}
 
-	JsonArray PlayerPackage(Account player, string kind)
-	{
-		return (JsonArray)player.player["packages"][kind];
-	}
-
 	JsonNode PlayerEquipment(Account player, string id)
 	{
 		return PlayerPackage(player, "equipment").FirstOrDefault(e => (string)e["id"] == id);
@@ -72,26 +67,28 @@ public partial class GameServer
 		{
 			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 		}
-		if (team < 1 || team > ((JsonArray)Table("game")["team_member_open_level"]).Count)
+		byte[] refused = TeamSlotError(player, team);
+		if (refused != null)
 		{
-			return Error(CardError.OBJECT_TEAM_INDEX_ERROR);
-		}
-		if (TeamSlotCard(player, team) == null)
-		{
-			return Error(CardError.TEAM_IDX_NOT_INSTALL_CARD_ERROR);
+			return refused;
 		}
 		if ((int)equipment["teamIndex"] == team)
 		{
 			return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
 		}
-		int position = EquipmentPosition(equipment);
-		if (PlayerPackage(player, "equipment").Any(e => (int)e["teamIndex"] == team && (int)e["idx"] == position))
+		return InstallInGrid(player, "equipment", equipment, team, EquipmentPosition(equipment));
+	}
+
+	/// <summary>Puts the equipment or stone into the grid idx of the team slot's pet, when that grid is empty.</summary>
+	byte[] InstallInGrid(Account player, string kind, JsonNode entry, int team, int idx)
+	{
+		if (PlayerPackage(player, kind).Any(e => (int)e["teamIndex"] == team && (int)e["idx"] == idx))
 		{
 			return Error(CardError.OBJECT_TEAM_GRID_ALREADY_USED_ERROR);
 		}
-		equipment["teamIndex"] = team;
-		equipment["idx"] = position;
-		return Text(equipment.ToJsonString());
+		entry["teamIndex"] = team;
+		entry["idx"] = idx;
+		return Text(entry.ToJsonString());
 	}
 
 	/// <summary>equipment/replace/now/pre: an equipment takes the slot of an installed one of the same position, which goes back to the bag.</summary>
@@ -144,12 +141,11 @@ public partial class GameServer
 		{
 			return Error(EquipError.EQUIPMENT_STRENGTH_LEVELUP_CONFIG_NOT_EXISTS_ERROR);
 		}
-		int price = (int)prices[level];
-		if ((int)data["gold"] < price)
+		byte[] refused = PayFor(player, "gold", (int)prices[level]);
+		if (refused != null)
 		{
-			return Error(CardError.GOLD_NOT_ENOUGH_ERROR);
+			return refused;
 		}
-		data["gold"] = (int)data["gold"] - price;
 		equipment["strengthLevel"] = level + 1;
 		JsonObject reply = new JsonObject
 		{
@@ -200,25 +196,20 @@ public partial class GameServer
 		{
 			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 		}
-		if (team < 1 || team > ((JsonArray)Table("game")["team_member_open_level"]).Count || idx < 1 || idx > open.Count)
+		if (idx < 1 || idx > open.Count)
 		{
 			return Error(CardError.OBJECT_TEAM_INDEX_ERROR);
 		}
-		if (TeamSlotCard(player, team) == null)
+		byte[] refused = TeamSlotError(player, team);
+		if (refused != null)
 		{
-			return Error(CardError.TEAM_IDX_NOT_INSTALL_CARD_ERROR);
+			return refused;
 		}
 		if ((int)open[idx - 1] > (int)player.player["player"]["level"])
 		{
 			return Error(CardError.OBJECT_TEAM_GRID_NOT_OPENED_ERROR);
 		}
-		if (PlayerPackage(player, "stone").Any(s => (int)s["teamIndex"] == team && (int)s["idx"] == idx))
-		{
-			return Error(CardError.OBJECT_TEAM_GRID_ALREADY_USED_ERROR);
-		}
-		stone["teamIndex"] = team;
-		stone["idx"] = idx;
-		return Text(stone.ToJsonString());
+		return InstallInGrid(player, "stone", stone, team, idx);
 	}
 
 	/// <summary>
@@ -233,18 +224,10 @@ public partial class GameServer
 			return Error(EquipError.MAIN_STONE_NOT_EXISTS_ERROR);
 		}
 		List<JsonNode> eaten = new List<JsonNode>();
-		foreach (string id in joined.Split('_').Distinct())
+		byte[] refused = PickUnused(PlayerPackage(player, "stone"), joined.Split('_'), "teamIndex", main, eaten);
+		if (refused != null)
 		{
-			JsonNode stone = PlayerStone(player, id);
-			if (stone == null || stone == main)
-			{
-				return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
-			}
-			if ((int)stone["teamIndex"] != 0)
-			{
-				return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
-			}
-			eaten.Add(stone);
+			return refused;
 		}
 		JsonNode table = Table("stone");
 		int exp = (int)main["exp"];

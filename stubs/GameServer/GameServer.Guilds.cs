@@ -9,9 +9,6 @@ public partial class GameServer
 	// the game's error codes (GameErrorType) the guild jobs answer with
 	static class GuildError
 	{
-		public const int OBJECT_ENTITY_NOT_EXISTS_ERROR = 16;
-		public const int GEMS_NOT_ENOUGH_ERROR = 36;
-		public const int GOLD_NOT_ENOUGH_ERROR = 37;
 		public const int GUILD_MEMBER_ENOUGH_ERROR = 228;
 		public const int GUILD_APPLY_NO_EXSIT_ERROR = 229;
 		public const int GUILD_APPLY_EXSIT_ERROR = 231;
@@ -109,13 +106,11 @@ public partial class GameServer
 		{
 			return Error(GuildError.GUID_NAME_EXISTS_ERROR);
 		}
-		JsonNode data = player.player["player"];
-		int price = (int)Table("game")["guildGem"];
-		if ((int)data["gem"] < price)
+		byte[] refused = PayFor(player, "gem", (int)Table("game")["guildGem"]);
+		if (refused != null)
 		{
-			return Error(GuildError.GEMS_NOT_ENOUGH_ERROR);
+			return refused;
 		}
-		data["gem"] = (int)data["gem"] - price;
 		Guild guild = new Guild { id = (nextGuildId++).ToString(), name = name };
 		guild.members.Add(new GuildMember { account = player, bodyType = GUILD_LEADER });
 		GuildLog(guild, PlayerName(player) + " founded the guild");
@@ -238,16 +233,15 @@ public partial class GameServer
 		JsonNode row = Table("guild_donate")[type];
 		if (row == null)
 		{
-			return Error(GuildError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 		}
-		JsonNode data = me.account.player["player"];
 		string field = (int)row["costType"] == 0 ? "gem" : "gold";
 		int cost = (int)row["cost"];
-		if ((int)data[field] < cost)
+		byte[] refused = PayFor(me.account, field, cost);
+		if (refused != null)
 		{
-			return Error(field == "gem" ? GuildError.GEMS_NOT_ENOUGH_ERROR : GuildError.GOLD_NOT_ENOUGH_ERROR);
+			return refused;
 		}
-		data[field] = (int)data[field] - cost;
 		guild.exp += (int)row["exp"];
 		string log = PlayerName(me.account) + " donated " + cost + " " + field + ", the guild gained " + (int)row["exp"] + " exp";
 		GuildLog(guild, log);

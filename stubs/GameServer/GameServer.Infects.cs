@@ -22,7 +22,6 @@ public partial class GameServer
 
 	// the monster each player has pre-hit and not yet ended the fight of, by uid
 	Dictionary<string, string> infectHitting = new Dictionary<string, string>();
-	Random infectDice = new Random();
 
 	byte[] InfectJobs(Account player, string route, NameValueCollection query)
 	{
@@ -61,12 +60,12 @@ public partial class GameServer
 		{
 			rows = monsters.ToList();
 		}
-		JsonNode row = rows[infectDice.Next(rows.Count)];
+		JsonNode row = rows[dropRandom.Next(rows.Count)];
 		string monsterId = (string)row["monsterId"];
 		int quality = (int)row["quality"];
 		int hp = (int)Table("monster")[monsterId]["hp"];
 		int escape = (int)((JsonArray)Table("infect_attr")).First(a => (int)a["quality"] == quality)["escapeSeconds"];
-		string messageId = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+		string messageId = NewId(player);
 		((JsonArray)player.player["infectDataList"]).Add(new JsonObject
 		{
 			["messageId"] = messageId,
@@ -88,7 +87,7 @@ public partial class GameServer
 	/// <summary>The server's time as the client's PELTERIA_Helper.JavaTimeConvertDateTime reads it back (it adds 8 hours).</summary>
 	static long InfectJavaTime(DateTime time)
 	{
-		return (long)(time.AddHours(-8) - new DateTime(1970, 1, 1)).TotalMilliseconds;
+		return JavaTime(time.AddHours(-8));
 	}
 
 	int InfectLevelGroup(Account player)
@@ -194,7 +193,7 @@ public partial class GameServer
 		JsonNode bean = player.player["infectBean"];
 		int bought = (int)bean["energyCount"];
 		JsonArray prices = (JsonArray)Table("infect_energy_cost");
-		int limit = int.Parse((string)Table("vip")[VIP_INFECT_ENERGY_BUYS_ROW]["vipList"][(int)data["vipLevel"]]);
+		int limit = VipLimit(player, VIP_INFECT_ENERGY_BUYS_ROW);
 		if (bought >= limit || bought >= prices.Count)
 		{
 			return Error(INFECT_ENEGY_TODAY_BUY_COUNT_BEYOND_LIMIT_ERROR);

@@ -9,22 +9,17 @@ public partial class GameServer
 	// the game's error codes (GameErrorType) the shops answer with
 	static class ShopError
 	{
-		public const int GEMS_NOT_ENOUGH_ERROR = 36;
-		public const int GOLD_NOT_ENOUGH_ERROR = 37;
 		public const int TREASURE_SHOP_CONFIG_NOT_EXISTS_ERROR = 92;
-		public const int ITEM_NOT_ENOUGH_ERROR = 134;
 		public const int VIP_ITEM_ALREADY_BUY_ERROR = 158;
 		public const int MYSTERY_SHOP_REFRESH_NOT_ALLOWED_WARN = 193;
 		public const int MYSTERY_SHOP_NOT_EXISTS_ERROR = 194;
 		public const int MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR = 195;
-		public const int CRYSTAL_NOT_ENOUGH_ERROR = 196;
 		public const int FORTUNE_COUNT_NOT_ENOUGH = 190;
 	}
 
 	// the vip table's row of the fortune draws a day, and the most draws of a batch
 	const int VIP_FORTUNE_ROW = 24;
 	const int FORTUNE_BATCH = 10;
-	const int DROP_CARD = 1;
 	// the mystery shop's slots, its free refresh period (the client's MysteryShopCtrl starts at 7200), its gem refresh price and refresh item
 	const int MYSTERY_SLOTS = 8;
 	const int MYSTERY_PERIOD = 7200;
@@ -32,7 +27,6 @@ public partial class GameServer
 	const string MYSTERY_REFRESH_ITEM = "it_shenmishuaxinshi";
 	// the pet draws' names in the game table, by GachaType
 	static readonly string[] drawNames = { null, "garcha_10", "garcha_100", "garcha_10000" };
-	static readonly Random dice = new Random();
 
 	byte[] ShopJobs(Account player, string route, NameValueCollection query)
 	{
@@ -105,8 +99,8 @@ public partial class GameServer
 		}
 		JsonNode game = Table("game");
 		string name = drawNames[type];
-		JsonNode cd = ((JsonArray)player.player["cdList"]).First(c => (int)c["type"] == type);
-		long now = Now().Ticks / TimeSpan.TicksPerSecond;
+		JsonNode cd = Cd(player, type);
+		long now = NowSeconds();
 		long since = (long?)cd["since"] ?? now;
 		long left = Math.Max(0, (long)cd["cooldown"] - (now - since));
 		bool free = left == 0 && (int)cd["count"] < (int)game[name + "_times"];
@@ -132,9 +126,7 @@ public partial class GameServer
 			player.player[flag] = true;
 		}
 		JsonObject pets = (JsonObject)Table("pet");
-		string cardId = pets.ElementAt(dice.Next(pets.Count)).Key;
-		string insId = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-		((JsonArray)player.player["packages"]["card"]).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1, ["idx"] = 0 });
+		JsonObject drop = NewCard(player, pets.ElementAt(dropRandom.Next(pets.Count)).Key);
 		JsonNode data = player.player["player"];
 		JsonObject reply = new JsonObject
 		{
@@ -142,7 +134,7 @@ public partial class GameServer
 			["gems"] = (int)data["gem"],
 			["seconds"] = left,
 			["count"] = (int)cd["count"],
-			["drop"] = new JsonArray(new JsonObject { ["type"] = DROP_CARD, ["insId"] = insId, ["id"] = cardId, ["count"] = 1, ["level"] = 1 })
+			["drop"] = new JsonArray(drop)
 		};
 		return Text(reply.ToJsonString());
 	}
@@ -150,7 +142,7 @@ public partial class GameServer
 	/// <summary>The player's mystery shop (mysteryMap by slot 1-8, leftSecond to its free refresh); filled anew when asked or when it has none.</summary>
 	JsonObject MysteryShop(Account player, bool refill)
 	{
-		long now = Now().Ticks / TimeSpan.TicksPerSecond;
+		long now = NowSeconds();
 		JsonObject shop = (JsonObject)player.player["mysteryShop"];
 		if (shop == null || refill)
 		{
@@ -159,7 +151,7 @@ public partial class GameServer
 			for (int slot = 1; slot <= MYSTERY_SLOTS; slot++)
 			{
 				// time: buys left in the slot
-				map[slot.ToString()] = new JsonObject { ["flag"] = rows.ElementAt(dice.Next(rows.Count)).Key, ["time"] = 1 };
+				map[slot.ToString()] = new JsonObject { ["flag"] = rows.ElementAt(dropRandom.Next(rows.Count)).Key, ["time"] = 1 };
 			}
 			long refreshAt = shop == null || now >= (long)shop["refreshAt"] ? now + MYSTERY_PERIOD : (long)shop["refreshAt"];
 			shop = new JsonObject { ["mysteryMap"] = map, ["refreshAt"] = refreshAt };
@@ -185,16 +177,10 @@ public partial class GameServer
 		}
 		if (type == 2)
 		{
-			JsonArray items = (JsonArray)player.player["packages"]["item"];
-			JsonNode item = items.FirstOrDefault(i => (string)i["itemId"] == MYSTERY_REFRESH_ITEM);
-			if (item == null)
+			byte[] refused = TakeItem(player, MYSTERY_REFRESH_ITEM, 1);
+			if (refused != null)
 			{
-				return Error(ShopError.ITEM_NOT_ENOUGH_ERROR);
-			}
-			item["count"] = (int)item["count"] - 1;
-			if ((int)item["count"] == 0)
-			{
-				items.Remove(item);
+				return refused;
 			}
 		}
 		return Text(MysteryShop(player, true).ToJsonString());
@@ -227,16 +213,7 @@ public partial class GameServer
 			return refused;
 		}
 		slot["time"] = (int)slot["time"] - 1;
-		string id = (string)row["dropId"];
-		int count = (int)row["number"];
-		if (type == DROP_ITEM)
-		{
-			return Text(GiveItem(player, id, count).ToJsonString());
-		}
-		JsonNode data = player.player["player"];
-		string field = type == DROP_GEM ? "gem" : "gold";
-		data[field] = (int)data[field] + count;
-		return Text(new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count }.ToJsonString());
+		return Text(Give(player, type, (string)row["dropId"], (int)row["number"]).ToJsonString());
 	}
 
 	/// <summary>
@@ -247,7 +224,7 @@ public partial class GameServer
 	{
 		JsonNode data = player.player["player"];
 		JsonArray cost = (JsonArray)Table("fortune_cost");
-		int limit = int.Parse((string)Table("vip")[VIP_FORTUNE_ROW]["vipList"][(int)data["vipLevel"]]);
+		int limit = VipLimit(player, VIP_FORTUNE_ROW);
 		int made = (int)player.player["fortuneCount"];
 		int draws = batch ? Math.Min(limit - made, FORTUNE_BATCH) : 1;
 		if (draws <= 0 || made + draws > limit || made + draws > cost.Count)
@@ -262,31 +239,5 @@ public partial class GameServer
 		data["gold"] = (int)data["gold"] + draws * (int)Table("fortune_level")[(int)data["level"] - 1];
 		player.player["fortuneCount"] = made + draws;
 		return Text(new JsonObject { ["gem"] = (int)data["gem"], ["gold"] = (int)data["gold"], ["count"] = made + draws }.ToJsonString());
-	}
-
-	/// <summary>Takes the price from the player's gem, gold or crystal; the game's error reply when short.</summary>
-	byte[] PayFor(Account player, string field, int price)
-	{
-		JsonNode data = player.player["player"];
-		if ((int)data[field] < price)
-		{
-			return Error(field == "gold" ? ShopError.GOLD_NOT_ENOUGH_ERROR : field == "crystal" ? ShopError.CRYSTAL_NOT_ENOUGH_ERROR : ShopError.GEMS_NOT_ENOUGH_ERROR);
-		}
-		data[field] = (int)data[field] - price;
-		return null;
-	}
-
-	/// <summary>Adds count of the item to the player's items (one entry an item id) and gives the drop the client reads.</summary>
-	JsonObject GiveItem(Account player, string itemId, int count)
-	{
-		JsonArray items = (JsonArray)player.player["packages"]["item"];
-		JsonNode item = items.FirstOrDefault(i => (string)i["itemId"] == itemId);
-		if (item == null)
-		{
-			item = new JsonObject { ["id"] = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12), ["itemId"] = itemId, ["count"] = 0 };
-			items.Add(item);
-		}
-		item["count"] = (int)item["count"] + count;
-		return new JsonObject { ["type"] = DROP_ITEM, ["insId"] = (string)item["id"], ["id"] = itemId, ["count"] = count };
 	}
 }

@@ -10,7 +10,6 @@ public partial class GameServer
 	// GameErrorType
 	const int OBJECT_CHIPNUM_NOT_ENOUGH_ERROR = 132;
 	const int OBJECT_BREAKDOWN_ENTITY_IDS_EMPTY_ERROR = 85;
-	const int DROP_EQUIP = 3;
 	// the items ExpSeedCtrl's expType 1 (the big herb) and 2 (the small one) stand for
 	static readonly string[] expSeeds = { "it_petseed001", "it_petseed002" };
 
@@ -60,16 +59,9 @@ public partial class GameServer
 		return Text(new JsonObject { ["drop"] = make(), ["leftChipCount"] = left }.ToJsonString());
 	}
 
-	JsonObject NewCard(Account player, string cardId)
-	{
-		string insId = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
-		PlayerCards(player).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["idx"] = 0, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
-		return new JsonObject { ["type"] = DROP_CARD, ["insId"] = insId, ["id"] = cardId, ["count"] = 1, ["level"] = 1 };
-	}
-
 	JsonObject NewEquipment(Account player, string equipmentId)
 	{
-		string insId = player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+		string insId = NewId(player);
 		PlayerPackage(player, "equipment").Add(new JsonObject { ["id"] = insId, ["equipmentId"] = equipmentId, ["teamIndex"] = 0, ["idx"] = 0, ["strengthLevel"] = 1 });
 		return new JsonObject { ["type"] = DROP_EQUIP, ["insId"] = insId, ["id"] = equipmentId, ["count"] = 1, ["level"] = 1 };
 	}

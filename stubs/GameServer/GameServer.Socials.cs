@@ -9,7 +9,6 @@ using System.Text.Json.Nodes;
 
 public partial class GameServer
 {
-	const int OBJECT_ENTITY_NOT_EXISTS_ERROR = 16;
 	const int FRIEND_REQUEST_WAITING_WARN = 109;
 	const int ALREADY_BOTH_FRIENDSHIP_WARN = 110;
 	const int FRIEND_REQUEST_NOT_EXISTS_WARN = 112;
@@ -41,7 +40,7 @@ public partial class GameServer
 				Account other;
 				if (parts.Length < 3 || !accountsByUid.TryGetValue(parts[2], out other))
 				{
-					return Error(OBJECT_ENTITY_NOT_EXISTS_ERROR);
+					return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 				}
 				if (other == player)
 				{
@@ -110,7 +109,7 @@ public partial class GameServer
 			default:
 				if (status != FRIEND)
 				{
-					return Error(OBJECT_ENTITY_NOT_EXISTS_ERROR);
+					return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 				}
 				Unfriend(player, other);
 				return Text(new JsonObject { ["friend_delete"] = other.uid }.ToJsonString());
@@ -157,37 +156,8 @@ public partial class GameServer
 			return Error(EMAIL_NOT_EXISTS_ERROR);
 		}
 		mails.Remove(mail);
-		JsonArray drops = new JsonArray();
 		string dropId = (string)mail["dropId"];
-		if (string.IsNullOrEmpty(dropId))
-		{
-			return Text(drops.ToJsonString());
-		}
-		JsonNode data = player.player["player"];
-		JsonArray items = (JsonArray)player.player["packages"]["item"];
-		foreach (JsonNode row in (JsonArray)Table("drop")[dropId])
-		{
-			int type = int.Parse((string)row["type"]);
-			string id = (string)row["id"];
-			int count = (int)row["count"];
-			JsonObject drop = new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count };
-			if (type == DROP_GOLD)
-			{
-				data["gold"] = (int)data["gold"] + count;
-			}
-			else if (type == DROP_GEM)
-			{
-				data["gem"] = (int)data["gem"] + count;
-			}
-			else if (type == DROP_ITEM)
-			{
-				string insId = player.uid + "_" + items.Count;
-				items.Add(new JsonObject { ["id"] = insId, ["itemId"] = id, ["count"] = count });
-				drop["insId"] = insId;
-			}
-			drops.Add(drop);
-		}
-		return Text(drops.ToJsonString());
+		return Text((string.IsNullOrEmpty(dropId) ? new JsonArray() : GiveDrop(player, dropId)).ToJsonString());
 	}
 
 	/// <summary>The chat address (cardchatserver/load, send, loadguild, sendguild): a room, or a guild's room, of the server's last messages.</summary>

@@ -25,7 +25,6 @@ public partial class GameServer
 
 	// the stage each player has entered and not yet ended, by uid
 	Dictionary<string, string> enteredField = new Dictionary<string, string>();
-	Random dropRandom = new Random();
 
 	byte[] StageJobs(Account player, string route, NameValueCollection query)
 	{
@@ -220,50 +219,6 @@ public partial class GameServer
 			}
 		}
 		data["level"] = level;
-	}
-
-	/// <summary>Rolls each row of the drop (probability in hundredths) and adds what falls to the player.</summary>
-	JsonArray GiveDrop(Account player, string dropId)
-	{
-		JsonNode data = player.player["player"];
-		JsonArray items = (JsonArray)player.player["packages"]["item"];
-		JsonArray drops = new JsonArray();
-		foreach (JsonNode row in (JsonArray)Table("drop")[dropId])
-		{
-			if (dropRandom.Next(100) >= (int)row["probability"])
-			{
-				continue;
-			}
-			int type = int.Parse((string)row["type"]);
-			string id = (string)row["id"];
-			int count = (int)row["count"];
-			JsonObject drop = new JsonObject { ["type"] = type, ["id"] = id, ["insId"] = id, ["count"] = count };
-			if (type == DROP_GOLD)
-			{
-				data["gold"] = (int)data["gold"] + count;
-			}
-			else if (type == DROP_GEM)
-			{
-				data["gem"] = (int)data["gem"] + count;
-			}
-			else if (type == DROP_ITEM)
-			{
-				JsonNode item = items.FirstOrDefault(i => (string)i["itemId"] == id);
-				if (item == null)
-				{
-					item = new JsonObject { ["id"] = player.uid + "_" + items.Count, ["itemId"] = id, ["count"] = 0 };
-					items.Add(item);
-				}
-				item["count"] = (int)item["count"] + count;
-				drop["insId"] = (string)item["id"];
-			}
-			else
-			{
-				continue;
-			}
-			drops.Add(drop);
-		}
-		return drops;
 	}
 
 	/// <summary>The drop of a finished quest, once.</summary>

@@ -8,7 +8,6 @@ using System.Text.Json.Nodes;
 public partial class GameServer
 {
 	// GameErrorType
-	const int GEMS_NOT_ENOUGH_ERROR = 36;
 	const int TOWER_CHALLENGE_NUMBERS_NOT_ENOUGH = 163;
 	const int TOWER_MAX_FLOOR_NOT_ALLOWED = 164;
 	const int ELITE_BATTLE_ID_EMPTY_ERROR = 176;
@@ -103,18 +102,16 @@ public partial class GameServer
 	{
 		JsonNode data = player.player["player"];
 		int bought = (int)player.player["eliteBuyCount"];
-		JsonNode vip = ((JsonArray)Table("vip")).First(v => (int)v["type"] == VIP_ELITE_BUY_COUNT);
-		if (bought >= int.Parse((string)vip["vipList"][(int)data["vipLevel"]]))
+		if (bought >= VipLimit(player, VIP_ELITE_BUY_COUNT))
 		{
 			return Error(ELITE_BATTLE_BUY_COUNT_NOT_ENOUGH_ERROR);
 		}
 		JsonArray costs = (JsonArray)Table("game")["specFieldCosts"];
-		int price = (int)costs[Math.Min(bought, costs.Count - 1)];
-		if ((int)data["gem"] < price)
+		byte[] refused = PayFor(player, "gem", (int)costs[Math.Min(bought, costs.Count - 1)]);
+		if (refused != null)
 		{
-			return Error(GEMS_NOT_ENOUGH_ERROR);
+			return refused;
 		}
-		data["gem"] = (int)data["gem"] - price;
 		player.player["eliteBuyCount"] = bought + 1;
 		player.player["elitePlayCount"] = (int)player.player["elitePlayCount"] + 1;
 		return Text(data["gem"].ToString());

@@ -20,11 +20,17 @@ public partial class GameServer
 	const int SESSION_INVALID = -3;
 	const int NICKNAME_EMPTY_ERROR = 9;
 	const int EMAIL_ALREADY_EXISTS_ERROR = 10;
+	const int GEMS_NOT_ENOUGH_ERROR = 36;
 	const int STAMINA_AWARD_NOT_ALLOWED_AT_THIS_TIME = 93;
 	const int LOGIN_SIGN_AWARD_ALREADY_USED_ERROR = 94;
+	const int ITEM_NOT_ENOUGH_ERROR = 134;
+	const int CRYSTAL_NOT_ENOUGH_ERROR = 196;
 	// DropType
+	const int DROP_CARD = 1;
+	const int DROP_EQUIP = 3;
 	const int DROP_ITEM = 4;
 	const int DROP_GEM = 6;
+	const int DROP_EXP = 9;
 	const int DROP_GOLD = 10;
 
 	class Account
@@ -44,6 +50,7 @@ public partial class GameServer
 	Dictionary<string, Account> accountsByUid = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsByDevice = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsBySignIn = new Dictionary<string, Account>();
+	Random dropRandom = new Random();
 
 	public string Url { get; private set; }
 	/// <summary>The server's clock: meal times and the player's serverTime are read from it.</summary>
@@ -308,31 +315,122 @@ public partial class GameServer
 			return Error(LOGIN_SIGN_AWARD_ALREADY_USED_ERROR);
 		}
 		JsonArray signin = (JsonArray)Table("signin");
-		string dropId = (string)signin[((int)daily["count"] - 1) % signin.Count]["dropid"];
-		JsonNode data = player.player["player"];
-		JsonArray items = (JsonArray)player.player["packages"]["item"];
+		JsonArray drops = GiveDrop(player, (string)signin[((int)daily["count"] - 1) % signin.Count]["dropid"]);
+		daily["sign"] = true;
+		return Text(drops.ToJsonString());
+	}
+
+	/// <summary>Rolls each row of the drop (probability in hundredths) and adds what falls to the player.</summary>
+	JsonArray GiveDrop(Account player, string dropId)
+	{
 		JsonArray drops = new JsonArray();
 		foreach (JsonNode row in (JsonArray)Table("drop")[dropId])
 		{
-			int type = int.Parse((string)row["type"]);
-			string id = (string)row["id"];
-			int count = (int)row["count"];
-			if (type == DROP_GOLD)
+			if (dropRandom.Next(100) >= (int)row["probability"])
 			{
-				data["gold"] = (int)data["gold"] + count;
+				continue;
 			}
-			else if (type == DROP_GEM)
+			JsonObject drop = Give(player, int.Parse((string)row["type"]), (string)row["id"], (int)row["count"]);
+			if (drop != null)
 			{
-				data["gem"] = (int)data["gem"] + count;
+				drops.Add(drop);
 			}
-			else if (type == DROP_ITEM)
-			{
-				items.Add(new JsonObject { ["id"] = player.uid + "_" + items.Count, ["itemId"] = id, ["count"] = count });
-			}
-			drops.Add(new JsonObject { ["type"] = type, ["id"] = id, ["count"] = count });
 		}
-		daily["sign"] = true;
-		return Text(drops.ToJsonString());
+		return drops;
+	}
+
+	/// <summary>Adds items, gems or gold to the player; the drop the client reads, or null for another type.</summary>
+	JsonObject Give(Account player, int type, string id, int count)
+	{
+		if (type == DROP_ITEM)
+		{
+			return GiveItem(player, id, count);
+		}
+		if (type != DROP_GOLD && type != DROP_GEM)
+		{
+			return null;
+		}
+		JsonNode data = player.player["player"];
+		string field = type == DROP_GOLD ? "gold" : "gem";
+		data[field] = (int)data[field] + count;
+		return new JsonObject { ["type"] = type, ["id"] = id, ["insId"] = id, ["count"] = count };
+	}
+
+	/// <summary>Adds count of the item to the player's items (one entry an item id) and gives the drop the client reads.</summary>
+	JsonObject GiveItem(Account player, string itemId, int count)
+	{
+		JsonArray items = PlayerPackage(player, "item");
+		JsonNode item = items.FirstOrDefault(i => (string)i["itemId"] == itemId);
+		if (item == null)
+		{
+			item = new JsonObject { ["id"] = NewId(player), ["itemId"] = itemId, ["count"] = 0 };
+			items.Add(item);
+		}
+		item["count"] = (int)item["count"] + count;
+		return new JsonObject { ["type"] = DROP_ITEM, ["insId"] = (string)item["id"], ["id"] = itemId, ["count"] = count };
+	}
+
+	/// <summary>Takes count of the item from the player's items, the entry gone at none; the game's error reply when short.</summary>
+	byte[] TakeItem(Account player, string itemId, int count)
+	{
+		JsonArray items = PlayerPackage(player, "item");
+		JsonNode item = items.FirstOrDefault(i => (string)i["itemId"] == itemId);
+		if (item == null || (int)item["count"] < count)
+		{
+			return Error(ITEM_NOT_ENOUGH_ERROR);
+		}
+		item["count"] = (int)item["count"] - count;
+		if ((int)item["count"] == 0)
+		{
+			items.Remove(item);
+		}
+		return null;
+	}
+
+	/// <summary>Takes the price from the player's gem, gold or crystal; the game's error reply when short.</summary>
+	byte[] PayFor(Account player, string field, int price)
+	{
+		JsonNode data = player.player["player"];
+		if ((int)data[field] < price)
+		{
+			return Error(field == "gold" ? CardError.GOLD_NOT_ENOUGH_ERROR : field == "crystal" ? CRYSTAL_NOT_ENOUGH_ERROR : GEMS_NOT_ENOUGH_ERROR);
+		}
+		data[field] = (int)data[field] - price;
+		return null;
+	}
+
+	JsonArray PlayerPackage(Account player, string kind)
+	{
+		return (JsonArray)player.player["packages"][kind];
+	}
+
+	/// <summary>A new entry id of the player's (a card, item, pet, monster met).</summary>
+	static string NewId(Account player)
+	{
+		return player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+	}
+
+	/// <summary>The player's cdList entry of the type.</summary>
+	static JsonNode Cd(Account player, int type)
+	{
+		return ((JsonArray)player.player["cdList"]).First(c => (int)c["type"] == type);
+	}
+
+	/// <summary>The player's vip level's value in the vip table's row.</summary>
+	int VipLimit(Account player, int row)
+	{
+		return int.Parse((string)Table("vip")[row]["vipList"][(int)player.player["player"]["vipLevel"]]);
+	}
+
+	long NowSeconds()
+	{
+		return Now().Ticks / TimeSpan.TicksPerSecond;
+	}
+
+	/// <summary>The server's clock time as milliseconds since 1970, as PELTERIA_Helper.JavaTimeConvertDateTime reads it back before its 8 hours.</summary>
+	static long JavaTime(DateTime time)
+	{
+		return (long)(time - new DateTime(1970, 1, 1)).TotalMilliseconds;
 	}
 
 	JsonNode Table(string name)
