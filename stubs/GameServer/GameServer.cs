@@ -281,7 +281,8 @@ public partial class GameServer
 			?? EquipmentJobs(player, route, query) ?? GuildJobs(player, route, query)
 			?? TowerJobs(player, route, query) ?? CatchJobs(player, route, query) ?? ActivityJobs(player, route, query)
 			?? SkillJobs(player, route, query) ?? InfectJobs(player, route, query) ?? MedalJobs(player, route, query)
-			?? RankJobs(player, route, query) ?? GiftJobs(player, route, query);
+			?? RankJobs(player, route, query) ?? GiftJobs(player, route, query)
+			?? TreasureJobs(player, route, query);
 	}
 
 	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>
