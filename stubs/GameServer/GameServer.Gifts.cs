@@ -15,6 +15,7 @@ public partial class GameServer
 		public const int FRESHMAN_BONUS_TODAY_ALREADY_AWARD_ERROR = 105;
 		public const int LUCKYCAT_BECKON_EVERYDAY_LIMITED_ERROR = 121;
 		public const int LUCKCAT_BECKON_COOLDOWN_NOT_FINISHED_ERROR = 122;
+		public const int FRESHMAN_ROULETTE_CANNOT_REPEAT_SET_ERROR = 125;
 	}
 
 	// the eight newcomer boxes a player opens, one a day
@@ -81,6 +82,24 @@ public partial class GameServer
 		int left = beckonCdUntil.TryGetValue(player.uid, out until) ? Math.Max(0, (int)Math.Ceiling((until - Now()).TotalSeconds)) : 0;
 		player.player["luckycatBean"]["beckonCDTime"] = left;
 		return left;
+	}
+
+	/// <summary>
+	/// cardloginserver/regist/dosettingroulette (the player known by the session): the first beckon, made once,
+	/// sets the roulette up; it gives the baseGold of the player level's row of luckycat_income, counts no beckon
+	/// and rests the cat not. The reply is the gold.
+	/// </summary>
+	byte[] SettingRoulette(Account player)
+	{
+		if (player.settingRoulette)
+		{
+			return Error(GiftError.FRESHMAN_ROULETTE_CANNOT_REPEAT_SET_ERROR);
+		}
+		JsonNode data = player.player["player"];
+		int gold = (int)Table("luckycat_income")[data["level"].ToString()]["baseGold"];
+		data["gold"] = (int)data["gold"] + gold;
+		player.settingRoulette = true;
+		return Text(gold.ToString());
 	}
 
 	/// <summary>

@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for guilds (create, list and apply, accept, my guild and its members, leave, donate).
+// Stands in for the game's server: its requests for guilds (create, list and apply, accept or turn down, my guild and its members, leave, donate, kick out, hand over, set positions).
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -17,10 +17,13 @@ public partial class GameServer
 		public const int PLAYER_IS_IN_GUILD_ERROR = 235;
 		public const int GUID_NAME_EXISTS_ERROR = 237;
 		public const int GUILD_MASTER_CAN_NOT_EXIT_ERROR = 238;
+		public const int GUILD_MASTER_CAN_NOT_OPERATION_OWN_ERROR = 240;
 	}
 
-	// GuildBodyState: a member, the leader
+	// GuildBodyState: a member, an elder, the vice leader, the leader
 	const int GUILD_MEMBER = 0;
+	const int GUILD_ELDER = 8;
+	const int GUILD_VICE_LEADER = 9;
 	const int GUILD_LEADER = 10;
 	// a guild keeps its last log lines, as ServerGuild's handlers do
 	const int GUILD_LOG_KEPT = 10;
@@ -87,6 +90,20 @@ public partial class GameServer
 					return Error(GuildError.GUILD_MEMBER_IS_NO_MASTER_ERROR);
 				}
 				return AgreeApplier(mine, p[2]);
+			case "disagreeapplyguild":
+				if (me.bodyType != GUILD_LEADER)
+				{
+					return Error(GuildError.GUILD_MEMBER_IS_NO_MASTER_ERROR);
+				}
+				if (mine.appliers.RemoveAll(a => a.uid == p[2]) == 0)
+				{
+					return Error(GuildError.GUILD_APPLY_NO_EXSIT_ERROR);
+				}
+				return Text(p[2]);
+			case "kickout":
+			case "transfer":
+			case "setposition":
+				return LeaderOnMember(mine, me, p);
 			case "exit":
 				return ExitGuild(mine, me);
 			case "addcontribution":
@@ -246,6 +263,50 @@ public partial class GameServer
 		string log = PlayerName(me.account) + " donated " + cost + " " + field + ", the guild gained " + (int)row["exp"] + " exp";
 		GuildLog(guild, log);
 		return Text(log);
+	}
+
+	/// <summary>The leader kicks another member out, hands the lead over to them (taking their position) or sets their position.</summary>
+	byte[] LeaderOnMember(Guild guild, GuildMember me, string[] p)
+	{
+		if (me.bodyType != GUILD_LEADER)
+		{
+			return Error(GuildError.GUILD_MEMBER_IS_NO_MASTER_ERROR);
+		}
+		GuildMember member = guild.members.FirstOrDefault(m => m.account.uid == p[2]);
+		if (member == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if (member == me)
+		{
+			return Error(GuildError.GUILD_MASTER_CAN_NOT_OPERATION_OWN_ERROR);
+		}
+		string log;
+		switch (p[1])
+		{
+			case "kickout":
+				guild.members.Remove(member);
+				log = PlayerName(member.account) + " was kicked out of the guild";
+				break;
+			case "transfer":
+				me.bodyType = member.bodyType;
+				member.bodyType = GUILD_LEADER;
+				log = PlayerName(me.account) + " handed the lead to " + PlayerName(member.account);
+				break;
+			default:
+				int position = int.Parse(p[3]);
+				if (position != GUILD_MEMBER && position != GUILD_ELDER && position != GUILD_VICE_LEADER)
+				{
+					return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+				}
+				member.bodyType = position;
+				log = PlayerName(member.account) + (position == GUILD_MEMBER ? " is now a member" : position == GUILD_ELDER ? " is now an elder" : " is now the vice leader");
+				GuildLog(guild, log);
+				return Text(log);
+		}
+		GuildLog(guild, log);
+		// kick out and hand over reply with the log line as a JSON string
+		return Text(JsonValue.Create(log).ToJsonString());
 	}
 
 	int GuildMaxMembers(Guild guild)

@@ -39,6 +39,8 @@ public partial class GameServer
 		public string name;
 		public string password;
 		public JsonObject player;
+		// the lucky cat's roulette was set up (its first beckon)
+		public bool settingRoulette;
 	}
 
 	HttpListener listener;
@@ -50,6 +52,8 @@ public partial class GameServer
 	Dictionary<string, Account> accountsByUid = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsByDevice = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsBySignIn = new Dictionary<string, Account>();
+	// the session (the LCookie header the client sends) a log-in was made in
+	Dictionary<string, Account> accountsBySession = new Dictionary<string, Account>();
 	Random dropRandom = new Random();
 
 	public string Url { get; private set; }
@@ -114,7 +118,7 @@ public partial class GameServer
 			byte[] body;
 			lock (gate)
 			{
-				body = Route(ctx.Request.Url, ctx.Response);
+				body = Route(ctx.Request.Url, ctx.Request.Headers["LCookie"], ctx.Response);
 			}
 			if (body == null)
 			{
@@ -132,7 +136,7 @@ public partial class GameServer
 		}
 	}
 
-	byte[] Route(Uri url, HttpListenerResponse response)
+	byte[] Route(Uri url, string cookie, HttpListenerResponse response)
 	{
 		string[] parts = url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
 		string path = string.Join("/", parts);
@@ -177,6 +181,11 @@ public partial class GameServer
 		{
 			return Chat(parts[1], query);
 		}
+		if (path == "cardloginserver/regist/dosettingroulette")
+		{
+			Account player;
+			return cookie != null && accountsBySession.TryGetValue(cookie, out player) ? SettingRoulette(player) : Error(SESSION_INVALID);
+		}
 		if (parts.Length < 2 || parts[0] != "cardpayserver")
 		{
 			return null;
@@ -218,7 +227,7 @@ public partial class GameServer
 				Account created = NewAccount(p[1], p[2]);
 				accountsByName[p[1]] = created;
 				accountsByDevice[p[0]] = created;
-				return LoginReply(created);
+				return LoginReply(created, cookie);
 			case "login/dologin":
 				Account named;
 				if (!accountsByName.TryGetValue(p[1], out named) || named.password != p[2])
@@ -226,10 +235,10 @@ public partial class GameServer
 					return Error(EMAIL_OR_PASSWORD_ERROR);
 				}
 				accountsByDevice[p[0]] = named;
-				return LoginReply(named);
+				return LoginReply(named, cookie);
 			case "login/dologindeviceid":
 			case "login/dologinenguest":
-				return LoginReply(DeviceAccount(p[0]));
+				return LoginReply(DeviceAccount(p[0]), cookie);
 			case "login/dologinenemail":
 			case "login/dologinenfb":
 				// p[1] is the sign-in service's user id; its session was checked by that service.
@@ -240,7 +249,7 @@ public partial class GameServer
 					accountsBySignIn[p[1]] = user;
 				}
 				accountsByDevice[p[0]] = user;
-				return LoginReply(user);
+				return LoginReply(user, cookie);
 			case "regist/dosettingrole":
 				string nickname = query["nickname"];
 				Account device;
@@ -464,15 +473,19 @@ public partial class GameServer
 		return account;
 	}
 
-	byte[] LoginReply(Account account)
+	byte[] LoginReply(Account account, string session)
 	{
+		if (session != null)
+		{
+			accountsBySession[session] = account;
+		}
 		bool named = !string.IsNullOrEmpty((string)account.player["player"]["name"]);
 		JsonObject reply = new JsonObject
 		{
 			["logicServer"] = Url + "game/" + account.uid,
 			["settingNickname"] = named,
 			["settingCard"] = named,
-			["settingRoulette"] = named,
+			["settingRoulette"] = account.settingRoulette,
 			["status"] = 1,
 			["uid"] = account.uid,
 			["bantime"] = 0,

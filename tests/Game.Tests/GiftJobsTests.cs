@@ -10,6 +10,7 @@ using static LoggedInGame;
 public class GiftJobsTests : IDisposable
 {
 	LoggedInGame game;
+	string device = "device-" + Guid.NewGuid().ToString("N");
 	GameUI_MessageBox box => game.box;
 
 	public void Dispose()
@@ -31,17 +32,37 @@ public class GiftJobsTests : IDisposable
 			ClientVipData.Instance.Init();
 			ClientVipData.Instance.LoadConfig();
 		}
+		// the session the game gets before it logs in: the server knows the player by it
+		bool session = false;
+		ServerHelper.Instance.GetSessionId(res => session = true);
+		PumpUntil(() => session);
 		game.Login(feed =>
 		{
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerQuest.Instance.InitData(feed.questCurrent, feed.questAwardList, feed.achieveAwardList);
 			ServerEight.Instance.InitData(feed);
 			ServerLuckyCat.Instance.InitServerData(feed.luckycatBean, feed.wasRouletteCd);
-		});
-		// a named player's login reply sets the roulette (LoginCtrl)
-		ServerLuckyCat.Instance.settingRoulette = true;
+		}, device);
+		// the login reply sets the roulette (LoginCtrl)
+		ServerLuckyCat.Instance.settingRoulette = LoginSaysRouletteSet();
 		game.Init(GamePlayer.Instance, GameItemData.Instance, GameEight.Instance, GameLuckyCat.Instance);
 		GameItemData.Instance.InitGameData();
+	}
+
+	/// <summary>Logs the device in again and gives its login reply's settingRoulette.</summary>
+	bool LoginSaysRouletteSet()
+	{
+		bool? set = null;
+		ServerHelper.Instance.LoginWithDevice(device, res => set = JsonUtil.DeserializeObject<ServerLoginFeedBack>(res.value).settingRoulette);
+		PumpUntil(() => set != null);
+		return set.Value;
+	}
+
+	/// <summary>The player's first beckon: it sets the roulette up.</summary>
+	void SetUpRoulette()
+	{
+		GameLuckyCat.Instance.BeckonCat(0);
+		PumpUntil(() => ServerLuckyCat.Instance.settingRoulette);
 	}
 
 	[Fact]
@@ -73,14 +94,23 @@ public class GiftJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void AFreeBeckonGivesTheLevelsGoldAndRestsTheCatAndTheNextOneIsPaid()
+	public void TheFirstBeckonSetsTheRouletteUpAFreeOneGivesTheLevelsGoldAndRestsTheCatAndTheNextOneIsPaid()
 	{
 		Login();
+		Assert.False(ServerLuckyCat.Instance.settingRoulette);
+		SetUpRoulette();
+		// luckycat_income's level 1 row: baseGold 100; no beckon counted, the cat not resting
+		Assert.Equal(1100, GamePlayer.Instance.data.money);
+		Assert.Equal(0, GameLuckyCat.Instance.nowBeckonCount);
+		Assert.False(GameLuckyCat.Instance.wasRouletteCd);
+		// the server keeps it: the next login reply says it is set
+		Assert.True(LoginSaysRouletteSet());
+
 		GameLuckyCat.Instance.BeckonCat(0);
 		PumpUntil(() => GameLuckyCat.Instance.nowBeckonCount == 1);
 
-		// luckycat_income's level 1 row: baseGold 100; the game table: 3 free beckons, 600 seconds' rest
-		Assert.Equal(1100, GamePlayer.Instance.data.money);
+		// the game table: 3 free beckons, 600 seconds' rest
+		Assert.Equal(1200, GamePlayer.Instance.data.money);
 		Assert.Equal(3, GameLuckyCat.Instance.maxNowBeckonCount);
 		Assert.Equal(600, GameLuckyCat.Instance.beckonCDTime);
 		Assert.True(GameLuckyCat.Instance.wasRouletteCd);
@@ -96,13 +126,14 @@ public class GiftJobsTests : IDisposable
 		PumpUntil(() => GameLuckyCat.Instance.costBeckonCount == 1);
 		// the first paid one costs 2 gems
 		Assert.Equal(48, GamePlayer.Instance.data.gem);
-		Assert.Equal(1200, GamePlayer.Instance.data.money);
+		Assert.Equal(1300, GamePlayer.Instance.data.money);
 	}
 
 	[Fact]
 	public void EndingTheCatsRestCostsAGemForEachTenSecondsLeft()
 	{
 		Login();
+		SetUpRoulette();
 		GameLuckyCat.Instance.BeckonCat(0);
 		PumpUntil(() => GameLuckyCat.Instance.beckonCDTime > 0);
 

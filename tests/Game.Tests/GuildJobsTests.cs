@@ -4,7 +4,8 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// Guilds, as their screens call them: creating one, applying to join, the leader accepting, leaving and donating,
+/// Guilds, as their screens call them: creating one, applying to join, the leader accepting or turning down, leaving
+/// and donating, the leader kicking out, handing over and setting positions,
 /// for players the server stand-in knows; the guilds are the server's, shared between its players.
 /// </summary>
 public class GuildJobsTests : IDisposable
@@ -61,6 +62,16 @@ public class GuildJobsTests : IDisposable
 		string mia = Login("device-mia", "Mia").ToString();
 		Send(ServerGuild.Instance.GetGuildList);
 		Send(() => ServerGuild.Instance.AddGuild(ServerGuild.Instance.guildList[0].guildId));
+		return mia;
+	}
+
+	/// <summary>Mia joins Leo's guild and Leo opens it; gives Mia's id.</summary>
+	string MiaJoinsLeosGuild()
+	{
+		string mia = MiaAppliesToLeosGuild();
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Send(() => ServerGuild.Instance.AgreeApply(mia));
 		return mia;
 	}
 
@@ -208,5 +219,86 @@ public class GuildJobsTests : IDisposable
 		Assert.Equal(0, ServerPlayer.Instance.data.gold);
 		Assert.Equal(20, ServerPlayer.Instance.data.gem);
 		Assert.Equal(10, ServerGuild.Instance.MyGuildInfo.guildExp);
+	}
+
+	[Fact]
+	public void TheLeaderTurnsAnApplierDownOnceAndTheApplicationEnds()
+	{
+		string mia = MiaAppliesToLeosGuild();
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Send(ServerGuild.Instance.GetApplierList);
+		Send(() => ServerGuild.Instance.DisagreeApply(mia));
+		Assert.Empty(ServerGuild.Instance.guildApplierList);
+		Assert.False(box.root.activeSelf);
+
+		Send(() => ServerGuild.Instance.DisagreeApply(mia));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("There is no such application", box.message.text);
+
+		Login("device-mia", "Mia");
+		Send(ServerGuild.Instance.GetGuildList);
+		Assert.Empty(ServerGuild.Instance.applyList);
+	}
+
+	[Fact]
+	public void TheLeaderKicksAMemberOutButAMemberCannot()
+	{
+		string mia = MiaJoinsLeosGuild();
+		int leo = Login("device-leo", "Leo");
+		Login("device-mia", "Mia");
+		OpenMyGuild();
+		Send(() => ServerGuild.Instance.FostExitGuild(leo.ToString()));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("Only the guild leader can do that", box.message.text);
+
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Assert.Equal(2, ServerGuild.Instance.guildBodyList.Count);
+		Send(() => ServerGuild.Instance.FostExitGuild(mia));
+		Assert.Null(ServerGuild.Instance.GetGuildBodyByID(mia));
+		Assert.Single(ServerGuild.Instance.guildBodyList);
+		Assert.Equal("Mia was kicked out of the guild", ServerGuild.Instance.MyGuildInfo.infos[2]);
+
+		Login("device-mia", "Mia");
+		OpenMyGuild();
+		Assert.False(ServerGuild.Instance.isInGuild);
+	}
+
+	[Fact]
+	public void TheLeaderHandsTheLeadToAMember()
+	{
+		string mia = MiaJoinsLeosGuild();
+		Send(() => ServerGuild.Instance.TurnLeader(mia));
+		Assert.False(ServerGuild.Instance.ishuizhang);
+		Assert.Equal(10, ServerGuild.Instance.GetGuildBodyByID(mia).bodyType);
+		Assert.Equal(0, ServerGuild.Instance.GetGuildBodyByID(GamePlayer.Instance.data.playerId).bodyType);
+		Assert.Equal("Mia", ServerGuild.Instance.MyGuildInfo.leaderName);
+		Assert.Equal("Leo handed the lead to Mia", ServerGuild.Instance.MyGuildInfo.infos[2]);
+
+		Login("device-mia", "Mia");
+		OpenMyGuild();
+		Assert.True(ServerGuild.Instance.ishuizhang);
+		Assert.Equal("Mia", ServerGuild.Instance.MyGuildInfo.leaderName);
+	}
+
+	[Fact]
+	public void TheLeaderSetsAMembersPositionButNotHisOwn()
+	{
+		string mia = MiaJoinsLeosGuild();
+		Send(() => ServerGuild.Instance.ServerSetGuildBodyState(mia, 9));
+		Assert.Equal(9, ServerGuild.Instance.GetGuildBodyByID(mia).bodyType);
+		Assert.Equal("Mia is now the vice leader", ServerGuild.Instance.MyGuildInfo.infos[2]);
+		Assert.False(box.root.activeSelf);
+
+		Send(() => ServerGuild.Instance.ServerSetGuildBodyState(GamePlayer.Instance.data.playerId, 0));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("You cannot do that to yourself", box.message.text);
+
+		// the server kept Leo the leader and Mia its vice leader
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Assert.True(ServerGuild.Instance.ishuizhang);
+		Assert.Equal(9, ServerGuild.Instance.GetGuildBodyByID(mia).bodyType);
 	}
 }
