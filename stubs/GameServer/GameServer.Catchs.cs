@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for catching pets and exploring.
+// Stands in for the game's server: its requests for catching pets (and letting them go) and exploring.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -37,6 +37,13 @@ public partial class GameServer
 				return EndCatchField(player, p[2] == "1");
 			case "catch/docatch":
 				return ThrowBall(player, p[2], int.Parse(p[3]));
+			case "catch/giveup":
+				// the kept pet is let go; the reply is its id
+				if (((JsonArray)player.player["catchLoginBean"]["pet"]).RemoveAll(x => (string)x["id"] == p[2]) == 0)
+				{
+					return Error(CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR);
+				}
+				return Text("\"" + p[2] + "\"");
 			case "explore/doexplore":
 				return Explore(player);
 			case "explore/freshexplore":

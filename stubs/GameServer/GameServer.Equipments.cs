@@ -12,6 +12,8 @@ public partial class GameServer
 	{
 		public const int EQUIPMENT_POSITION_NOT_CORRECT_ERROR = 26;
 		public const int EQUIPMENT_STRENGTH_LEVELUP_CONFIG_NOT_EXISTS_ERROR = 35;
+		public const int STONE_DROP_EMPTY_ERROR = 39;
+		public const int STONE_TREE_NOT_LIGHT_ERROR = 40;
 		public const int MAIN_STONE_NOT_EXISTS_ERROR = 41;
 		public const int EQUIPMENT_STRENGTH_LEVELUP_MUST_BE_LESS_THAN_PLAYER_LEVEL_ERROR = 57;
 		public const int EQUIP_SALE_ENTITY_IDS_EMPTY_ERROR = 87;
@@ -21,12 +23,25 @@ public partial class GameServer
 	byte[] EquipmentJobs(Account player, string route, NameValueCollection query)
 	{
 		string[] p = route.Split('/');
+		switch (route)
+		{
+			case "stone/costgemsdrop":
+				return DrawStone(player, 4, true);
+			case "stone/tendrop":
+				return DrawTenStones(player);
+		}
 		if (p.Length < 3)
 		{
 			return null;
 		}
 		switch (p[0] + "/" + p[1])
 		{
+			case "stone/drop":
+				return DrawStone(player, int.Parse(p[2]), false);
+			case "stone/onekey":
+				return p.Length > 3 ? AutoInstallStones(player, int.Parse(p[2]), p[3]) : null;
+			case "stone/replace":
+				return p.Length > 3 ? ReplaceStone(player, p[2], p[3]) : null;
 			case "equipment/install":
 				return InstallEquipment(player, p[2], int.Parse(p[3]));
 			case "equipment/replace":
@@ -247,5 +262,163 @@ public partial class GameServer
 			["stv"] = data["stv"].DeepClone()
 		};
 		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>stone/replace/now/pre: a stone takes the slot of an installed one, which goes back to the bag.</summary>
+	byte[] ReplaceStone(Account player, string nowId, string preId)
+	{
+		JsonNode now = PlayerStone(player, nowId);
+		JsonNode pre = PlayerStone(player, preId);
+		if (now == null || pre == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if ((int)pre["teamIndex"] == 0)
+		{
+			return Error(CardError.OBJECT_NOT_INSTALL_ERROR);
+		}
+		now["teamIndex"] = (int)pre["teamIndex"];
+		now["idx"] = (int)pre["idx"];
+		pre["teamIndex"] = 0;
+		pre["idx"] = 0;
+		return Text(now.ToJsonString());
+	}
+
+	/// <summary>
+	/// stone/drop/tier (1-5) and stone/costgemsdrop (tier 4 for gems): a draw at a lit tier of the player's stv
+	/// (tier 1 always lit) for the stone_probability price; see DrawAt.
+	/// </summary>
+	byte[] DrawStone(Account player, int tier, bool gem)
+	{
+		JsonNode data = player.player["player"];
+		JsonNode prices = Table("stone_probability");
+		if (tier < 1 || tier > ((JsonArray)data["stv"]).Count)
+		{
+			return Error(EquipError.STONE_DROP_EMPTY_ERROR);
+		}
+		if (!gem && (int)data["stv"][tier - 1] == 0)
+		{
+			return Error(EquipError.STONE_TREE_NOT_LIGHT_ERROR);
+		}
+		byte[] refused = PayFor(player, gem ? "gem" : "gold", (int)prices[gem ? "visitGem" : "visitGold"][tier - 1]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		JsonObject reply = new JsonObject
+		{
+			["stone"] = DrawAt(player, tier),
+			["gold"] = (int)data["gold"],
+			["gems"] = (int)data["gem"],
+			["stv"] = data["stv"].DeepClone()
+		};
+		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>stone/tendrop: ten draws for ten tier 1 prices, each at the highest tier lit then.</summary>
+	byte[] DrawTenStones(Account player)
+	{
+		JsonNode data = player.player["player"];
+		byte[] refused = PayFor(player, "gold", 10 * (int)Table("stone_probability")["visitGold"][0]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		JsonArray stones = new JsonArray();
+		JsonArray result = new JsonArray();
+		for (int i = 0; i < 10; i++)
+		{
+			JsonArray stv = (JsonArray)data["stv"];
+			JsonNode stone = DrawAt(player, stv.Select((v, t) => (int)v > 0 ? t + 1 : 1).Max());
+			stones.Add(stone);
+			result.Add(new JsonObject { ["stv"] = stv.DeepClone(), ["add_stone"] = stone.DeepClone() });
+		}
+		JsonObject reply = new JsonObject
+		{
+			["stone"] = stones,
+			["result"] = result,
+			["gold"] = (int)data["gold"],
+			["gems"] = (int)data["gem"],
+			["stv"] = data["stv"].DeepClone()
+		};
+		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>
+	/// Adds a level 1 stone to the bag, its quality weighted by the tier's stone_probability row, and then darkens the
+	/// tier (but tier 1) and lights the next with the visitLight chance (percent) of the tier.
+	/// </summary>
+	JsonNode DrawAt(Account player, int tier)
+	{
+		JsonNode table = Table("stone_probability");
+		JsonArray weights = (JsonArray)table[tier.ToString()];
+		int roll = dropRandom.Next(weights.Sum(w => (int)w));
+		int quality = 1;
+		while (roll >= (int)weights[quality - 1])
+		{
+			roll -= (int)weights[quality - 1];
+			quality++;
+		}
+		string[] ids = ((JsonObject)Table("stone")).Where(s => (string)s.Value[0]["stoneid"] == s.Key && (int)s.Value[0]["quality"] == quality)
+			.Select(s => s.Key).ToArray();
+		JsonObject stone = new JsonObject
+		{
+			["id"] = NewId(player), ["stoneId"] = ids[dropRandom.Next(ids.Length)], ["teamIndex"] = 0, ["idx"] = 0, ["level"] = 1, ["exp"] = 0
+		};
+		PlayerPackage(player, "stone").Add(stone);
+		JsonArray stv = (JsonArray)player.player["player"]["stv"];
+		if (tier > 1)
+		{
+			stv[tier - 1] = 0;
+		}
+		if (tier < stv.Count && dropRandom.Next(100) < (int)table["visitLight"][tier - 1])
+		{
+			stv[tier] = 1;
+		}
+		return stone.DeepClone();
+	}
+
+	/// <summary>stone/onekey/team/id_slot-id_slot: stones of the bag go into empty open slots (1-based) of a team slot's pet, all or none.</summary>
+	byte[] AutoInstallStones(Account player, int team, string joined)
+	{
+		byte[] refused = TeamSlotError(player, team);
+		if (refused != null)
+		{
+			return refused;
+		}
+		JsonArray open = (JsonArray)Table("game")["stone_slot_level"];
+		List<(JsonNode stone, int idx)> picks = new List<(JsonNode, int)>();
+		foreach (string[] pair in joined.Split('-').Select(s => s.Split('_')))
+		{
+			JsonNode stone = PlayerStone(player, pair[0]);
+			int idx = pair.Length > 1 && int.TryParse(pair[1], out int i) ? i : 0;
+			if (stone == null)
+			{
+				return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+			}
+			if ((int)stone["teamIndex"] != 0 || picks.Any(k => k.stone == stone))
+			{
+				return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
+			}
+			if (idx < 1 || idx > open.Count)
+			{
+				return Error(CardError.OBJECT_TEAM_INDEX_ERROR);
+			}
+			if ((int)open[idx - 1] > (int)player.player["player"]["level"])
+			{
+				return Error(CardError.OBJECT_TEAM_GRID_NOT_OPENED_ERROR);
+			}
+			if (picks.Any(k => k.idx == idx) || PlayerPackage(player, "stone").Any(e => (int)e["teamIndex"] == team && (int)e["idx"] == idx))
+			{
+				return Error(CardError.OBJECT_TEAM_GRID_ALREADY_USED_ERROR);
+			}
+			picks.Add((stone, idx));
+		}
+		foreach ((JsonNode stone, int idx) in picks)
+		{
+			stone["teamIndex"] = team;
+			stone["idx"] = idx;
+		}
+		return Text(new JsonArray(picks.Select(k => k.stone.DeepClone()).ToArray()).ToJsonString());
 	}
 }

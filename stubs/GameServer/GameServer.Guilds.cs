@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for guilds (create, list and apply, accept or turn down, my guild and its members, leave, donate, kick out, hand over, set positions).
+// Stands in for the game's server: its requests for guilds (create, list and apply or cancel, accept or turn down, my guild and its members, leave, donate, edit the board, kick out, hand over, set positions).
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -66,6 +66,12 @@ public partial class GameServer
 				return Text(GuildList(player).ToJsonString());
 			case "applyaddguild":
 				return ApplyToGuild(player, mine, p[2]);
+			case "canceladdguild":
+				if (guilds.Count(g => g.id == p[2] && g.appliers.Remove(player)) == 0)
+				{
+					return Error(GuildError.GUILD_APPLY_NO_EXSIT_ERROR);
+				}
+				return Text(p[2]);
 			case "myguild":
 				return Text(MyGuild(mine).ToJsonString());
 		}
@@ -104,6 +110,13 @@ public partial class GameServer
 			case "transfer":
 			case "setposition":
 				return LeaderOnMember(mine, me, p);
+			case "edit":
+				if (me.bodyType != GUILD_LEADER)
+				{
+					return Error(GuildError.GUILD_MEMBER_IS_NO_MASTER_ERROR);
+				}
+				mine.board = p[2];
+				return Text(JsonValue.Create(mine.board).ToJsonString());
 			case "exit":
 				return ExitGuild(mine, me);
 			case "addcontribution":

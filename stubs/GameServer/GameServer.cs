@@ -118,7 +118,7 @@ public partial class GameServer
 			byte[] body;
 			lock (gate)
 			{
-				body = Route(ctx.Request.Url, ctx.Request.Headers["LCookie"], ctx.Response);
+				body = Route(ctx.Request.Url, ctx.Request.RawUrl, ctx.Request.Headers["LCookie"], ctx.Response);
 			}
 			if (body == null)
 			{
@@ -136,9 +136,10 @@ public partial class GameServer
 		}
 	}
 
-	byte[] Route(Uri url, string cookie, HttpListenerResponse response)
+	byte[] Route(Uri url, string rawUrl, string cookie, HttpListenerResponse response)
 	{
-		string[] parts = url.AbsolutePath.Trim('/').Split('/').Select(Uri.UnescapeDataString).ToArray();
+		// each part as the client escaped it (WWW.EscapeURL: form encoding), split before it is decoded
+		string[] parts = rawUrl.Split('?')[0].Trim('/').Split('/').Select(HttpUtility.UrlDecode).ToArray();
 		string path = string.Join("/", parts);
 		NameValueCollection query = HttpUtility.ParseQueryString(url.Query);
 		Console.WriteLine("[server] " + path + Uri.UnescapeDataString(url.Query));

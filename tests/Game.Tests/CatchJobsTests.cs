@@ -161,4 +161,20 @@ public class CatchJobsTests : IDisposable
 		Assert.Equal(4, ServerExplore.Instance.ExploreResidue);
 		Assert.InRange(ServerExplore.Instance.nowCdTime.TotalSeconds, 530, 541);
 	}
+
+	[Fact]
+	public void LettingAKeptPetGoEndsItOnTheServerAndASecondTimeShowsTheError()
+	{
+		Login();
+		ServerCaptruePetCtrl pet = MeetAndBeat();
+		ServerPetCaptrue.Instance.DoGiveupPet(pet.InsId);
+		PumpUntil(QueueEmpty);
+		Assert.Empty(ServerPetCaptrue.Instance.data_Pet);
+		Assert.False(box.root.activeSelf);
+
+		ServerPetCaptrue.Instance.DoGiveupPet(pet.InsId);
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("This pet is not here", box.message.text);
+	}
 }

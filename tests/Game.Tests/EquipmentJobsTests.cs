@@ -6,7 +6,7 @@ using static LoggedInGame;
 /// <summary>
 /// The equipment and stones of the player's pets, as their screens call them, for a new player the
 /// server stand-in knows (card1 in the first team slot; equip1 and equip3 of the first position,
-/// equip2 of the second, and stone1 to stone3, all in the bag).
+/// equip2 of the second, and stone1 to stone3, all in the bag; 1000 gold, 50 gems, only the first stone draw tier lit).
 /// </summary>
 public class EquipmentJobsTests : IDisposable
 {
@@ -138,6 +138,90 @@ public class EquipmentJobsTests : IDisposable
 		Assert.Equal(2, GameStone.Instance.allStonesDic["stone1"].level);
 		Assert.Equal(20, GameStone.Instance.allStonesDic["stone1"].allExp);
 		Assert.False(GameStone.Instance.allStonesDic.ContainsKey("stone3"));
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void ReplacingAStoneOnAPetPutsTheOldOneBackInTheBag()
+	{
+		Login();
+		GameTeam.Instance.TeamStone(0, 0, "stone1");
+		PumpUntil(() => GameTeam.Instance.teams[0].stones[0] != null);
+		GameTeam.Instance.ReplaceStone("stone1", "stone2");
+		PumpUntil(() => GameTeam.Instance.teams[0].stones[0].id == "stone2");
+		Assert.Equal(-1, GameStone.Instance.allStonesDic["stone1"].teamIndex);
+		Assert.Equal(0, GameStone.Instance.allStonesDic["stone2"].posIndex);
+		Assert.Equal(0, ServerStone.Instance.dic["stone1"].teamIndex);
+		Assert.Same(ServerStone.Instance.dic["stone2"], ServerTeam.Instance.teams[0].stone[0]);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void DrawingAStoneCostsItsTierGoldAndADarkTierIsRefused()
+	{
+		Login();
+		GameStone.Instance.GameVisitStone(1, false);
+		PumpUntil(() => ServerStone.Instance.dic.Count == 4);
+		// visitGold: tier 1 costs 100
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+		Assert.Equal(4, GameStone.Instance.stoneList[GameProType.NONE].Count);
+		Assert.Equal(1, GameStone.Instance.stv[0]);
+		Assert.False(box.root.activeSelf);
+
+		// tier 5 lights only from a tier 4 draw
+		GameStone.Instance.GameVisitStone(5, false);
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal(4, ServerStone.Instance.dic.Count);
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void DrawingAStoneForGemsUsesTheFourthTierGemPrice()
+	{
+		Login();
+		GameStone.Instance.GameVisitStone(4, true);
+		PumpUntil(() => ServerStone.Instance.dic.Count == 4);
+		Assert.Equal(30, ServerPlayer.Instance.data.gem);
+		Assert.Equal(1000, ServerPlayer.Instance.data.gold);
+		Assert.Equal(0, GameStone.Instance.stv[3]);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void DrawingTenStonesCostsTenFirstTierPricesAndIsRefusedWithoutTheGold()
+	{
+		Login();
+		List<GameStoneCtrl> drawn = null;
+		GameStone.GameVisitStoneTenTimesOKCallBack done = stones => drawn = stones;
+		GameStone.Instance.gameVisitStoneTenTimesOKCallBack += done;
+		GameStone.Instance.GameVisitStoneTenTimes();
+		PumpUntil(() => drawn != null);
+		Assert.Equal(10, drawn.Count);
+		Assert.Equal(13, ServerStone.Instance.dic.Count);
+		Assert.Equal(0, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+
+		drawn = null;
+		GameStone.Instance.GameVisitStoneTenTimes();
+		PumpUntil(QueueEmpty);
+		GameStone.Instance.gameVisitStoneTenTimesOKCallBack -= done;
+		Assert.True(box.root.activeSelf);
+		Assert.Null(drawn);
+		Assert.Equal(13, ServerStone.Instance.dic.Count);
+	}
+
+	[Fact]
+	public void PuttingStonesOnAPetAtOneKeyFillsItsOpenSlots()
+	{
+		Login();
+		// the bag's stones are all of one type: one goes in, into the first slot
+		Assert.True(GameTeam.Instance.AutoInstallStone(0));
+		PumpUntil(() => GameTeam.Instance.teams[0].stones[0] != null);
+		string id = GameTeam.Instance.teams[0].stones[0].id;
+		Assert.Equal(1, ServerStone.Instance.dic[id].teamIndex);
+		Assert.Same(ServerStone.Instance.dic[id], ServerTeam.Instance.teams[0].stone[0]);
+		Assert.Null(GameTeam.Instance.teams[0].stones[1]);
 		Assert.False(box.root.activeSelf);
 	}
 }

@@ -301,4 +301,41 @@ public class GuildJobsTests : IDisposable
 		Assert.True(ServerGuild.Instance.ishuizhang);
 		Assert.Equal(9, ServerGuild.Instance.GetGuildBodyByID(mia).bodyType);
 	}
+
+	[Fact]
+	public void AnApplierCancelsTheApplicationOnceAndTheLeaderNoLongerSeesIt()
+	{
+		MiaAppliesToLeosGuild();
+		string guild = ServerGuild.Instance.applyList[0];
+		Send(() => ServerGuild.Instance.CancelAddGuild(guild));
+		Assert.Empty(ServerGuild.Instance.applyList);
+		Assert.False(box.root.activeSelf);
+
+		Send(() => ServerGuild.Instance.CancelAddGuild(guild));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("There is no such application", box.message.text);
+
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Send(ServerGuild.Instance.GetApplierList);
+		Assert.Empty(ServerGuild.Instance.guildApplierList);
+	}
+
+	[Fact]
+	public void TheLeaderEditsTheBoardButAMemberCannot()
+	{
+		MiaJoinsLeosGuild();
+		Send(() => ServerGuild.Instance.EditBoard("Meet-at-noon!"));
+		Assert.False(box.root.activeSelf);
+
+		Login("device-mia", "Mia");
+		OpenMyGuild();
+		Assert.Equal("Meet-at-noon!", ServerGuild.Instance.MyGuildInfo.board);
+		Send(() => ServerGuild.Instance.EditBoard("Mia rules"));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("Only the guild leader can do that", box.message.text);
+
+		OpenMyGuild();
+		Assert.Equal("Meet-at-noon!", ServerGuild.Instance.MyGuildInfo.board);
+	}
 }
