@@ -9,10 +9,13 @@ public partial class GameServer
 {
 	// GameErrorType
 	const int EXPLORE_MAX_LIMIT_ERROR = 100;
+	const int UPGRADE_EXPLORE_CRITICAL_NOT_EXISTS_ERROR = 101;
+	const int EVERYDAY_EXPLORE_CRITICAL_COUNT_LIMIT_ERROR = 102;
 	const int ENTER_CATCH_FIELD_NOT_ALLOWED_ERROR = 210;
 	const int CATCH_FIELD_COUNT_NOT_ENOUGH_ERROR = 211;
 	const int CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR = 212;
 	const int CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR = 213;
+	const int CATCH_FIELD_BUY_COUNT_NOT_ENOUGH = 216;
 	const int CATCH_PET_INDEX_NOT_ENOUGH_ERROR = 217;
 	// cdList types: the explore's bought critical steps, and the explores used
 	const int CD_EXPLORE_CRITICAL = 11;
@@ -22,6 +25,12 @@ public partial class GameServer
 	// the balls by eCaptrueBallType (1-3): their items, as ServerPetCaptrue names them, and their chance in the catch_pet table
 	static readonly string[] ballItems = { "it_buzhuo_jinglingqiu", "it_buzhuo_chaojiqiu", "it_buzhuo_dashiqiu" };
 	static readonly string[] ballChances = { "geniusBall", "superBall", "grandBall" };
+	// the gems of a bought play by the field's place in catch_field, times the plays bought so far plus one (the catch screen shows the same)
+	static readonly int[] fieldPlayGems = { 20, 50, 100 };
+	// the vip table's row of the plays a field may be bought a day
+	const int VIP_CATCH_FIELD_BUY = 29;
+	// the vip table's row of the explore's critical steps a player may buy
+	const int VIP_EXPLORE_CRITICAL = 23;
 
 	// the wild pet (its catch_pet key, a monster id) each player met on entering a catch field and not yet ended, by uid
 	Dictionary<string, string> catchMet = new Dictionary<string, string>();
@@ -37,6 +46,8 @@ public partial class GameServer
 				return EndCatchField(player, p[2] == "1");
 			case "catch/docatch":
 				return ThrowBall(player, p[2], int.Parse(p[3]));
+			case "catch/buycount":
+				return BuyFieldPlay(player, p[2]);
 			case "catch/giveup":
 				// the kept pet is let go; the reply is its id
 				if (((JsonArray)player.player["catchLoginBean"]["pet"]).RemoveAll(x => (string)x["id"] == p[2]) == 0)
@@ -46,6 +57,8 @@ public partial class GameServer
 				return Text("\"" + p[2] + "\"");
 			case "explore/doexplore":
 				return Explore(player);
+			case "explore/upgradecritical":
+				return BuyCriticalStep(player);
 			case "explore/freshexplore":
 				RecoverExplores(player);
 				JsonNode cd = Cd(player, CD_EXPLORE);
@@ -94,6 +107,30 @@ public partial class GameServer
 		count["playCount"] = (int)count["playCount"] + 1;
 		catchMet[player.uid] = pets[dropRandom.Next(pets.Count)];
 		return Text("\"" + catchMet[player.uid] + "\"");
+	}
+
+	/// <summary>Buys back one play of a field the player has entered, up to the vip's count, for its gems; the reply is the gems left.</summary>
+	byte[] BuyFieldPlay(Account player, string flag)
+	{
+		JsonArray fields = (JsonArray)Table("catch_field");
+		JsonNode count = ((JsonArray)player.player["catchLoginBean"]["count"]).FirstOrDefault(c => (string)c["fieldId"] == flag);
+		int index = fields.ToList().FindIndex(f => (string)f["flag"] == flag);
+		if (index < 0 || count == null)
+		{
+			return Error(CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR);
+		}
+		if ((int)count["buyCount"] >= VipLimit(player, VIP_CATCH_FIELD_BUY))
+		{
+			return Error(CATCH_FIELD_BUY_COUNT_NOT_ENOUGH);
+		}
+		byte[] refused = PayFor(player, "gem", fieldPlayGems[index] * ((int)count["buyCount"] + 1));
+		if (refused != null)
+		{
+			return refused;
+		}
+		count["buyCount"] = (int)count["buyCount"] + 1;
+		count["playCount"] = (int)count["playCount"] - 1;
+		return Text(player.player["player"]["gem"].ToString());
 	}
 
 	/// <summary>The fight with the met pet is over: a win keeps it in the player's pets for its keepSecond (overTime in ms).</summary>
@@ -152,6 +189,35 @@ public partial class GameServer
 			pet["tired"] = Math.Min((int)pet["tired"] + 1, 10);
 		}
 		return Text(new JsonObject { ["dropBean"] = drop, ["tired"] = (int)pet["tired"] }.ToJsonString());
+	}
+
+	/// <summary>Buys the explore's next critical step for its gems (explore_critical, by the steps bought), up to the table's end and the vip's count.</summary>
+	byte[] BuyCriticalStep(Account player)
+	{
+		JsonArray prices = (JsonArray)Table("explore_critical");
+		JsonNode cd = Cd(player, CD_EXPLORE_CRITICAL);
+		int steps = (int)cd["count"];
+		if (steps >= prices.Count)
+		{
+			return Error(UPGRADE_EXPLORE_CRITICAL_NOT_EXISTS_ERROR);
+		}
+		if (steps >= VipLimit(player, VIP_EXPLORE_CRITICAL))
+		{
+			return Error(EVERYDAY_EXPLORE_CRITICAL_COUNT_LIMIT_ERROR);
+		}
+		byte[] refused = PayFor(player, "gem", (int)prices[steps]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		cd["count"] = steps + 1;
+		JsonObject reply = new JsonObject
+		{
+			["cd"] = new JsonObject { ["type"] = CD_EXPLORE_CRITICAL, ["count"] = steps + 1, ["cd"] = (int)cd["cooldown"] },
+			["gem"] = (int)player.player["player"]["gem"],
+			["trigger"] = false
+		};
+		return Text(reply.ToJsonString());
 	}
 
 	/// <summary>Gives back the used explores whose ten minutes have passed since the last came back; cooldown is the seconds to the next.</summary>

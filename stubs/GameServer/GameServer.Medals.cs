@@ -23,6 +23,8 @@ public partial class GameServer
 
 	// the end of each player's protection, by uid
 	readonly Dictionary<string, DateTime> protectedUntil = new Dictionary<string, DateTime>();
+	// the end of each running timed combine, by uid + "/" + medal id
+	readonly Dictionary<string, DateTime> combineEnds = new Dictionary<string, DateTime>();
 
 	byte[] MedalJobs(Account player, string route, NameValueCollection query)
 	{
@@ -37,6 +39,8 @@ public partial class GameServer
 				return p.Length > 2 ? CombineMedal(player, p[2], false) : null;
 			case "medal/combine":
 				return p.Length > 2 ? CombineMedal(player, p[2], true) : null;
+			case "medal/refreshcombine":
+				return p.Length > 2 ? FinishMedal(player, p[2]) : null;
 			case "medal/protectedself":
 				return Protect(player);
 			case "medal/recommend":
@@ -88,17 +92,51 @@ public partial class GameServer
 		{
 			owned["wasCombine"] = true;
 			owned["leftSeconds"] = (int)Table("game")["medal_levelup_cooldown"];
+			combineEnds[player.uid + "/" + medalId] = Now().AddSeconds((int)owned["leftSeconds"]);
 			return Text(gold.ToString());
 		}
-		foreach (JsonNode chip in chips)
+		LevelUpMedal(player, medal, owned);
+		player.player["wasSettingCombineMedal"] = true;
+		return Text(new JsonObject { ["leftGold"] = gold, ["wasFinishedFreshman"] = true }.ToJsonString());
+	}
+
+	/// <summary>Spends one of each of the medal's chips, adds the energy of its level as exp and raises the level.</summary>
+	void LevelUpMedal(Account player, JsonNode medal, JsonNode owned)
+	{
+		string medalId = (string)owned["flag"];
+		for (int i = 1; i <= (int)medal["chip"]; i++)
 		{
+			JsonNode chip = PlayerMedalChip(player, medalId + "_" + i);
 			chip["count"] = (int)chip["count"] - 1;
 		}
 		int level = (int)owned["level"];
 		owned["exp"] = (int)owned["exp"] + (int)Table("medal_attr")[medalId + "_" + level]["energy"];
 		owned["level"] = level + 1;
-		player.player["wasSettingCombineMedal"] = true;
-		return Text(new JsonObject { ["leftGold"] = gold, ["wasFinishedFreshman"] = true }.ToJsonString());
+	}
+
+	/// <summary>
+	/// medal/refreshcombine/medal: ends the medal's timed combine once its cooldown is up on the server clock,
+	/// levelling it up as the freshman combine does; the reply is the medal's flag, level and exp.
+	/// </summary>
+	byte[] FinishMedal(Account player, string medalId)
+	{
+		JsonNode owned = ((JsonArray)player.player["medalQList"]).FirstOrDefault(m => (string)m["flag"] == medalId);
+		DateTime end;
+		if (owned == null || !(bool)owned["wasCombine"] || !combineEnds.TryGetValue(player.uid + "/" + medalId, out end))
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		int left = (int)Math.Ceiling((end - Now()).TotalSeconds);
+		if (left > 0)
+		{
+			owned["leftSeconds"] = left;
+			return Error(MedalError.COMBINE_MEDAL_CHIP_ALREADY_DOING_ERROR);
+		}
+		combineEnds.Remove(player.uid + "/" + medalId);
+		LevelUpMedal(player, Table("medal")[medalId], owned);
+		owned["wasCombine"] = false;
+		owned["leftSeconds"] = 0;
+		return Text(new JsonObject { ["flag"] = medalId, ["level"] = (int)owned["level"], ["exp"] = (int)owned["exp"] }.ToJsonString());
 	}
 
 	/// <summary>The seconds left of the player's protection, kept in its playerdata too.</summary>

@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for the tower and elite stages.
+// Stands in for the game's server: its requests for the tower, the elite stages and the magnificent match.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -23,6 +23,8 @@ public partial class GameServer
 
 	// the elite stage (its key in the elite table) each player has entered and not yet ended, by uid
 	Dictionary<string, string> enteredElite = new Dictionary<string, string>();
+	// the magnificent match (its key in the match table) each player has entered and not yet ended, by uid
+	Dictionary<string, string> enteredMatch = new Dictionary<string, string>();
 
 	byte[] TowerJobs(Account player, string route, NameValueCollection query)
 	{
@@ -41,6 +43,12 @@ public partial class GameServer
 				return TowerWin(player, int.Parse(p[2]), int.Parse(p[3]));
 			case "tower/failure":
 				return TowerFailure(player);
+			case "magnificent/enter":
+				return EnterMatch(player, p[2]);
+			case "magnificent/end":
+				return EndMatch(player, int.Parse(p[2]));
+			case "magnificent/buy":
+				return BuyMatch(player);
 		}
 		return null;
 	}
@@ -177,5 +185,68 @@ public partial class GameServer
 		JsonNode tower = player.player["towerLoginMessageBean"];
 		tower["floorStatus"] = -1;
 		return Text(tower.ToJsonString());
+	}
+
+	/// <summary>A magnificent match needs a play left and its stamina; the reply is its waves, each the monster ids joined by commas.</summary>
+	byte[] EnterMatch(Account player, string matchId)
+	{
+		JsonNode match = Table("magnificent_match")[matchId];
+		if (match == null)
+		{
+			return Error(ELITE_BATTLE_CONFIG_NOT_EXISTS_ERROR);
+		}
+		if ((int)player.player["magnificentMatchBean"]["playCount"] <= 0)
+		{
+			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
+		}
+		if ((int)player.player["player"]["stamina"] < (int)match["stamina"])
+		{
+			return Error(STAMINA_NOT_ENOUGH_COST_ERROR);
+		}
+		enteredMatch[player.uid] = matchId;
+		JsonArray waves = new JsonArray(((JsonArray)match["waves"]).Select(w => (JsonNode)string.Join(",", w.AsArray().Select(m => (string)m))).ToArray());
+		return Text(waves.ToJsonString());
+	}
+
+	/// <summary>The match's stamina is taken whatever the result; a win (state 1) also takes a play and gives the exp and the drop.</summary>
+	byte[] EndMatch(Account player, int state)
+	{
+		string key;
+		if (!enteredMatch.Remove(player.uid, out key))
+		{
+			return Error(ELITE_BATTLE_ID_EMPTY_ERROR);
+		}
+		JsonNode data = player.player["player"];
+		JsonNode match = Table("magnificent_match")[key];
+		data["stamina"] = (int)data["stamina"] - (int)match["stamina"];
+		JsonArray drops = new JsonArray();
+		if (state > 0)
+		{
+			JsonNode bean = player.player["magnificentMatchBean"];
+			bean["playCount"] = (int)bean["playCount"] - 1;
+			AddExp(player, (int)match["exp"]);
+			drops = GiveDrop(player, (string)match["dropid"]);
+		}
+		return Text(new JsonObject { ["gold"] = (int)data["gold"], ["level"] = (int)data["level"], ["exp"] = (int)data["exp"], ["drop"] = drops }.ToJsonString());
+	}
+
+	/// <summary>One more match play for the gems of the match price table (the last price past its end), as many times a day as the vip level allows.</summary>
+	byte[] BuyMatch(Account player)
+	{
+		JsonNode bean = player.player["magnificentMatchBean"];
+		int bought = (int)bean["buyCount"];
+		if (bought >= VipLimit(player, VIP_ELITE_BUY_COUNT))
+		{
+			return Error(ELITE_BATTLE_BUY_COUNT_NOT_ENOUGH_ERROR);
+		}
+		JsonArray costs = (JsonArray)Table("magnificent_match_price");
+		byte[] refused = PayFor(player, "gem", (int)costs[Math.Min(bought, costs.Count - 1)]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		bean["buyCount"] = bought + 1;
+		bean["playCount"] = (int)bean["playCount"] + 1;
+		return Text(player.player["player"]["gem"].ToString());
 	}
 }

@@ -81,6 +81,48 @@ public class CatchJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void BuyingAPlayOfAFieldCostsGemsAndGivesThePlayBackUpToTheVipsCount()
+	{
+		Login();
+		ServerPetCaptrue.Instance.CaptrueEnterField("margin");
+		PumpUntil(() => ServerPetCaptrue.Instance.data_Field[0].playCount == 1);
+
+		// the first field's play costs 20 gems; vip 0 may buy one (vip row 29)
+		ServerPetCaptrue.Instance.BuyEnterFieldCount("margin");
+		PumpUntil(() => ServerPetCaptrue.Instance.data_Field[0].buyCount == 1);
+		Assert.Equal(0, ServerPetCaptrue.Instance.data_Field[0].playCount);
+		Assert.Equal(30, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+
+		ServerPetCaptrue.Instance.BuyEnterFieldCount("margin");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal(30, ServerPlayer.Instance.data.gem);
+		Assert.Equal(1, ServerPetCaptrue.Instance.data_Field[0].buyCount);
+	}
+
+	[Fact]
+	public void BuyingACriticalStepCostsItsGemsUpToTheVipsCount()
+	{
+		Login();
+		int errors = 0;
+		ServerExplore.UpgradeExploreCriticalErrorCallBack refused = () => errors++;
+		ServerExplore.Instance.upgradeExploreCriticalErrorCallBack += refused;
+
+		// explore_critical: the first step costs 10 gems; vip 0 may buy one (vip row 23)
+		ServerExplore.Instance.DoUpgradeExploreCritical();
+		PumpUntil(() => ServerExplore.Instance.critCount == 1);
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+
+		ServerExplore.Instance.DoUpgradeExploreCritical();
+		PumpUntil(() => errors == 1);
+		ServerExplore.Instance.upgradeExploreCriticalErrorCallBack -= refused;
+		Assert.True(box.root.activeSelf);
+		Assert.Equal(1, ServerExplore.Instance.critCount);
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+	}
+
+	[Fact]
 	public void AMasterBallMakesTheKeptPetACardAndAMissingBallShowsTheError()
 	{
 		Login();

@@ -66,6 +66,39 @@ public class MedalJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ATimedCombineEndsOnlyOnceItsTimeIsUpOnTheServerClock()
+	{
+		DateTime start = DateTime.Now;
+		Login();
+		game.server.Now = () => start;
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(() => Medal.level == 1);
+		GameMedal.Instance.MedalCombine("Me10001");
+		PumpUntil(() => Medal.wasCombine);
+		bool finished = false;
+		GameMedal.Instance.gameMedalFinishMedalOkCallBack = () => finished = true;
+
+		// the game table's medal_levelup_cooldown is 600 seconds
+		game.server.Now = () => start.AddSeconds(599);
+		GameMedal.Instance.FinishMedal("Me10001");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("This medal is being combined already", box.message.text);
+		Assert.False(finished);
+
+		game.server.Now = () => start.AddSeconds(600);
+		GameMedal.Instance.FinishMedal("Me10001");
+		PumpUntil(() => finished);
+
+		// medal_attr Me10001_1 gives 20 energy more; Me10001_2's value is 15
+		Assert.Equal(2, Medal.level);
+		Assert.Equal(30, Medal.exp);
+		Assert.Equal(15, Medal.val);
+		Assert.False(Medal.wasCombine);
+		Assert.Equal(new[] { 0, 0 }, Array.ConvertAll(Medal.chip, c => c.count));
+	}
+
+	[Fact]
 	public void AvoidingWarCostsTheLevelsBrandCostAndIsRefusedWhileProtected()
 	{
 		Login();

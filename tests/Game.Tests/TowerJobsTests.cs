@@ -3,7 +3,7 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// The elite stage's start, result and extra play, and the tower's start, floors won and climb lost,
+/// The elite stage's and the magnificent match's start, result and extra play, and the tower's start, floors won and climb lost,
 /// as their screens call them, for a new player the server stand-in knows.
 /// </summary>
 public class TowerJobsTests : IDisposable
@@ -183,5 +183,79 @@ public class TowerJobsTests : IDisposable
 		Assert.Equal(2, GameCopter.Instance.tower.challengeNum);
 		Assert.Equal(2, GameCopter.Instance.tower.maxFloor);
 		Assert.Equal(10, GameCopter.Instance.tower.maxPoint);
+	}
+
+	/// <summary>Enters the magnificent match as its screen's fight button does.</summary>
+	void EnterMatch()
+	{
+		ServerBattle.Instance.EnterFlashyMatch("Ma10001");
+		ServerBattle.Instance.EnterEliteId = "Ma10001";
+		PumpUntil(QueueEmpty);
+	}
+
+	/// <summary>Ends the entered match as its fight does, until the result handler has run.</summary>
+	int EndMatch(int state)
+	{
+		int subSt = 0;
+		ServerBattle.ServerFlashyMatchOverCallBack ended = (drops, addExp, addGold, addLevel, st) => subSt = st;
+		ServerBattle.Instance.serverFlashyMatchOverCallBack += ended;
+		ServerBattle.Instance.FlashyMatchOver(state);
+		PumpUntil(() => subSt != 0);
+		ServerBattle.Instance.serverFlashyMatchOverCallBack -= ended;
+		return subSt;
+	}
+
+	[Fact]
+	public void WinningTheMagnificentMatchSetsUpItsWavesThenTakesStaminaAndAPlayForExpAndItsDrop()
+	{
+		Login();
+		EnterMatch();
+
+		// magnificent_match: Mo10001, then Mo10002, at their positions
+		var waves = HxSingleton<FightData>.Ins.enemyPVEFightDatas;
+		Assert.Equal(2, waves.Count);
+		Assert.Equal("Mo10001", waves[0].fighters[1].id);
+		Assert.Equal("Mo10002", waves[1].fighters[2].id);
+
+		Assert.Equal(-10, EndMatch(1));
+		Assert.Equal(20, ServerPlayer.Instance.data.stamina);
+		Assert.Equal(2, ServerBattle.Instance.matchCount);
+		Assert.Equal(50, ServerPlayer.Instance.data.exp);
+		Assert.Equal(1, ServerItem.Instance.datas["It10001"].count);
+	}
+
+	[Fact]
+	public void LosingTheMagnificentMatchTakesItsStaminaAndKeepsThePlay()
+	{
+		Login();
+		EnterMatch();
+
+		Assert.Equal(-10, EndMatch(0));
+
+		Assert.Equal(20, ServerPlayer.Instance.data.stamina);
+		Assert.Equal(3, ServerBattle.Instance.matchCount);
+		Assert.Equal(0, ServerPlayer.Instance.data.exp);
+	}
+
+	[Fact]
+	public void BuyingAMatchPlayCostsTheFirstPriceOnceADayAtVipZero()
+	{
+		Login();
+
+		ServerBattle.Instance.BuyFlashyMatchCount();
+		PumpUntil(QueueEmpty);
+
+		// magnificent_match_price [10, 20, 40]
+		Assert.Equal(4, ServerBattle.Instance.matchCount);
+		Assert.Equal(1, ServerBattle.Instance.matchBuyCount);
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+
+		// the vip table's row 33 allows one buy at vip 0 (the screen checks that before it asks)
+		ServerBattle.Instance.BuyFlashyMatchCount();
+		PumpUntil(QueueEmpty);
+
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("No more plays can be bought today", box.message.text);
 	}
 }
