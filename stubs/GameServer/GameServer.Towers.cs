@@ -74,12 +74,18 @@ public partial class GameServer
 		{
 			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
 		}
-		if ((int)player.player["player"]["stamina"] < (int)elite.Value["stamina"])
+		return Enter(player, elite.Value, enteredElite, elite.Key);
+	}
+
+	/// <summary>Entering needs the row's stamina; the fight entered is kept for its end, and the reply is its waves.</summary>
+	byte[] Enter(Account player, JsonNode row, Dictionary<string, string> entered, string key)
+	{
+		if ((int)player.player["player"]["stamina"] < (int)row["stamina"])
 		{
 			return Error(STAMINA_NOT_ENOUGH_COST_ERROR);
 		}
-		enteredElite[player.uid] = elite.Key;
-		JsonArray waves = new JsonArray(((JsonArray)elite.Value["waves"]).Select(w => (JsonNode)string.Join(",", w.AsArray().Select(m => (string)m))).ToArray());
+		entered[player.uid] = key;
+		JsonArray waves = new JsonArray(((JsonArray)row["waves"]).Select(w => (JsonNode)string.Join(",", w.AsArray().Select(m => (string)m))).ToArray());
 		return Text(waves.ToJsonString());
 	}
 
@@ -199,13 +205,7 @@ public partial class GameServer
 		{
 			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
 		}
-		if ((int)player.player["player"]["stamina"] < (int)match["stamina"])
-		{
-			return Error(STAMINA_NOT_ENOUGH_COST_ERROR);
-		}
-		enteredMatch[player.uid] = matchId;
-		JsonArray waves = new JsonArray(((JsonArray)match["waves"]).Select(w => (JsonNode)string.Join(",", w.AsArray().Select(m => (string)m))).ToArray());
-		return Text(waves.ToJsonString());
+		return Enter(player, match, enteredMatch, matchId);
 	}
 
 	/// <summary>The match's stamina is taken whatever the result; a win (state 1) also takes a play and gives the exp and the drop.</summary>
