@@ -418,7 +418,8 @@ public partial class GameServer
 	/// <summary>A new entry id of the player's (a card, item, pet, monster met).</summary>
 	static string NewId(Account player)
 	{
-		return player.uid + "_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+		// no "_" in it: the client joins lists of ids with "_"
+		return player.uid + "x" + Guid.NewGuid().ToString("N").Substring(0, 12);
 	}
 
 	/// <summary>The player's cdList entry of the type.</summary>
