@@ -37,7 +37,7 @@ public class GameUI : MonoBehaviour
     /// 打开该类型所有UI方法
     /// </summary>
     /// <param name="_type">类型</param>
-	public virtual void OpenUI(GameUIType _type = GameUIType.NONE)
+	public virtual void OpenUI(GameUIType _type)
 	{
 		type=_type;
         // Subclasses that override OpenUI without calling base never reach InitCallBack from here.
@@ -47,7 +47,7 @@ public class GameUI : MonoBehaviour
     /// 关闭页面
     /// </summary>
     /// <param name="type"></param>
-	public virtual void CloseUI(GameUIType type = GameUIType.NONE)
+	public virtual void CloseUI(GameUIType type)
 	{
         // Fires only when a subclass calls base.CloseUI.
         if (uiCloseCallBack != null)

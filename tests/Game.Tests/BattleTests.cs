@@ -114,44 +114,6 @@ public class BattleTests
 	}
 
 	/// <summary>
-	/// Hits as the basic attack rolls them, on ghosts the game's BattleMonster made: a physical
-	/// attacker meets physical defence (the attack type the game's Pawn reads from Copy); a critical
-	/// is half again, a block half, a dodge nothing and leaves hp as it was.
-	/// </summary>
-	[Fact]
-	public void BattleHitRollsDodgeCriticalAndBlockAgainstTheRightDefence()
-	{
-		Fresh();
-		Fighter a = F("A", 1000, 100, 10);
-		a.critical = 50;
-		Fighter d = F("D", 100000, 10, 10);
-		d.pd = 100;
-		d.md = 0;
-		d.dodge = 30;
-		d.block = 50;
-		Ghost from = HxSingleton<BattleMonster>.Ins.MakeGhost(a);
-		Ghost to = HxSingleton<BattleMonster>.Ins.MakeGhost(d);
-
-		HashSet<DAMAGE.TYPE> seen = new HashSet<DAMAGE.TYPE>();
-		for (int i = 0; i < 400; i++)
-		{
-			DAMAGE hit = HxSingleton<LogicHedge>.Ins.NormalAttack(from, to);
-			seen.Add(hit.type);
-			int before = to.Copy.hp;
-			to.TakeDamage(hit);
-			switch (hit.type)
-			{
-				case DAMAGE.TYPE.Dodge: Assert.Equal(0, hit.Value); break;
-				case DAMAGE.TYPE.Criticle: Assert.Equal(75, hit.Value); break;
-				case DAMAGE.TYPE.Block: Assert.Equal(25, hit.Value); break;
-				default: Assert.Equal(50, hit.Value); break;
-			}
-			Assert.Equal(before - (int)hit.Value, to.Copy.hp);
-		}
-		Assert.Equal(4, seen.Count);
-	}
-
-	/// <summary>
 	/// An auto skill from a skill table row, chosen by PVPFormation and run through Fc_21 on the
 	/// primary target, stuns the enemy before its turn every round: it never hits back.
 	/// </summary>

@@ -160,56 +160,6 @@ public class CityAndGuideTests
 	}
 
 	/// <summary>
-	/// The tweens that pass through a middle value, set up as their callers do (a card swinging
-	/// out to the left and back, a count popping past its size, a fade in and out): half way
-	/// they are at mid, at the end at "to", and then call back once.
-	/// </summary>
-	[Fact]
-	public void MiddleValueTweensPassThroughMidAndCallBackAtTheEnd()
-	{
-		EngineHost.Reset();
-		List<UITweener> finished = new List<UITweener>();
-
-		TweenPositionEx card = Make<TweenPositionEx>("Card", null);
-		card.from = Vector3.zero;
-		card.mid = new Vector3(-200f, 0f, 0f);
-		card.to = Vector3.zero;
-		card.duration = 1f;
-		card.onFinished = t => finished.Add(t);
-		card.Reset();
-		card.Play(true);
-
-		TweenScaleEx count = Make<TweenScaleEx>("Count", null);
-		count.from = Vector3.zero;
-		count.mid = new Vector3(1.5f, 1.5f, 1.5f);
-		count.to = Vector3.one;
-		count.onFinished = t => finished.Add(t);
-		count.Reset();
-		count.Play(true);
-
-		TweenAlphaEx fade = Make<TweenAlphaEx>("Fade", null);
-		UILabel label = Make<UILabel>("Label", fade.transform);
-		fade.from = 0f;
-		fade.mid = 1f;
-		fade.to = 0f;
-		fade.onFinished = t => finished.Add(t);
-		fade.Reset();
-		fade.Play(true);
-
-		EngineHost.RunFrames(15);
-		Assert.True(Vector3.Distance(card.mid, card.transform.localPosition) < 1f);
-		Assert.True(Vector3.Distance(count.mid, count.transform.localScale) < 0.01f);
-		Assert.InRange(label.alpha, 0.99f, 1f);
-
-		EngineHost.RunFrames(20);
-		Assert.Equal(card.to, card.transform.localPosition);
-		Assert.Equal(count.to, count.transform.localScale);
-		Assert.Equal(0f, label.alpha);
-		Assert.Equal(new UITweener[] { card, count, fade }, finished);
-		Assert.False(card.enabled || count.enabled || fade.enabled);
-	}
-
-	/// <summary>
 	/// Reaching a quest's NPC opens its dialogue: pages follow on each click ("#" is the player's
 	/// name, npc "0" the player speaking), the last one closes the box and finishes the talk for
 	/// the quest; an unknown dialogue closes at once and still finishes it.

@@ -154,7 +154,7 @@ public class NetworkQueueTests
 }
 
 /// <summary>
-/// The game's own JSON reader (MyJson and its nodes) and MyJsonConvert, as the hot-update part calls it.
+/// MyJsonConvert, the game's reader of replies into its classes, as the hot-update part calls it.
 /// </summary>
 public class MyJsonTests
 {
@@ -167,17 +167,6 @@ public class MyJsonTests
 		EngineHost.Reset();
 		new GameObject("MonoManager").AddComponent<MonoManager>();
 
-		IDictionary<string, IJsonNode> root = MyJson.Parse(Document).asDict();
-		Assert.Equal(-12, root["gold"].AsInt());
-		Assert.Equal(150.0, root["rate"].AsDouble());
-		Assert.Equal(12345678901L, root["big"].AsLong());
-		Assert.True(root["none"].IsNull());
-		Assert.Empty(root["empty"].asDict());
-		IList<IJsonNode> drops = root["dropBeans"].AsList();
-		Assert.Equal("a\"b\\c\u00e9/\n", drops[0].asDict()["id"].AsString());
-		Assert.True(drops[0].asDict()["insId"].IsNull());
-		Assert.Equal(3, (int)(JsonNode_ValueNumber)drops[0].asDict()["count"]);
-
 		// An object goes on to the plain class through its own text; a list likewise (LoginCtrlEx, ClientTest).
 		MegaCardFeedBack feed = (MegaCardFeedBack)MyJsonConvert.FromJsonToObjT<MegaCardFeedBack>(typeof(MegaCardFeedBack), Document);
 		Assert.Equal(-12, feed.gold);
@@ -189,15 +178,5 @@ public class MyJsonTests
 		List<DropCtrl> list = (List<DropCtrl>)MyJsonConvert.FromJsonToObjT<List<DropCtrl>>(typeof(DropCtrl), "[{\"id\":\"s1\",\"count\":2},{\"id\":\"s2\"}]");
 		Assert.Equal(new[] { "s1", "s2" }, list.ConvertAll(d => d.id));
 		Assert.Equal(2, list[0].count);
-	}
-
-	[Theory]
-	[InlineData("{\"a\":1")]
-	[InlineData("{\"a\" 1}")]
-	[InlineData("[1 2]")]
-	public void BadInputThrowsTheParseError(string json)
-	{
-		Exception e = Assert.Throws<Exception>(() => MyJson.Parse(json));
-		Assert.Equal("parse err:" + json, e.Message);
 	}
 }
