@@ -1,6 +1,7 @@
 // The start: plays the engine's part (the scenes' objects, the frames) and the player's taps, against the game server stand-in.
 using System;
 using System.IO;
+using System.Reflection;
 using System.Threading;
 using UnityEngine;
 
@@ -10,11 +11,16 @@ public static class Program
 	const string Password = "secret123";
 	const int FrameLimit = 30000;
 	const string CreatRolePath = "GameUIPrefab/CreatRole";
+	const string BoardPath = "GameUIPrefab/GameUI_GameBoard";
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
 	static bool logoShown, loginTapped, accountEntered, roleNamed, prologueSkipped, loggedIn, configLoaded, playerRead;
 	static BeginAnimationCon prologue;
+	static bool initRun, fighting, winShown, boxTapped, boardClosed;
+	static float boardSeen = -1f;
+	static int wave, round;
+	static Ghost waveFirst;
 
 	public static int Main(string[] args)
 	{
@@ -60,9 +66,13 @@ public static class Program
 		{
 			EngineHost.RunFrames(1);
 			Play();
-			if (MainThread.start)
+			if (MainThread.start && !initRun)
 			{
+				initRun = true;
 				Step("MainThread.Init has run (frame " + frame + "): player " + GamePlayer.Instance.data.playerName + ", level " + GamePlayer.Instance.data.playerLevel + ", stamina max " + MainThread.maxSt);
+			}
+			if (initRun && Fight())
+			{
 				return true;
 			}
 			GameUI_Confirm dialog = GameUI_Confirm.Ins;
@@ -73,8 +83,108 @@ public static class Program
 			}
 			Thread.Sleep(1);
 		}
-		Step("frame limit reached before MainThread.Init");
+		Step(initRun ? "frame limit reached before the guidance after the first fight" : "frame limit reached before MainThread.Init");
 		return false;
+	}
+
+	/// <summary>
+	/// The first fight as the player sees it, each step once: the waves and rounds the game's scene script fights,
+	/// the result panel and the reply it shows, the tap on its reward box, and the guidance the city opens after.
+	/// True once the guidance shows its dialogue.
+	/// </summary>
+	static bool Fight()
+	{
+		BattleArea area = BattleArea.Ins;
+		if (area != null && area.ENEMY.MEMBER != null && area.PLAYER.MEMBER != null)
+		{
+			Ghost first = area.ENEMY.MEMBER.Find(g => g != null);
+			if (first != null && first != waveFirst)
+			{
+				waveFirst = first;
+				wave++;
+				round = 1;
+				fighting = true;
+				Step("wave " + wave + ": " + Side(area.ENEMY) + " against the player's " + Side(area.PLAYER));
+			}
+			int now = RoundManager.Ins.NowRound;
+			bool over = !area.ENEMY.IsAlive() || !area.PLAYER.IsAlive();
+			if (fighting && (now != round || over))
+			{
+				string outcome = !area.PLAYER.IsAlive() ? "the player's side is down" : !area.ENEMY.IsAlive() ? "the wave is down" : "both sides stand";
+				Step("wave " + wave + " round " + round + ": " + outcome + "; player " + Side(area.PLAYER) + ", enemy " + Side(area.ENEMY));
+				round = now;
+				fighting = !over;
+			}
+		}
+		RewardManager reward = RewardManager.Ins;
+		if (!winShown && reward != null && (reward.WinRoot.activeSelf || reward.LoseRoot.activeSelf))
+		{
+			winShown = true;
+			Step("the fight is over: " + (HxSingleton<Stage>.Ins.Result ? "the player wins" : "the enemy wins") + " " + HxSingleton<Stage>.Ins.FieldID);
+			if (reward.WinRoot.activeSelf)
+			{
+				// the win panel's opening animation event
+				Step("win panel animation: ReadyShow");
+				GameWin.Ins.ReadyShow();
+			}
+		}
+		if (winShown && !boxTapped && reward != null && reward.Box.enabled)
+		{
+			boxTapped = true;
+			GameWin win = GameWin.Ins;
+			int stars = Array.FindAll(win.starScales, t => t.gameObject.activeSelf).Length;
+			string drops = "";
+			foreach (Transform anchor in win.ItemAnchor)
+			{
+				foreach (DropItem item in anchor.GetComponentsInChildren<DropItem>(true))
+				{
+					drops += " " + item.nameLabel.text + " " + item.countLabel.text;
+				}
+			}
+			Step("the win panel shows the reply: " + stars + " star(s), gold +" + win.Coin.text + ", exp +" + win.Exp.text + ", drops:" + (drops.Length > 0 ? drops : " none"));
+			Step("player taps the reward box");
+			reward.Box.gameObject.SendMessage("OnClick");
+		}
+		GameUI_GameBoard board = GameUI_GameBoard.ins;
+		if (!boardClosed && board != null)
+		{
+			if (boardSeen < 0f)
+			{
+				boardSeen = Time.time;
+				Step("the game opens the news board " + board.name);
+			}
+			else if (Time.time >= boardSeen + 1f)
+			{
+				// the web view tells the board it was dismissed
+				boardClosed = true;
+				Step("player closes the news board");
+				board.SendMessage("OnWebViewDismiss", "");
+			}
+		}
+		NoobGuidanceCtrl guide = NoobGuidanceCtrl.Instance;
+		if (guide != null && guide.IsBegin && guide.Dialogue.DialogueRoot.activeSelf)
+		{
+			NoobGuidanceChildStepCtrl step = guide.GuidanceRoot.GetComponentInChildren<NoobGuidanceChildStepCtrl>();
+			Step("main quest now " + GameQuestData.Instance.mainQuestID + "; the game opens guidance " + step.transform.parent.name + " " + step.name + " with dialogue " + step.DialogueId + " in scene " + HxSingleton<SceneManager>.Ins.NowScene + ": \"" + guide.Dialogue.NpcName.text + ": " + guide.Dialogue.DialogueContent.text + "\"");
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// A side's fighters with the hp they have left.
+	/// </summary>
+	static string Side(BattleSide side)
+	{
+		string text = "";
+		foreach (Ghost g in side.MEMBER)
+		{
+			if (g != null)
+			{
+				text += (text.Length > 0 ? ", " : "") + g.Base.name + " " + g.Copy.hp + "/" + g.Base.hp;
+			}
+		}
+		return text;
 	}
 
 	/// <summary>
@@ -169,6 +279,45 @@ public static class Program
 	}
 
 	/// <summary>
+	/// What a scene sets in a component's fields: each empty field of an object or of an engine or UI kit type gets
+	/// a child of that name; the game's own component types the flow needs are set by hand.
+	/// </summary>
+	static T Wire<T>(T c) where T : Component
+	{
+		foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+		{
+			Type t = f.FieldType;
+			if ((object)(f.GetValue(c) as UnityEngine.Object) != null)
+			{
+				continue;
+			}
+			if (t == typeof(GameObject))
+			{
+				f.SetValue(c, Make(f.Name, c.gameObject));
+			}
+			else if (t == typeof(Transform))
+			{
+				f.SetValue(c, Make(f.Name, c.gameObject).transform);
+			}
+			else if (typeof(Component).IsAssignableFrom(t) && !t.IsAbstract && t.Assembly != typeof(GameUI).Assembly)
+			{
+				f.SetValue(c, Make(f.Name, c.gameObject).AddComponent(t));
+			}
+		}
+		return c;
+	}
+
+	/// <summary>
+	/// A scene's root, switched off while it is built so nothing of it wakes before its fields are set.
+	/// </summary>
+	static GameObject Scene(string name)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		return go;
+	}
+
+	/// <summary>
 	/// A panel whose first child is the part it shows and hides, as the screens' prefabs are built.
 	/// </summary>
 	static T Panel<T>(string name, GameObject parent, out GameObject root) where T : Component
@@ -200,8 +349,12 @@ public static class Program
 		managers.AddComponent<AudioSource>();
 		managers.AddComponent<GameMusicManager>();
 		Make<SDKManager>("SDKManager", managers);
+		// the guest login goes through it (AfGooglePlayManager.EnLogin)
+		Make<LoginManager>("LoginManager", managers);
 		PELTERIA_SceneManager scenes = Make<PELTERIA_SceneManager>("SceneManager", null);
 		scenes.source = scenes.gameObject.AddComponent<AudioSource>();
+		scenes.box_Coll = Make("BoxColl", scenes.gameObject);
+		scenes.box_Coll.SetActive(false);
 		GameUI_NetingEx neting = Make<GameUI_NetingEx>("Neting", managers);
 		neting.root = Make("root", neting.gameObject);
 		LoadingAnimationEx loading = Make<LoadingAnimationEx>("Loading", managers);
@@ -262,6 +415,27 @@ public static class Program
 		{
 			Step("server list: " + NetBase.serverList.Count + " server(s), last is " + NetBase.GetServerName());
 			CreateTitleScene();
+		}
+		else if (name == "LoadScene")
+		{
+			GameObject scene = Scene("LoadScene");
+			Wire(scene.AddComponent<LoadSceneCtrl>());
+			scene.SetActive(true);
+		}
+		else if (name == "Guide")
+		{
+			Step("stage " + HxSingleton<Stage>.Ins.FieldID + " entered: " + HxSingleton<FightData>.Ins.enemyPVEFightDatas.Count + " wave(s)");
+			foreach (FightDataCtrl wave in HxSingleton<FightData>.Ins.enemyPVEFightDatas)
+			{
+				AddFighters(wave);
+			}
+			AddFighters(HxSingleton<FightData>.Ins.playerFightDatas);
+			CreateGuideScene();
+		}
+		else if (name == "Lobby")
+		{
+			// loaded over City, whose own objects the flow doesn't pass through
+			CreateLobbyScene();
 		}
 	}
 
@@ -344,6 +518,165 @@ public static class Program
 	}
 
 	/// <summary>
+	/// The Guide scene, the tutorial stage's battle: its scene script PVEGame and what it drives, the two sides'
+	/// boards, the layers the fighters' bars and numbers go to, and the result panels with the reward box.
+	/// </summary>
+	static void CreateGuideScene()
+	{
+		GameObject scene = Scene("Guide");
+		Make<PVEGame>("PVEGame", scene).PetType = PetMaker.TYPE.PVE;
+		Make<LandController>("Lands", scene);
+		Wire(Make<Camera3D>("Camera3D", scene));
+		Wire(Make<MasterShow>("MasterShow", scene));
+		Wire(Make<UICurtain>("Curtain", scene));
+		Make<TimerScaler>("TimerScaler", scene);
+		Make<BGM>("BGM", scene).gameObject.AddComponent<AudioSource>();
+		Make<Sounder>("Sounder", scene);
+		BattleArea area = Make<BattleArea>("BattleArea", scene);
+		area.PLAYER = Boards(Make<PlayerArea>("Player", area.gameObject));
+		area.ENEMY = Boards(Make<EnemyArea>("Enemy", area.gameObject));
+		PVEController pve = Wire(Make<PVEController>("PVEController", scene));
+		pve.pusher = Wire(Make<ENPusher>("Pusher", pve.gameObject));
+		pve.User = Wire(Make<ENUseing>("Using", pve.gameObject));
+		Make<PVEScore>("PVEScore", scene);
+		Make<RoundManager>("RoundManager", scene);
+		Wire(Make<RoundStart>("RoundStart", scene));
+		PetInfoLayer bars = Make<PetInfoLayer>("PetInfoLayer", scene);
+		bars.pMonInfo = Wire(Make<MonInfo>("MonInfo", null)).gameObject;
+		bars.pMonInfo.transform.parent = bars.transform;
+		bars.pMonInfo.SetActive(false);
+		WordLayer words = Make<WordLayer>("WordLayer", scene);
+		words.pWord = Make<UILabel>("Word", words.gameObject).gameObject;
+		words.pWord.SetActive(false);
+
+		RewardManager reward = Wire(Make<RewardManager>("Reward", scene));
+		UIButtonMessage box = reward.Box.gameObject.AddComponent<UIButtonMessage>();
+		// the box sends its tap to the scene manager, which takes the player back from the fight
+		box.target = PELTERIA_SceneManager.Ins.gameObject;
+		box.functionName = "LoadFightGomeBackScene";
+		reward.WinRoot.SetActive(false);
+		reward.LoseRoot.SetActive(false);
+		GameWin win = Wire(reward.WinRoot.AddComponent<GameWin>());
+		win.slider.foreground = Make("foreground", win.slider.gameObject).transform;
+		win.ItemAnchor = new Transform[4];
+		for (int i = 0; i < win.ItemAnchor.Length; i++)
+		{
+			win.ItemAnchor[i] = Make("ItemAnchor" + i, win.gameObject).transform;
+		}
+		win.starScales = new TweenScale[3];
+		for (int i = 0; i < win.starScales.Length; i++)
+		{
+			win.starScales[i] = Make<TweenScale>("Star" + i, win.gameObject);
+		}
+		DropItem item = Wire(win.ItemPrefab.AddComponent<DropItem>());
+		item.iconCtrl = Make<GameUI_Ctrl_Icon>("icon", item.gameObject);
+		item.iconCtrl.col = item.iconCtrl.gameObject.AddComponent<BoxCollider>();
+		win.ItemPrefab.SetActive(false);
+		scene.SetActive(true);
+	}
+
+	/// <summary>
+	/// The Lobby scene, loaded over the city: the main UI manager with its camera, the news board's launcher, the
+	/// main quest bar, and the guidance with its lesson T1003, whose first step shows dialogue Dl10001.
+	/// </summary>
+	static void CreateLobbyScene()
+	{
+		GameObject lobby = Scene("Lobby");
+		Wire(lobby.AddComponent<GameUI_MainManager>());
+		Make<GameUI_Con_Board>("BoardLauncher", lobby).uiObjName = BoardPath;
+		MainQuestUICtrl quest = Wire(Make<MainQuestUICtrl>("MainQuest", lobby));
+		GameObject questButton = Make("QuestButton", quest.gameObject);
+		questButton.AddComponent<BoxCollider>();
+		quest.mMainQuestName.transform.parent = questButton.transform;
+
+		NoobGuidanceCtrl guide = Wire(Make<NoobGuidanceCtrl>("NoobGuidance", lobby));
+		guide.CurrentCopyBt = null;
+		guide.TotalUIRoot.SetActive(false);
+		guide.BG_hui.SetActive(false);
+		guide.T2000Obj.SetActive(false);
+		guide.T3000Obj.SetActive(false);
+		guide.Dialogue = Wire(Make<NoobGuidanceDialogueCtrl>("Dialogue", guide.gameObject));
+		guide.Dialogue.DialogueRoot.SetActive(false);
+		NoobGuidanceChildCtrl lesson = Make<NoobGuidanceChildCtrl>("T1003", guide.GuidanceRoot.gameObject);
+		NoobGuidanceChildStepCtrl step = Make<NoobGuidanceChildStepCtrl>("Step0", lesson.gameObject);
+		step.isDialogueShow = true;
+		step.DialogueId = "Dl10001";
+		step.DialoguePos = Make("DialoguePos", step.gameObject);
+		step.gameObject.SetActive(false);
+		lesson.List_Steps = new System.Collections.Generic.List<NoobGuidanceChildStepCtrl> { step };
+		lobby.SetActive(true);
+	}
+
+	/// <summary>
+	/// A side's six boards, each with the slots it aims at first (the one facing it, then the others) and its column.
+	/// </summary>
+	static T Boards<T>(T side) where T : BattleSide
+	{
+		for (int i = 0; i < 6; i++)
+		{
+			BattleBoard board = Make<BattleBoard>("Board" + (i + 1), side.gameObject);
+			board.ID = i + 1;
+			board.Column = i / 2 + 1;
+			board.Dir = board.transform;
+			board.PrimaryTargetID = new int[6];
+			for (int k = 0; k < 6; k++)
+			{
+				board.PrimaryTargetID[k] = (i + k) % 6 + 1;
+			}
+			side.BOARD.Add(board);
+		}
+		return side;
+	}
+
+	static readonly System.Collections.Generic.HashSet<string> shells = new System.Collections.Generic.HashSet<string>();
+
+	/// <summary>
+	/// Each fighter's battle frame (its Monster shell with the body, the anchors and the three hit curves) and
+	/// a blank placeholder for its model, under the paths the game loads them from.
+	/// </summary>
+	static void AddFighters(FightDataCtrl data)
+	{
+		foreach (Fighter fighter in data.fighters)
+		{
+			if (fighter == null || !shells.Add(fighter.monsterName))
+			{
+				continue;
+			}
+			GameObject go = Make(fighter.monsterName, null);
+			go.SetActive(false);
+			go.AddComponent<AudioSource>();
+			Monster shell = go.AddComponent<Monster>();
+			shell.CHARFRAME = Wire(Make<CharFrame>("CharFrame", go));
+			GameObject body = Make("Body", go);
+			body.AddComponent<Animation>();
+			shell.BODY = body.AddComponent<PetBody>();
+			shell.BODY.ANIME = body.AddComponent<MOTION>();
+			shell.BODY.DieFly = body.AddComponent<RotateAngle>();
+			shell.BODY.DieFly.enabled = false;
+			shell.BODY.Mover = body.AddComponent<TweenPosition>();
+			shell.BODY.Mover.enabled = false;
+			shell.BODY.Curves = new xCurve[3];
+			for (int i = 0; i < 3; i++)
+			{
+				shell.BODY.Curves[i] = Make<xCurve>("Curve" + i, body);
+				shell.BODY.Curves[i].CURVE = new AnimationCurve();
+			}
+			EngineHost.AddPrefab("Belvano/Monster/Frame/" + fighter.monsterName, go);
+			Art("Belvano/Monster/Model/" + fighter.monsterName);
+		}
+	}
+
+	/// <summary>
+	/// A blank placeholder for a piece of art the game loads by its path.
+	/// </summary>
+	static void Art(string path)
+	{
+		GameObject go = new GameObject(path.Substring(path.LastIndexOf('/') + 1));
+		go.SetActive(false);
+		EngineHost.AddPrefab(path, go);
+	}
+
+	/// <summary>
 	/// The prefabs the game loads from Resources, built as they hold their screens: the screen's component and
 	/// the widgets its fields point at, a screen switched off while built.
 	/// </summary>
@@ -383,5 +716,22 @@ public static class Program
 		go = Make("HidePanel", null);
 		go.AddComponent<BoxCollider>();
 		EngineHost.AddPrefab("GameUIPrefab/HidePanel", go);
+
+		// the news board the lobby opens: the page is shown by the web view over the rectangle LU to RD
+		go = Make("GameUI_GameBoard", null);
+		go.SetActive(false);
+		Make("root", go);
+		Wire(go.AddComponent<GameUI_GameBoard>());
+		go.AddComponent<WebViewManager>();
+		EngineHost.AddPrefab(BoardPath, go);
+
+		// the piece of battle ground the stages fall back to, with the point the fight stands at
+		go = Make("Frame_CJ1001", null);
+		go.SetActive(false);
+		go.AddComponent<LandFrame>().PathAnchor = Make("PathAnchor", go).transform;
+		EngineHost.AddPrefab("Belvano/Map/Frame/Frame_CJ1001", go);
+
+		// art the fight shows: the fighters' shadow
+		Art("Belvano/FootGo/Shadow");
 	}
 }

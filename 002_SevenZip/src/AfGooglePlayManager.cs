@@ -263,6 +263,8 @@ public class AfGooglePlayManager : SDKPlatformBase
 				if (session != null) {
 					GameErrorCheck.ins.AddCheck("EnLoginType"
 					, 0, "EnLoginType = "+type.ToString());
+					// the way Play logs in again (GameUI_Title.ClickLoginPlayBtn): 2 Facebook, 4 email
+					UnityEngine.PlayerPrefs.SetInt("EnLoginType", (int)type);
 					if (type == EnLoginType.FacebookLogin) {
 						MonoManager.Ins.InvokeDllMethod("InitBase", "FBLogin", true, new ParamData(typeof(ParseSession), session));
 					} else if(type == EnLoginType.EmailLogin){

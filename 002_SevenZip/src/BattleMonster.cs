@@ -189,7 +189,7 @@ public class BattleMonster : HxSingleton<BattleMonster>
 		
 		copyData.FightPower = data.FightPower;
 		copyData.level = data.level;
-		copyData.hp = data.hp;
+		copyData.hp = data.curHp > 0 ? data.curHp : data.hp;
 		copyData.attack = data.attack;
 		copyData.pt = data.pt;
 		copyData.initStar = data.initStar;

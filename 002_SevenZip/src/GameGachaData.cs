@@ -391,7 +391,7 @@ public class GameGacha : GameBase
     }
 
     /// <summary>
-    /// Only the three pet types consult the config state, and the limit state means no gems are
+    /// Only the three pet types consult the config state, and the free state means no gems are
     /// needed. Every other type, including TEN and both skill types, needs gems.
     /// </summary>
     public bool IfNeedGemsToGacha(GachaType type)
@@ -404,7 +404,7 @@ public class GameGacha : GameBase
                 PetGachaState state = ClientBaseConfig.Instance.GetGachaState(type);
                 switch (state)
                 {
-                    case PetGachaState.PayNoChance:
+                    case PetGachaState.Free:
                         return false;
                 }
                 return true;

@@ -43,6 +43,7 @@ public class GameMusicManager : MonoBehaviour
         {
             bgIsMute = true;
         }
+        fightAudioIsMute = !PlayerPrefs.GetInt(gameFightAudioName, 0).Equals(0);
         // AudioListener.volume is global, so muting background music here silences every audio
         // source in the game, not only the background track.
         AudioListener.volume = bgIsMute ? 0 : 1;
@@ -80,6 +81,6 @@ public class GameMusicManager : MonoBehaviour
 
     public void OpenAllMusic()
     {
-        gameObject.GetComponent<AudioSource>().enabled = false;
+        gameObject.GetComponent<AudioSource>().enabled = true;
     }
 }

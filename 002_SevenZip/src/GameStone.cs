@@ -385,11 +385,13 @@ public class GameStone : GameBase
         stone.teamIndex = -1;
         stone.posIndex = -1;
         stv = feed.stv;
-        // Listeners run before the gem is added to stoneList.
+        // Listeners run before the gem is added to stoneList and allStonesDic.
         if (gameVisitStoneOKCallBack != null)
         {
             gameVisitStoneOKCallBack(stone);
         }
+        allStonesIndexes.Add(stone.id);
+        allStonesDic.Add(stone.id, stone);
         stoneList[GameProType.NONE].Add(stone);
         stoneList[stone.type].Add(stone);
     }
@@ -418,6 +420,8 @@ public class GameStone : GameBase
             ctrl.Init(cast);
             lists.Add(ctrl);
 
+            allStonesIndexes.Add(ctrl.id);
+            allStonesDic.Add(ctrl.id, ctrl);
             stoneList[GameProType.NONE].Add(ctrl);
             stoneList[ctrl.type].Add(ctrl);
         }

@@ -129,17 +129,11 @@ public class GameUI_Ctrl_GachaStone : MonoBehaviour {
 		myCollider.enabled=true;
 		yield return new WaitForSeconds(0.5f);
 		foreach(GameStoneCtrl stone in stones){
-			// Stones already in the dictionary are skipped, so duplicates neither animate nor get
-			// re-added.
-			if(!GameStone.Instance.allStonesDic.ContainsKey(stone.id)){
-				GameUI_Ctrl_GachaStoneManager.instance.SetTweenPos(gachaIndex);
-				// Both collections are updated before the tween, so the list rebuilt on finish
-				// includes this stone.
-				GameStone.Instance.allStonesIndexes.Add(stone.id);
-				GameStone.Instance.allStonesDic.Add(stone.id, stone);
-				GameUI_Ctrl_GachaStoneManager.instance.PlayTween(stone);
-				yield return new WaitForSeconds(0.5f);
-			}
+			// GameStone has put the stones in allStonesDic already, so the list rebuilt when a
+			// tween finishes includes them.
+			GameUI_Ctrl_GachaStoneManager.instance.SetTweenPos(gachaIndex);
+			GameUI_Ctrl_GachaStoneManager.instance.PlayTween(stone);
+			yield return new WaitForSeconds(0.5f);
 		}
 		myCollider.enabled=false;
 	}

@@ -516,9 +516,9 @@ public class GameUI_Title : GameUI
     loginSelect.userPasswordStr = loginSelect.passLabel.text;
     bool isLogin = false;
     Debug.Log("ClickLoginPlayBtn()");
-    // Saved EnLoginType 2 means Facebook and 0 means guest; any other value, including the 4 that
-    // ClickLoginGuestBtn stores, leads to email login. GetInt gives 0 when the key is missing, so
-    // a fresh install takes the guest path.
+    // Saved EnLoginType 2 means Facebook and 0 means guest (as ClickLoginGuestBtn stores); any other
+    // value, such as the 4 of an email login, leads to email login. GetInt gives 0 when the key is
+    // missing, so a fresh install takes the guest path.
     if (PlayerPrefs.GetInt("EnLoginType") == 2)   //登录时设置为2 为facebook登录
     {
       isLogin = true;
@@ -543,7 +543,7 @@ public class GameUI_Title : GameUI
   public void ClickLoginGuestBtn()
   {
     loginSelect.enLoginType = EnLoginType.GuestLogin;
-    PlayerPrefs.SetInt("EnLoginType", 4);
+    PlayerPrefs.SetInt("EnLoginType", 0);
     loginSelect.clickSelectLoginBt();
   }
 

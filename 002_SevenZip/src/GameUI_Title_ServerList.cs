@@ -108,7 +108,7 @@ public class GameUI_Title_ServerList : GameUI
 	/// </summary>
 	public void ClickConfirm(GameObject obj)
 	{
-		GameUI_Ctrl_ServerCtrl ctrl = obj.GetComponent<GameUI_Ctrl_ServerCtrl>();
+		GameUI_Title_ServerListCtrl ctrl = obj.GetComponent<GameUI_Title_ServerListCtrl>();
 		PlayerPrefs.SetInt("ServerIndex",ctrl.server.serverId);
 		PlayerPrefs.Save();
 		if(serverConfirmCallBack != null)

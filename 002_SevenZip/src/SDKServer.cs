@@ -223,10 +223,12 @@ public class SDKServer : MonoBehaviour
 		ServerHelper.Instance.GameLogout (GameLogOutHandler);
 	}
 	/// <summary>
-	/// The logout reply is only logged. No client state changes here.
+	/// As the platforms' logout callbacks do, the next login is a login again (SDKLoginCallBack):
+	/// the tables stay loaded and the new player's data is read.
 	/// </summary>
 	public void GameLogOutHandler(Response res)
 	{
 		Debug.Log ("已成功厂商服务器:" + res.value);
+		SDKManager.ins.isReLogin = true;
 	}
 }

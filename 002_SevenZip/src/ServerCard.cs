@@ -1072,7 +1072,8 @@ public class ServerCard
     {
         Debug.Log("ServerRes:" + res.value);
 
-        // The reply is the player's trp total. int.Parse throws if it is not an integer.
+        // The reply is the player's gold total (the inheritance costs gold), which UpdatePlayer sets. int.Parse throws if
+        // it is not an integer.
         int playerTrp = int.Parse(res.value);
 
         // The cost comes from ClientPetInherit, not from the reply.

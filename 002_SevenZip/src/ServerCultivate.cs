@@ -23,6 +23,7 @@ public class ServerCultivate
 
     public void Cultivate(PracticeType type, ConsumeType consumeType, List<CultivateCtrl> cultivateCtrls)
     {
+        ServerHelper.Instance.Cultivate(type, consumeType, cultivateCtrls, CultivateHandler);
     }
 
     public void CultivateHandler(Response res)
@@ -50,7 +51,7 @@ public class ServerCultivate
                     string chipId = chipCtrl.Key;
                     GameCardChipCtrl chip = GameCards.Instance.chipDic[chipId];
                     int count = chip.count - chipCtrl.Value;
-                    GameCards.Instance.UpdateCardChip(chipId, count);
+                    GameCards.Instance.UpdateCardChipNor(chipId, count);
                 }
                 break;
             case ConsumeType.Skill:

@@ -1389,6 +1389,38 @@ public class ServerHelper {
 		NetworkCtrl.Post (param, handler);
 	}
 
+	public void SendMail (int friendId, string mail, ResponseHandler handler) {
+		PostParam param = new PostParam (ServerUrlType.Logic);
+		param.AddPair ("email/sendmail");
+		param.AddPair (friendId.ToString () + "?content=" + UnityEngine.WWW.EscapeURL (mail));
+		NetworkCtrl.Post (param, handler);
+	}
+
+	public void DeleteOnceMail (string roleId, string mailId, ResponseHandler handler) {
+		PostParam param = new PostParam (ServerUrlType.Logic);
+		param.AddPair ("email/deleteoncemail");
+		param.AddPair (roleId);
+		param.AddPair (mailId);
+		param.AddArg (roleId);
+		param.AddArg (mailId);
+		NetworkCtrl.Post (param, handler);
+	}
+
+	public void DeletePlayerMail (string roleId, ResponseHandler handler) {
+		PostParam param = new PostParam (ServerUrlType.Logic);
+		param.AddPair ("email/deleteplayermail");
+		param.AddPair (roleId);
+		param.AddArg (roleId);
+		NetworkCtrl.Post (param, handler);
+	}
+
+	public void SendMessage (int friendId, string message, ResponseHandler handler) {
+		PostParam param = new PostParam (ServerUrlType.Logic);
+		param.AddPair ("message/sendmessage");
+		param.AddPair (friendId.ToString () + "?content=" + UnityEngine.WWW.EscapeURL (message));
+		NetworkCtrl.Post (param, handler);
+	}
+
 	public void AlmanacGetAward (string id, ResponseHandler handler) {
 		PostParam param = new PostParam (ServerUrlType.Logic);
 		param.AddPair ("illustration/drop");
@@ -1979,6 +2011,24 @@ public class ServerHelper {
 		param.AddPair (mainPetInsID);
 		param.AddArg (deputyPetInsID);
 		param.AddArg (mainPetInsID);
+		NetworkCtrl.Post (param, handler);
+	}
+
+	public void Cultivate (PracticeType type, ConsumeType consumeType, System.Collections.Generic.List<CultivateCtrl> cultivateCtrls, ResponseHandler handler) {
+		PostParam param = new PostParam (ServerUrlType.Logic);
+		param.AddPair ("card/cultivate");
+		param.AddPair ((int)type);
+		param.AddPair ((int)consumeType);
+		string joined = string.Empty;
+		for (int i = 0; i < cultivateCtrls.Count; i++) {
+			if (joined.Length > 0) {
+				joined += "_";
+			}
+			joined += cultivateCtrls[i].id + "-" + cultivateCtrls[i].count;
+		}
+		param.AddPair (joined);
+		param.AddArg ((int)type);
+		param.AddArg ((int)consumeType);
 		NetworkCtrl.Post (param, handler);
 	}
 

@@ -68,6 +68,7 @@ public class ServerMail  {
 
     public void SendMail(int friendId,string testMail)
     {
+        ServerHelper.Instance.SendMail(friendId, testMail, SendMailHandler);
     }
 
 
@@ -89,6 +90,7 @@ public class ServerMail  {
 
     public void DeleteOnceMail(string roleId,string mailId)
     {
+        ServerHelper.Instance.DeleteOnceMail(roleId, mailId, DeleteOnceMailHandler);
     }
 
     public void DeleteOnceMailHandler(Response res)
@@ -108,6 +110,7 @@ public class ServerMail  {
 
     public void DeletePlayerMail(string roleId)
     {
+        ServerHelper.Instance.DeletePlayerMail(roleId, DeletePlayerMailHandler);
     }
 
     public void DeletePlayerMailHandler(Response res)

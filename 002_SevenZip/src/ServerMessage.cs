@@ -150,6 +150,7 @@ public class ServerMessage {
     //发发送消息-----------------------------------
     public void SendMessage(int friendId, string message)
     {
+        ServerHelper.Instance.SendMessage(friendId, message, SendMessageHandler);
     }
     /// <summary>
     /// 发送消息成功或失败的回调

@@ -116,7 +116,7 @@ public class ServerTeam
         {
             ServerCard.Instance.dic[preId].idx = 0;
         }
-        ServerCard.Instance.dic[nowId].idx = index;
+        ServerCard.Instance.dic[nowId].idx = index + 1;
         teams[index].cardId = nowId;
         if (serverSetTeamOKCallBack != null)
         {
@@ -146,6 +146,7 @@ public class ServerTeam
         {
             teams[prePosition].equipment[postion - 1] = null;
         }
+        teams[teamIndex].equipment[postion - 1] = ServerEquipment.Instance.dic[nowId];
 
         if (!preId.Equals(string.Empty))
         {
@@ -285,8 +286,8 @@ public class ServerTeam
         string card2 = teams[id2].cardId;
         UnityEngine.Debug.Log(card);
         UnityEngine.Debug.Log(card2);
-        ServerCard.Instance.dic[card].idx = id2;
-        ServerCard.Instance.dic[card2].idx = id1;
+        ServerCard.Instance.dic[card].idx = id2 + 1;
+        ServerCard.Instance.dic[card2].idx = id1 + 1;
         var equip1 = teams[id1].equipment;
         var equip2 = teams[id2].equipment;
         foreach (var _i in equip1)

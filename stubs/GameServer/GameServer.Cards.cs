@@ -57,6 +57,17 @@ public partial class GameServer
 		return PlayerCards(player).FirstOrDefault(c => (string)c["id"] == id);
 	}
 
+	/// <summary>The card leaves the player, with its skill slots.</summary>
+	void DropCard(Account player, JsonNode card)
+	{
+		PlayerCards(player).Remove(card);
+		JsonArray skills = PlayerPackage(player, "skill");
+		foreach (JsonNode skill in skills.Where(s => (string)s["cardEntityId"] == (string)card["id"]).ToList())
+		{
+			skills.Remove(skill);
+		}
+	}
+
 	int TeamSlots()
 	{
 		return ((JsonArray)Table("game")["team_member_open_level"]).Count;
@@ -206,6 +217,25 @@ public partial class GameServer
 		return (int)petLevel[level.ToString()][quality - 1];
 	}
 
+	/// <summary>The card takes the exp and levels up by the pet_level table to at most the player's level (and pet_max_level); at the player's level the exp beyond it is lost, as the game's preview shows.</summary>
+	void LevelCard(JsonNode main, int exp, int playerLevel)
+	{
+		JsonNode petLevel = Table("pet_level");
+		int mainQuality = (int)Table("pet")[(string)main["cardId"]]["quality"];
+		int top = Math.Min((int)Table("game")["pet_max_level"], playerLevel);
+		int level = (int)main["level"];
+		while (level < top && petLevel[(level + 1).ToString()] != null && PetLevelExp(petLevel, mainQuality, level + 1) <= exp)
+		{
+			level++;
+		}
+		if (level == playerLevel)
+		{
+			exp = PetLevelExp(petLevel, mainQuality, level);
+		}
+		main["level"] = level;
+		main["exp"] = exp;
+	}
+
 	/// <summary>
 	/// card/swallow/main/a_b_c: the main card eats the others for their exp (base exp of their quality and
 	/// three quarters of their own), at the table's gold a card; it levels up to at most the player's level.
@@ -248,22 +278,9 @@ public partial class GameServer
 		{
 			int quality = (int)pets[(string)card["cardId"]]["quality"];
 			exp += (int)starExp[quality - 1] + (int)(PetLevelExp(petLevel, quality, (int)card["level"]) * 0.75f);
-			PlayerCards(player).Remove(card);
+			DropCard(player, card);
 		}
-		int mainQuality = (int)pets[(string)main["cardId"]]["quality"];
-		int top = Math.Min((int)game["pet_max_level"], playerLevel);
-		int level = (int)main["level"];
-		while (level < top && petLevel[(level + 1).ToString()] != null && PetLevelExp(petLevel, mainQuality, level + 1) <= exp)
-		{
-			level++;
-		}
-		if (level == playerLevel)
-		{
-			// at the player's level the exp beyond it is lost, as the game's preview shows
-			exp = PetLevelExp(petLevel, mainQuality, level);
-		}
-		main["level"] = level;
-		main["exp"] = exp;
+		LevelCard(main, exp, playerLevel);
 		return Text(main.ToJsonString());
 	}
 
@@ -281,7 +298,7 @@ public partial class GameServer
 		foreach (JsonNode card in cards)
 		{
 			data["trp"] = (int)data["trp"] + (int)trp[(int)card["level"] - 1]["card"];
-			PlayerCards(player).Remove(card);
+			DropCard(player, card);
 		}
 		return Text(data["trp"].ToString());
 	}

@@ -15,6 +15,7 @@ public partial class GameServer
 	const int CATCH_FIELD_COUNT_NOT_ENOUGH_ERROR = 211;
 	const int CATCH_FIELD_CONFIG_NOT_EXISTS_ERROR = 212;
 	const int CATCH_FIELD_RELATIONSHIP_NOT_EXISTS_ERROR = 213;
+	const int CATCH_INDEX_BUY_COUNT_NOT_ENOUGH_ERROR = 214;
 	const int CATCH_FIELD_BUY_COUNT_NOT_ENOUGH = 216;
 	const int CATCH_PET_INDEX_NOT_ENOUGH_ERROR = 217;
 	// cdList types: the explore's bought critical steps, and the explores used
@@ -31,6 +32,11 @@ public partial class GameServer
 	const int VIP_CATCH_FIELD_BUY = 29;
 	// the vip table's row of the explore's critical steps a player may buy
 	const int VIP_EXPLORE_CRITICAL = 23;
+	// the vip table's row of the vip pet slots: the slot number each vip level opens
+	const int VIP_CATCH_GRID = 30;
+	// eCaptrueGridType: bought slots and vip slots
+	const int GRID_COST = 2;
+	const int GRID_VIP = 3;
 
 	// the wild pet (its catch_pet key, a monster id) each player met on entering a catch field and not yet ended, by uid
 	Dictionary<string, string> catchMet = new Dictionary<string, string>();
@@ -48,6 +54,8 @@ public partial class GameServer
 				return ThrowBall(player, p[2], int.Parse(p[3]));
 			case "catch/buycount":
 				return BuyFieldPlay(player, p[2]);
+			case "catch/buyindex":
+				return BuyPetSlot(player, int.Parse(p[2]));
 			case "catch/giveup":
 				// the kept pet is let go; the reply is its id
 				if (((JsonArray)player.player["catchLoginBean"]["pet"]).RemoveAll(x => (string)x["id"] == p[2]) == 0)
@@ -130,6 +138,31 @@ public partial class GameServer
 		}
 		count["buyCount"] = (int)count["buyCount"] + 1;
 		count["playCount"] = (int)count["playCount"] - 1;
+		return Text(player.player["player"]["gem"].ToString());
+	}
+
+	/// <summary>
+	/// Opens the next locked pet slot of the type (bought 2, or vip 3 once the vip level is the vip table's for its number),
+	/// for 100 gems times its number among the type's slots, as the catch screen shows it; the reply is the gems left.
+	/// </summary>
+	byte[] BuyPetSlot(Account player, int type)
+	{
+		JsonNode slots = ((JsonArray)player.player["catchLoginBean"]["index"]).FirstOrDefault(i => (int)i["type"] == type);
+		if ((type != GRID_COST && type != GRID_VIP) || slots == null || (int)slots["open"] >= (int)slots["total"])
+		{
+			return Error(CATCH_INDEX_BUY_COUNT_NOT_ENOUGH_ERROR);
+		}
+		int number = (int)slots["open"] + 1;
+		if (type == GRID_VIP && ((JsonArray)Table("vip")[VIP_CATCH_GRID]["vipList"]).ToList().FindIndex(v => (string)v == number.ToString()) > (int)player.player["player"]["vipLevel"])
+		{
+			return Error(CATCH_INDEX_BUY_COUNT_NOT_ENOUGH_ERROR);
+		}
+		byte[] refused = PayFor(player, "gem", number * 100);
+		if (refused != null)
+		{
+			return refused;
+		}
+		slots["open"] = number;
 		return Text(player.player["player"]["gem"].ToString());
 	}
 

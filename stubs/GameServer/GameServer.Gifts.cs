@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for gifts, jewels and the lucky cat.
+// Stands in for the game's server: its requests for gifts, jewels, the lucky cat, the slot machine and the lucky wheel.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -15,11 +15,19 @@ public partial class GameServer
 		public const int FRESHMAN_BONUS_TODAY_ALREADY_AWARD_ERROR = 105;
 		public const int LUCKYCAT_BECKON_EVERYDAY_LIMITED_ERROR = 121;
 		public const int LUCKCAT_BECKON_COOLDOWN_NOT_FINISHED_ERROR = 122;
+		public const int BATCH_BECKON_NOT_OPEN_ERROR = 123;
+		public const int ROULETTE_NOT_ALLOWED_ERROR = 124;
+		public const int SLOT_MACHINE_OVERFLOW_ERROR = 152;
 		public const int FRESHMAN_ROULETTE_CANNOT_REPEAT_SET_ERROR = 125;
 	}
 
 	// the eight newcomer boxes a player opens, one a day
 	const int FRESHMAN_BOXES = 8;
+	// the most beckons of a batch, and the vip table's row that opens the batch (a value above 0)
+	const int BATCH_BECKONS = 10;
+	const int VIP_BATCH_BECKON = 3;
+	// the gems of a light after the first of the day (the game's tables give none)
+	const int LIGHT_GEMS = 10;
 
 	// the end of each player's lucky-cat cooldown, by uid
 	readonly Dictionary<string, DateTime> beckonCdUntil = new Dictionary<string, DateTime>();
@@ -39,6 +47,14 @@ public partial class GameServer
 				return p.Length > 2 ? Beckon(player, int.Parse(p[2]) > 0) : null;
 			case "luckycat/deletecdtime":
 				return ClearBeckonCd(player);
+			case "luckycat/batchbeckon":
+				return BatchBeckon(player);
+			case "luckycat/lightup":
+				return LightUp(player);
+			case "slotmachine/getresultgem":
+				return SlotMachine(player);
+			case "op/awardcircle":
+				return p.Length > 2 ? AwardCircle(player, int.Parse(p[2])) : null;
 		}
 		return null;
 	}
@@ -158,6 +174,135 @@ public partial class GameServer
 			["queryRepeatCount"] = 1
 		};
 		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>
+	/// luckycat/batchbeckon: up to ten paid beckons at once, while the vip level opens it (vip table row 3), each
+	/// priced as a paid beckon; the reply is the cat's state with their sums and each beckon's gold and gem.
+	/// </summary>
+	byte[] BatchBeckon(Account player)
+	{
+		JsonNode bean = player.player["luckycatBean"];
+		JsonNode data = player.player["player"];
+		if (VipLimit(player, VIP_BATCH_BECKON) <= 0)
+		{
+			return Error(GiftError.BATCH_BECKON_NOT_OPEN_ERROR);
+		}
+		int maxPaid = VipLimit(player, 2) + 12;
+		int made = (int)bean["costCount"];
+		int count = Math.Min(BATCH_BECKONS, maxPaid - made);
+		if (count <= 0)
+		{
+			return Error(GiftError.LUCKYCAT_BECKON_EVERYDAY_LIMITED_ERROR);
+		}
+		byte[] refused = PayFor(player, "gem", Enumerable.Range(made + 1, count).Sum(n => n * 2));
+		if (refused != null)
+		{
+			return refused;
+		}
+		int gold = (int)Table("luckycat_income")[data["level"].ToString()]["baseGold"];
+		JsonArray beckons = new JsonArray();
+		for (int n = made + 1; n <= made + count; n++)
+		{
+			beckons.Add(new JsonObject { ["blessList"] = new JsonArray(), ["gold"] = gold, ["gem"] = -n * 2 });
+		}
+		data["gold"] = (int)data["gold"] + gold * count;
+		bean["costCount"] = made + count;
+		JsonObject state = new JsonObject
+		{
+			["beckon"] = new JsonObject { ["blessList"] = new JsonArray(), ["gold"] = gold * count, ["gem"] = beckons.Sum(b => (int)b["gem"]) },
+			["leftSecond"] = BeckonCdLeft(player),
+			["maxCostBeckonCount"] = maxPaid,
+			["maxNowBeckonCount"] = (int)Table("game")["luckycat_beckon_count_base"],
+			["costBeckonCount"] = made + count,
+			["nowBeckonCount"] = (int)bean["beckonCount"],
+			["queryRepeatCount"] = count
+		};
+		return Text(new JsonObject { ["beckonFeedBackStruct"] = state, ["beckonBlessList"] = beckons }.ToJsonString());
+	}
+
+	/// <summary>
+	/// luckycat/lightup: lights one of the player's blessings not lit yet (its extend 0 becomes 1), the first light of
+	/// the day free and each later one for gems; the reply is the blessing's id, its extend and the gems.
+	/// </summary>
+	byte[] LightUp(Account player)
+	{
+		JsonNode bean = player.player["luckycatBean"];
+		List<JsonNode> dark = ((JsonArray)bean["blessList"]).Where(b => (string)b["extend"] == "0").ToList();
+		if (dark.Count == 0)
+		{
+			return Error(GiftError.ROULETTE_NOT_ALLOWED_ERROR);
+		}
+		if ((int)bean["blessCount"] > 0)
+		{
+			byte[] refused = PayFor(player, "gem", LIGHT_GEMS);
+			if (refused != null)
+			{
+				return refused;
+			}
+		}
+		JsonNode bless = dark[dropRandom.Next(dark.Count)];
+		bless["extend"] = "1";
+		bean["blessCount"] = (int)bean["blessCount"] + 1;
+		JsonObject reply = new JsonObject { ["id"] = int.Parse((string)bless["id"]), ["extend"] = 1, ["gems"] = (int)player.player["player"]["gem"] };
+		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>
+	/// slotmachine/getresultgem: the day's next spin, while the game table's slot prices last, costs its price and wins
+	/// from that price to five times it in gems (the client takes the price and adds the win); the reply is the win.
+	/// </summary>
+	byte[] SlotMachine(Account player)
+	{
+		JsonArray prices = (JsonArray)Table("game")["slot"];
+		int used = (int)player.player["slotmachineUsedTime"];
+		if (used >= prices.Count)
+		{
+			return Error(GiftError.SLOT_MACHINE_OVERFLOW_ERROR);
+		}
+		int price = (int)prices[used];
+		byte[] refused = PayFor(player, "gem", price);
+		if (refused != null)
+		{
+			return refused;
+		}
+		int won = dropRandom.Next(price, price * 5 + 1);
+		JsonNode data = player.player["player"];
+		data["gem"] = (int)data["gem"] + won;
+		player.player["slotmachineUsedTime"] = used + 1;
+		return Text(won.ToString());
+	}
+
+	/// <summary>
+	/// op/awardcircle/count: count turns of the lucky wheel (the player's opLuckyConfigs row 0: "free,gems,points" in its
+	/// info, its prizes the opDropConfigs of its dropId): the free turns left first, the rest for gems; each turn gives
+	/// one prize and the points. The reply is the prizes.
+	/// </summary>
+	byte[] AwardCircle(Account player, int count)
+	{
+		JsonArray configs = (JsonArray)player.player["opLuckyConfigs"];
+		if (configs.Count == 0 || (count != 1 && count != 10))
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		string[] info = ((string)configs[0]["info"]).Split(',');
+		JsonNode bean = player.player["opLuckyBean"];
+		int free = Math.Min(count, (int)bean["remainFree"]);
+		byte[] refused = PayFor(player, "gem", (count - free) * int.Parse(info[1]));
+		if (refused != null)
+		{
+			return refused;
+		}
+		bean["remainFree"] = (int)bean["remainFree"] - free;
+		bean["heapScore"] = (int)bean["heapScore"] + count * int.Parse(info[2]);
+		JsonArray prizes = (JsonArray)player.player["opDropConfigs"][(string)configs[0]["dropId"]];
+		JsonArray drops = new JsonArray();
+		for (int i = 0; i < count; i++)
+		{
+			JsonNode prize = prizes[dropRandom.Next(prizes.Count)];
+			drops.Add(Give(player, (int)prize["dropType"], (string)prize["dropId"], (int)prize["count"]));
+		}
+		return Text(drops.ToJsonString());
 	}
 
 	/// <summary>luckycat/deletecdtime: ends the cooldown for 1 gem and 1 more for each full 10 seconds left (as the screen asks); the reply is the gems.</summary>

@@ -1,4 +1,5 @@
-// Stands in for the game's server: its requests for guilds (create, list and apply or cancel, accept or turn down, my guild and its members, leave, donate, edit the board, kick out, hand over, set positions).
+// Stands in for the game's server: its requests for guilds (create, list and apply or cancel, accept or turn down, my guild and its members, leave, donate, edit the board, kick out, hand over, set positions, level up, the guild's bless, shop and boss).
+using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Linq;
@@ -18,6 +19,8 @@ public partial class GameServer
 		public const int GUID_NAME_EXISTS_ERROR = 237;
 		public const int GUILD_MASTER_CAN_NOT_EXIT_ERROR = 238;
 		public const int GUILD_MASTER_CAN_NOT_OPERATION_OWN_ERROR = 240;
+		public const int INFECT_MONSTER_ALREADY_DEAD_ERROR = 141;
+		public const int MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR = 195;
 	}
 
 	// GuildBodyState: a member, an elder, the vice leader, the leader
@@ -27,11 +30,36 @@ public partial class GameServer
 	const int GUILD_LEADER = 10;
 	// a guild keeps its last log lines, as ServerGuild's handlers do
 	const int GUILD_LOG_KEPT = 10;
+	// a member's day: free blesses, donations and boss hits (GameUI_UnionBoss shows hits left of 2)
+	const int GUILD_FREE_BLESSES = 1;
+	const int GUILD_DONATIONS = 3;
+	const int GUILD_BOSS_HITS = 2;
+	// the guild shop's slots (GameUI_UnionShop makes 8), each bought once till the next refresh
+	const int GUILD_SHOP_SLOTS = 8;
 
 	class GuildMember
 	{
 		public Account account;
 		public int bodyType;
+		// the member's contribution, spent in the guild shop and on blesses past the free ones
+		public int contribution;
+		// the day the counts below are of, and what is left of them
+		public DateTime day;
+		public int freeBlesses;
+		public int donations;
+		public int bossHits;
+		// the member's guild shop: slot ("1".."8") to a guild_shop row and the times it can be bought
+		public JsonObject shop;
+	}
+
+	class GuildBossFight
+	{
+		public string monsterId;
+		public int totalHp;
+		public int leftHp;
+		// each member's damage to this boss, the beat list
+		public Dictionary<Account, int> scores = new Dictionary<Account, int>();
+		public string topName = "";
 	}
 
 	class Guild
@@ -44,6 +72,7 @@ public partial class GameServer
 		public List<string> infos = new List<string>();
 		public List<GuildMember> members = new List<GuildMember>();
 		public List<Account> appliers = new List<Account>();
+		public GuildBossFight boss;
 	}
 
 	// the guilds, shared by every player of this server
@@ -121,6 +150,29 @@ public partial class GameServer
 				return ExitGuild(mine, me);
 			case "addcontribution":
 				return Donate(mine, me, p[2]);
+			case "myguilddata":
+				return Text(GuildActivity(mine, me).ToJsonString());
+			case "addlevel":
+				return GuildLevelUp(mine, me);
+			case "awardcircle":
+				return GuildBless(me, int.Parse(p[2]));
+			case "refreshshop":
+				return RefreshGuildShop(me);
+			case "buy":
+				return GuildShopBuy(me, p[2], p[3]);
+			case "refreshboss":
+				return RefreshGuildBoss(mine, me);
+			case "prehit":
+				GuildBossFight boss = GuildBoss(mine);
+				if (boss.leftHp == 0)
+				{
+					return Error(GuildError.INFECT_MONSTER_ALREADY_DEAD_ERROR);
+				}
+				return Text(boss.leftHp.ToString());
+			case "hit":
+				return HitGuildBoss(mine, me, int.Parse(p[2]));
+			case "beatlist":
+				return Text(BeatList(GuildBoss(mine)).ToJsonString());
 		}
 		return null;
 	}
@@ -257,7 +309,7 @@ public partial class GameServer
 		return Text(log);
 	}
 
-	/// <summary>A donation of the guild_donate row: its cost in gems (costType 0) or gold, its exp to the guild.</summary>
+	/// <summary>A donation of the guild_donate row: its cost in gems (costType 0) or gold, its exp to the guild, its contribution to the member.</summary>
 	byte[] Donate(Guild guild, GuildMember me, string type)
 	{
 		JsonNode row = Table("guild_donate")[type];
@@ -273,6 +325,8 @@ public partial class GameServer
 			return refused;
 		}
 		guild.exp += (int)row["exp"];
+		MemberDay(me).donations--;
+		me.contribution += (int)row["contribution"];
 		string log = PlayerName(me.account) + " donated " + cost + " " + field + ", the guild gained " + (int)row["exp"] + " exp";
 		GuildLog(guild, log);
 		return Text(log);
@@ -320,6 +374,225 @@ public partial class GameServer
 		GuildLog(guild, log);
 		// kick out and hand over reply with the log line as a JSON string
 		return Text(JsonValue.Create(log).ToJsonString());
+	}
+
+	/// <summary>The member's counts of the day, filled again on a new day of the server clock; a first shop is stocked.</summary>
+	GuildMember MemberDay(GuildMember me)
+	{
+		if (me.day != Now().Date)
+		{
+			me.day = Now().Date;
+			me.freeBlesses = GUILD_FREE_BLESSES;
+			me.donations = GUILD_DONATIONS;
+			me.bossHits = GUILD_BOSS_HITS;
+		}
+		if (me.shop == null)
+		{
+			me.shop = NewGuildShop();
+		}
+		return me;
+	}
+
+	/// <summary>The member's guild day as ServerGuildActivity reads it: contribution, what is left of the day, the shop and the guild's boss.</summary>
+	JsonObject GuildActivity(Guild guild, GuildMember me)
+	{
+		MemberDay(me);
+		GuildBossFight boss = GuildBoss(guild);
+		return new JsonObject
+		{
+			["guildContribute"] = me.contribution,
+			["freeBlessNum"] = me.freeBlesses,
+			["contributeNum"] = me.donations,
+			["bossHitNum"] = me.bossHits,
+			["guildShopMap"] = me.shop.DeepClone(),
+			["guildBossDataBean"] = GuildBossBean(boss),
+			["beatHpTopName"] = boss.topName
+		};
+	}
+
+	/// <summary>The leader raises the guild a level once its exp reaches the next guild_level row's, paying that row's gold.</summary>
+	byte[] GuildLevelUp(Guild guild, GuildMember me)
+	{
+		if (me.bodyType != GUILD_LEADER)
+		{
+			return Error(GuildError.GUILD_MEMBER_IS_NO_MASTER_ERROR);
+		}
+		JsonNode next = Table("guild_level")[(guild.level + 1).ToString()];
+		if (next == null || guild.exp < (int)next["exp"])
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		byte[] refused = PayFor(me.account, "gold", (int)next["gold"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		guild.level++;
+		GuildLog(guild, "The guild rose to level " + guild.level);
+		return Text(guild.level.ToString());
+	}
+
+	/// <summary>Blesses times over: each the drop of a random guild_bless row, free while the day's free blesses last, then for the game table's guildBlessGem of contribution.</summary>
+	byte[] GuildBless(GuildMember me, int times)
+	{
+		MemberDay(me);
+		int free = Math.Min(times, me.freeBlesses);
+		int cost = (times - free) * (int)Table("game")["guildBlessGem"];
+		if (me.contribution < cost)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		me.freeBlesses -= free;
+		me.contribution -= cost;
+		List<JsonNode> rows = ((JsonObject)Table("guild_bless")).Select(r => r.Value).ToList();
+		JsonArray drops = new JsonArray();
+		for (int i = 0; i < times; i++)
+		{
+			foreach (JsonNode drop in GiveDrop(me.account, (string)rows[dropRandom.Next(rows.Count)]["dropId"]).ToList())
+			{
+				drops.Add(drop.DeepClone());
+			}
+		}
+		return Text(drops.ToJsonString());
+	}
+
+	/// <summary>A shop of random guild_shop rows, one to a slot, each to be bought once.</summary>
+	JsonObject NewGuildShop()
+	{
+		List<string> rows = ((JsonObject)Table("guild_shop")).Select(r => r.Key).ToList();
+		JsonObject shop = new JsonObject();
+		for (int slot = 1; slot <= GUILD_SHOP_SLOTS; slot++)
+		{
+			shop[slot.ToString()] = new JsonObject { ["flag"] = rows[dropRandom.Next(rows.Count)], ["time"] = 1 };
+		}
+		return shop;
+	}
+
+	/// <summary>A new shop for the member, for the game table's guildShopGem gems; the reply is the shop.</summary>
+	byte[] RefreshGuildShop(GuildMember me)
+	{
+		byte[] refused = PayFor(me.account, "gem", (int)Table("game")["guildShopGem"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		MemberDay(me).shop = NewGuildShop();
+		return Text(me.shop.ToJsonString());
+	}
+
+	/// <summary>Buys the slot's good once for its guild_shop price in contribution; the reply is the drop given.</summary>
+	byte[] GuildShopBuy(GuildMember me, string slot, string goodId)
+	{
+		JsonNode good = MemberDay(me).shop[slot];
+		if (good == null || (string)good["flag"] != goodId)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if ((int)good["time"] == 0)
+		{
+			return Error(GuildError.MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR);
+		}
+		JsonNode row = Table("guild_shop")[goodId];
+		if (me.contribution < (int)row["price"])
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		JsonObject drop = Give(me.account, (int)row["dropType"], (string)row["dropId"], (int)row["number"]);
+		if (drop == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		me.contribution -= (int)row["price"];
+		good["time"] = 0;
+		return Text(drop.ToJsonString());
+	}
+
+	/// <summary>The guild's boss, a random guild_boss row at the monster table's full hp when the guild has none yet.</summary>
+	GuildBossFight GuildBoss(Guild guild)
+	{
+		if (guild.boss == null)
+		{
+			List<JsonNode> rows = ((JsonObject)Table("guild_boss")).Select(r => r.Value).ToList();
+			string monsterId = (string)rows[dropRandom.Next(rows.Count)]["monsterId"];
+			int hp = (int)Table("monster")[monsterId]["hp"];
+			guild.boss = new GuildBossFight { monsterId = monsterId, totalHp = hp, leftHp = hp };
+		}
+		return guild.boss;
+	}
+
+	static JsonObject GuildBossBean(GuildBossFight boss)
+	{
+		return new JsonObject { ["monsterId"] = boss.monsterId, ["totalHp"] = boss.totalHp, ["leftHp"] = boss.leftHp };
+	}
+
+	/// <summary>A new boss for the guild, for the game table's guildRefBossGem gems; its beat list starts empty.</summary>
+	byte[] RefreshGuildBoss(Guild guild, GuildMember me)
+	{
+		byte[] refused = PayFor(me.account, "gem", (int)Table("game")["guildRefBossGem"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		guild.boss = null;
+		return Text(GuildBossBean(GuildBoss(guild)).ToJsonString());
+	}
+
+	/// <summary>
+	/// A fight's score (the hp the boss lost in it) taken off the boss, one of the day's hits used; the member gets its
+	/// guild_boss row's gold, contribution and drop. The reply's gold and contribution are the new totals, as the handler reads them.
+	/// </summary>
+	byte[] HitGuildBoss(Guild guild, GuildMember me, int score)
+	{
+		GuildBossFight boss = GuildBoss(guild);
+		if (boss.leftHp == 0)
+		{
+			return Error(GuildError.INFECT_MONSTER_ALREADY_DEAD_ERROR);
+		}
+		if (MemberDay(me).bossHits == 0)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		me.bossHits--;
+		score = Math.Max(0, Math.Min(score, boss.leftHp));
+		boss.leftHp -= score;
+		int beaten;
+		boss.scores.TryGetValue(me.account, out beaten);
+		boss.scores[me.account] = beaten + score;
+		if (boss.leftHp == 0)
+		{
+			boss.topName = PlayerName(boss.scores.OrderByDescending(s => s.Value).First().Key);
+		}
+		JsonNode row = ((JsonObject)Table("guild_boss")).Select(r => r.Value).First(r => (string)r["monsterId"] == boss.monsterId);
+		JsonNode data = me.account.player["player"];
+		data["gold"] = (int)data["gold"] + (int)row["gold"];
+		me.contribution += (int)row["contribution"];
+		return Text(new JsonObject
+		{
+			["leftHp"] = boss.leftHp,
+			["gold"] = (int)data["gold"],
+			["contribution"] = me.contribution,
+			["drop"] = GiveDrop(me.account, (string)row["dropId"])
+		}.ToJsonString());
+	}
+
+	/// <summary>The boss's beat list as GuildBossHitBean, top scorer first.</summary>
+	static JsonArray BeatList(GuildBossFight boss)
+	{
+		JsonArray list = new JsonArray();
+		foreach (KeyValuePair<Account, int> beat in boss.scores.OrderByDescending(s => s.Value))
+		{
+			JsonNode data = beat.Key.player["player"];
+			list.Add(new JsonObject
+			{
+				["playerId"] = beat.Key.uid,
+				["playerName"] = (string)data["name"],
+				["playerSex"] = (int)data["gender"],
+				["iconType"] = (int)data["roleType"],
+				["playerLevel"] = (int)data["level"],
+				["beatScore"] = beat.Value
+			});
+		}
+		return list;
 	}
 
 	int GuildMaxMembers(Guild guild)

@@ -14,6 +14,7 @@ public partial class GameServer
 		public const int COMBINE_MEDAL_CHIP_NOT_ENOUGH_ERROR = 170;
 		public const int COMBINE_MEDAL_CHIP_ALREADY_DOING_ERROR = 171;
 		public const int COMBINE_MEDAL_CHIP_NO_CD_ALREADY_USED_ERROR = 173;
+		public const int MEDAL_CHIP_NOT_ENOUGH_ERROR = 175;
 	}
 
 	// how long a bought protection keeps others from wresting the player's chips (the client counts the same)
@@ -25,6 +26,8 @@ public partial class GameServer
 	readonly Dictionary<string, DateTime> protectedUntil = new Dictionary<string, DateTime>();
 	// the end of each running timed combine, by uid + "/" + medal id
 	readonly Dictionary<string, DateTime> combineEnds = new Dictionary<string, DateTime>();
+	// the rival and chip of each player's wrest being fought, by uid
+	readonly Dictionary<string, (string rival, string chip)> wrests = new Dictionary<string, (string, string)>();
 
 	byte[] MedalJobs(Account player, string route, NameValueCollection query)
 	{
@@ -45,6 +48,10 @@ public partial class GameServer
 				return Protect(player);
 			case "medal/recommend":
 				return p.Length > 2 ? MedalEnemies(player, p[2]) : null;
+			case "medal/wrest":
+				return p.Length > 3 ? Wrest(player, p[2], p[3]) : null;
+			case "medal/endwrest":
+				return p.Length > 2 ? EndWrest(player, p[2] == "1") : null;
 		}
 		return null;
 	}
@@ -184,5 +191,98 @@ public partial class GameServer
 			enemies.Add(new JsonObject { ["roleId"] = other.uid, ["name"] = (string)data["name"], ["level"] = (int)data["level"], ["cardIds"] = cards });
 		}
 		return Text(enemies.ToJsonString());
+	}
+
+	/// <summary>
+	/// medal/wrest/role/chip: a fight for the chip with a player not protected who holds it; the reply is the
+	/// rival's team as fighters (its pets' stats at their level from the pet table).
+	/// </summary>
+	byte[] Wrest(Account player, string roleId, string chipId)
+	{
+		Account rival;
+		if (!accountsByUid.TryGetValue(roleId, out rival) || rival == player)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if (ProtectedLeft(rival) > 0)
+		{
+			return Error(MedalError.PROTECTING_OPENING_WARN);
+		}
+		JsonNode chip = PlayerMedalChip(rival, chipId);
+		if (chip == null || (int)chip["count"] < 1)
+		{
+			return Error(MedalError.MEDAL_CHIP_NOT_ENOUGH_ERROR);
+		}
+		wrests[player.uid] = (roleId, chipId);
+		JsonArray defence = new JsonArray();
+		int pAttack = (int)Table("game")["formula_pAttack"];
+		foreach (JsonNode card in PlayerPackage(rival, "card").Where(c => (int)c["idx"] != 0))
+		{
+			JsonNode pet = Table("pet")[(string)card["cardId"]];
+			int level = (int)card["level"];
+			int star = 1 + (int)Math.Floor(level * 0.4);
+			defence.Add(new JsonObject
+			{
+				["id"] = (string)card["id"], ["cardid"] = (string)card["cardId"], ["level"] = level, ["initStar"] = (int)card["initStar"],
+				["teamIdx"] = (int)card["idx"], ["advLevel"] = (int?)card["advLevel"] ?? 0,
+				["hp"] = (int)((int)pet["hp"] + (double)pet["hpGrowth"] * (level + star * 5) / 2),
+				["attack"] = (int)((int)pet["attack"] + (double)pet["attackGrowth"] * ((level + star * pAttack) / 2)),
+				["pa"] = (int)pet["pa"] + (int)pet["paGrowth"] * level, ["pr"] = (int)pet["pr"] + (int)pet["prGrowth"] * star,
+				["mr"] = (int)pet["mr"] + (int)pet["prGrowth"] * star, ["hit"] = (int)pet["hit"], ["critical"] = (int)pet["critical"],
+				["dodge"] = (int)pet["dodge"], ["block"] = (int)pet["block"], ["wreck"] = (int)pet["wreck"], ["tenacity"] = (int)pet["tenacity"],
+				["skSlot"] = new JsonArray(), ["equipSlot"] = new JsonArray(), ["skills"] = new JsonArray()
+			});
+		}
+		JsonNode data = player.player["player"];
+		return Text(new JsonObject
+		{
+			["defence"] = defence, ["award"] = new JsonArray(), ["sp"] = (int)data["sp"], ["exp"] = (int)data["exp"],
+			["gold"] = (int)data["gold"], ["level"] = (int)data["level"]
+		}.ToJsonString());
+	}
+
+	/// <summary>
+	/// medal/endwrest/1|0: the fight's end. A win takes the chip from the rival, while the rival still holds it
+	/// and is not protected, and gives the gold, exp and drop of the player level's row of medal_loot; the reply
+	/// is the player's totals, the drop and whether the chip was taken.
+	/// </summary>
+	byte[] EndWrest(Account player, bool won)
+	{
+		(string rival, string chip) wrest;
+		if (!wrests.TryGetValue(player.uid, out wrest))
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		wrests.Remove(player.uid);
+		JsonNode data = player.player["player"];
+		JsonArray award = new JsonArray();
+		bool wrested = false;
+		if (won)
+		{
+			JsonNode loot = Table("medal_loot")[(int)data["level"] - 1];
+			data["gold"] = (int)data["gold"] + (int)loot["gold"];
+			AddExp(player, (int)loot["exp"]);
+			award = GiveDrop(player, (string)loot["dropId"]);
+			Account other = accountsByUid[wrest.rival];
+			JsonNode taken = PlayerMedalChip(other, wrest.chip);
+			if (ProtectedLeft(other) == 0 && taken != null && (int)taken["count"] > 0)
+			{
+				taken["count"] = (int)taken["count"] - 1;
+				JsonNode mine = PlayerMedalChip(player, wrest.chip);
+				if (mine == null)
+				{
+					mine = new JsonObject { ["chipId"] = wrest.chip, ["count"] = 0, ["flag"] = wrest.chip };
+					((JsonArray)player.player["medalChipList"]).Add(mine);
+				}
+				mine["count"] = (int)mine["count"] + 1;
+				wrested = true;
+			}
+		}
+		JsonObject pvp = new JsonObject
+		{
+			["defence"] = new JsonArray(), ["award"] = award, ["sp"] = (int)data["sp"], ["exp"] = (int)data["exp"],
+			["gold"] = (int)data["gold"], ["level"] = (int)data["level"]
+		};
+		return Text(new JsonObject { ["pvpData"] = pvp, ["wasWrested"] = wrested }.ToJsonString());
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for the shops and draws.
+// Stands in for the game's server: its requests for the shops and draws, and the paid store purchase.
 using System;
 using System.Collections.Specialized;
 using System.Linq;
@@ -11,6 +11,7 @@ public partial class GameServer
 	{
 		public const int TREASURE_SHOP_CONFIG_NOT_EXISTS_ERROR = 92;
 		public const int VIP_ITEM_ALREADY_BUY_ERROR = 158;
+		public const int VIP_ITEM_LEVEL_NOT_ALLOWED_BUY_ERROR = 159;
 		public const int MYSTERY_SHOP_REFRESH_NOT_ALLOWED_WARN = 193;
 		public const int MYSTERY_SHOP_NOT_EXISTS_ERROR = 194;
 		public const int MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR = 195;
@@ -27,6 +28,46 @@ public partial class GameServer
 	const string MYSTERY_REFRESH_ITEM = "it_shenmishuaxinshi";
 	// the pet draws' names in the game table, by GachaType
 	static readonly string[] drawNames = { null, "garcha_10", "garcha_100", "garcha_10000" };
+	// the ten pets' draw: its gems as the game asks them (GameGacha.GetGachaPrice; the game table has no row for it)
+	const int TEN_DRAW_GEMS = 1988;
+
+	/// <summary>
+	/// cardpayserver/engoogle/finishengoogle (the player known by the session): a paid store purchase (the client's
+	/// PurchaseCheck, DES-encrypted as PELTERIA_Helper.DESEncryptToJava does), each once: the gems of its en_platform_pay
+	/// row, charged to the vip level (the vip table's first row: the charge each level needs), the first pay marked.
+	/// The reply is the gems, vip level and vip charge.
+	/// </summary>
+	byte[] FinishGooglePay(string session, string sign)
+	{
+		Account player;
+		if (session == null || !accountsBySession.TryGetValue(session, out player) || sign == null)
+		{
+			return Error(SESSION_INVALID);
+		}
+		JsonNode check = JsonNode.Parse(ChatText(sign));
+		JsonNode row = Table("en_platform_pay")[(string)check["productId"]];
+		JsonArray paid = (JsonArray)(player.player["paidPurchases"] ?? (player.player["paidPurchases"] = new JsonArray()));
+		string purchase = (string)check["orginalJson"];
+		// status: the purchase's GooglePurchaseState, 0 paid
+		if (row == null || (int)check["status"] != 0 || paid.Any(p => (string)p == purchase))
+		{
+			return Error(ShopError.TREASURE_SHOP_CONFIG_NOT_EXISTS_ERROR);
+		}
+		paid.Add(purchase);
+		JsonNode data = player.player["player"];
+		int gems = (int)row["gems"];
+		data["gem"] = (int)data["gem"] + gems;
+		data["vipCharge"] = (int)data["vipCharge"] + gems;
+		JsonArray levels = (JsonArray)Table("vip")[0]["vipList"];
+		data["vipLevel"] = levels.Count(v => int.Parse((string)v) <= (int)data["vipCharge"]) - 1;
+		if ((int)player.player["awardFirstPay"] == 0)
+		{
+			// FirstPayState.NOGETAWARD: paid, its award not taken
+			player.player["awardFirstPay"] = 1;
+		}
+		JsonObject reply = new JsonObject { ["status"] = 1, ["gems"] = (int)data["gem"], ["vipLevel"] = (int)data["vipLevel"], ["vipCharge"] = (int)data["vipCharge"] };
+		return Text(reply.ToJsonString());
+	}
 
 	byte[] ShopJobs(Account player, string route, NameValueCollection query)
 	{
@@ -38,6 +79,8 @@ public partial class GameServer
 			case "card/drop":
 			case "card/firstdrop":
 				return PetDraw(player, int.Parse(p[2]), p[1] == "firstdrop");
+			case "card/tendrop":
+				return TenPetDraw(player);
 			case "mystery/enter":
 				return Text(MysteryShop(player, false).ToJsonString());
 			case "mystery/refresh":
@@ -67,6 +110,11 @@ public partial class GameServer
 		if (vip && vipBought.Any(v => (string)v == itemId))
 		{
 			return Error(ShopError.VIP_ITEM_ALREADY_BUY_ERROR);
+		}
+		// it_vip<level>box: from that vip level on
+		if (vip && (int)player.player["player"]["vipLevel"] < int.Parse(itemId.Replace("it_vip", "").Replace("box", "")))
+		{
+			return Error(ShopError.VIP_ITEM_LEVEL_NOT_ALLOWED_BUY_ERROR);
 		}
 		byte[] refused = PayFor(player, (int)row["resType"] == 1 ? "gold" : "gem", (int)row["promote"] * count);
 		if (refused != null)
@@ -137,6 +185,25 @@ public partial class GameServer
 			["drop"] = new JsonArray(drop)
 		};
 		return Text(reply.ToJsonString());
+	}
+
+	/// <summary>Ten pets of the pet table at once for the ten draw's gems, new in the player's cards; the first is kept as made (firstTenDrop).</summary>
+	byte[] TenPetDraw(Account player)
+	{
+		byte[] refused = PayFor(player, "gem", TEN_DRAW_GEMS);
+		if (refused != null)
+		{
+			return refused;
+		}
+		JsonObject pets = (JsonObject)Table("pet");
+		JsonArray drops = new JsonArray();
+		for (int i = 0; i < 10; i++)
+		{
+			drops.Add(NewCard(player, pets.ElementAt(dropRandom.Next(pets.Count)).Key));
+		}
+		player.player["firstTenDrop"] = true;
+		JsonNode data = player.player["player"];
+		return Text(new JsonObject { ["drop"] = drops, ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"] }.ToJsonString());
 	}
 
 	/// <summary>The player's mystery shop (mysteryMap by slot 1-8, leftSecond to its free refresh); filled anew when asked or when it has none.</summary>

@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for skills, chips and melting.
+// Stands in for the game's server: its requests for skills (draws, the skill slots' spins and sections), chips and melting.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -8,7 +8,15 @@ using System.Text.Json.Nodes;
 public partial class GameServer
 {
 	// GameErrorType
+	const int FIRST_NORMAL_SKILL_ALREADY_USED_ERROR = 131;
+	const int ART_CONIFG_NOT_EXISTS_ERROR = 203;
+	const int TEMP_PERSISTENCEART_ART_ID_NOT_EXISTS_ERROR = 205;
 	const int OBJECT_CHIPNUM_NOT_ENOUGH_ERROR = 132;
+	// the skill draws' drop row (one of its rows falls a draw, by probability)
+	const string SKILL_DRAW_DROP = "skill_draw";
+	// the items the art screens spend: the skill reset stone and the section pill
+	const string ART_RESET_ITEM = "it_jineng_chongzhi";
+	const string SECTION_ITEM = "it_shengduandan";
 	const int OBJECT_BREAKDOWN_ENTITY_IDS_EMPTY_ERROR = 85;
 	// the items ExpSeedCtrl's expType 1 (the big herb) and 2 (the small one) stand for
 	static readonly string[] expSeeds = { "it_petseed001", "it_petseed002" };
@@ -16,12 +24,30 @@ public partial class GameServer
 	byte[] SkillJobs(Account player, string route, NameValueCollection query)
 	{
 		string[] p = route.Split('/');
-		if (p.Length < 3)
+		if (p.Length < 2)
 		{
 			return null;
 		}
 		switch (p[0] + "/" + p[1])
 		{
+			case "skill/firstnormaldrop":
+				return DrawSkill(player, true);
+			case "skill/drop":
+				return DrawSkill(player, false);
+			case "skill/tendrop":
+				return DrawSkills(player);
+			case "art/getartids":
+				return ArtCandidates(player, p[2], int.Parse(p[3]), false);
+			case "art/refresh":
+				return ArtCandidates(player, p[2], int.Parse(p[3]), true);
+			case "art/forward":
+				return SpinArt(player, p[2], int.Parse(p[3]));
+			case "art/reset":
+				return KeepArt(player, p[2], int.Parse(p[3]), true);
+			case "art/cancelreset":
+				return KeepArt(player, p[2], int.Parse(p[3]), false);
+			case "art/sectionup":
+				return RaiseSection(player, p[2]);
 			case "chip/comblinecardchip":
 				return CombineChips(player, "cardChipList", p[2], (int?)Table("pet")[p[2]]?["chip"], () => NewCard(player, p[2]));
 			case "chip/comblineequipmentchip":
@@ -107,7 +133,7 @@ public partial class GameServer
 			{
 				seeds[i] += some[i];
 			}
-			PlayerCards(player).Remove(card);
+			DropCard(player, card);
 		}
 		JsonNode data = player.player["player"];
 		data["crystal"] = (int)data["crystal"] + crystal;
@@ -144,5 +170,208 @@ public partial class GameServer
 			}
 		}
 		return Text(drops.ToJsonString());
+	}
+
+	/// <summary>One row of the drop, picked by the rows' probability as weights, given to the player; the drop the client reads.</summary>
+	JsonObject GiveOneOf(Account player, string dropId)
+	{
+		JsonArray rows = (JsonArray)Table("drop")[dropId];
+		int roll = dropRandom.Next(rows.Sum(r => (int)r["probability"]));
+		JsonNode row = rows.First(r => (roll -= (int)r["probability"]) < 0);
+		return Give(player, int.Parse((string)row["type"]), (string)row["id"], (int)row["count"]);
+	}
+
+	/// <summary>
+	/// skill/firstnormaldrop (once, free) and skill/drop/type: one skill draw from the skill_draw drop for
+	/// garcha_skill_price's second price; the reply is the drop and the player's gold and gems.
+	/// </summary>
+	byte[] DrawSkill(Account player, bool first)
+	{
+		JsonNode data = player.player["player"];
+		if (first)
+		{
+			if ((bool?)player.player["wasSettingNormalSkill"] ?? false)
+			{
+				return Error(FIRST_NORMAL_SKILL_ALREADY_USED_ERROR);
+			}
+			player.player["wasSettingNormalSkill"] = true;
+		}
+		else
+		{
+			JsonNode price = Table("game")["garcha_skill_price"][1];
+			if ((int)data["gold"] < (int)price["gold"])
+			{
+				return Error(CardError.GOLD_NOT_ENOUGH_ERROR);
+			}
+			byte[] refused = PayFor(player, "gem", (int)price["gem"]);
+			if (refused != null)
+			{
+				return refused;
+			}
+			PayFor(player, "gold", (int)price["gold"]);
+		}
+		return Text(new JsonObject { ["drop"] = GiveOneOf(player, SKILL_DRAW_DROP), ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"],
+			["repeatCount"] = 1, ["skillLeftCounter"] = (int?)player.player["skillLeftCounter"] ?? 0 }.ToJsonString());
+	}
+
+	/// <summary>skill/tendrop: ten skill draws for garcha_skill_10_price; the reply is the drops and the player's gold and gems.</summary>
+	byte[] DrawSkills(Account player)
+	{
+		JsonNode price = Table("game")["garcha_skill_10_price"];
+		JsonNode data = player.player["player"];
+		if ((int)data["gold"] < (int)price["gold"])
+		{
+			return Error(CardError.GOLD_NOT_ENOUGH_ERROR);
+		}
+		byte[] refused = PayFor(player, "gem", (int)price["gem"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		PayFor(player, "gold", (int)price["gold"]);
+		JsonArray drops = new JsonArray();
+		for (int i = 0; i < 10; i++)
+		{
+			drops.Add(GiveOneOf(player, SKILL_DRAW_DROP));
+		}
+		return Text(new JsonObject { ["drop"] = drops, ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"], ["repeatCount"] = 10 }.ToJsonString());
+	}
+
+	/// <summary>The card's skill slot (1 to 3; packages.skill), made from its pet row's skillId[slot] when it has none yet; null for no card.</summary>
+	JsonNode ArtSlot(Account player, string cardId, int slot)
+	{
+		JsonNode card = PlayerCard(player, cardId);
+		if (card == null || slot < 1 || slot > 3)
+		{
+			return null;
+		}
+		JsonArray skills = PlayerPackage(player, "skill");
+		JsonNode skill = skills.FirstOrDefault(s => (string)s["cardEntityId"] == cardId && (int)s["idx"] == slot);
+		if (skill == null)
+		{
+			JsonArray ids = (JsonArray)Table("pet")[(string)card["cardId"]]["skillId"];
+			skill = new JsonObject { ["id"] = NewId(player), ["artId"] = (string)ids[Math.Min(slot, ids.Count - 1)], ["idx"] = slot, ["cardEntityId"] = cardId, ["count"] = 0, ["level"] = 1 };
+			skills.Add(skill);
+		}
+		return skill;
+	}
+
+	/// <summary>The key of the card's slot in art_lib_choise and art_refresh_cost: its advance and the slot (and its pet's nature).</summary>
+	string ArtKey(Account player, string cardId, int slot, bool nature)
+	{
+		JsonNode card = PlayerCard(player, cardId);
+		string key = ((int?)card["advLevel"] ?? 0) + "_" + slot;
+		return nature ? key + "_" + (int)Table("pet")[(string)card["cardId"]]["nature"] : key;
+	}
+
+	/// <summary>
+	/// art/getartids/card/slot: the six skills the slot's spin can land on (rolled from its art_lib list the first time);
+	/// art/refresh/card/slot rolls them anew for art_refresh_cost's gold (more each refresh) and replies the count and the skills.
+	/// </summary>
+	byte[] ArtCandidates(Account player, string cardId, int slot, bool refresh)
+	{
+		JsonNode skill = ArtSlot(player, cardId, slot);
+		if (skill == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		JsonArray lib = Table("art_lib")[(string)Table("art_lib_choise")[ArtKey(player, cardId, slot, true)] ?? ""] as JsonArray;
+		JsonNode cost = Table("art_refresh_cost")[ArtKey(player, cardId, slot, false)];
+		if (lib == null || cost == null)
+		{
+			return Error(ART_CONIFG_NOT_EXISTS_ERROR);
+		}
+		if (refresh)
+		{
+			byte[] refused = PayFor(player, "gold", (int)cost["baseRefreshGold"] + (int)skill["count"] * (int)cost["refreshGoldOns"]);
+			if (refused != null)
+			{
+				return refused;
+			}
+			skill["count"] = (int)skill["count"] + 1;
+		}
+		if (refresh || skill["artLibIds"] == null)
+		{
+			skill["artLibIds"] = new JsonArray(Enumerable.Range(0, 6).Select(i => (JsonNode)(string)lib[dropRandom.Next(lib.Count)]).ToArray());
+		}
+		if (!refresh)
+		{
+			return Text(skill["artLibIds"].ToJsonString());
+		}
+		return Text(new JsonObject { ["count"] = (int)skill["count"], ["artLibIds"] = skill["artLibIds"].DeepClone() }.ToJsonString());
+	}
+
+	/// <summary>art/forward/card/slot: a spin lands on one of the slot's six skills, kept until taken or let go, for art_refresh_cost's reset stones (gems when short); the reply is its id.</summary>
+	byte[] SpinArt(Account player, string cardId, int slot)
+	{
+		JsonNode skill = ArtSlot(player, cardId, slot);
+		if (skill == null || skill["artLibIds"] == null)
+		{
+			return Error(skill == null ? CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR : ART_CONIFG_NOT_EXISTS_ERROR);
+		}
+		JsonNode cost = Table("art_refresh_cost")[ArtKey(player, cardId, slot, false)];
+		JsonNode stones = PlayerPackage(player, "item").FirstOrDefault(i => (string)i["itemId"] == ART_RESET_ITEM);
+		byte[] refused = stones != null && (int)stones["count"] >= (int)cost["costRecoverItem"] ? TakeItem(player, ART_RESET_ITEM, (int)cost["costRecoverItem"]) : PayFor(player, "gem", (int)cost["costGems"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		JsonArray ids = (JsonArray)skill["artLibIds"];
+		skill["pending"] = (string)ids[dropRandom.Next(ids.Count)];
+		return Text(skill["pending"].ToJsonString());
+	}
+
+	/// <summary>art/reset/card/slot: the slot takes the skill its spin landed on, at level 1; art/cancelreset/card/slot lets it go. The reply is the slot.</summary>
+	byte[] KeepArt(Account player, string cardId, int slot, bool keep)
+	{
+		JsonNode skill = ArtSlot(player, cardId, slot);
+		if (skill == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if (skill["pending"] == null)
+		{
+			return Error(TEMP_PERSISTENCEART_ART_ID_NOT_EXISTS_ERROR);
+		}
+		if (keep)
+		{
+			skill["artId"] = (string)skill["pending"];
+			skill["level"] = 1;
+		}
+		((JsonObject)skill).Remove("pending");
+		return Text(skill.ToJsonString());
+	}
+
+	/// <summary>
+	/// art/sectionup/card: the card's skill section (its initStar) goes up one for its art_section row's section pills and gold and
+	/// natureCount of its nature's art_section_nature item; the reply is the player's gold.
+	/// </summary>
+	byte[] RaiseSection(Account player, string cardId)
+	{
+		JsonNode card = PlayerCard(player, cardId);
+		if (card == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		JsonNode row = Table("art_section")[card["initStar"].ToString()];
+		JsonNode material = Table("art_section_nature")[Table("pet")[(string)card["cardId"]]["nature"].ToString()];
+		// the last row is the top section, as the screen shows it
+		if (row == null || material == null || (int)card["initStar"] >= ((JsonObject)Table("art_section")).Count)
+		{
+			return Error(ART_CONIFG_NOT_EXISTS_ERROR);
+		}
+		JsonNode data = player.player["player"];
+		if ((int)data["gold"] < (int)row["gold"])
+		{
+			return Error(CardError.GOLD_NOT_ENOUGH_ERROR);
+		}
+		byte[] refused = TakeItems(player, (SECTION_ITEM, (int)row["mainCount"]), ((string)material["itemId"], (int)row["natureCount"]));
+		if (refused != null)
+		{
+			return refused;
+		}
+		PayFor(player, "gold", (int)row["gold"]);
+		card["initStar"] = (int)card["initStar"] + 1;
+		return Text(data["gold"].ToString());
 	}
 }

@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for friends, mail and chat.
+// Stands in for the game's server: its requests for friends, the signature, mail, messages, chat and the heartbeat's notices.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -25,6 +25,12 @@ public partial class GameServer
 
 	Dictionary<string, JsonArray> chatRooms = new Dictionary<string, JsonArray>();
 	int nextMessageId = 1;
+	// the sender's uid of each mail a player sent
+	Dictionary<string, string> mailSenders = new Dictionary<string, string>();
+	// the messages left for each player (ServerMessageCtrl by id)
+	Dictionary<Account, JsonObject> messageBoards = new Dictionary<Account, JsonObject>();
+	// what happened to each player since its last heartbeat, as NotifyCtrl reads it
+	Dictionary<Account, JsonObject> notices = new Dictionary<Account, JsonObject>();
 
 	byte[] SocialJobs(Account player, string route, NameValueCollection query)
 	{
@@ -33,6 +39,9 @@ public partial class GameServer
 		{
 			case "friend/search":
 				return SearchFriend(player, query["nickname"]);
+			case "friend/updatesignature":
+				player.player["signature"] = query["content"] ?? "";
+				return Text(JsonValue.Create((string)player.player["signature"]).ToJsonString());
 			case "friend/addfriend":
 			case "friend/applyfriend":
 			case "friend/refusefriend":
@@ -49,6 +58,18 @@ public partial class GameServer
 				return FriendJob(player, other, parts[1]);
 			case "email/read":
 				return ReadMail(player, parts.Length > 2 ? parts[2] : "");
+			case "email/sendmail":
+			case "message/sendmessage":
+				Account friend;
+				if (!accountsByUid.TryGetValue(parts[2], out friend) || FriendEntry(player, friend.uid) == null || (int)FriendEntry(player, friend.uid)["status"] != FRIEND)
+				{
+					return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+				}
+				return parts[0] == "email" ? SendMail(player, friend, query["content"] ?? "") : LeaveMessage(player, friend, query["content"] ?? "");
+			case "email/deleteoncemail":
+				return DeleteMails(player, parts[2], parts[3]);
+			case "email/deleteplayermail":
+				return DeleteMails(player, parts[2], null);
 		}
 		return null;
 	}
@@ -89,6 +110,7 @@ public partial class GameServer
 				}
 				mine.Add(FriendCtrl(other, REQUEST_SENT));
 				theirs.Add(FriendCtrl(player, REQUEST_GOT));
+				Notice(other, "notify_friend_request", FriendCtrl(player, REQUEST_GOT));
 				return Text(FriendCtrl(other, REQUEST_SENT).ToJsonString());
 			case "applyfriend":
 				if (status != REQUEST_GOT)
@@ -98,6 +120,7 @@ public partial class GameServer
 				Unfriend(player, other);
 				mine.Add(FriendCtrl(other, FRIEND));
 				theirs.Add(FriendCtrl(player, FRIEND));
+				Notice(other, "notify_add_friend", int.Parse(player.uid));
 				return Text(FriendCtrl(other, FRIEND).ToJsonString());
 			case "refusefriend":
 				if (status != REQUEST_GOT)
@@ -105,6 +128,7 @@ public partial class GameServer
 					return Error(FRIEND_REQUEST_NOT_EXISTS_WARN);
 				}
 				Unfriend(player, other);
+				Notice(other, "notify_refused_friend", int.Parse(player.uid));
 				return Text(other.uid);
 			default:
 				if (status != FRIEND)
@@ -112,6 +136,7 @@ public partial class GameServer
 					return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 				}
 				Unfriend(player, other);
+				Notice(other, "notify_delete_friend", int.Parse(player.uid));
 				return Text(new JsonObject { ["friend_delete"] = other.uid }.ToJsonString());
 		}
 	}
@@ -160,6 +185,61 @@ public partial class GameServer
 		return Text((string.IsNullOrEmpty(dropId) ? new JsonArray() : GiveDrop(player, dropId)).ToJsonString());
 	}
 
+	/// <summary>A mail to a friend: a mail of type 0 (the sender's name as title) without a drop ("" as the client reads it), noticed at the friend's next beat.</summary>
+	byte[] SendMail(Account player, Account friend, string text)
+	{
+		JsonObject mail = new JsonObject
+		{
+			["emailId"] = NewId(friend),
+			["type"] = 0,
+			["dropId"] = "",
+			["parameter"] = new JsonArray(PlayerName(player), text),
+			["createTimestamp"] = JavaTime(Now()).ToString()
+		};
+		((JsonArray)friend.player["emailDataList"]).Add(mail);
+		mailSenders[(string)mail["emailId"]] = player.uid;
+		Notice(friend, "notify_add_email", mail.DeepClone());
+		return Text("{}");
+	}
+
+	/// <summary>Deletes the player's mail from that sender, or every mail from that sender when no mail id is given.</summary>
+	byte[] DeleteMails(Account player, string roleId, string mailId)
+	{
+		JsonArray mails = (JsonArray)player.player["emailDataList"];
+		List<JsonNode> gone = mails.Where(m => (mailId == null || (string)m["emailId"] == mailId) && mailSenders.GetValueOrDefault((string)m["emailId"]) == roleId).ToList();
+		if (gone.Count == 0)
+		{
+			return Error(EMAIL_NOT_EXISTS_ERROR);
+		}
+		gone.ForEach(m => mails.Remove(m));
+		return Text(mailId == null ? "{}" : new JsonObject { ["mailid"] = mailId }.ToJsonString());
+	}
+
+	/// <summary>Leaves a message for a friend, kept with the friend as ServerMessageCtrl.</summary>
+	byte[] LeaveMessage(Account player, Account friend, string text)
+	{
+		JsonObject board;
+		if (!messageBoards.TryGetValue(friend, out board))
+		{
+			board = new JsonObject();
+			messageBoards[friend] = board;
+		}
+		int id = nextMessageId++;
+		JsonNode data = player.player["player"];
+		board[id.ToString()] = new JsonObject
+		{
+			["id"] = id,
+			["name"] = PlayerName(player),
+			["level"] = (int)data["level"],
+			["message"] = text,
+			["roleid"] = player.uid,
+			["send_time"] = (int)(JavaTime(Now()) / 1000),
+			["avatar_id"] = data["roleType"].ToString(),
+			["sex"] = (int)data["gender"]
+		};
+		return Text("{}");
+	}
+
 	/// <summary>The chat address (cardchatserver/load, send, loadguild, sendguild): a room, or a guild's room, of the server's last messages.</summary>
 	byte[] Chat(string job, NameValueCollection query)
 	{
@@ -200,5 +280,39 @@ public partial class GameServer
 		des.Key = Encoding.UTF8.GetBytes("YOUR_KEY");
 		des.IV = new byte[] { 18, 52, 86, 120, 144, 171, 205, 239 };
 		return Encoding.UTF8.GetString(des.DecryptCbc(bytes, des.IV));
+	}
+
+	/// <summary>Keeps a notice for the player's next heartbeat, in the NotifyCtrl list of that key.</summary>
+	void Notice(Account player, string key, JsonNode item)
+	{
+		JsonObject mine;
+		if (!notices.TryGetValue(player, out mine))
+		{
+			mine = new JsonObject();
+			notices[player] = mine;
+		}
+		if (mine[key] == null)
+		{
+			mine[key] = new JsonArray();
+		}
+		((JsonArray)mine[key]).Add(item);
+	}
+
+	/// <summary>heart/notify: what happened to the player since the last beat, each once; timed medal combines whose time is up end now.</summary>
+	byte[] HeartNotify(Account player)
+	{
+		string prefix = player.uid + "/";
+		foreach (string combine in combineEnds.Where(c => c.Key.StartsWith(prefix) && c.Value <= Now()).Select(c => c.Key).ToList())
+		{
+			string medalId = combine.Substring(prefix.Length);
+			FinishMedal(player, medalId);
+			Notice(player, "medal_finish_notify", medalId);
+		}
+		JsonObject mine;
+		if (!notices.Remove(player, out mine))
+		{
+			mine = new JsonObject();
+		}
+		return Text("{\"error\":0,\"msg\":" + mine.ToJsonString() + ",\"tag\":0}");
 	}
 }

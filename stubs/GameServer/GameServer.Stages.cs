@@ -13,7 +13,12 @@ public partial class GameServer
 	const int FIELD_STAGE_CONFIG_NOT_EXISTS_ERROR = 63;
 	const int FIELD_STAGE_BEYOUD_PLAY_COUNT_ERROR = 64;
 	const int FIELD_STAGE_ID_EMPTY_ERROR = 65;
+	const int FIELD_STAGE_BUY_COUNT_BEYOUD_ERROR = 66;
 	const int STAMINA_NOT_ENOUGH_COST_ERROR = 68;
+	const int BATTLE_BONUS_REWARD_NOT_EXISTS_ERROR = 69;
+	const int BATTLE_BONUS_ALREADY_REWARD_ERROR = 70;
+	const int BATTLE_STAR_NOT_ENOUGH_ERROR = 71;
+	const int FIELD_SWEEP_NOT_ALLOWED_ERROR = 151;
 	const int QUEST_NOT_FINISH_ERROR = 75;
 	const int QUEST_AWARD_ALREADY_USED_WARN = 115;
 	// QuestCompleteType.ZHANSHENGGUANQIA: a quest finished by winning the stage in finishValue
@@ -22,9 +27,15 @@ public partial class GameServer
 	const int DAILY_WIN_STAGE = 1;
 	// A loss below this level gives the entry stamina back, as the client counts it.
 	const int STAMINA_REFUND_LEVEL = 25;
+	// The sweep opens at this level (GameUI_GuanQiaChildCtrl.ClickQuickFight).
+	const int SWEEP_LEVEL = 10;
+	// the vip table's row of the plays a field can be bought a day (ClientVipData.GetBuyEnterBattleCount)
+	const int VIP_FIELD_BUY_COUNT = 16;
 
 	// the stage each player has entered and not yet ended, by uid
 	Dictionary<string, string> enteredField = new Dictionary<string, string>();
+	// the gold stage (its key in the gold_stage table) each player has entered and not yet ended, by uid
+	Dictionary<string, string> enteredGold = new Dictionary<string, string>();
 
 	byte[] StageJobs(Account player, string route, NameValueCollection query)
 	{
@@ -43,6 +54,16 @@ public partial class GameServer
 				return Text(DailyTasks(player).ToJsonString());
 			case "dailytask/award":
 				return DailyTaskAward(player, p[2]);
+			case "stage/award":
+				return StageAward(player, p[2], false);
+			case "stage/awardclearstage":
+				return StageAward(player, p[2], true);
+			case "stage/buy":
+				return BuyFieldPlays(player, p[2], int.Parse(p[3]));
+			case "sweep/sweepdrop":
+				return Sweep(player, p[2], int.Parse(p[3]));
+			case "activity/gold":
+				return p[2] == "enter" ? EnterGold(player, p[3]) : EndGold(player, int.Parse(p[3]));
 		}
 		return null;
 	}
@@ -196,7 +217,9 @@ public partial class GameServer
 			["wasDroped"] = dropped,
 			["chipId"] = "",
 			["notify"] = new JsonObject { ["add_quest_notify"] = added, ["finish_quest_notify"] = finished, ["dungeon_allow"] = opened },
-			["infectTrigger"] = new JsonObject { ["quality"] = 0, ["monsterId"] = "", ["messageId"] = "" }
+			// the field's infectProbability (in hundredths) is the chance the fight finds an infected monster
+			["infectTrigger"] = dropRandom.Next(100) < ((int?)field["infectProbability"] ?? 0) ? InfectTrigger(player)
+				: new JsonObject { ["quality"] = 0, ["monsterId"] = "", ["messageId"] = "" }
 		};
 		return Text(reply.ToJsonString());
 	}
@@ -316,5 +339,144 @@ public partial class GameServer
 		}
 		taken.Add(awardId);
 		return Text(GiveDrop(player, (string)award["dropId"]).ToJsonString());
+	}
+
+	/// <summary>
+	/// A stage's award, once: the clear award (its rewardStage drop) once its last field has a star,
+	/// the full-star award (its reward drop) once every field has three.
+	/// </summary>
+	byte[] StageAward(Account player, string battleId, bool clear)
+	{
+		JsonNode battle = ((JsonArray)Table("dungeon")).FirstOrDefault(b => (string)b["battleId"] == battleId);
+		if (battle == null)
+		{
+			return Error(BATTLE_BONUS_REWARD_NOT_EXISTS_ERROR);
+		}
+		JsonArray taken = (JsonArray)player.player[clear ? "awardStageClearList" : "awardStageBonusList"];
+		if (taken.Any(t => (string)t == battleId))
+		{
+			return Error(BATTLE_BONUS_ALREADY_REWARD_ERROR);
+		}
+		JsonArray fields = (JsonArray)battle["field"];
+		IEnumerable<JsonNode> needed = clear ? fields.Skip(fields.Count - 1) : fields;
+		if (needed.Any(f => (int)Record(player, battleId, (string)f["fieldId"])["star"] < (clear ? 1 : 3)))
+		{
+			return Error(BATTLE_STAR_NOT_ENOUGH_ERROR);
+		}
+		taken.Add(battleId);
+		return Text(GiveDrop(player, (string)battle[clear ? "rewardStage" : "reward"]).ToJsonString());
+	}
+
+	/// <summary>
+	/// Plays of a field bought (five at a time, as the stage screen does) for the gems the screen shows:
+	/// (plays bought so far * 5 + 15) * the field's price, while the plays bought stay under the vip level's count; gives the gem total.
+	/// </summary>
+	byte[] BuyFieldPlays(Account player, string fieldId, int plays)
+	{
+		List<(string battleId, JsonNode field)> fields = Fields();
+		int index = fields.FindIndex(f => (string)f.field["fieldId"] == fieldId);
+		if (index < 0)
+		{
+			return Error(FIELD_STAGE_CONFIG_NOT_EXISTS_ERROR);
+		}
+		JsonNode record = Record(player, fields[index].battleId, fieldId);
+		int bought = (int)record["buyCount"];
+		if (bought >= VipLimit(player, VIP_FIELD_BUY_COUNT))
+		{
+			return Error(FIELD_STAGE_BUY_COUNT_BEYOUD_ERROR);
+		}
+		byte[] refused = PayFor(player, "gem", (bought * 5 + 15) * (int)fields[index].field["price"]);
+		if (refused != null)
+		{
+			return refused;
+		}
+		record["buyCount"] = bought + plays;
+		return Text(player.player["player"]["gem"].ToString());
+	}
+
+	/// <summary>
+	/// Wins a field times over at once (from level 10; at vip 0 only a three-star field): each run takes
+	/// its stamina and a play, gives its exp and its drop (one list a run); the reply has the gold after them.
+	/// </summary>
+	byte[] Sweep(Account player, string fieldId, int times)
+	{
+		List<(string battleId, JsonNode field)> fields = Fields();
+		int index = fields.FindIndex(f => (string)f.field["fieldId"] == fieldId);
+		if (index < 0)
+		{
+			return Error(FIELD_STAGE_CONFIG_NOT_EXISTS_ERROR);
+		}
+		JsonNode field = fields[index].field;
+		JsonNode record = Record(player, fields[index].battleId, fieldId);
+		JsonNode data = player.player["player"];
+		if ((int)data["level"] < SWEEP_LEVEL || ((int)data["vipLevel"] == 0 && (int)record["star"] < 3))
+		{
+			return Error(FIELD_SWEEP_NOT_ALLOWED_ERROR);
+		}
+		if ((int)record["playCount"] + times > (int)field["dayCount"] + (int)record["buyCount"])
+		{
+			return Error(FIELD_STAGE_BEYOUD_PLAY_COUNT_ERROR);
+		}
+		if ((int)data["stamina"] < times * (int)field["stamina"])
+		{
+			return Error(STAMINA_NOT_ENOUGH_COST_ERROR);
+		}
+		data["stamina"] = (int)data["stamina"] - times * (int)field["stamina"];
+		record["playCount"] = (int)record["playCount"] + times;
+		JsonObject drops = new JsonObject();
+		JsonArray chips = new JsonArray();
+		for (int run = 1; run <= times; run++)
+		{
+			AddExp(player, (int)field["exp"]);
+			drops[run.ToString()] = GiveDrop(player, (string)field["dropid"]);
+			chips.Add("");
+			CountDailyTask(player, DAILY_WIN_STAGE);
+		}
+		return Text(new JsonObject { ["gold"] = (int)data["gold"], ["level"] = (int)data["level"], ["exp"] = (int)data["exp"], ["dropList"] = drops, ["chipIds"] = chips }.ToJsonString());
+	}
+
+	/// <summary>
+	/// A gold stage (gold_stage table) opens once its opencon field has a star; entering needs one of the
+	/// day's gold-stage plays and its stamina. The reply is its waves, each the monster ids joined by commas.
+	/// </summary>
+	byte[] EnterGold(Account player, string goldId)
+	{
+		JsonNode gold = Table("gold_stage")[goldId];
+		if (gold == null)
+		{
+			return Error(ELITE_BATTLE_CONFIG_NOT_EXISTS_ERROR);
+		}
+		string opencon = (string)gold["opencon"];
+		JsonNode record = ((JsonArray)player.player["normalRecord"][opencon.Split('_')[0]])?.FirstOrDefault(r => (string)r["fieldId"] == opencon);
+		if (record == null || (int)record["star"] <= 0)
+		{
+			return Error(ELITE_BATTLE_NOT_ALLOWED_ERROR);
+		}
+		if ((int)player.player["goldStageCount"] <= 0)
+		{
+			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
+		}
+		return Enter(player, gold, enteredGold, goldId);
+	}
+
+	/// <summary>A gold stage won (the client reports wins only) takes its stamina and a play, and gives its crystal and its drop; the reply has the totals after them.</summary>
+	byte[] EndGold(Account player, int state)
+	{
+		string key;
+		if (!enteredGold.Remove(player.uid, out key))
+		{
+			return Error(ELITE_BATTLE_ID_EMPTY_ERROR);
+		}
+		JsonNode data = player.player["player"];
+		JsonArray drops = new JsonArray();
+		if (state > 0)
+		{
+			JsonNode gold = Table("gold_stage")[key];
+			data["stamina"] = (int)data["stamina"] - (int)gold["stamina"];
+			player.player["goldStageCount"] = (int)player.player["goldStageCount"] - 1;
+			data["crystal"] = (int)data["crystal"] + (int)gold["crystal"];
+			drops = GiveDrop(player, (string)gold["dropid"]);
+		}
+		return Text(new JsonObject { ["leftGold"] = (int)data["gold"], ["crystal"] = (int)data["crystal"], ["drop"] = drops }.ToJsonString());
 	}
 }

@@ -10,6 +10,7 @@ public partial class GameServer
 	// GameErrorType
 	const int TOWER_CHALLENGE_NUMBERS_NOT_ENOUGH = 163;
 	const int TOWER_MAX_FLOOR_NOT_ALLOWED = 164;
+	const int TOWER_RANK_GET_GROUP_DATA_ERRORR = 165;
 	const int ELITE_BATTLE_ID_EMPTY_ERROR = 176;
 	const int ELITE_BATTLE_CONFIG_NOT_EXISTS_ERROR = 177;
 	const int ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR = 178;
@@ -20,6 +21,12 @@ public partial class GameServer
 
 	// the values a property offer (additionalProperties) is made of, as ClientCopter prices them
 	static readonly int[] towerOffers = { 2, 10, 20 };
+	// the energy each offer costs (ClientCopter.GetCostEnergyToExchangeProperty)
+	static readonly Dictionary<int, int> towerOfferCosts = new Dictionary<int, int> { [2] = 3, [10] = 15, [20] = 30 };
+	// TowerRankType: a player's rank group is the first bound not below their level
+	static readonly int[] towerRankGroups = { 30, 50, 70, 100 };
+	// the tower bean's fields an EnhanceType (0 strength, 1 wisdom, 2 skill) adds to
+	static readonly string[] towerProperties = { "strength", "intelligence", "artifice" };
 
 	// the elite stage (its key in the elite table) each player has entered and not yet ended, by uid
 	Dictionary<string, string> enteredElite = new Dictionary<string, string>();
@@ -43,6 +50,10 @@ public partial class GameServer
 				return TowerWin(player, int.Parse(p[2]), int.Parse(p[3]));
 			case "tower/failure":
 				return TowerFailure(player);
+			case "tower/addproperty":
+				return TowerAddProperty(player, int.Parse(p[2]), p[3] == "true");
+			case "tower/gettowerrankbymaxpoint":
+				return TowerRank(player, int.Parse(p[2]));
 			case "magnificent/enter":
 				return EnterMatch(player, p[2]);
 			case "magnificent/end":
@@ -248,5 +259,61 @@ public partial class GameServer
 		bean["buyCount"] = bought + 1;
 		bean["playCount"] = (int)bean["playCount"] + 1;
 		return Text(player.player["player"]["gem"].ToString());
+	}
+
+	/// <summary>
+	/// A property for the climb: with energy, the offer of that property (additionalProperties) for its
+	/// energy cost, the offers then gone; without, the head start (forwardProperty) added to it, once.
+	/// </summary>
+	byte[] TowerAddProperty(Account player, int type, bool costEnergy)
+	{
+		JsonNode tower = player.player["towerLoginMessageBean"];
+		int value = costEnergy ? (int)tower["additionalProperties"][type] : (int?)tower["forwardProperty"] ?? 0;
+		int cost = costEnergy ? towerOfferCosts.GetValueOrDefault(value) : 0;
+		if (value <= 0 || (int)tower["energy"] < cost)
+		{
+			return Error(INFECT_ENEGY_NOT_ENOUGH_ERROR);
+		}
+		tower["energy"] = (int)tower["energy"] - cost;
+		tower[towerProperties[type]] = (int)tower[towerProperties[type]] + value;
+		if (costEnergy)
+		{
+			tower["additionalProperties"] = new JsonArray(0, 0, 0);
+		}
+		else
+		{
+			tower["forwardProperty"] = 0;
+		}
+		return Text(new JsonObject { ["artifice"] = (int)tower["artifice"], ["strength"] = (int)tower["strength"], ["intelligence"] = (int)tower["intelligence"], ["energy"] = (int)tower["energy"] }.ToJsonString());
+	}
+
+	/// <summary>
+	/// The tower ranking of a level group (30, 50, 70, 100): the group's players by top floor, then best
+	/// points, as the rank screen orders them, and the player's place (0 outside the group).
+	/// </summary>
+	byte[] TowerRank(Account player, int group)
+	{
+		if (!towerRankGroups.Contains(group))
+		{
+			return Error(TOWER_RANK_GET_GROUP_DATA_ERRORR);
+		}
+		List<Account> ranked = accountsByUid.Values.Where(a => TowerRankGroup(a) == group)
+			.OrderByDescending(a => (int)a.player["towerLoginMessageBean"]["maxFloor"] * 1000 + (int)a.player["towerLoginMessageBean"]["maxPoint"]).ToList();
+		JsonArray rows = new JsonArray(ranked.Select(a => (JsonNode)new JsonObject
+		{
+			["playerId"] = a.uid,
+			["name"] = (string)a.player["player"]["name"],
+			["level"] = (int)a.player["player"]["level"],
+			["maxFloorPoint"] = (int)a.player["towerLoginMessageBean"]["maxPoint"],
+			["maxFloor"] = (int)a.player["towerLoginMessageBean"]["maxFloor"],
+			["day"] = 0
+		}).ToArray());
+		return Text(new JsonObject { ["rank"] = ranked.IndexOf(player) + 1, ["towerRankList"] = rows }.ToJsonString());
+	}
+
+	int TowerRankGroup(Account player)
+	{
+		int level = (int)player.player["player"]["level"];
+		return towerRankGroups.FirstOrDefault(g => level <= g, 100);
 	}
 }

@@ -41,6 +41,8 @@ public partial class GameServer
 		public JsonObject player;
 		// the lucky cat's roulette was set up (its first beckon)
 		public bool settingRoulette;
+		// the server clock (seconds) the stamina was last recovered to
+		public long staminaAt = -1;
 	}
 
 	HttpListener listener;
@@ -174,6 +176,10 @@ public partial class GameServer
 			// the client's error report, printed above
 			return Text("1");
 		}
+		if (path == "cardchatserver/op/getranklist")
+		{
+			return LotteryRank();
+		}
 		if (path == "cardchatserver/getlimitedgroupbuy")
 		{
 			return GroupBuyCount();
@@ -186,6 +192,11 @@ public partial class GameServer
 		{
 			Account player;
 			return cookie != null && accountsBySession.TryGetValue(cookie, out player) ? SettingRoulette(player) : Error(SESSION_INVALID);
+		}
+		if (path == "login/dologout")
+		{
+			// SDKServer.GameLogOut posts it on the login address, without cardpayserver/
+			return LogOut(cookie);
 		}
 		if (parts.Length < 2 || parts[0] != "cardpayserver")
 		{
@@ -210,6 +221,8 @@ public partial class GameServer
 					["GameDatas_IOS.assetbundle"] = md5
 				};
 				return Text(valid.ToJsonString());
+			case "engoogle/finishengoogle":
+				return FinishGooglePay(cookie, query["base64Sign"]);
 			case "login/getbindstatusenfb":
 				// 5: a device the server has not seen, 1: a device bound to an account.
 				return Text(accountsByDevice.ContainsKey(p[0]) ? "1" : "5");
@@ -262,15 +275,33 @@ public partial class GameServer
 				data["name"] = nickname;
 				data["roleType"] = int.Parse(p[1]);
 				data["avatarId"] = p[1];
+				// the client sends the role only: its sex is the role's (data/role.json)
+				JsonNode gender = JsonNode.Parse(File.ReadAllText(Path.Combine(dataDir, "role.json")))[p[1]];
+				if (gender != null)
+				{
+					data["gender"] = (int)gender;
+				}
 				return Text(new JsonObject { ["name"] = nickname, ["roleType"] = int.Parse(p[1]) }.ToJsonString());
 			case "login/dologout":
-				return Text("1");
+				return LogOut(cookie);
 		}
 		return null;
 	}
 
+	/// <summary>The log-out: the session no longer stands for the account it logged in (the client only logs the reply).</summary>
+	byte[] LogOut(string session)
+	{
+		if (session != null)
+		{
+			accountsBySession.Remove(session);
+		}
+		return Text("1");
+	}
+
 	byte[] Logic(Account player, string route, NameValueCollection query)
 	{
+		// every job that reads or changes the stamina sees it recovered to now
+		RecoverStamina(player);
 		switch (route)
 		{
 			case "playerdata":
@@ -281,8 +312,7 @@ public partial class GameServer
 			case "daily/award":
 				return SignIn(player);
 			case "heart/notify":
-				// nothing new for the player since the last beat
-				return Text("{\"error\":0,\"msg\":{},\"tag\":0}");
+				return HeartNotify(player);
 			case "announce/getannounce":
 				return Text("{\"top\":[],\"bottom\":[]}");
 		}
@@ -292,7 +322,8 @@ public partial class GameServer
 			?? TowerJobs(player, route, query) ?? CatchJobs(player, route, query) ?? ActivityJobs(player, route, query)
 			?? SkillJobs(player, route, query) ?? InfectJobs(player, route, query) ?? MedalJobs(player, route, query)
 			?? RankJobs(player, route, query) ?? GiftJobs(player, route, query)
-			?? TreasureJobs(player, route, query);
+			?? TreasureJobs(player, route, query)
+			?? PetJobs(player, route, query) ?? QuestJobs(player, route, query);
 	}
 
 	/// <summary>The meal's stamina, once in each meal time of the day (meal_time1, meal_time2 in the game table).</summary>
@@ -315,6 +346,31 @@ public partial class GameServer
 			}
 		}
 		return Error(STAMINA_AWARD_NOT_ALLOWED_AT_THIS_TIME);
+	}
+
+	/// <summary>
+	/// Adds the stamina recovered since it was last looked at, as MainThread.CheckST counts it: a point each
+	/// statmina_recover_interval (game table) while below the level's stamina (level table); recoverTime keeps the
+	/// seconds toward the next point.
+	/// </summary>
+	void RecoverStamina(Account player)
+	{
+		long now = NowSeconds();
+		long since = player.staminaAt < 0 ? now : player.staminaAt;
+		player.staminaAt = now;
+		JsonNode data = player.player["player"];
+		int max = (int)Table("level")[(int)data["level"] - 1]["stamina"];
+		int interval = (int)Table("game")["statmina_recover_interval"];
+		int stamina = (int)data["stamina"];
+		if (stamina >= max)
+		{
+			data["recoverTime"] = 0;
+			return;
+		}
+		long seconds = Math.Max(0, now - since) + (int)data["recoverTime"];
+		int points = (int)Math.Min(seconds / interval, max - stamina);
+		data["stamina"] = stamina + points;
+		data["recoverTime"] = stamina + points >= max ? 0 : (int)(seconds - points * (long)interval);
 	}
 
 	/// <summary>Today's sign-in award: the drop of the day's row in the sign-in table, added to the player.</summary>

@@ -2,13 +2,15 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// The events of the hot-update part (MainDll, loaded through MonoManager.InitDll), as their screens
-/// call them, for a new player the server stand-in knows (50 gems, 1000 gold; the day's gem spending
-/// and the group buy on, as the player's opTimeCList has them).
+/// The operating events, the hot-update part's (MainDll, loaded through MonoManager.InitDll) and the game's
+/// own, as their screens call them, for a new player the server stand-in knows (50 gems, 1000 gold; every
+/// event on, as the player's opTimeCList has them).
 /// </summary>
 public class ActivityJobsTests : IDisposable
 {
@@ -24,7 +26,7 @@ public class ActivityJobsTests : IDisposable
 	/// events subscribe, the server's times go to both event parts, MainDll reads the events from the
 	/// playerdata, then loads them.
 	/// </summary>
-	void Login()
+	void Login(Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance });
 		MonoManager.Ins.InitDll("MainDll");
@@ -33,7 +35,7 @@ public class ActivityJobsTests : IDisposable
 		{
 			GameActivities.Instance.InitNowTime(feed.serverTime);
 			GameActivities.Instance.InitOpTime(feed.opTimeCList);
-		});
+		}, loggedIn: uid => setUp?.Invoke(PlayerOnServer(uid)));
 		MonoManager.Ins.InvokeDllMethod("LoginCtrlEx", "GetPlayerDataHandler", true, new ParamData(typeof(string), game.playerDataText));
 		game.Init(GamePlayer.Instance);
 		GamePlayer.Instance.data.gem = ServerPlayer.Instance.data.gem;
@@ -43,6 +45,13 @@ public class ActivityJobsTests : IDisposable
 		events = activity.GetProperty("Instance").GetValue(null);
 		Type server = MonoManager.Ins.env.GetType("ServerNewActivity").TypeForSystem;
 		serverEvents = server.GetProperty("Instance").GetValue(null);
+	}
+
+	/// <summary>The player the server keeps, for what a test sets up as other jobs would have left it.</summary>
+	JsonObject PlayerOnServer(string uid)
+	{
+		object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+		return (JsonObject)account.GetType().GetField("player").GetValue(account);
 	}
 
 	public void Dispose()
@@ -141,5 +150,173 @@ public class ActivityJobsTests : IDisposable
 
 		Assert.Equal("This award is not open to you", Refused("GameOPGroupBuyAward", "gb2"));
 		Assert.Equal(1500, GamePlayer.Instance.data.money);
+	}
+
+	/// <summary>
+	/// Logs a new device in, after <paramref name="setUp"/> changed its player on the server, and loads the game's
+	/// own events as LoginCtrl.GetPlayerDataHandler does (all of them on, as the player's opTimeCList has them).
+	/// </summary>
+	void LoginEvents(Action<JsonObject> setUp = null)
+	{
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance, ClientOpBuy.Instance, ClientItemData.Instance,
+			ClientLevelData.Instance });
+		game.Login(feed =>
+		{
+			GameActivities.Instance.InitNowTime(feed.serverTime);
+			GameActivities.Instance.InitOpTime(feed.opTimeCList);
+			ServerActivities a = ServerActivities.Instance;
+			(a.cost, a.charge, a.opBuyList, a.dailyCharge, a.bonus, a.bonusData) = (feed.opCostQBean, feed.opChargeQBean, feed.opBuyQList, feed.dailyChargeBean, feed.opBonusBean, feed.opBonusConfigs);
+			(a.chargeData, a.costData, a.dailyChargeData, a.opDropConfigs) = (feed.opChargeConfigs, feed.opCostConfigs, feed.dailyChargeConfigs, feed.opDropConfigs);
+			(a.luckyData, a.opLuckyBean, a.opLuckyAwardBeans, a.chargeGift, a.chargeGiftData) = (feed.opLuckyConfigs, feed.opLuckyBean, feed.opLuckyAwardBeans, feed.opStoreQBean, feed.opStoreConfigs);
+			(a.skillFreshConfig, a.opSkillQBean, a.OpStoneGoldConfigs, a.opStoneGoldQBean) = (feed.opSkillFreshConfigs, feed.opSkillQBean, feed.opStoneGoldConfigs, feed.opStoneGoldQBean);
+			(a.opPetEvolveConfigs, a.opPetEvolveQBean, a.opPetAdvanceConfigs, a.opPetAdvanceQBean) = (feed.opPetEvolveConfigs, feed.opPetEvolveQBean, feed.opPetAdvanceConfigs, feed.opPetAdvanceQBean);
+			(a.equipmentConfigs, a.equipmentBean, a.opPotConfigs, a.opPotQBean) = (feed.opEquipmentStrengthConfigs, feed.opEquipmentStrengthQBean, feed.opPotConfigs, feed.opPotQBean);
+			ServerItem.Instance.InitData(feed.packages.item);
+		}, loggedIn: uid => setUp?.Invoke(PlayerOnServer(uid)));
+		game.Init(GamePlayer.Instance, GameItemData.Instance, GameActivities.Instance);
+		GameActivities.Instance.InitGameData();
+	}
+
+	/// <summary>Calls the event as its screen does and pumps until its reply is handled.</summary>
+	void Event(Action call)
+	{
+		call();
+		PumpUntil(QueueEmpty);
+	}
+
+	[Fact]
+	public void TheWelfareAwardIsGivenOnceADay()
+	{
+		DateTime today = DateTime.Today.AddHours(9);
+		LoginEvents();
+		game.server.Now = () => today;
+		// opBonusConfigs row 0: 50 gold a day, on 7 days
+		Event(GameActivities.Instance.OpBonus);
+		Assert.Equal(1050, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+
+		Event(GameActivities.Instance.OpBonus);
+		Assert.Equal("This award is not open to you", box.message.text);
+		Assert.Equal(1050, ServerPlayer.Instance.data.gold);
+
+		game.server.Now = () => today.AddDays(1);
+		Event(GameActivities.Instance.OpBonus);
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void ALimitedBagCostsItsGemsOnceAndTheSpendingTiersFollowTheGemsSpent()
+	{
+		LoginEvents();
+		// op_limit_time_buy: Dr10001 (100 gold) for 5 gems, once
+		Event(() => GameActivities.Instance.OpBuy("Dr10001"));
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.Equal(45, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+		Event(() => GameActivities.Instance.OpBuy("Dr10001"));
+		Assert.Equal("The event is not on now", box.message.text);
+		box.root.SetActive(false);
+
+		// the 5 gems reach the first spending tier (150 gold), not the second (100 gems)
+		Event(GameActivities.Instance.OpAwardCost);
+		Assert.Equal(1250, ServerPlayer.Instance.data.gold);
+		Assert.Equal(1, GameActivities.Instance.nowCostIndex);
+		Assert.False(box.root.activeSelf);
+		Event(GameActivities.Instance.OpAwardCost);
+		Assert.Equal("This award is not open to you", box.message.text);
+		Assert.Equal(1250, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void AnEventTierIsGivenOnceWhatItAsksIsReached()
+	{
+		LoginEvents();
+		// the player's equipment is at strength 1: es1 (100 gold) is reached, es2 (5) is not, and no pet is advanced
+		Event(() => GameActivities.Instance.GameOPEquipment("es1"));
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+		foreach (Action refused in new Action[] { () => GameActivities.Instance.GameOPEquipment("es1"),
+			() => GameActivities.Instance.GameOPEquipment("es2"), () => GameActivities.Instance.GamePetAdv("pa1") })
+		{
+			box.root.SetActive(false);
+			Event(refused);
+			Assert.Equal("This award is not open to you", box.message.text);
+		}
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void StoreGiftsCostTheirPointsUpToTheirCountAndTheRankShowsThePoints()
+	{
+		LoginEvents(p => p["opStoreQBean"]["score"] = 25);
+		// st1: 100 gold for 10 points, twice
+		Event(() => GameActivities.Instance.ChargeGift("st1"));
+		Event(() => GameActivities.Instance.ChargeGift("st1"));
+		Assert.Equal(1200, ServerPlayer.Instance.data.gold);
+		Assert.Equal(5, GameActivities.Instance.nowPoint);
+		Assert.False(box.root.activeSelf);
+		Event(() => GameActivities.Instance.ChargeGift("st1"));
+		Assert.Equal("This award is not open to you", box.message.text);
+
+		Event(GameActivities.Instance.GetChargeGiftRank);
+		Assert.Equal(5, Assert.Single(GameActivities.Instance.chargeGiftRankList).score);
+	}
+
+	[Fact]
+	public void ALuckyBoxIsGivenAtItsScore()
+	{
+		LoginEvents(p => p["opLuckyBean"]["heapScore"] = 50);
+		// lk1: 10 gems at 50 points
+		Event(() => GameActivities.Instance.GameGetLuckyAwark("oplk1"));
+		Assert.Equal(60, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void ThePotsGiveTheirPrizesForAFreeSmashOrHammersAndTheirPointsTradeForGifts()
+	{
+		LoginEvents();
+		GameActivities.Instance.initZajinGuanInfo();
+		// pots 1,2,3: 100 gold, 5 gems, an It10001; one free smash, then a hammer (It10003) a smash, 10 points each
+		Event(() => GameActivities.Instance.SaveBrokenPotPoistion("1", "0"));
+		Event(() => GameActivities.Instance.SaveBrokenPotPoistion("0", "1"));
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.Equal(55, ServerPlayer.Instance.data.gem);
+		Assert.Equal(2, ServerItem.Instance.datas["It10003"].count);
+		Assert.Equal(new[] { true, true, false }, GameActivities.Instance.curAwardList.Select(g => g.haveGet));
+		Assert.Equal(20, GameActivities.Instance.opPotQBean.score);
+		Assert.False(box.root.activeSelf);
+		Event(() => GameActivities.Instance.SaveBrokenPotPoistion("0", "0"));
+		Assert.Equal("This award is not open to you", box.message.text);
+		box.root.SetActive(false);
+
+		// 10 points: 300 gold; a paid refresh (5 gems) fills the pots anew; taking them away costs 20 gems
+		Event(() => GameActivities.Instance.JiFenExchange(0, "1"));
+		Assert.Equal(1400, ServerPlayer.Instance.data.gold);
+		Event(() => GameActivities.Instance.QiangZhiFresh("1"));
+		Assert.Equal(0, GameActivities.Instance.clickTimes);
+		Assert.All(GameActivities.Instance.curAwardList, g => Assert.False(g.haveGet));
+		Event(GameActivities.Instance.SaveZjgAward);
+		Assert.Equal(30, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void TheStoneCombineAwardIsGivenAtTheStonesLevelAndTheLotteryRankListsThePlayersDraws()
+	{
+		Login(p => p["lottery"] = 7);
+		// the player's stones are at level 1: sc1 (100 gold) is reached, sc2 (level 3) is not
+		object[] shown = Call("GameOPStoneCombine", "sc1", "GameStoneCombineCallBack_Game");
+		Assert.Equal(100, Assert.Single((List<GetItemCtrl>)shown[0]).count);
+		Assert.False(box.root.activeSelf);
+		Assert.Equal("This award is not open to you", Refused("GameOPStoneCombine", "sc2"));
+
+		object[] rank = null;
+		CommonCallBack page = objs => rank = objs;
+		MonoManager.Ins.RegCallBack(page, "GetLotteryRank_Game");
+		activity.GetMethod("GetLotteryRank").Invoke(events, null);
+		PumpUntil(() => rank != null);
+		MonoManager.Ins.CancelCallBack(page, "GetLotteryRank_Game", false);
+		Assert.Equal(7, Field(Assert.Single(((IEnumerable)rank[0]).Cast<object>()), "lottery"));
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -15,29 +16,57 @@ public class CardJobsTests : IDisposable
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
 
-	/// <summary>Logs a new device in at the player level given (set on the server first) and loads its pets and team as the login handlers do.</summary>
-	void Login(int playerLevel)
+	/// <summary>Logs a new device in at the player level given (set on the server first, with what setUp changes there) and loads its pets, items and team as the login handlers do.</summary>
+	void Login(int playerLevel, Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientCardData.Instance, ClientCardExp.Instance,
-			ClientTrpData.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance });
+			ClientTrpData.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientItemData.Instance, ClientEvolution.Instance,
+			ClientCardAdvanceData.Instance, ClientPetInherit.Instance, ClientPotentialData.Instance, ClientLevelData.Instance, ClientEducate.Instance });
 		game.Login(feed =>
 		{
 			ServerTeam.Instance.Init();
 			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
 			ServerCard.Instance.InitCardPartner(feed.cardPartners);
 			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerItem.Instance.InitData(feed.packages.item);
+			ServerEducate.Instance.InitData(feed.trainList.ToArray(), feed.player.trainerIdx);
 		}, loggedIn: uid =>
 		{
 			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			((JsonObject)account.GetType().GetField("player").GetValue(account))["player"]["level"] = playerLevel;
+			JsonObject player = (JsonObject)account.GetType().GetField("player").GetValue(account);
+			player["player"]["level"] = playerLevel;
+			setUp?.Invoke(player);
 		});
-		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance);
+		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance, GameItemData.Instance, GameEducate.Instance);
 		// what GamePlayer.InitGameData copies for these jobs (its icon needs the UI manager's)
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		GamePlayer.Instance.data.trainPoint = ServerPlayer.Instance.data.trp;
 		GameCards.Instance.InitGameData();
 		GameTeam.Instance.InitGameData();
+		GameItemData.Instance.InitGameData();
+		GameEducate.Instance.InitGameData();
+		// a new pet goes into the almanac; GameAlmanac subscribes to GameHeart too, which this scene has not
+		game.init.firstLogin = false;
+		GameAlmanac.Instance.Init();
+	}
+
+	/// <summary>A set-up that gives the server's player the items (id, count, ...) and sets fields of its cards (index, field, value, ...).</summary>
+	static Action<JsonObject> Give(object[] items, params object[] cardFields)
+	{
+		return player =>
+		{
+			for (int i = 0; i < items.Length; i += 2)
+			{
+				JsonArray package = player["packages"]["item"].AsArray();
+				package.Remove(package.FirstOrDefault(e => (string)e["itemId"] == (string)items[i]));
+				package.Add(new JsonObject { ["id"] = "i" + i, ["itemId"] = (string)items[i], ["count"] = (int)items[i + 1] });
+			}
+			for (int i = 0; i < cardFields.Length; i += 3)
+			{
+				player["packages"]["card"][(int)cardFields[i]][(string)cardFields[i + 1]] = JsonValue.Create(cardFields[i + 2]);
+			}
+		};
 	}
 
 	public void Dispose()
@@ -55,6 +84,8 @@ public class CardJobsTests : IDisposable
 		PumpUntil(() => GameTeam.Instance.teams[1].card != null);
 		Assert.Equal("card2", ServerTeam.Instance.teams[1].cardId);
 		Assert.Equal(1, GameCards.Instance.dic["card2"].teamIndex);
+		// the card's idx is its 1-based slot, as the login reads it
+		Assert.Equal(2, ServerCard.Instance.dic["card2"].idx);
 
 		GameTeam.Instance.SetTeam(0, "card3");
 		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "card3");
@@ -83,6 +114,8 @@ public class CardJobsTests : IDisposable
 		Assert.Equal(1, GameCards.Instance.dic["card1"].teamIndex);
 		Assert.Equal(0, GameCards.Instance.dic["card2"].teamIndex);
 		Assert.Equal("card2", ServerTeam.Instance.teams[0].cardId);
+		Assert.Equal(1, ServerCard.Instance.dic["card2"].idx);
+		Assert.Equal(2, ServerCard.Instance.dic["card1"].idx);
 		Assert.False(box.root.activeSelf);
 	}
 
@@ -134,5 +167,292 @@ public class CardJobsTests : IDisposable
 		Assert.Equal("The pet is already in the team", box.message.text);
 		Assert.True(GameCards.Instance.dic.ContainsKey("card1"));
 		Assert.Equal(2, ServerPlayer.Instance.data.trp);
+	}
+
+	[Fact]
+	public void FeedingExpHerbsLevelsThePetForGold()
+	{
+		Login(5, Give(new object[] { "it_petseed001", 1, "it_petseed002", 2 }));
+		GameCards.Instance.UpdateWithSeed("card1", new[] { 1, 1 });
+		PumpUntil(() => GameCards.Instance.dic["card1"].level > 1);
+
+		// 110 exp: quality 1 reaches level 4 at 80 and level 5 at 160; 60 gold a herb
+		Assert.Equal(4, GameCards.Instance.dic["card1"].level);
+		Assert.Equal(110, GameCards.Instance.dic["card1"].allExp);
+		Assert.Equal(880, GamePlayer.Instance.data.money);
+		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_petseed001"));
+		Assert.Equal(1, ServerItem.Instance.datas["it_petseed002"].count);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void EvolvingAPetAtItsLevelMakesTheNextPetInItsTeamSlotAndALowerOneIsRefused()
+	{
+		Login(10, Give(new object[] { "It10001", 1, "it_jinhuajiaonang", 1 }, 0, "level", 9));
+		GameCards.Instance.Evolution("card1");
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The pet's level is too low", box.message.text);
+		Dispose();
+
+		Login(10, Give(new object[] { "It10001", 1, "it_jinhuajiaonang", 1 }, 0, "level", 10));
+		GameCardCtrl evolved = null;
+		GameCards.GameEvolutionCallBack done = card => evolved = card;
+		GameCards.Instance.gameEvolveCardOKCallBack += done;
+		GameCards.Instance.Evolution("card1");
+		PumpUntil(() => evolved != null);
+		GameCards.Instance.gameEvolveCardOKCallBack -= done;
+
+		// pet_evolution: Ca10001 becomes Ca10003
+		Assert.Equal("Ca10003", evolved.cardId);
+		Assert.Equal(10, evolved.level);
+		Assert.Same(evolved, GameTeam.Instance.teams[0].card);
+		Assert.Equal(1, ServerCard.Instance.dic[evolved.id].idx);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card1"));
+		Assert.DoesNotContain('_', evolved.id);
+		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_jinhuajiaonang"));
+	}
+
+	[Fact]
+	public void MegaEvolutionWithTheFullGuaranteeMakesTheNewPetAndWithNoneFailsAndPaysBack()
+	{
+		Login(1, Give(new object[0], 1, "cardId", "Ca10003"));
+		bool? success = null;
+		string petId = null;
+		GameCards.CardMegaCallBack done = (ok, id, list) => { success = ok; petId = id; };
+		GameCards.Instance.cardMegaCallBack += done;
+
+		// mega_evolution: Ca10003 becomes Ca10001, sure at maxGold 1000
+		GameCards.Instance.CardMega("card2", 1000);
+		PumpUntil(() => success != null);
+		Assert.True(success);
+		Assert.Equal("Ca10001", GameCards.Instance.dic[petId].cardId);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.Equal(0, GamePlayer.Instance.data.money);
+
+		success = null;
+		GameCards.Instance.CardMega("card3", 0);
+		PumpUntil(() => success != null);
+		GameCards.Instance.cardMegaCallBack -= done;
+		Assert.False(success);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card3"));
+		Assert.Equal(2, GameCards.Instance.dic.Count);
+	}
+
+	[Fact]
+	public void AdvancingAPetEatsOneOfItsKindAndACapsule()
+	{
+		Login(1, Give(new object[] { "it_jinjiejiaonang", 1 }, 1, "cardId", "Ca10001"));
+		int stage = 0;
+		GameCards.GameAdvancedCardOKCallBack done = s => stage = s;
+		GameCards.Instance.gameAdvancedCardOKCallBack += done;
+		GameCards.Instance.AdvancedCard("card1", new List<string> { "card2" }, 1);
+		PumpUntil(() => stage != 0);
+		GameCards.Instance.gameAdvancedCardOKCallBack -= done;
+
+		Assert.Equal(1, ServerCard.Instance.dic["card1"].advLevel);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.False(GameItemData.Instance.datas.ContainsKey("it_jinjiejiaonang"));
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void InheritingGivesTheMainPetTheDeputysGrowthForGoldAndAnItem()
+	{
+		Login(1, Give(new object[] { "It10003", 1 }, 1, "strength", 25, 1, "initStar", 3));
+		bool done = false;
+		GameCards.GameInheritPetOKCallBack ok = () => done = true;
+		GameCards.Instance.gameInheritPetOKCallBack += ok;
+		GameCards.Instance.InheritPet("card3", "card2");
+		PumpUntil(() => done);
+		GameCards.Instance.gameInheritPetOKCallBack -= ok;
+
+		// card2 (strength 10 in the pet table) grew 15: card3's is its own 10 and 15
+		Assert.Equal(25, GameCards.Instance.dic["card3"].strength);
+		Assert.Equal(3, GameCards.Instance.dic["card3"].baseStar);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+		Assert.Equal(900, GamePlayer.Instance.data.money);
+	}
+
+	[Fact]
+	public void RollingPotentialTakesAnElixirAndKeepingItAddsTheRollAndNoElixirIsRefused()
+	{
+		Login(2, Give(new object[] { "it_ql002", 1 }));
+		int[] rolled = null;
+		GameCards.GameCardCheckPotentialCallBack check = (pt, pd, md) => rolled = new[] { pt, pd, md };
+		GameCards.Instance.gameCardCheckPotentialCallBack += check;
+		GameCards.Instance.CardCheckPotential("card1", 4);
+		PumpUntil(() => rolled != null);
+		GameCards.Instance.gameCardCheckPotentialCallBack -= check;
+		// potential table: 20 gold at level 2
+		Assert.Equal(980, GamePlayer.Instance.data.money);
+		Assert.False(GameItemData.Instance.datas.ContainsKey("it_ql002"));
+
+		bool kept = false;
+		GameCards.GameCardConfirmPotentialCallBack confirm = () => kept = true;
+		GameCards.Instance.gameCardConfirmPotentialCallBack += confirm;
+		GameCards.Instance.CardConfirmPotential("card1");
+		PumpUntil(() => kept);
+		GameCards.Instance.gameCardConfirmPotentialCallBack -= confirm;
+		Assert.Equal(rolled, new[] { GameCards.Instance.dic["card1"].pt, GameCards.Instance.dic["card1"].pd, GameCards.Instance.dic["card1"].md });
+
+		GameCards.Instance.CardCheckPotential("card1", 4);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Not enough items", box.message.text);
+	}
+
+	[Fact]
+	public void FosteringRollsTheStatsForItsPriceAndKeepingItAddsThem()
+	{
+		Login(1);
+		int[] rolled = null;
+		GameCards.GameCheckTrainOKCallBack check = (id, s, i, a) => rolled = new[] { s, i, a };
+		GameCards.Instance.gameCheckTrainOKCallBack += check;
+		GameCards.Instance.CheckTrainCard(0, "card1");
+		PumpUntil(() => rolled != null);
+		GameCards.Instance.gameCheckTrainOKCallBack -= check;
+		Assert.Equal(1, GameCards.Instance.train1Count);
+
+		GameCardCtrl kept = null;
+		GameCards.GameConfirmTrainOKCallBack confirm = card => kept = card;
+		GameCards.Instance.gameConfirmTrainOKCallBack += confirm;
+		GameCards.Instance.ConfirmTrain("card1");
+		PumpUntil(() => kept != null);
+		GameCards.Instance.gameConfirmTrainOKCallBack -= confirm;
+
+		// Ca10001's stats are 10 each in the pet table
+		Assert.Equal(new[] { 10 + rolled[0], 10 + rolled[1], 10 + rolled[2] }, new[] { kept.strength, kept.intelligence, kept.artifice });
+
+		GameCards.Instance.ConfirmTrain("card1");
+		PumpUntil(QueueEmpty);
+		Assert.Equal("There is no fostering to keep", box.message.text);
+	}
+
+	[Fact]
+	public void APetTakesAPartnerOfItsTableKindAndLetsItGo()
+	{
+		Login(1);
+		GameCards.Instance.MatchPartner("card1", "card2");
+		PumpUntil(() => GameCards.Instance.dic_Partner.ContainsKey("card1"));
+		Assert.Equal("card2", GameCards.Instance.dic_Partner["card1"]);
+
+		GameCards.Instance.MatchPartner("card1", "");
+		PumpUntil(() => !GameCards.Instance.dic_Partner.ContainsKey("card1"));
+	}
+
+	[Fact]
+	public void ASkillSlotUnlocksAtItsLevel()
+	{
+		Login(8, Give(new object[0], 0, "level", 7));
+		GameCards.Instance.UnLockSkill("card1", 0);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The pet's level is too low", box.message.text);
+		Dispose();
+
+		Login(8, Give(new object[0], 0, "level", 8));
+		GameCards.Instance.UnLockSkill("card1", 0);
+		PumpUntil(() => ServerCard.Instance.dic["card1"].skillLocked2 == 1);
+		Assert.True(ServerCard.Instance.dic["card1"].beSkillLocked(2));
+	}
+
+	[Fact]
+	public void ATrainerCalledTrainsAPetInItsSlotAndEndingAtOnceOrNowGivesTheExpOfItsTime()
+	{
+		// the training slots keep a card's id as a number
+		Login(3, player =>
+		{
+			player["player"]["vipLevel"] = 1;
+			player["player"]["gem"] = 100;
+			player["packages"]["card"][1]["id"] = "2";
+		});
+		// the training screen's slots the end of a training goes back to (closed: its labels are not made here)
+		UnityEngine.GameObject screen = new UnityEngine.GameObject("educate");
+		screen.SetActive(false);
+		GameUI_Ctrl_PetEducate.instance = screen.AddComponent<GameUI_Ctrl_PetEducate>();
+		GameUI_Ctrl_PetEducate.instance.tempEducateCtrls = new List<GameEducateCtrl>(new GameEducateCtrl[6]);
+		int called = 0, started = 0, ended = 0;
+		GameEducate.GameCallEducateOKCallBack call = grade => called = grade;
+		GameEducate.GameStartEducateOKCallBack start = slot => started = slot;
+		GameEducate.GameEndEducateOKCallBack end = slot => ended = slot;
+		GameEducate.Instance.gameCallEducateOKCallBack += call;
+		GameEducate.Instance.gameStartEducateOKCallBack += start;
+		GameEducate.Instance.gameEndEducateOKCallBack += end;
+
+		// educate_grade: the second trainer costs 50 gems at vip 1
+		GameEducate.Instance.CallEdt();
+		PumpUntil(() => called != 0);
+		Assert.Equal(2, called);
+		Assert.Equal(50, ServerPlayer.Instance.data.gem);
+
+		GameEducate.Instance.StartEducate(1, "2", 8);
+		PumpUntil(() => started != 0);
+		Assert.Equal(EducateQueueState.INEDUCATE, GameEducate.Instance.ctrls[0].state);
+		Assert.Contains("2", GameEducate.Instance.trainingPetsList);
+		// educate at level 3: 300 gold, 30 exp a minute, 36 with the second trainer
+		Assert.Equal(700, ServerPlayer.Instance.data.gold);
+		Assert.Equal(36, GameEducate.Instance.ctrls[0].expptm);
+
+		// the first halt is free (train_fast's gems times the halts before); 8 hours of exp stop at the player's level
+		GameEducate.Instance.FinishTrain(1);
+		PumpUntil(() => ended != 0);
+		Assert.Null(GameEducate.Instance.ctrls[0]);
+		Assert.Equal(3, GameCards.Instance.dic["2"].level);
+		Assert.Equal(1, ServerPlayer.Instance.data.trainHaltCount);
+
+		started = ended = 0;
+		GameEducate.Instance.StartEducate(1, "card3", 8);
+		PumpUntil(QueueEmpty);
+		Assert.Equal(0, started);
+		GameEducate.Instance.StartEducate(1, "2", 8);
+		PumpUntil(() => started != 0);
+		GameEducate.Instance.EndEducate(1);
+		PumpUntil(() => ended != 0);
+		Assert.Equal(3, GameCards.Instance.dic["2"].level);
+		Assert.Empty(GameEducate.Instance.trainingPetsList);
+		GameEducate.Instance.gameCallEducateOKCallBack -= call;
+		GameEducate.Instance.gameStartEducateOKCallBack -= start;
+		GameEducate.Instance.gameEndEducateOKCallBack -= end;
+	}
+
+	[Fact]
+	public void ATrainingSlotOpensForGemsAtItsLevel()
+	{
+		Login(5, player => player["player"]["gem"] = 60);
+		int opened = -1;
+		GameEducate.GameOpenEducateTrenchOkCallBack open = slot => opened = slot;
+		GameEducate.Instance.gameOpenEducateTrenchOkCallBack += open;
+		GameEducate.Instance.CostGemToOpenTrench(3);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Your level is too low to open this slot", box.message.text);
+
+		// educate_open_gem: the second slot costs 50
+		GameEducate.Instance.CostGemToOpenTrench(2);
+		PumpUntil(() => opened != -1);
+		GameEducate.Instance.gameOpenEducateTrenchOkCallBack -= open;
+		Assert.Equal(1, opened);
+		Assert.Equal(2, ServerEducate.Instance.trainers[1].idx);
+		Assert.Equal(10, ServerPlayer.Instance.data.gem);
+	}
+
+	[Fact]
+	public void CultivatingGivesThePracticeThePointsOfThePetsOrChipsUsedUp()
+	{
+		Login(1);
+		// no login reply carries the practice yet: it starts at nothing, as the server's does
+		ServerPractice.Instance.InitData(new ServerPracticeCtrl());
+		ServerCultivate.Instance.Cultivate(PracticeType.Critical, ConsumeType.Pet, new List<CultivateCtrl> { new CultivateCtrl { id = "card2" }, new CultivateCtrl { id = "card3" } });
+		PumpUntil(() => ServerPractice.Instance.data.critical_exp != 0);
+
+		// practice_level: 50 points a quality 1 pet, 100 a quality 2 one; level 1 from 100
+		Assert.Equal(150, ServerPractice.Instance.data.critical_exp);
+		Assert.Equal(1, ServerPractice.Instance.data.critical_level);
+		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+
+		// ten of Ca10002's chips (10 make the pet) are worth the pet
+		ServerCultivate.Instance.Cultivate(PracticeType.Block, ConsumeType.PetBlock, new List<CultivateCtrl> { new CultivateCtrl { id = "Ca10002", count = 10 } });
+		PumpUntil(() => ServerPractice.Instance.data.block_exp != 0);
+		Assert.Equal(50, ServerPractice.Instance.data.block_exp);
+		Assert.Equal(0, ServerPractice.Instance.data.block_level);
+		Assert.Equal(2, GameCards.Instance.chipDic["Ca10002"].count);
 	}
 }

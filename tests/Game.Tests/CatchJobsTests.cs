@@ -219,4 +219,30 @@ public class CatchJobsTests : IDisposable
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("This pet is not here", box.message.text);
 	}
+
+	[Fact]
+	public void BuyingAPetSlotOpensTheNextBoughtSlotForItsGems()
+	{
+		Login();
+		// the first bought slot costs 100 gems; the player has 50
+		ServerPetCaptrue.Instance.BuyPetCaptrueGridIndex(eCaptrueGridType.COST);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Not enough gems", box.message.text);
+		Assert.Equal(2, ServerPetCaptrue.Instance.CurrentMaxGrid);
+
+		game.Init(GameActivities.Instance);
+		GameActivities.Instance.SendCDK("GEMS2026");
+		PumpUntil(() => ServerPlayer.Instance.data.gem == 2050);
+		int opened = -1;
+		ServerPetCaptrue.ServerBuyPetCaptrueGridIndexCallBack bought = index => opened = index;
+		ServerPetCaptrue.Instance.serverBuyPetCaptrueGridIndexCallBack += bought;
+		ServerPetCaptrue.Instance.BuyPetCaptrueGridIndex(eCaptrueGridType.COST);
+		PumpUntil(() => opened != -1);
+		ServerPetCaptrue.Instance.serverBuyPetCaptrueGridIndexCallBack -= bought;
+
+		// the slots after the three plain ones
+		Assert.Equal(3, opened);
+		Assert.Equal(1950, ServerPlayer.Instance.data.gem);
+		Assert.Equal(3, ServerPetCaptrue.Instance.CurrentMaxGrid);
+	}
 }

@@ -1,12 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
 /// The equipment and stones of the player's pets, as their screens call them, for a new player the
 /// server stand-in knows (card1 in the first team slot; equip1 and equip3 of the first position,
-/// equip2 of the second, and stone1 to stone3, all in the bag; 1000 gold, 50 gems, only the first stone draw tier lit).
+/// equip2 of the second, and stone1 to stone3, all in the bag; ten Eq10002 chips, three Je10001 jewels, three It10003
+/// (identifying, slotting and blessing stone); 1000 gold, 50 gems, only the first stone draw tier lit).
 /// </summary>
 public class EquipmentJobsTests : IDisposable
 {
@@ -18,7 +20,7 @@ public class EquipmentJobsTests : IDisposable
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientLevelData.Instance, ClientCardData.Instance,
 			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientEquipment.Instance, ClientStrengthData.Instance,
-			ClientStoneData.Instance });
+			ClientStoneData.Instance, ClientItemData.Instance, ClientCrystal.Instance });
 		game.Login(feed =>
 		{
 			ServerTeam.Instance.Init();
@@ -28,15 +30,21 @@ public class EquipmentJobsTests : IDisposable
 			ServerEquipment.Instance.InitData(feed.packages.equipment);
 			ServerEquipment.Instance.InitChipData(feed.equipChipList);
 			ServerStone.Instance.InitData(feed.packages.stone);
+			ServerItem.Instance.InitData(feed.packages.item);
+			ServerCrystal.Instance.InitData(feed.packages.jewel, feed.jewelMountingMap);
 		});
-		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance, GameEquipment.Instance, GameStone.Instance);
+		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance, GameEquipment.Instance, GameStone.Instance, GameItemData.Instance);
 		// what GamePlayer.InitGameData copies for these jobs (its icon needs the UI manager's)
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
+		GamePlayer.Instance.data.gem = ServerPlayer.Instance.data.gem;
 		GameCards.Instance.InitGameData();
 		GameEquipment.Instance.InitGameData();
 		GameStone.Instance.InitGameData();
 		GameTeam.Instance.InitGameData();
+		GameItemData.Instance.InitGameData();
+		// GameCrystal subscribes at each Init (the compose test inits it); its data needs no subscription
+		GameCrystal.Instance.InitGameData();
 	}
 
 	public void Dispose()
@@ -54,12 +62,14 @@ public class EquipmentJobsTests : IDisposable
 		Assert.Equal("equip1", GameTeam.Instance.teams[0].equipments[0].id);
 		Assert.Equal(0, GameEquipment.Instance.dic["equip1"].teamIndex);
 		Assert.Equal(1, ServerEquipment.Instance.dic["equip1"].teamIndex);
+		Assert.Same(ServerEquipment.Instance.dic["equip1"], ServerTeam.Instance.teams[0].equipment[0]);
 
 		GameTeam.Instance.GameEquipSomeThing(0, "equip3");
 		PumpUntil(() => GameTeam.Instance.teams[0].equipments[0].id == "equip3");
 		Assert.Equal(-1, GameEquipment.Instance.dic["equip1"].teamIndex);
 		Assert.Equal(0, ServerEquipment.Instance.dic["equip1"].teamIndex);
 		Assert.Equal(1, ServerEquipment.Instance.dic["equip3"].teamIndex);
+		Assert.Same(ServerEquipment.Instance.dic["equip3"], ServerTeam.Instance.teams[0].equipment[0]);
 		Assert.False(box.root.activeSelf);
 	}
 
@@ -222,6 +232,200 @@ public class EquipmentJobsTests : IDisposable
 		Assert.Equal(1, ServerStone.Instance.dic[id].teamIndex);
 		Assert.Same(ServerStone.Instance.dic[id], ServerTeam.Instance.teams[0].stone[0]);
 		Assert.Null(GameTeam.Instance.teams[0].stones[1]);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void StrengtheningTenTimesStopsAtTwiceThePlayerLevel()
+	{
+		Login();
+		int gain = 0;
+		GameEquipment.GameUpdateEquipOKCallBack done = val => gain = val;
+		GameEquipment.Instance.gameUpdateEquipOKCallBack += done;
+		GameEquipment.Instance.UpgradeEquipmentAuto("equip1");
+		PumpUntil(() => gain != 0);
+		GameEquipment.Instance.gameUpdateEquipOKCallBack -= done;
+		// a level 1 player's equipment stops at strength level 2: one level, for 200
+		Assert.Equal(1, gain);
+		Assert.Equal(2, GameEquipment.Instance.dic["equip1"].level);
+		Assert.Equal(800, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void DegradingGivesBackTheLevelsGoldAndLevelZeroIsRefused()
+	{
+		Login();
+		GameEquipment.Instance.DemoteEquipment("equip1");
+		PumpUntil(() => GameEquipment.Instance.dic["equip1"].level == 0);
+		// strength_price: level 0 to 1 costs 100
+		Assert.Equal(1100, GamePlayer.Instance.data.money);
+		Assert.False(box.root.activeSelf);
+
+		GameEquipment.Instance.DemoteEquipment("equip1");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("The equipment is at level 0 already", box.message.text);
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void ResettingTheStrengthLevelGivesBackAllItsGold()
+	{
+		Login();
+		int back = 0;
+		GameEquipment.GameAutoDemoteEquipmentOKCallBack done = val => back = val;
+		GameEquipment.Instance.gameAutoDemoteEquipmentOKCallBack += done;
+		GameEquipment.Instance.AutoDemoteEquipment("equip1");
+		PumpUntil(() => back != 0);
+		GameEquipment.Instance.gameAutoDemoteEquipmentOKCallBack -= done;
+		Assert.Equal(100, back);
+		Assert.Equal(0, ServerEquipment.Instance.dic["equip1"].strengthLevel);
+		Assert.Equal(1100, GamePlayer.Instance.data.money);
+		Assert.False(box.root.activeSelf);
+	}
+
+	/// <summary>Identifies equipment as the identify screen does (its cost the first row of the equipment's equip_property entry); the reply.</summary>
+	ServerEquipmentIdentifyFeedBack Identify(string id)
+	{
+		ServerEquipmentIdentifyFeedBack got = null;
+		GameEquipment.GameIdentifyEquipOKCallBack done = res => got = res;
+		GameEquipment.Instance.gameIdentifyEquipOKCallBack += done;
+		GameEquipment.Instance.IdentifyEquipment(id, ClientEquipment.Instance.dic_IdentifyMessage["Eq10001"].Values.First().itemId);
+		PumpUntil(() => got != null);
+		GameEquipment.Instance.gameIdentifyEquipOKCallBack -= done;
+		return got;
+	}
+
+	[Fact]
+	public void IdentifyingEquipmentGivesABonusOfItsTypesForAnItemAndGold()
+	{
+		Login();
+		ServerEquipmentIdentifyFeedBack res = Identify("equip1");
+		Assert.Equal(1, res.level);
+		// Eq10001's rows: attack (4) up to 3, hp (5) up to 30
+		Assert.Contains(res.type, new[] { 4, 5 });
+		Assert.InRange(res.value, 1, res.type == 4 ? 3 : 30);
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+		Assert.Equal(2, GameItemData.Instance.GetItemCount("It10003"));
+		Assert.Equal(2, ServerItem.Instance.datas["It10003"].count);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void RefiningEatsEquipmentAndChipsForExpAndRaisesTheBonusLevel()
+	{
+		Login();
+		int value = Identify("equip1").value;
+		ServerEquipmentIdentifyFeedBack res = null;
+		GameEquipment.GameRefineEquipOKCallBack done = r => res = r;
+		GameEquipment.Instance.gameRefineEquipOKCallBack += done;
+		GameEquipment.Instance.RefineEquipment("equip1", "equip3", "Eq10002");
+		PumpUntil(() => res != null);
+		GameEquipment.Instance.gameRefineEquipOKCallBack -= done;
+		// equip_refine_material: a quality 1 equipment 100 exp for 20, ten quality 1 chips 10 exp for 5 each;
+		// 200 exp passes level 2 (100)
+		Assert.Equal(200, res.exp);
+		Assert.Equal(2, res.level);
+		Assert.Equal(value * 2, GameEquipment.Instance.dic["equip1"].plusValue);
+		Assert.Equal(830, GamePlayer.Instance.data.money);
+		Assert.False(GameEquipment.Instance.dic.ContainsKey("equip3"));
+		Assert.False(ServerEquipment.Instance.chipDic.ContainsKey("Eq10002"));
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void PuttingEquipmentOnAPetAtOneKeyFillsEachPosition()
+	{
+		Login();
+		Assert.True(GameTeam.Instance.AutoInstallEquipment(0));
+		PumpUntil(() => GameTeam.Instance.teams[0].equipments[1] != null);
+		Assert.Equal("equip2", GameTeam.Instance.teams[0].equipments[1].id);
+		string first = GameTeam.Instance.teams[0].equipments[0].id;
+		Assert.Equal(1, ServerEquipment.Instance.dic[first].teamIndex);
+		Assert.Same(ServerEquipment.Instance.dic["equip2"], ServerTeam.Instance.teams[0].equipment[1]);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void AJewelSlotOpensForSlottingStonesAndTakesAndGivesBackAJewel()
+	{
+		Login();
+		GameEquipment.Instance.UnLockCrystal("equip1", 1);
+		PumpUntil(() => GameEquipment.Instance.dic["equip1"].crystals != null);
+		// jewel_open_idx: slot 1 takes one slotting stone
+		Assert.True(GameEquipment.Instance.dic["equip1"].crystals[0].open);
+		Assert.Equal(2, GameItemData.Instance.GetItemCount("It10003"));
+
+		GameEquipment.Instance.InstallCrystal("equip1", 1, "Je10001");
+		PumpUntil(() => GameEquipment.Instance.dic["equip1"].crystals[0].crystal != null);
+		Assert.Equal(2, GameCrystal.Instance.datas["Je10001"].count);
+
+		GameEquipment.Instance.UnstallCrystal("equip1", 1);
+		PumpUntil(() => GameEquipment.Instance.dic["equip1"].crystals[0].crystal == null);
+		// removing Je10001 costs its removeGem, 5
+		Assert.Equal(45, GamePlayer.Instance.data.gem);
+		Assert.Equal(3, GameCrystal.Instance.datas["Je10001"].count);
+		Assert.Equal(3, ServerCrystal.Instance.dic["Je10001"].count);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void ComposingJewelsWithAllTheirBlessingsMakesTheNextJewel()
+	{
+		Login();
+		game.Init(GameCrystal.Instance);
+		GameCrystal.Instance.InitGameData();
+		bool? success = null;
+		GameCrystal.GameComposeCrystalOKCallBack done = ok => success = ok;
+		GameCrystal.Instance.gameComposeCrystalOKCallBack += done;
+		// jewel_synthesis: three Je10001 make a Je10002 for 100 gold at 50%, each of two blessings 25% more
+		GameCrystal.Instance.ComposeCrystal("Je10001", 2, 0);
+		PumpUntil(() => success != null);
+		GameCrystal.Instance.gameComposeCrystalOKCallBack -= done;
+		Assert.True(success);
+		Assert.Equal(0, GameCrystal.Instance.datas["Je10001"].count);
+		Assert.Equal(1, GameCrystal.Instance.datas["Je10002"].count);
+		Assert.Equal(1, GameItemData.Instance.GetItemCount("It10003"));
+		Assert.Equal(900, GamePlayer.Instance.data.money);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void EquipmentMadeFromChipsSells()
+	{
+		Login();
+		// GameAlmanac (which notes what drops) subscribes to GameHeart too, which this scene has not
+		game.init.firstLogin = false;
+		GameAlmanac.Instance.Init();
+		GameEquipment.Instance.AssemblyEquipment("Eq10002");
+		PumpUntil(() => GameEquipment.Instance.dic.Count == 4);
+		string made = GameEquipment.Instance.dic.Keys.Single(id => !id.StartsWith("equip"));
+		GameEquipment.Instance.ResolveEquipment(new List<string> { made });
+		PumpUntil(() => !GameEquipment.Instance.dic.ContainsKey(made));
+		Assert.Equal(1050, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void DrawnStonesGoOnAPetAndAreFed()
+	{
+		Login();
+		List<GameStoneCtrl> drawn = null;
+		GameStone.GameVisitStoneTenTimesOKCallBack done = stones => drawn = stones;
+		GameStone.Instance.gameVisitStoneTenTimesOKCallBack += done;
+		GameStone.Instance.GameVisitStoneTenTimes();
+		PumpUntil(() => drawn != null);
+		GameStone.Instance.gameVisitStoneTenTimesOKCallBack -= done;
+		GameTeam.Instance.TeamStone(0, 0, "stone1");
+		PumpUntil(() => GameTeam.Instance.teams[0].stones[0] != null);
+
+		GameTeam.Instance.ReplaceStone("stone1", drawn[0].id);
+		PumpUntil(() => GameTeam.Instance.teams[0].stones[0].id == drawn[0].id);
+		GameStone.Instance.UpgradeStone("stone1", new Dictionary<string, string> { { drawn[1].id, drawn[1].id } });
+		PumpUntil(() => !GameStone.Instance.allStonesDic.ContainsKey(drawn[1].id));
+		Assert.Equal(0, GameStone.Instance.allStonesDic[drawn[0].id].posIndex);
+		Assert.False(ServerStone.Instance.dic.ContainsKey(drawn[1].id));
 		Assert.False(box.root.activeSelf);
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
@@ -42,6 +44,14 @@ public class GiftJobsTests : IDisposable
 			ServerQuest.Instance.InitData(feed.questCurrent, feed.questAwardList, feed.achieveAwardList);
 			ServerEight.Instance.InitData(feed);
 			ServerLuckyCat.Instance.InitServerData(feed.luckycatBean, feed.wasRouletteCd);
+			ServerActivities.Instance.slotmachineUsedTime = feed.slotmachineUsedTime;
+			ServerActivities.Instance.luckyData = feed.opLuckyConfigs;
+			ServerActivities.Instance.opLuckyBean = feed.opLuckyBean;
+			ServerActivities.Instance.opLuckyAwardBeans = feed.opLuckyAwardBeans;
+			ServerActivities.Instance.opDropConfigs = feed.opDropConfigs;
+			GameActivities.Instance.InitNowTime(feed.serverTime);
+			// of the events, the scene loads the lucky wheel's lists only
+			GameActivities.Instance.InitOpTime(feed.opTimeCList.FindAll(t => t.type == (int)OpTimeType.Lucky));
 		}, device);
 		// the login reply sets the roulette (LoginCtrl)
 		ServerLuckyCat.Instance.settingRoulette = LoginSaysRouletteSet();
@@ -150,5 +160,112 @@ public class GiftJobsTests : IDisposable
 		// 1 + 5 / 10 gems
 		Assert.Equal(49, GamePlayer.Instance.data.gem);
 		Assert.Equal(0, GameLuckyCat.Instance.beckonCDTime);
+	}
+
+	[Fact]
+	public void TheBatchBeckonMakesTenPaidBeckonsEachDearerThanTheLast()
+	{
+		Login();
+		game.Init(GameActivities.Instance);
+		GameActivities.Instance.SendCDK("GEMS2026");
+		PumpUntil(() => ServerPlayer.Instance.data.gem == 2050);
+		List<ServerCatBeckonCtrl> beckons = null;
+		GameLuckyCat.GameLuckyCatTenBeckonCallBack shown = list => beckons = list;
+		GameLuckyCat.Instance.gameLuckyCatTenBeckonCallBack += shown;
+		GameLuckyCat.Instance.GameTenBeckon();
+		PumpUntil(() => beckons != null);
+		GameLuckyCat.Instance.gameLuckyCatTenBeckonCallBack -= shown;
+
+		// 2, 4, ... 20 gems; each gives level 1's 100 gold
+		Assert.Equal(10, beckons.Count);
+		Assert.Equal(-20, beckons[9].gem);
+		Assert.Equal(2050 - 110, GamePlayer.Instance.data.gem);
+		Assert.Equal(2000, GamePlayer.Instance.data.money);
+		Assert.Equal(10, GameLuckyCat.Instance.costBeckonCount);
+	}
+
+	[Fact]
+	public void LightingTheTableLightsABlessingFreeThenForGems()
+	{
+		Login();
+		List<string> lit = new List<string>();
+		GameLuckyCat.GameLuckyCatBlessCallBack shown = id => lit.Add(id);
+		GameLuckyCat.Instance.gameLuckyCatBlessCallBack += shown;
+		GameLuckyCat.Instance.LightTurnTable();
+		PumpUntil(() => lit.Count == 1);
+		Assert.Equal(50, GamePlayer.Instance.data.gem);
+		Assert.True(GameLuckyCat.Instance.IsLightOn("xzzf0" + lit[0]));
+
+		GameLuckyCat.Instance.LightTurnTable();
+		PumpUntil(() => lit.Count == 2);
+		GameLuckyCat.Instance.gameLuckyCatBlessCallBack -= shown;
+		Assert.NotEqual(lit[0], lit[1]);
+		Assert.Equal(40, GamePlayer.Instance.data.gem);
+		Assert.Equal(2, GameLuckyCat.Instance.blessList.Count(b => b.extend == "1"));
+	}
+
+	[Fact]
+	public void TheSlotMachineTakesEachSpinsPriceAndGivesItsWinUntilTheDaysSpinsAreUsed()
+	{
+		Login();
+		game.Init(GameActivities.Instance);
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GameActivities.Instance.InitGameData();
+		List<int> won = new List<int>();
+		GameActivities.GameSlotCallBack spun = gem => won.Add(gem);
+		GameActivities.Instance.gameSlotCallBack += spun;
+		// the game table's slot: three spins a day at 1, 3 and 5 gems, each winning up to five times its price
+		int[] prices = { 1, 3, 5 };
+		for (int i = 0; i < 3; i++)
+		{
+			GameActivities.Instance.Slot();
+			PumpUntil(() => won.Count == i + 1);
+			Assert.InRange(won[i], prices[i], prices[i] * 5);
+		}
+		Assert.Equal(50 - 9 + won.Sum(), GamePlayer.Instance.data.gem);
+		Assert.False(GameActivities.Instance.CanSlot);
+
+		GameActivities.Instance.Slot();
+		PumpUntil(QueueEmpty);
+		GameActivities.Instance.gameSlotCallBack -= spun;
+		Assert.Equal("No spins left today", box.message.text);
+		Assert.Equal(3, won.Count);
+	}
+
+	[Fact]
+	public void TheLuckyWheelTurnsFreeFirstThenForItsGemsAndGivesAPrizeATurn()
+	{
+		Login();
+		game.Init(GameActivities.Instance);
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GameActivities.Instance.InitGameData();
+		Assert.True(GameActivities.Instance.CanLucky);
+		List<GameDropCtrl> prizes = null;
+		GameActivities.GameOneCallBack one = drops => prizes = drops;
+		GameActivities.Instance.gameOneCallBack += one;
+		GameActivities.Instance.GameLuckyOne();
+		PumpUntil(() => prizes != null);
+		GameActivities.Instance.gameOneCallBack -= one;
+		// opLuckyConfigs' "1,20,10": one free turn, then 20 gems a turn, 10 points each
+		Assert.Single(prizes);
+		Assert.Equal(0, GameActivities.Instance.remainFreeTime);
+		Assert.Equal(50, ServerPlayer.Instance.data.gem);
+
+		prizes = null;
+		GameActivities.GameTenCallBack ten = drops => prizes = drops;
+		GameActivities.Instance.gameTenCallBack += ten;
+		GameActivities.Instance.GameLuckyTen();
+		PumpUntil(QueueEmpty);
+		Assert.Null(prizes);
+		Assert.Equal("Not enough gems", box.message.text);
+
+		GameActivities.Instance.SendCDK("GEMS2026");
+		PumpUntil(() => ServerPlayer.Instance.data.gem == 2050);
+		GameActivities.Instance.GameLuckyTen();
+		PumpUntil(() => prizes != null);
+		GameActivities.Instance.gameTenCallBack -= ten;
+		Assert.Equal(10, prizes.Count);
+		Assert.Equal(1850, ServerPlayer.Instance.data.gem);
+		Assert.Equal(110, GameActivities.Instance.MyPoint);
 	}
 }

@@ -1,16 +1,20 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
 /// Guilds, as their screens call them: creating one, applying to join, the leader accepting or turning down, leaving
-/// and donating, the leader kicking out, handing over and setting positions,
+/// and donating, the leader kicking out, handing over and setting positions, the member's guild day, levelling up,
+/// blessing, the guild shop and the guild boss,
 /// for players the server stand-in knows; the guilds are the server's, shared between its players.
 /// </summary>
 public class GuildJobsTests : IDisposable
 {
-	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientLanguageData.Instance, ClientUnionDonateData.Instance });
+	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientUnionDonateData.Instance,
+		ClientGuildData.Instance, ClientUnionShopData.Instance, ClientItemData.Instance, ClientMonsterData.Instance, ClientCardData.Instance,
+		ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientCardAdvanceData.Instance, ClientLevelData.Instance });
 	GameUI_MessageBox box => game.box;
 
 	public GuildJobsTests()
@@ -28,13 +32,104 @@ public class GuildJobsTests : IDisposable
 		game.Dispose();
 	}
 
-	/// <summary>Logs the device in as the named player, who is GamePlayer's player too; gives its id.</summary>
+	/// <summary>Logs the device in as the named player, who is GamePlayer's player too, with its items; gives its id.</summary>
 	int Login(string device, string name)
 	{
-		int uid = game.Login(feed => { }, device, name);
-		game.Init(GamePlayer.Instance);
+		int uid = game.Login(feed => ServerItem.Instance.InitData(feed.packages.item), device, name);
+		game.Init(GamePlayer.Instance, GameGuild.Instance, GameItemData.Instance);
 		GamePlayer.Instance.data.playerId = ServerPlayer.Instance.data.playerId;
+		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
+		GameItemData.Instance.InitGameData();
 		return uid;
+	}
+
+	/// <summary>Logs the named player in with its pets and team loaded as the login handlers do.</summary>
+	void LoginWithTeam(string device, string name)
+	{
+		game.Login(feed =>
+		{
+			ServerTeam.Instance.Init();
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerCard.Instance.InitCardPartner(feed.cardPartners);
+		}, device, name);
+		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance, GameGuild.Instance);
+		GamePlayer.Instance.data.playerId = ServerPlayer.Instance.data.playerId;
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
+		GameCards.Instance.InitGameData();
+		GameTeam.Instance.InitGameData();
+		// the fighters read the almanac's and medals' bonuses; both subscribe to GameHeart too, which this scene has not
+		game.init.firstLogin = false;
+		GameAlmanac.Instance.Init();
+		GameMedal.Instance.Init();
+		OpenMyGuild();
+		Send(GameGuild.Instance.GameGetGuildActivity);
+	}
+
+	/// <summary>
+	/// Attacks the boss as its screen does, fights it as the boss scene does (the team against the boss at the hp
+	/// the server gave, the game's PVE rounds, PvBossScore) until a side falls or the rounds given pass, and ends
+	/// the fight as BossGame does; gives the score.
+	/// </summary>
+	static int FightBoss(int rounds)
+	{
+		bool ready = false;
+		GameGuild.GameGuildBossPreHitCallBack preHit = () => ready = true;
+		GameGuild.Instance.gameGuildBossPreHitCallBack += preHit;
+		GameGuild.Instance.GameGuildBossPreHit();
+		PumpUntil(() => ready);
+		GameGuild.Instance.gameGuildBossPreHitCallBack -= preHit;
+
+		HxSingleton<BattleMonster>.SINGLE = null;
+		BattleArea area = new GameObject("BattleArea").AddComponent<BattleArea>();
+		PlayerArea player = area.PLAYER = new GameObject("P").AddComponent<PlayerArea>();
+		EnemyArea enemy = area.ENEMY = new GameObject("E").AddComponent<EnemyArea>();
+		PVEController pve = new GameObject("PVE").AddComponent<PVEController>();
+		pve.User = new GameObject("Using").AddComponent<ENUseing>();
+		new GameObject("Score").AddComponent<PvBossScore>();
+		BattleMonster bm = HxSingleton<BattleMonster>.Ins;
+		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVE);
+		bm.SearchEnemy(PetMaker.TYPE.PVE);
+		Boards(player, bm.PLAYER.MEMBER.Count, bm.ENEMY.MEMBER.Count);
+		Boards(enemy, bm.ENEMY.MEMBER.Count, bm.PLAYER.MEMBER.Count);
+		bm.PLAYER.PVEFormation();
+		bm.ENEMY.PVBFormation();
+		player.Seat(bm.PLAYER, enemy);
+		enemy.Seat(bm.ENEMY, player);
+		HxSingleMono<PvBossScore>.Ins.EnemyMaxHp();
+		for (int round = 0; round < rounds && player.IsAlive() && enemy.IsAlive(); round++)
+		{
+			pve.BattleReady();
+			pve.BattleAction();
+			pve.WaitForCheckResult();
+		}
+		int score = HxSingleMono<PvBossScore>.Ins.EnemyLostHp();
+		HxSingleton<Stage>.Ins.BossBattleOver(!enemy.IsAlive(), score);
+		PumpUntil(QueueEmpty);
+		return score;
+	}
+
+	static void Boards(BattleSide side, int count, int targets)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			BattleBoard b = new GameObject("Board" + i).AddComponent<BattleBoard>();
+			b.transform.parent = side.transform;
+			b.PrimaryTargetID = new int[targets];
+			for (int k = 0; k < targets; k++) b.PrimaryTargetID[k] = k + 1;
+			b.Column = i + 1;
+			side.BOARD.Add(b);
+		}
+	}
+
+	/// <summary>Leo founds Tamers, opens it and loads his guild day as the guild screens do.</summary>
+	void LeoOpensHisGuildDay()
+	{
+		Login("device-leo", "Leo");
+		Send(() => ServerGuild.Instance.CreateGuild("Tamers"));
+		OpenMyGuild();
+		Send(GameGuild.Instance.GameGetGuildActivity);
 	}
 
 	/// <summary>Makes a request as a screen does and pumps until its handler has run.</summary>
@@ -337,5 +432,126 @@ public class GuildJobsTests : IDisposable
 
 		OpenMyGuild();
 		Assert.Equal("Meet-at-noon!", ServerGuild.Instance.MyGuildInfo.board);
+	}
+
+	[Fact]
+	public void MyGuildDataGivesTheMembersDayItsShopAndTheGuildsBoss()
+	{
+		LeoOpensHisGuildDay();
+		ServerGuildActivity day = ServerGuild.Instance.MyGuildActibity;
+		Assert.Equal(0, day.guildContribute);
+		Assert.Equal(1, day.freeBlessNum);
+		Assert.Equal(3, day.contributeNum);
+		Assert.Equal(2, GameGuild.Instance.mGuildBossData.hitnum);
+		// eight slots of guild_shop rows, each to be bought once
+		Assert.Equal(8, GameGuild.Instance.mGuildShopData.Count);
+		Assert.All(GameGuild.Instance.mGuildShopData.Values, g => Assert.Equal(1, g.times));
+		// the guild_boss row's monster at its monster table hp
+		GuildBoss boss = GameGuild.Instance.mGuildBossData.boss;
+		Assert.Equal("Mo20001", boss.monsterId);
+		Assert.Equal(600, boss.totalHp);
+		Assert.Equal(600, boss.leftHp);
+	}
+
+	[Fact]
+	public void TheLeaderRaisesTheGuildALevelOnlyOnceItHasTheExp()
+	{
+		LeoOpensHisGuildDay();
+		string guild = ServerGuild.Instance.MyGuildInfo.guildId;
+		// 0 of the 50 exp guild_level asks for level 2: refused, the guild stays at level 1
+		Send(() => GameGuild.Instance.GameGuildLevelUp(guild));
+		Assert.True(box.root.activeSelf);
+		OpenMyGuild();
+		Assert.Equal(1, ServerGuild.Instance.MyGuildInfo.guildLevel);
+
+		// tier 2 gives 50 exp for 10 gems; level 2 costs 500 of Leo's 1000 gold
+		Send(() => GameGuild.Instance.GameGuildContribute(2));
+		Send(() => GameGuild.Instance.GameGuildLevelUp(guild));
+		Assert.Equal(2, ServerGuild.Instance.MyGuildInfo.guildLevel);
+		Login("device-leo", "Leo");
+		OpenMyGuild();
+		Assert.Equal(2, ServerGuild.Instance.MyGuildInfo.guildLevel);
+		Assert.Equal("The guild rose to level 2", ServerGuild.Instance.MyGuildInfo.infos[2]);
+		Assert.Equal(500, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void ABlessIsFreeOnceADayAndThenCostsContribution()
+	{
+		LeoOpensHisGuildDay();
+		List<GameDropCtrl> got = null;
+		GameGuild.GameGuildBlessCallBack blessed = d => got = d;
+		GameGuild.Instance.gameGuildBlessCallBack += blessed;
+		try
+		{
+			// the guild_bless row's drop: 100 gold
+			Send(() => GameGuild.Instance.GameGuildBless(1));
+			Assert.Equal(100, Assert.Single(got).count);
+			Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+
+			// tier 2 gives 50 contribution; the next bless takes guildBlessGem (10) of it
+			Send(() => GameGuild.Instance.GameGuildContribute(2));
+			got = null;
+			Send(() => GameGuild.Instance.GameGuildBless(1));
+			Assert.NotNull(got);
+			Assert.Equal(40, GameGuild.Instance.guildPoint);
+		}
+		finally
+		{
+			GameGuild.Instance.gameGuildBlessCallBack -= blessed;
+		}
+		Send(GameGuild.Instance.GameGetGuildActivity);
+		Assert.Equal(0, ServerGuild.Instance.MyGuildActibity.freeBlessNum);
+		Assert.Equal(40, ServerGuild.Instance.MyGuildActibity.guildContribute);
+		Assert.Equal(1200, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void TheShopIsRestockedForGemsAndASlotIsBoughtOnceForContribution()
+	{
+		LeoOpensHisGuildDay();
+		Send(() => GameGuild.Instance.GameGuildContribute(2));
+		Send(GameGuild.Instance.GameRefreshGuildShop);
+		Assert.Equal(8, GameGuild.Instance.mGuildShopData.Count);
+
+		string good = GameGuild.Instance.mGuildShopData["1"].goodId;
+		Send(() => GameGuild.Instance.GameGuildShopBuy(1, good));
+		Assert.Equal(0, GameGuild.Instance.mGuildShopData["1"].times);
+		Assert.Equal(0, GameGuild.Instance.guildPoint);
+
+		// the server kept the slot bought, the 50 contribution spent and the guildShopGem (10) of Leo's last 10 gems
+		Login("device-leo", "Leo");
+		Send(GameGuild.Instance.GameGetGuildActivity);
+		Assert.Equal(0, GameGuild.Instance.mGuildShopData["1"].times);
+		Assert.Equal(good, GameGuild.Instance.mGuildShopData["1"].goodId);
+		Assert.Equal(0, ServerGuild.Instance.MyGuildActibity.guildContribute);
+		Assert.Equal(0, ServerPlayer.Instance.data.gem);
+	}
+
+	[Fact]
+	public void TheGuildBossIsFoughtByTheTeamAndItsHittersRankedTopScorerFirst()
+	{
+		UnityEngine.Random.seed = 12345;
+		MiaJoinsLeosGuild();
+		LoginWithTeam("device-leo", "Leo");
+		Assert.Equal(600, GameGuild.Instance.mGuildBossData.boss.leftHp);
+		int leo = FightBoss(3);
+		Assert.True(leo > 0);
+		// the hp the fight took is off the boss; a hit of the day used; the guild_boss row's 1000 gold and 100 contribution
+		Assert.Equal(600 - leo, GameGuild.Instance.mGuildBossData.boss.leftHp);
+		Assert.Equal(1, GameGuild.Instance.mGuildBossData.hitnum);
+		Assert.Equal(1000, GameGuild.Instance.mGuilBossHitReward.reward.gold);
+		Assert.Equal(100, GameGuild.Instance.guildPoint);
+
+		LoginWithTeam("device-mia", "Mia");
+		Assert.Equal(600 - leo, GameGuild.Instance.mGuildBossData.boss.leftHp);
+		int mia = FightBoss(1);
+		LoginWithTeam("device-leo", "Leo");
+		leo += FightBoss(3);
+		Send(GameGuild.Instance.GameGuildHitRank);
+		List<GuildBossHitBean> ranked = ServerGuild.Instance.GuildBossHitList;
+		Assert.Equal(new[] { "Leo", "Mia" }, ranked.ConvertAll(b => b.playerName));
+		Assert.Equal(new[] { leo, mia }, ranked.ConvertAll(b => b.beatScore));
+		Assert.Equal(600 - leo - mia, GameGuild.Instance.mGuildBossData.boss.leftHp);
 	}
 }

@@ -1,13 +1,15 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// An infected monster's refresh, the attack's start and the fight's end, the energy buy and the prestige award,
-/// as the monster's screen and the fight call them, for a new player who met a monster in a fight.
+/// An infected monster's refresh, calling friends, the attack's start and the fight's end, the beaten monster's award,
+/// the energy buy, the prestige award and its reset, the rankings and the merit awards, as the monster's screens and the
+/// fight call them, for a new player who met a monster in a fight.
 /// </summary>
 public class InfectJobsTests : IDisposable
 {
@@ -23,11 +25,11 @@ public class InfectJobsTests : IDisposable
 	GameInfectMonsterCtrl Monster => GameInfect.Instance.dic_InfectMonster[messageId];
 	GameInfectBean Infect => GameInfect.Instance.infect_Data;
 
-	/// <summary>Logs a new device in after the server met it with an infected monster, and loads the player's monsters as the login handler does.</summary>
-	void Login()
+	/// <summary>Logs a new device in after the server met it with an infected monster (and made what setUp changes on its player), and loads the player's monsters as the login handler does.</summary>
+	void Login(Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance,
-			ClientMonsterData.Instance, ClientInfectData.Instance }, typeof(GameHeart));
+			ClientMonsterData.Instance, ClientInfectData.Instance, ClientLevelData.Instance }, typeof(GameHeart));
 		game.Login(feed =>
 		{
 			ServerInfect.Instance.InitData(feed.infectAlreadyAwardMessageIdSet, feed.infectDataList, feed.infectBean,
@@ -39,9 +41,18 @@ public class InfectJobsTests : IDisposable
 			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
 			JsonObject trigger = (JsonObject)typeof(GameServer).GetMethod("InfectTrigger", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game.server, new[] { account });
 			messageId = (string)trigger["messageId"];
+			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
 		});
 		game.Init(GamePlayer.Instance, GameTeam.Instance, GameInfect.Instance);
 		GameInfect.Instance.InitGameData();
+		GamePlayer.Instance.data.playerId = ServerPlayer.Instance.data.playerId;
+	}
+
+	/// <summary>Makes a request as the screen does and pumps until its handler has run.</summary>
+	static void Send(Action request)
+	{
+		request();
+		PumpUntil(QueueEmpty);
 	}
 
 	/// <summary>Attacks the monster (1: one energy, 2: a double attack) and ends the fight with the hp the enemy lost.</summary>
@@ -162,5 +173,118 @@ public class InfectJobsTests : IDisposable
 		Assert.Equal(1, Infect.prestigeIdx);
 		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
 		Assert.False(GameInfect.Instance.JudgeCanGetPrestigeAward());
+	}
+
+	[Fact]
+	public void AWoundedMonsterStartsTheFightAtItsHpLeft()
+	{
+		Login();
+		Fight(1, 25);
+
+		Send(() => ServerInfect.Instance.PreHit(messageId, 1));
+
+		// the fight's ghost (BattleMonster) of the monster with 35 of its 60 hp
+		Fighter enemy = HxSingleton<FightData>.Ins.enemyPVEFightDatas[0].fighters[1];
+		Ghost ghost = HxSingleton<BattleMonster>.Ins.MakeGhost(enemy);
+		Assert.Equal(35, ghost.Copy.hp);
+		Assert.Equal(60, ghost.Base.hp);
+	}
+
+	[Fact]
+	public void TheFinderCallsTheirFriendsOnceAndAFriendCanThenRefreshTheMonster()
+	{
+		// the finder's friend is the next player to sign up
+		Login(player => player["friendList"].AsArray().Add(new JsonObject { ["playerId"] = int.Parse((string)player["player"]["playerId"]) + 1 }));
+
+		Send(() => ServerInfect.Instance.SendFriend(messageId));
+		Assert.True(Monster.Invite);
+		Assert.False(box.root.activeSelf);
+		Send(() => ServerInfect.Instance.SendFriend(messageId));
+		Assert.Equal("Your friends are already called to this monster", box.message.text);
+
+		game.Login(feed => { });
+		string refreshed = null;
+		GameInfect.GameInfectRefreshMonsterCallBack done = id => refreshed = id;
+		GameInfect.Instance.gameInfectRefreshMonsterCallBack += done;
+		Send(() => ServerInfect.Instance.RefreshMonster(messageId));
+		GameInfect.Instance.gameInfectRefreshMonsterCallBack -= done;
+		Assert.Equal(messageId, refreshed);
+	}
+
+	[Fact]
+	public void TheBeatenMonstersAwardGivesPrestigeAndTheFindersGoldOnce()
+	{
+		Login();
+		Fight(1, 60);
+
+		Send(() => ServerInfect.Instance.GetMonsterHitReward(messageId));
+
+		// infect_monster: 5 prestige for a hit, 20 for the last one; the finder gets zhaohuanDropId Dr10001's 100 gold
+		Assert.True(Monster.isGetReward);
+		Assert.Equal(125, Infect.prestige);
+		Assert.Equal(125, Infect.progressRate);
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+		Send(() => ServerInfect.Instance.GetMonsterHitReward(messageId));
+		Assert.Equal("There is no award for you from this monster", box.message.text);
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void ResettingThePrestigeAwardsCostsTheDaysPriceOncePerVipAllowance()
+	{
+		Login();
+		Fight(1, 25);
+
+		Send(ServerInfect.Instance.ResetPrestigeReward);
+
+		// prestige_reset_price [10, 20, 30]; the vip table's row 19 allows one at vip 0
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+		Assert.Equal(0, Infect.progressRate);
+		Assert.Equal(41, Infect.prestige);
+		Assert.Equal(1, Infect.resetPrestigeCount);
+		Send(ServerInfect.Instance.ResetPrestigeReward);
+		Assert.Equal("No more prestige resets today", box.message.text);
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+	}
+
+	[Fact]
+	public void TheRankingsListTheGroupsPlayersByPrestigeAndByBeatScore()
+	{
+		Login();
+		Fight(1, 25);
+		List<GameInfectRankCtrl> prestige = null;
+		List<GameInfectRankCtrl> beat = null;
+		GameInfect.GameInfectGetPrestigeRankCallBack byPrestige = list => prestige = list;
+		GameInfect.GameInfectGetDpsRankCallBack byBeat = list => beat = list;
+		GameInfect.Instance.gameInfectGetPrestigeRankCallBack += byPrestige;
+		GameInfect.Instance.gameInfectGetDpsRankCallBack += byBeat;
+
+		Send(() => ServerInfect.Instance.GetPrestigeRank(39));
+		Send(() => ServerInfect.Instance.GetDpsRank(39));
+		GameInfect.Instance.gameInfectGetPrestigeRankCallBack -= byPrestige;
+		GameInfect.Instance.gameInfectGetDpsRankCallBack -= byBeat;
+
+		Assert.Equal(41, Assert.Single(prestige).attributeScore);
+		Assert.Equal(1, prestige[0].rank);
+		Assert.Equal(42, Assert.Single(beat).attributeScore);
+		Assert.Equal(1, Infect.beatRank);
+	}
+
+	[Fact]
+	public void AMeritAwardIsExchangedForItsMeritUpToItsPurchases()
+	{
+		Login(player => player["merit"] = 150);
+
+		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
+
+		// merit_award's first row: 100 merit for Dr10001 (100 gold), once
+		Assert.Equal(50, Infect.meritCount);
+		Assert.Equal(1, GameInfect.Instance.GetMeritAwardCount(1));
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
+		Assert.Equal("This merit award is sold out", box.message.text);
+		Assert.Equal(50, Infect.meritCount);
 	}
 }

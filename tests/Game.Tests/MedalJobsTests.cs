@@ -1,4 +1,5 @@
 using System;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
@@ -134,5 +135,85 @@ public class MedalJobsTests : IDisposable
 		Assert.Equal("Rival", enemy.name);
 		Assert.Equal(1, enemy.level);
 		Assert.Equal(new[] { "card1" }, enemy.cardIds);
+	}
+
+	/// <summary>The board of a side of the fight, as the fight scene has them: one a team place.</summary>
+	static void Boards(BattleSide side, int count)
+	{
+		for (int i = 0; i < count; i++)
+		{
+			BattleBoard b = new GameObject("Board" + i).AddComponent<BattleBoard>();
+			b.transform.parent = side.transform;
+			b.PrimaryTargetID = new[] { 1, 2, 3, 4, 5, 6 };
+			b.Column = i + 1;
+			side.BOARD.Add(b);
+		}
+	}
+
+	[Fact]
+	public void AWonWrestTakesTheChipFromTheRivalWithTheLevelsLoot()
+	{
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientLevelData.Instance, ClientMedalData.Instance,
+			ClientCardData.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientCardAdvanceData.Instance,
+			ClientDropData.Instance, ClientItemData.Instance, ClientAlmanacData.Instance }, typeof(GameHeart));
+		Login("Rival");
+		game.Login(feed =>
+		{
+			ServerMedal.Instance.InitData(feed.medalQList, feed.medalChipList, feed.wasSettingCombineMedal, feed.protectedLeftTime);
+			ServerTeam.Instance.Init();
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerCard.Instance.InitCardPartner(feed.cardPartners);
+			ServerItem.Instance.InitData(feed.packages.item);
+			ServerAlmanac.Instance.Init(feed.illustrationCBean);
+		});
+		game.Init(GamePlayer.Instance, GameMedal.Instance, GameCards.Instance, GameTeam.Instance, GameItemData.Instance, GameAlmanac.Instance);
+		GameAlmanac.Instance.InitGameData();
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GameMedal.Instance.InitGameData();
+		GameCards.Instance.InitGameData();
+		GameTeam.Instance.InitGameData();
+		GameMedal.Instance.tempEnemyArray = null;
+		GameMedal.Instance.GetMedalEnemyList("Me10001_1");
+		PumpUntil(() => GameMedal.Instance.tempEnemyArray != null);
+
+		// the wrest screen's fight: GameMedal sets both teams' fight data, then closes the screen and loads the
+		// fight scene, which this test has not (the close throws, after the data is set); the game's battle
+		// code fights it out as the fight scene would
+		GameMedal.Instance.tempClickMedal = Medal;
+		GameMedal.Instance.tempClickChipId = "Me10001_1";
+		GameMedal.Instance.GrabMedal("Me10001_1", GameMedal.Instance.tempEnemyArray[0].roleId);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Ca10001", HxSingleton<FightData>.Ins.enemyPVPFightDatas.fighters[0].cardid);
+		BattleArea area = new GameObject("BattleArea").AddComponent<BattleArea>();
+		area.PLAYER = new GameObject("P").AddComponent<PlayerArea>();
+		area.ENEMY = new GameObject("E").AddComponent<EnemyArea>();
+		Boards(area.PLAYER, 6);
+		Boards(area.ENEMY, 6);
+		PVPController fight = new GameObject("PVP").AddComponent<PVPController>();
+		UnityEngine.Random.seed = 12345;
+		BattleMonster monsters = HxSingleton<BattleMonster>.Ins;
+		monsters.CreatePlayerMonster(BattleMonster.PlayerType.PVP);
+		monsters.SearchEnemy(PetMaker.TYPE.PVP);
+		monsters.PLAYER.PVPFormation();
+		monsters.ENEMY.PVPFormation();
+		area.PLAYER.Seat(monsters.PLAYER, area.ENEMY);
+		area.ENEMY.Seat(monsters.ENEMY, area.PLAYER);
+		for (int round = 0; round < 50 && area.PLAYER.IsAlive() && area.ENEMY.IsAlive(); round++)
+		{
+			fight.BattleReady();
+			fight.BattleAction();
+			fight.WaitForCheckResult();
+		}
+		Assert.True(area.PLAYER.IsAlive());
+		Assert.False(area.ENEMY.IsAlive());
+
+		GameMedal.Instance.SubmitMedalFightResult(true);
+		PumpUntil(QueueEmpty);
+		// the win takes the chip, with medal_loot's first row: 100 gold, 10 exp and Dr10001 (100 gold)
+		Assert.Equal(3, Medal.chip[0].count);
+		Assert.Equal(1200, ServerPlayer.Instance.data.gold);
+		Assert.Equal(10, ServerPlayer.Instance.data.exp);
+		Assert.False(box.root.activeSelf);
 	}
 }

@@ -1,4 +1,9 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
@@ -11,17 +16,28 @@ public class PlayerJobsTests : IDisposable
 	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in at the server's time given and loads its player as the login handlers do.</summary>
-	void Login(DateTime serverNow)
+	void Login(DateTime serverNow, Action<JsonObject> setUp = null)
 	{
-		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientSign.Instance, ClientLanguageData.Instance });
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientSign.Instance, ClientLanguageData.Instance,
+			ClientDailySign.Instance, ClientItemData.Instance, ClientCardData.Instance, ClientEvolution.Instance });
 		game.server.Now = () => serverNow;
 		game.Login(feed =>
 		{
 			ServerEat.Instance.InitData(feed.cdList);
 			ServerSign.Instance.Init(feed.daily);
 			GameActivities.Instance.InitNowTime(feed.serverTime);
+			ServerDailySign.Instance.InitData(feed.signInBean);
+			ServerFacebookShare.Instance.InitData(feed.wasShare, feed.wasComment);
+			ServerItem.Instance.InitData(feed.packages.item);
+			ServerEight.Instance.InitData(feed);
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+		}, loggedIn: uid =>
+		{
+			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
 		});
-		game.Init(GamePlayer.Instance, GameEat.Instance, GameSign.Instance);
+		game.Init(GamePlayer.Instance, GameEat.Instance, GameSign.Instance, GameItemData.Instance, GameEight.Instance, GameCards.Instance);
 		GameEat.Instance.InitGameData();
 		GameSign.Instance.InitGameData();
 	}
@@ -84,5 +100,70 @@ public class PlayerJobsTests : IDisposable
 		Assert.Equal("Today's award is already taken", box.message.text);
 		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
 		Assert.Equal(1100, GamePlayer.Instance.data.money);
+	}
+
+	[Fact]
+	public void TheMonthsSignInGivesTheDaysRowAndTheNextDayTheNextRow()
+	{
+		DateTime today = DateTime.Today.AddHours(9);
+		Login(today);
+		List<GetItemCtrl> shown = null;
+		ServerDailySign.DailySigninCallBack screen = items => shown = items;
+		ServerDailySign.Instance.dailySigninCallBack += screen;
+		try
+		{
+			// month 1's first row (any vip level): Dr10001 (100 gold) once, and the day is done
+			ServerDailySign.Instance.DailySignin();
+			PumpUntil(() => shown != null);
+			Assert.Equal(2, ServerDailySign.Instance.currentSignCount);
+			Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+
+			// the second row (for vip 1, the player's is 0): Dr10000 (an It10001) twice
+			game.server.Now = () => today.AddDays(1);
+			shown = null;
+			ServerDailySign.Instance.DailySignin();
+			PumpUntil(() => shown != null);
+			Assert.Equal(2, ServerItem.Instance.datas["It10001"].count);
+			Assert.False(box.root.activeSelf);
+		}
+		finally { ServerDailySign.Instance.dailySigninCallBack -= screen; }
+	}
+
+	[Fact]
+	public void SharingAndCommentingGiveTheirScreensDropsOnce()
+	{
+		Login(DateTime.Now);
+		ServerFacebookShare.Instance.GetShareAward();
+		PumpUntil(() => ServerFacebookShare.Instance.ShareState);
+		ServerFacebookShare.Instance.GetFiveStarAward();
+		PumpUntil(() => ServerFacebookShare.Instance.FiveStarState);
+
+		// FenXiangDaLiBao: 10 gems; WuXingPingJia: 200 gold
+		Assert.Equal(60, ServerPlayer.Instance.data.gem);
+		Assert.Equal(1200, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void TheSecondDaysGiftIsTheChosenStartersDropOnce()
+	{
+		// the player logged in on two days
+		Login(DateTime.Now, p => p["twoDayBonus"]["twoDayCount"] = 2);
+		GameObject screen = new GameObject("TwoDay");
+		screen.SetActive(false);
+		GameUI_TwoDay.Ins = screen.AddComponent<GameUI_TwoDay>();
+
+		// no starter among the player's pets: pet10001_2's line, its gift two_day_login1 (500 gold); the gift
+		// is set taken before the popup of its drops, which needs the main screen this test has not
+		GameUI_TwoDay.Ins.GetTwoDayAward();
+		PumpUntil(() => ServerEight.Instance.twoDayBonus.awardTwoDayBonus);
+		PumpUntil(QueueEmpty);
+		Assert.Equal(1500, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+
+		GameUI_TwoDay.Ins.GetTwoDayAward();
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The gift is already taken", box.message.text);
+		Assert.Equal(1500, ServerPlayer.Instance.data.gold);
 	}
 }

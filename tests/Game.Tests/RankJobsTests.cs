@@ -1,34 +1,73 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// The arena, as its screen calls it: opening the ladder, collecting the rank's score, taking a rank award and
-/// viewing a rival's team, for players the server stand-in knows; the ladder is the server's, shared between them.
+/// The arena, as its screen calls it: opening the ladder, collecting the rank's score, taking a rank award, viewing a
+/// rival's team, challenging a rival and fighting it, exchanging score, and the players the map shows, for players the
+/// server stand-in knows; the ladder is the server's, shared between them.
 /// </summary>
 public class RankJobsTests : IDisposable
 {
-	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientLanguageData.Instance, ClientItemData.Instance, ClientCardData.Instance }, typeof(GameUIManager));
+	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientItemData.Instance, ClientCardData.Instance,
+		ClientDropData.Instance, ClientRankScore.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance,
+		ClientEvolution.Instance, ClientCardAdvanceData.Instance, ClientLevelData.Instance, ClientAlmanacData.Instance, ClientMedalData.Instance }, typeof(GameUIManager), typeof(PELTERIA_SceneManager), typeof(GameHeart));
 	GameUI_MessageBox box => game.box;
+
+	public RankJobsTests()
+	{
+		// the vip table's store rows go to the store plug-in; the game loads it once
+		if (ClientVipData.Instance.datas == null)
+		{
+			SDKManager.ins = new GameObject("SDKManager").AddComponent<SDKManager>();
+			SDKManager.ins.platformBaseIns = new GameObject("AfGooglePlayManager").AddComponent<AfGooglePlayManager>();
+			EngineHost.RunFrames(1);
+			ClientVipData.Instance.Init();
+			ClientVipData.Instance.LoadConfig();
+		}
+	}
 
 	public void Dispose()
 	{
 		game.Dispose();
 	}
 
-	/// <summary>Logs the device in as the named player and loads its arena awards, items and the avatar cache as the login does; gives its id.</summary>
-	string Login(string device, string name)
+	/// <summary>
+	/// Logs the device in as the named player (with what setUp changes on the server's player first) and loads its
+	/// arena awards, items, the avatar cache, its pets, team and almanac as the login does; gives its id.
+	/// </summary>
+	string Login(string device, string name, Action<JsonObject> setUp = null)
 	{
 		int uid = game.Login(feed =>
 		{
 			ServerRank.Instance.InitData(feed.arenaAward, feed.catchRankExchangeScoreBeans);
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerImage.Instance.Init();
-		}, device, name);
-		game.Init(GamePlayer.Instance, GameItemData.Instance, GameRank.Instance);
+			ServerTeam.Instance.Init();
+			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
+			ServerCard.Instance.InitCardPartner(feed.cardPartners);
+			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerAlmanac.Instance.Init(feed.illustrationCBean);
+			ServerMedal.Instance.InitData(feed.medalQList, feed.medalChipList, feed.wasSettingCombineMedal, feed.protectedLeftTime);
+		}, device, name, uid =>
+		{
+			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+		});
+		game.Init(GamePlayer.Instance, GameItemData.Instance, GameRank.Instance, GameCards.Instance, GameTeam.Instance, GameAlmanac.Instance, GameMedal.Instance);
 		GamePlayer.Instance.data.playerId = ServerPlayer.Instance.data.playerId;
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		GameItemData.Instance.InitGameData();
+		GameCards.Instance.InitGameData();
+		GameTeam.Instance.InitGameData();
+		GameAlmanac.Instance.InitGameData();
+		GameMedal.Instance.InitGameData();
 		return uid.ToString();
 	}
 
@@ -117,5 +156,112 @@ public class RankJobsTests : IDisposable
 		Assert.Equal("Ca10001", card.cardId);
 		Assert.Same(card, ServerOtherPlayerTeam.Ins.teams[0].card);
 		Assert.Null(ServerOtherPlayerTeam.Ins.teams[1]);
+	}
+
+	/// <summary>Fights the PVP fight the challenge set up, through the game's battle code, to its end; gives whether the enemy fell.</summary>
+	static bool FightPvp()
+	{
+		BattleArea area = new GameObject("BattleArea").AddComponent<BattleArea>();
+		PlayerArea mine = area.PLAYER = new GameObject("P").AddComponent<PlayerArea>();
+		EnemyArea theirs = area.ENEMY = new GameObject("E").AddComponent<EnemyArea>();
+		foreach (BattleSide side in new BattleSide[] { mine, theirs })
+		{
+			for (int i = 0; i < 6; i++)
+			{
+				BattleBoard b = new GameObject("Board" + i).AddComponent<BattleBoard>();
+				b.transform.parent = side.transform;
+				b.PrimaryTargetID = new[] { 1, 2, 3, 4, 5, 6 };
+				b.Column = i % 3 + 1;
+				side.BOARD.Add(b);
+			}
+		}
+		PVPController ctrl = new GameObject("PVP").AddComponent<PVPController>();
+		BattleMonster bm = HxSingleton<BattleMonster>.Ins;
+		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVP);
+		bm.SearchEnemy(PetMaker.TYPE.PVP);
+		bm.PLAYER.PVPFormation();
+		bm.ENEMY.PVPFormation();
+		mine.Seat(bm.PLAYER, theirs);
+		theirs.Seat(bm.ENEMY, mine);
+		for (int round = 0; round < 50 && mine.IsAlive() && theirs.IsAlive(); round++)
+		{
+			ctrl.BattleReady();
+			ctrl.BattleAction();
+			ctrl.WaitForCheckResult();
+		}
+		Assert.False(mine.IsAlive() && theirs.IsAlive());
+		return !theirs.IsAlive();
+	}
+
+	[Fact]
+	public void ChallengingARivalAboveSetsUpItsTeamAndAWonFightTakesItsPlace()
+	{
+		string leo = Login("device-leo", "Leo");
+		Send(GameRank.Instance.ShowRank);
+		// Mia's pet is level 10
+		string mia = Login("device-mia", "Mia", player => player["packages"]["card"][0]["level"] = 10);
+		Send(GameRank.Instance.ShowRank);
+		HxSingleton<FightData>.SINGLE = null;
+		HxSingleton<BattleMonster>.SINGLE = null;
+
+		Send(() => GameRank.Instance.ChallengeRank(leo));
+
+		// Leo's team: Ca10001 at level 1 (pet table: 120 hp + 12 * (1 + 5) / 2, 20 attack + 2 * (1 + 1 * formula_pAttack 2) / 2)
+		Fighter rival = HxSingleton<FightData>.Ins.enemyPVPFightDatas.fighters[0];
+		Assert.Equal("Ca10001", rival.cardid);
+		Assert.Equal(156, rival.hp);
+		Assert.Equal(22, rival.attack);
+
+		// (the handler then closes the arena screen, which is not open here)
+		Assert.Equal("card1", HxSingleton<FightData>.Ins.playerFightDatas.fighters[0].id);
+
+		Assert.True(FightPvp());
+		Send(() => GameRank.Instance.RankWin(1));
+
+		// a challenge made of the vip table's five, and arena_sp_cost's one point
+		Assert.Equal(1, ServerRank.Instance.position);
+		Assert.Equal(new[] { mia, leo }, GameRank.Instance.roleLists);
+		Assert.Equal(1, GameRank.Instance.hasChallengeCount);
+		Assert.Equal(9, ServerPlayer.Instance.data.sp);
+	}
+
+	[Fact]
+	public void ArenaScoreIsExchangedForItsDropUpToItsPurchases()
+	{
+		DateTime now = DateTime.Now;
+		game.server.Now = () => now;
+		Login("device-leo", "Leo");
+		Send(GameRank.Instance.ShowRank);
+		now = now.AddMinutes(150);
+		Send(GameRank.Instance.RefreshOwnerScoles);
+
+		// (the handler shows the drops on the arena screen, which is not open here, after it adds them)
+		Send(() => GameRank.Instance.ExchangeNew(1, "Dr10001"));
+
+		// rank_exchange_score: Dr10001 (100 gold) for 100 score, once
+		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+		Send(() => GameRank.Instance.ExchangeNew(1, "Dr10001"));
+		Assert.Equal("Not that many of this exchange are left", box.message.text);
+		Send(GameRank.Instance.RefreshOwnerScoles);
+		Assert.Equal(50, ServerRank.Instance.score);
+	}
+
+	[Fact]
+	public void TheMapShowsTheOtherNamedPlayersPassingBy()
+	{
+		string leo = Login("device-leo", "Leo");
+		Login("device-mia", "Mia");
+		List<ServerRobotCtrl> passers = null;
+		ServerFriend.ServerSceneRobotsCallBack shown = list => passers = list;
+		ServerFriend.Instance.serverSceneRobotsCallBack += shown;
+
+		Send(ServerFriend.Instance.GetSceneRobots);
+		ServerFriend.Instance.serverSceneRobotsCallBack -= shown;
+
+		ServerRobotCtrl passer = Assert.Single(passers);
+		Assert.Equal(leo, passer.roleId);
+		Assert.Equal("Leo", passer.name);
+		Assert.Equal("Ca10001", passer.cardId);
 	}
 }

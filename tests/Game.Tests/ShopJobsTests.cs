@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
@@ -11,6 +12,7 @@ public class ShopJobsTests : IDisposable
 {
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
+	GameUI_NetingEx loading;
 
 	/// <summary>Logs a new device in and loads the parts of its player the shops use, as the login handlers do.</summary>
 	void Login()
@@ -19,8 +21,17 @@ public class ShopJobsTests : IDisposable
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientMallData.Instance, ClientMysteryShop.Instance,
 			ClientCardData.Instance, ClientCardExp.Instance, ClientItemData.Instance, ClientLevelData.Instance, ClientTrpData.Instance,
 			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientLuckyCat.Instance }, typeof(GameUIManager));
+		// the session the game gets before it logs in: the pay server knows the player by it
+		bool session = false;
+		ServerHelper.Instance.GetSessionId(res => session = true);
+		PumpUntil(() => session);
 		game.Login(feed =>
 		{
+			ServerVIP.Ins.firstPayState = feed.awardFirstPay;
+			ServerActivities.Instance.chargeGift = feed.opStoreQBean;
+			ServerActivities.Instance.charge = feed.opChargeQBean;
+			ServerActivities.Instance.dailyCharge = feed.dailyChargeBean;
+			ServerActivities.Instance.dailyChargeData = feed.dailyChargeConfigs;
 			ServerGacha.Instance.InitData(feed);
 			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
 			ServerCard.Instance.InitChipData(feed.cardChipList);
@@ -112,6 +123,54 @@ public class ShopJobsTests : IDisposable
 		}
 	}
 
+	/// <summary>Exchanges the code that gives 2000 gems, as the gift-code screen does.</summary>
+	void GetGems()
+	{
+		game.Init(GameActivities.Instance);
+		GameActivities.Instance.SendCDK("GEMS2026");
+		PumpUntil(() => ServerPlayer.Instance.data.gem == 2050);
+	}
+
+	[Fact]
+	public void TheGoodDrawIsFreeWhenItsCooldownIsOverThenCostsTheGamesPrice()
+	{
+		Login();
+		List<string> drawn = new List<string>();
+		GameGacha.GameGachaOKCallBack shown = (type, id) => drawn.Add(id);
+		GameGacha.Instance.gameGachaOKCallBack += shown;
+		// a new player's 50 gems: the free draw asks none
+		Assert.False(GameGacha.Instance.IfNeedGemsToGacha(GachaType.GOOD));
+		GameGacha.Instance.Gacha(GachaType.GOOD);
+		PumpUntil(() => drawn.Count == 1);
+		Assert.Equal(50, ServerPlayer.Instance.data.gem);
+
+		GetGems();
+		Assert.True(GameGacha.Instance.IfNeedGemsToGacha(GachaType.GOOD));
+		GameGacha.Instance.Gacha(GachaType.GOOD);
+		PumpUntil(() => drawn.Count == 2);
+		GameGacha.Instance.gameGachaOKCallBack -= shown;
+		Assert.Equal(2050 - GameGacha.Instance.GetGachaPrice(GachaType.GOOD), ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void TheTenDrawGivesTenNewPetsForItsGems()
+	{
+		Login();
+		GetGems();
+		List<string> drawn = null;
+		GameGacha.GameGachaTenOkCallBack shown = ids => drawn = ids;
+		GameGacha.Instance.gameGachaTenOkCallBack += shown;
+		GameGacha.Instance.Gacha(GachaType.TEN);
+		PumpUntil(() => drawn != null);
+		GameGacha.Instance.gameGachaTenOkCallBack -= shown;
+
+		Assert.Equal(10, drawn.Distinct().Count());
+		Assert.All(drawn, id => Assert.True(GameCards.Instance.dic.ContainsKey(id)));
+		Assert.Equal(2050 - 1988, ServerPlayer.Instance.data.gem);
+		Assert.True(ServerGacha.Instance.wasSettingFirstPetTen);
+	}
+
 	[Fact]
 	public void TheMysteryShopSellsASlotOnceAndRefreshesForGems()
 	{
@@ -170,10 +229,9 @@ public class ShopJobsTests : IDisposable
 		Assert.False(box.root.activeSelf);
 	}
 
-	[Fact]
-	public void AStorePurchaseThatIsNotPaidGrantsNoGems()
+	/// <summary>The start scene's SDK objects on Google Play, its loading overlay and error report, and an entry of the charge screen's list for the product.</summary>
+	GameUI_Ctrl_ChargeItem ChargeItem(string product)
 	{
-		Login();
 		// the start scene's SDK objects on Google Play, its loading overlay and error report
 		SDKManager sdk = new GameObject("SDKManager").AddComponent<SDKManager>();
 		SDKManager.ins = sdk;
@@ -183,13 +241,21 @@ public class ShopJobsTests : IDisposable
 		PlayerPrefs.SetInt("ServerIndex", 1);
 		GameObject overlay = new GameObject("NetingEx");
 		overlay.SetActive(false);
-		GameUI_NetingEx loading = overlay.AddComponent<GameUI_NetingEx>();
+		loading = overlay.AddComponent<GameUI_NetingEx>();
 		loading.root = new GameObject("root");
 		overlay.SetActive(true);
 		// an entry of the charge screen's list
 		GameUI_Ctrl_ChargeItem item = new GameObject("item").AddComponent<GameUI_Ctrl_ChargeItem>();
 		item.transform.parent = new GameObject("list").transform;
-		item.productKey = "gems.60";
+		item.productKey = product;
+		return item;
+	}
+
+	[Fact]
+	public void AStorePurchaseThatIsNotPaidGrantsNoGems()
+	{
+		Login();
+		GameUI_Ctrl_ChargeItem item = ChargeItem("gems.60");
 
 		// the billing stand-in answers unpaid: the game hides its overlay and asks its server for nothing
 		item.Buy();
@@ -206,5 +272,141 @@ public class ShopJobsTests : IDisposable
 			reloaded = true;
 		});
 		PumpUntil(() => reloaded);
+	}
+
+	/// <summary>
+	/// Buys the product from the charge screen with a purchase the billing stand-in is set to pay, the scene's heart and
+	/// player board in place (no event of the game's on: their lists are not loaded here); gives the purchase.
+	/// </summary>
+	GooglePurchase Pay(string product)
+	{
+		GameUI_Ctrl_ChargeItem item = ChargeItem(product);
+		new GameObject("GameHeart").AddComponent<GameHeart>();
+		GameActivities.Instance.InitOpTime(null);
+		GameObject board = new GameObject("PlayerInfo");
+		board.SetActive(false);
+		GameUI_Ctrl_PlayerInfo.Ins = board.AddComponent<GameUI_Ctrl_PlayerInfo>();
+		GameUI_Ctrl_PlayerInfo.Ins.firstCharge = board.AddComponent<UITexture>();
+		GameUI_Ctrl_PlayerInfo.Ins.normalCharge = new GameObject("normal").AddComponent<UITexture>();
+		string order = Guid.NewGuid().ToString("N");
+		GooglePurchase purchase = new GooglePurchase { orderId = order, productId = product, originalJson = "{\"orderId\":\"" + order + "\"}", signature = "signed" };
+		GoogleIAB.SetPurchaseForTest(purchase);
+		item.Buy();
+		PumpUntil(() => !AfGooglePlayManager.payfun);
+		return purchase;
+	}
+
+	ServerPlayerDataFeedBack Reloaded()
+	{
+		ServerPlayerDataFeedBack reloaded = null;
+		ServerHelper.Instance.GetPlayerData(res => reloaded = JsonUtil.DeserializeObject<ServerPlayerDataFeedBack>(res.value));
+		PumpUntil(() => reloaded != null);
+		return reloaded;
+	}
+
+	[Fact]
+	public void APaidPurchaseGivesItsGemsTheVipLevelAndTheFirstPay()
+	{
+		Login();
+		GooglePurchase purchase = Pay("gems.60");
+
+		// en_platform_pay: 60 gems; the vip table's first row: 50 charged makes vip 2
+		Assert.Equal(110, ServerPlayer.Instance.data.gem);
+		Assert.Equal(2, GamePlayer.Instance.data.vipLevel);
+		Assert.Equal(60, GamePlayer.Instance.data.vipCharge);
+		Assert.Equal(FirstPayState.NOGETAWARD, ServerVIP.Ins.GetFirstPayState);
+		Assert.True(GameUI_Ctrl_PlayerInfo.Ins.firstCharge.enabled);
+
+		// the same purchase sent again is refused, and the server keeps the paid state
+		ServerHelper.Instance.RequestGooglePay(purchase, res => Assert.NotEqual(GameErrorType.NO_ERROR, res.errorMsg));
+		PumpUntil(QueueEmpty);
+		ServerPlayerDataFeedBack reloaded = Reloaded();
+		Assert.Equal(110, reloaded.player.gem);
+		Assert.Equal(2, reloaded.player.vipLevel);
+		Assert.Equal((int)FirstPayState.NOGETAWARD, reloaded.awardFirstPay);
+	}
+
+	[Fact]
+	public void TheFirstPayAwardIsGivenOnceAfterAPaidPurchase()
+	{
+		Login();
+		ServerVIP.Ins.GetFirstPayAward();
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Make a first purchase for this award", box.message.text);
+		box.root.SetActive(false);
+
+		Pay("gems.60");
+		ServerVIP.Ins.GetFirstPayAward();
+		PumpUntil(QueueEmpty);
+		// the drop first_pay: 100 gems and two It10001 (the award's window is not in this scene)
+		Assert.Equal(210, ServerPlayer.Instance.data.gem);
+		Assert.Equal(2, ServerItem.Instance.datas["It10001"].count);
+		Assert.False(box.root.activeSelf);
+		Assert.Equal((int)FirstPayState.HAVEGETAWARD, Reloaded().awardFirstPay);
+
+		ServerVIP.Ins.GetFirstPayAward();
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The first purchase award is taken", box.message.text);
+		Assert.Equal(210, Reloaded().player.gem);
+	}
+
+	[Fact]
+	public void AGemChargeWithoutAPurchaseAddsNoGems()
+	{
+		Login();
+		bool answered = false;
+		ServerVIP.ServerChargeOkCallBack charged = () => answered = true;
+		ServerVIP.Ins.serverChargeOkCallBack += charged;
+		ServerVIP.Ins.Charge(100);
+		PumpUntil(() => answered);
+		ServerVIP.Ins.serverChargeOkCallBack -= charged;
+		Assert.Equal(50, ServerPlayer.Instance.data.gem);
+		Assert.Equal(50, Reloaded().player.gem);
+	}
+
+	[Fact]
+	public void TheLookCostsItsGemsFromVipFiveAndGoingBackIsFree()
+	{
+		Login();
+		// 1000 gems charged: vip 5 (the vip table's first row)
+		Pay("gems.1000");
+		ServerPlayer.Instance.ChangePlayerRoleType(6);
+		PumpUntil(QueueEmpty);
+		// a man's look (role.json: role 1 is a man's) for the game table's 100 gems
+		ServerPlayerDataFeedBack reloaded = Reloaded();
+		Assert.Equal(6, reloaded.player.roleType);
+		Assert.Equal(1, reloaded.player.prevRoleType);
+		Assert.Equal(950, reloaded.player.gem);
+		Assert.Equal(950, ServerPlayer.Instance.data.gem);
+		Assert.False(box.root.activeSelf);
+
+		ServerPlayer.Instance.ChangePlayerRoleType(1);
+		PumpUntil(QueueEmpty);
+		Assert.Equal(1, Reloaded().player.roleType);
+		Assert.Equal(1, ServerPlayer.Instance.data.roleType);
+	}
+
+	[Fact]
+	public void AVipBagIsSoldOnceFromItsVipLevel()
+	{
+		Login();
+		// the mall table's VIP bags: it_vip1box at 30 gems, it_vip2box at 50
+		Assert.Equal(new[] { "it_vip1box", "it_vip2box" }, GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
+		GameMall.Instance.MallBuyItem("Ml20001", 1);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Your VIP level is too low for this bag", box.message.text);
+		box.root.SetActive(false);
+
+		Pay("gems.60");
+		GameMall.Instance.MallBuyItem("Ml20001", 1);
+		PumpUntil(() => ServerItem.Instance.datas.ContainsKey("it_vip1box"));
+		Assert.Equal(80, ServerPlayer.Instance.data.gem);
+		Assert.Equal(new[] { "it_vip2box" }, GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
+		Assert.False(box.root.activeSelf);
+
+		GameMall.Instance.MallBuyItem("Ml20001", 1);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("You already bought this VIP pack.", box.message.text);
+		Assert.Equal(80, Reloaded().player.gem);
 	}
 }

@@ -16,24 +16,28 @@ public class SkillJobsTests : IDisposable
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
 
-	/// <summary>Logs a new device in (card2 given the fields set on the server first) and loads its pets, items and equipment as the login handlers do.</summary>
-	void Login(JsonObject card2 = null)
+	/// <summary>Logs a new device in (card2 given the fields set on the server first, with what setUp changes there) and loads its pets, skills, items and equipment as the login handlers do.</summary>
+	void Login(JsonObject card2 = null, Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientCardData.Instance, ClientCardExp.Instance,
-			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientItemData.Instance, ClientEquipment.Instance });
+			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientItemData.Instance, ClientEquipment.Instance, ClientSkillReset.Instance, ClientSkillLimit.Instance, ClientSkillSectionData.Ins, ClientLevelData.Instance });
 		game.Login(feed =>
 		{
 			ServerTeam.Instance.Init();
 			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
 			ServerCard.Instance.InitCardPartner(feed.cardPartners);
 			ServerCard.Instance.InitChipData(feed.cardChipList);
+			ServerSkill.Instance.InitData(feed.packages.skill);
+			ServerGacha.Instance.InitData(feed);
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerEquipment.Instance.InitData(feed.packages.equipment);
 			ServerEquipment.Instance.InitChipData(feed.equipChipList);
 		}, loggedIn: uid =>
 		{
 			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			JsonNode card = ((JsonObject)account.GetType().GetField("player").GetValue(account))["packages"]["card"][1];
+			JsonObject player = (JsonObject)account.GetType().GetField("player").GetValue(account);
+			setUp?.Invoke(player);
+			JsonNode card = player["packages"]["card"][1];
 			foreach (KeyValuePair<string, JsonNode> field in card2 ?? new JsonObject())
 			{
 				card[field.Key] = field.Value.DeepClone();
@@ -49,6 +53,7 @@ public class SkillJobsTests : IDisposable
 		GameCards.Instance.InitGameData();
 		GameEquipment.Instance.InitGameData();
 		GameTeam.Instance.InitGameData();
+		GameItemData.Instance.InitGameData();
 	}
 
 	public void Dispose()
@@ -144,5 +149,108 @@ public class SkillJobsTests : IDisposable
 		Assert.Equal(0, GameCards.Instance.dic["card2"].allExp);
 		Assert.Equal(1, ServerItem.Instance.datas["it_petseed001"].count);
 		Assert.Equal(2, GameItemData.Instance.datas["it_petseed002"].count);
+	}
+
+	[Fact]
+	public void TheFirstSkillDrawIsFreeAndTheNextOnesTakeTheirGems()
+	{
+		Login(setUp: player => player["player"]["gem"] = 100);
+		List<string> drawn = new List<string>();
+		ServerGacha.ServerGachaSkillOkCallBack once = id => drawn.Add(id);
+		ServerGacha.ServerGachaSkillTenOkCallBack ten = ids => drawn.AddRange(ids);
+		ServerGacha.Instance.serverGachaSkillOkCallBack += once;
+		ServerGacha.Instance.serverGachaSkillTenOkCallBack += ten;
+
+		ServerGacha.Instance.GachaSkill(0);
+		PumpUntil(() => drawn.Count == 1);
+		Assert.True(ServerGacha.Instance.wasSettingNormalSkill);
+		Assert.Equal(100, ServerPlayer.Instance.data.gem);
+
+		// garcha_skill_price: 10 gems a draw, 90 for ten
+		ServerGacha.Instance.GachaSkill(7);
+		PumpUntil(() => drawn.Count == 2);
+		ServerGacha.Instance.GachaSkillTenTimes();
+		PumpUntil(() => drawn.Count == 12);
+		ServerGacha.Instance.serverGachaSkillOkCallBack -= once;
+		ServerGacha.Instance.serverGachaSkillTenOkCallBack -= ten;
+
+		Assert.Equal(0, ServerPlayer.Instance.data.gem);
+		// the skill_draw drop: a skill reset stone or a section pill each draw
+		Assert.Equal(12, GameItemData.Instance.GetItemCount("it_jineng_chongzhi") + GameItemData.Instance.GetItemCount("it_shengduandan"));
+	}
+
+	[Fact]
+	public void ASkillSlotSpinsOnItsSixSkillsAndKeepsOrLetsGoWhereItLands()
+	{
+		Login(setUp: player => player["packages"]["item"].AsArray().Add(new JsonObject { ["id"] = "stones", ["itemId"] = "it_jineng_chongzhi", ["count"] = 1 }));
+		List<string> six = null;
+		GameCards.GameGetSkillListOKCallBack list = ids => six = ids;
+		GameCards.GameRefSkillOKCallBack refreshed = ids => six = ids;
+		GameCards.Instance.gameGetSkillListOKCallBack += list;
+		GameCards.Instance.gameRefSkillOKCallBack += refreshed;
+		GameCards.Instance.GetSkillList("card1", 0);
+		PumpUntil(() => six != null);
+		// art_lib_choise: a grass pet's slots spin on the grass list
+		Assert.Equal(6, six.Count);
+		Assert.All(six, id => Assert.Contains(id, new[] { "Sk10001", "Sk10002" }));
+
+		six = null;
+		GameCards.Instance.RefSkill("card1", 0, 100);
+		PumpUntil(() => six != null);
+		GameCards.Instance.gameGetSkillListOKCallBack -= list;
+		GameCards.Instance.gameRefSkillOKCallBack -= refreshed;
+		Assert.Equal(1, GameCards.Instance.dic["card1"].skills[0].refCount);
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+
+		// a spin takes the reset stone, the next one 10 gems
+		string landed = null;
+		GameCards.GameRotateSkillOKCallBack spun = id => landed = id;
+		GameCards.Instance.gameRotateSkillOKCallBack += spun;
+		GameCards.Instance.RotateSkill("card1", 0);
+		PumpUntil(() => landed != null);
+		Assert.Contains(landed, six);
+		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_jineng_chongzhi"));
+		bool kept = false;
+		GameCards.GameResetSkillOKCallBack keep = () => kept = true;
+		GameCards.Instance.gameResetSkillOKCallBack += keep;
+		GameCards.Instance.ResetSkill("card1", 0, landed);
+		PumpUntil(() => kept);
+		GameCards.Instance.gameResetSkillOKCallBack -= keep;
+		Assert.Equal(landed, GameCards.Instance.dic["card1"].skills[0].skillid);
+
+		landed = null;
+		GameCards.Instance.RotateSkill("card1", 0);
+		PumpUntil(() => landed != null);
+		GameCards.Instance.gameRotateSkillOKCallBack -= spun;
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+		GameCards.Instance.CancelResetSkill("card1", 0);
+		PumpUntil(QueueEmpty);
+		Assert.False(box.root.activeSelf);
+		GameCards.Instance.CancelResetSkill("card1", 0);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The skill spin has landed on nothing", box.message.text);
+	}
+
+	[Fact]
+	public void RaisingASkillSectionTakesItsPillsItsNaturesItemAndGold()
+	{
+		Login(setUp: player => player["packages"]["item"].AsArray().Add(new JsonObject { ["id"] = "pills", ["itemId"] = "it_shengduandan", ["count"] = 1 }));
+		// the pet's fight values are worked out anew with the medals' bonus (no medals here; firstLogin is off since Login)
+		GameMedal.Instance.Init();
+		string raised = null;
+		GameCards.GameSkillRiseCallBack done = id => raised = id;
+		GameCards.Instance.gameSkillRiseCallBack += done;
+		GameCards.Instance.SkillRiseSegment("card1", "It10001");
+		PumpUntil(QueueEmpty);
+		// art_section_nature: a grass pet's section takes It10001, which the player has not
+		Assert.Equal("Not enough items", box.message.text);
+
+		// a water pet's takes It10003, which the new player has
+		GameCards.Instance.SkillRiseSegment("card3", "It10003");
+		PumpUntil(() => raised != null);
+		GameCards.Instance.gameSkillRiseCallBack -= done;
+		Assert.Equal(2, GameCards.Instance.dic["card3"].baseStar);
+		Assert.Equal(900, ServerPlayer.Instance.data.gold);
+		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_shengduandan"));
 	}
 }

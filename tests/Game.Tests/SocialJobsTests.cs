@@ -4,8 +4,8 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// Friends (search, request, accept, refuse, delete) and reading a mail, as their screens call them,
-/// for two players the server stand-in knows.
+/// Friends (search, request, accept, refuse, delete), the signature, mail between friends and reading a mail,
+/// messages and the heartbeat's notices, as their screens call them, for two players the server stand-in knows.
 /// </summary>
 public class SocialJobsTests : IDisposable
 {
@@ -18,6 +18,9 @@ public class SocialJobsTests : IDisposable
 		game.Dispose();
 	}
 
+	// the last playerdata's signature
+	string signature;
+
 	/// <summary>Logs the device in, names its player and loads its player, friends and mail as GetPlayerDataHandler does; gives its id.</summary>
 	int Login(string device, string name)
 	{
@@ -25,7 +28,46 @@ public class SocialJobsTests : IDisposable
 		{
 			ServerFriend.Instance.InitData(feed.friendList);
 			ServerEmail.Instance.InitData(feed.emailDataList);
+			signature = feed.signature;
 		}, device, name);
+	}
+
+	/// <summary>Leo asks Mia and she accepts; Mia is logged in. Gives Leo's id.</summary>
+	int LeoAndMiaAreFriends(out int mia)
+	{
+		int leo;
+		mia = LeoAsksMia(out leo);
+		Login("device-mia", "Mia");
+		GameFriends.Instance.AgreeFriend(leo);
+		PumpUntil(() => ServerFriend.Instance.dic_Friends.ContainsKey(leo));
+		return leo;
+	}
+
+	/// <summary>One heartbeat of the logged-in player, as GameHeart sends it; gives the notices its callbacks got.</summary>
+	static List<object> Beat()
+	{
+		List<object> got = new List<object>();
+		GameHeart heart = GameHeart.ins;
+		GameHeart.FriendRequestNotifyCallBack request = a => got.AddRange(a);
+		GameHeart.FriendAddNotifyCallBack added = a => got.Add("added " + a[0]);
+		GameHeart.EmailAddNotifyCallBack mail = a => got.AddRange(a);
+		heart.friendRequestNotifyCallBack += request;
+		heart.friendAddNotifyCallBack += added;
+		heart.emailAddNotifyCallBack += mail;
+		try
+		{
+			heart.heartTime = 3600;
+			heart.Heart();
+			PumpUntil(() => !heart.check && !heart.boardCheck);
+		}
+		finally
+		{
+			heart.CancelInvoke();
+			heart.friendRequestNotifyCallBack -= request;
+			heart.friendAddNotifyCallBack -= added;
+			heart.emailAddNotifyCallBack -= mail;
+		}
+		return got;
 	}
 
 	/// <summary>Leo asks Mia to be friends; gives Mia's id.</summary>
@@ -210,5 +252,126 @@ public class SocialJobsTests : IDisposable
 		Assert.Equal("hello － all", chat[0].content);
 		Assert.Equal("hi Leo", chat[1].content);
 		Assert.Equal(1, chat[1].roleType);
+	}
+
+	[Fact]
+	public void TheSignatureSetIsKeptInThePlayerData()
+	{
+		Login("device-leo", "Leo");
+		string shown = null;
+		ServerPlayer.ServerSetPlayerSignatureOKCallBack set = text => shown = text;
+		ServerPlayer.Instance.serverSetPlayerSignatureOKCallBack += set;
+		try
+		{
+			ServerPlayer.Instance.SetPlayerSignature("Tamer & proud?");
+			PumpUntil(() => shown != null);
+		}
+		finally
+		{
+			ServerPlayer.Instance.serverSetPlayerSignatureOKCallBack -= set;
+		}
+		Login("device-leo", "Leo");
+		Assert.Equal("Tamer & proud?", signature);
+	}
+
+	[Fact]
+	public void AFriendRequestAndItsAcceptanceReachTheOtherPlayersHeartOnce()
+	{
+		int mia = Login("device-mia", "Mia");
+		Assert.Empty(Beat());
+		int leo = Login("device-leo", "Leo");
+		GameFriends.Instance.AddFriend(mia);
+		PumpUntil(QueueEmpty);
+
+		Login("device-mia", "Mia");
+		ServerFriendCtrl request = Assert.IsType<ServerFriendCtrl>(Assert.Single(Beat()));
+		Assert.Equal(leo, request.playerId);
+		Assert.Equal("Leo", request.name);
+		Assert.Equal(3, request.status);
+		Assert.Empty(Beat());
+
+		GameFriends.Instance.AgreeFriend(leo);
+		PumpUntil(QueueEmpty);
+		Login("device-leo", "Leo");
+		Assert.Equal(new object[] { "added " + mia }, Beat());
+	}
+
+	[Fact]
+	public void AMailToAFriendComesWithoutADropAndIsDeletedOnceOrAllFromThatFriend()
+	{
+		int mia;
+		int leo = LeoAndMiaAreFriends(out mia);
+		// the send-message screen's private mail
+		GameMail.Instance.SendMail(leo, "See you at noon");
+		GameMail.Instance.SendMail(leo, "Bring snacks");
+		PumpUntil(QueueEmpty);
+
+		Login("device-leo", "Leo");
+		// Mia's acceptance, then her two mails
+		List<object> got = Beat();
+		Assert.Equal(3, got.Count);
+		Assert.Equal("added " + mia, got[0]);
+		ServerEmailInfoCtrl mail = Assert.IsType<ServerEmailInfoCtrl>(got[1]);
+		// a mail without a drop has dropId "", which the mail screens read
+		Assert.Equal("", mail.dropId);
+		Assert.Equal(new[] { "Mia", "See you at noon" }, mail.parameter);
+		Assert.Equal(3, ServerEmail.Instance.dic.Count);
+
+		string deleted = null;
+		ServerMail.ServerDeleteOnceMailOKCallBack once = (role, id) => deleted = role + "/" + id;
+		ServerMail.ServerDeletePlayerMailOKCallBack all = role => deleted = role;
+		ServerMail.Instance.serverDeleteOnceMailOKCallBack += once;
+		ServerMail.Instance.serverDeletePlayerMailOKCallBack += all;
+		try
+		{
+			ServerMail.Instance.DeleteOnceMail(mia.ToString(), mail.emailId);
+			PumpUntil(() => deleted != null);
+			Assert.Equal(mia + "/" + mail.emailId, deleted);
+			Login("device-leo", "Leo");
+			Assert.Equal(2, ServerEmail.Instance.dic.Count);
+
+			deleted = null;
+			ServerMail.Instance.DeletePlayerMail(mia.ToString());
+			PumpUntil(() => deleted != null);
+		}
+		finally
+		{
+			ServerMail.Instance.serverDeleteOnceMailOKCallBack -= once;
+			ServerMail.Instance.serverDeletePlayerMailOKCallBack -= all;
+		}
+		// the welcome mail is left
+		Login("device-leo", "Leo");
+		Assert.Equal("1", Assert.Single(ServerEmail.Instance.dic).emailId);
+	}
+
+	[Fact]
+	public void AMessageGoesToAFriendOnlyAndAStrangerShowsTheError()
+	{
+		int mia;
+		int leo = LeoAndMiaAreFriends(out mia);
+		int sent = 0;
+		GameErrorType refused = GameErrorType.NO_ERROR;
+		ServerMessage.ServerSendNewMessageOKCallBack ok = () => sent++;
+		ServerMessage.ServerSendNewMessageErrorCallBack error = e => refused = e;
+		ServerMessage.Instance.serverSendNewMessageOKCallBack += ok;
+		ServerMessage.Instance.serverSendNewMessageErrorCallBack += error;
+		try
+		{
+			GameMessage.Instance.SendGameMessage(leo, "Nice team!");
+			PumpUntil(QueueEmpty);
+			Assert.Equal(1, sent);
+
+			int stranger = Login("device-kai", "Kai");
+			Login("device-mia", "Mia");
+			GameMessage.Instance.SendGameMessage(stranger, "Hello?");
+			PumpUntil(QueueEmpty);
+			Assert.Equal(1, sent);
+			Assert.Equal(GameErrorType.OBJECT_ENTITY_NOT_EXISTS_ERROR, refused);
+		}
+		finally
+		{
+			ServerMessage.Instance.serverSendNewMessageOKCallBack -= ok;
+			ServerMessage.Instance.serverSendNewMessageErrorCallBack -= error;
+		}
 	}
 }

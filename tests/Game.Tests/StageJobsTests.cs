@@ -1,19 +1,22 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// A story stage's start and result, the main quest's award and the daily tasks, as their screens
-/// call them, for a new player the server stand-in knows.
+/// A story stage's start and result, its awards, buying its plays and sweeping it, the gold stage, the main
+/// quest's award and the daily tasks, as their screens call them, for a new player the server stand-in knows.
 /// </summary>
 public class StageJobsTests : IDisposable
 {
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
 
-	/// <summary>Logs a new device in and loads its player, stages, quests and items as the login handler does.</summary>
-	void Login()
+	/// <summary>Logs a new device in (at the player level given, set on the server first) and loads its player, stages, quests and items as the login handler does.</summary>
+	void Login(int playerLevel = 1)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientLanguageData.Instance, ClientBattleData.Instance,
 			ClientMonsterData.Instance, ClientQuestData.Instance, ClientLevelData.Instance, ClientItemData.Instance });
@@ -26,6 +29,10 @@ public class StageJobsTests : IDisposable
 			ServerBattle.Instance.InitData(feed.normalRecord);
 			ServerTeam.Instance.Init();
 			ServerItem.Instance.InitData(feed.packages.item);
+		}, loggedIn: uid =>
+		{
+			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+			((JsonObject)account.GetType().GetField("player").GetValue(account))["player"]["level"] = playerLevel;
 		});
 		game.Init(GamePlayer.Instance);
 		// the level GamePlayer.InitGameData copies (its avatar part needs the UI manager's icon)
@@ -44,11 +51,19 @@ public class StageJobsTests : IDisposable
 	/// <summary>Enters the field as its stage screen does and fights to the given stars.</summary>
 	void Play(string fieldId, int stars)
 	{
-		GameBattles.Instance.EnterBattle("Ba10000", fieldId);
+		string battleId = fieldId.Split('_')[0];
+		GameBattles.Instance.EnterBattle(battleId, fieldId);
 		PumpUntil(QueueEmpty);
-		int played = ServerBattle.Instance.GetFieldNowCount("Ba10000", fieldId);
-		GameBattles.Instance.BattleWin("Ba10000", fieldId, stars);
-		PumpUntil(() => stars <= 0 ? QueueEmpty() : ServerBattle.Instance.GetFieldNowCount("Ba10000", fieldId) > played);
+		int played = ServerBattle.Instance.GetFieldNowCount(battleId, fieldId);
+		GameBattles.Instance.BattleWin(battleId, fieldId, stars);
+		PumpUntil(() => stars <= 0 ? QueueEmpty() : ServerBattle.Instance.GetFieldNowCount(battleId, fieldId) > played);
+	}
+
+	/// <summary>Makes a request as the screen does and pumps until its handler has run.</summary>
+	static void Send(Action request)
+	{
+		request();
+		PumpUntil(QueueEmpty);
 	}
 
 	[Fact]
@@ -159,5 +174,119 @@ public class StageJobsTests : IDisposable
 		Assert.Equal(1400, ServerPlayer.Instance.data.gold);
 		Assert.Equal(1400, GamePlayer.Instance.data.money);
 		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void TheStageAwardsNeedTheirStarsAndAreGivenOnce()
+	{
+		Login();
+		Play("Ba10000_1", 3);
+		Play("Ba10000_2", 3);
+
+		// the full-star award (reward Dr10000: It10001), the clear award (rewardStage Dr10001: 100 gold)
+		Send(() => ServerBattle.Instance.GetBattleFullStarAward("Ba10000"));
+		Send(() => ServerBattle.Instance.GetBattleClearAward("Ba10000"));
+		Assert.Equal(1, ServerItem.Instance.datas["It10001"].count);
+		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
+		Assert.False(GameBattles.Instance.BattleCanGetFullStarAward("Ba10000"));
+		Assert.False(box.root.activeSelf);
+
+		Send(() => ServerBattle.Instance.GetBattleClearAward("Ba10000"));
+		Assert.Equal("This award is already taken", box.message.text);
+		// Ba10001's clear award needs a star on its last field
+		Send(() => ServerBattle.Instance.GetBattleClearAward("Ba10001"));
+		Assert.Equal("Not enough stars for this award", box.message.text);
+		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void BuyingPlaysOfAFieldCostsTheScreensGemsOncePerVipAllowance()
+	{
+		Login();
+		Play("Ba10000_1", 1);
+
+		Send(() => ServerBattle.Instance.BuyBattleFiveCount("Ba10000_1"));
+		// price 2: (0 * 5 + 15) * 2 gems for five more plays
+		Assert.Equal(20, ServerPlayer.Instance.data.gem);
+		Assert.Equal(5, ServerBattle.Instance.GetBattleBuyCount("Ba10000", "Ba10000_1"));
+		Assert.False(box.root.activeSelf);
+
+		// the vip table's row 16 allows one buy at vip 0
+		Send(() => ServerBattle.Instance.BuyBattleFiveCount("Ba10000_1"));
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("No more plays of this stage can be bought today", box.message.text);
+	}
+
+	[Fact]
+	public void SweepingAThreeStarFieldAtLevelTenGivesEachRunsDropAndExp()
+	{
+		Login(10);
+		Play("Ba10000_1", 3);
+		List<List<DropCtrl>> runs = null;
+		ServerBattle.ServerBattleQuickFightCallBack swept = (field, drops) => runs = drops;
+		ServerBattle.Instance.serverBattleQuickFightCallBack += swept;
+
+		Send(() => ServerBattle.Instance.QuickFight("Ba10000_1", 3));
+		ServerBattle.Instance.serverBattleQuickFightCallBack -= swept;
+
+		// each run: one stamina, 10 exp, Dr10001's 100 gold
+		Assert.Equal(3, runs.Count);
+		Assert.All(runs, r => Assert.Equal(100, Assert.Single(r).count));
+		Assert.Equal(1400, ServerPlayer.Instance.data.gold);
+		Assert.Equal(1400, GamePlayer.Instance.data.money);
+		Assert.Equal(26, ServerPlayer.Instance.data.stamina);
+		Assert.Equal(40, ServerPlayer.Instance.data.exp);
+		Assert.Equal(4, ServerBattle.Instance.GetFieldNowCount("Ba10000", "Ba10000_1"));
+
+		// ten plays a day: six are left
+		Send(() => ServerBattle.Instance.QuickFight("Ba10000_1", 7));
+		Assert.Equal("No plays of this stage left today", box.message.text);
+		Assert.Equal(1400, ServerPlayer.Instance.data.gold);
+	}
+
+	[Fact]
+	public void TheGoldStageOpensAfterItsFieldAndAWinGivesItsGoldAndCrystal()
+	{
+		Login();
+		Assert.Equal(3, ServerBattle.Instance.goldBattleCount);
+		Send(() => ServerBattle.Instance.EnterGoldBattle("Go10001"));
+		Assert.Equal("Clear its stage first to open this elite stage", box.message.text);
+		box.root.SetActive(false);
+		Play("Ba10000_1", 1);
+		Play("Ba10000_2", 1);
+
+		Send(() => ServerBattle.Instance.EnterGoldBattle("Go10001"));
+		// gold_stage: one wave of Mo10001 and Mo10002 at their positions
+		FightDataCtrl wave = Assert.Single(HxSingleton<FightData>.Ins.enemyPVEFightDatas);
+		Assert.Equal("Mo10001", wave.fighters[1].id);
+		Assert.Equal("Mo10002", wave.fighters[2].id);
+		int[] gains = null;
+		ServerBattle.EndGoldBattleOKCallBack ended = (gold, crystal) => gains = new[] { gold, crystal };
+		ServerBattle.Instance.endGoldBattleOKCallBack += ended;
+		Send(() => ServerBattle.Instance.EndGoldBattle(true));
+		ServerBattle.Instance.endGoldBattleOKCallBack -= ended;
+
+		// its drop Dr10001 (100 gold) and 5 crystal, for 10 stamina and a play
+		Assert.Equal(new[] { 100, 5 }, gains);
+		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
+		Assert.Equal(5, ServerPlayer.Instance.data.crystal);
+		Assert.Equal(2, ServerBattle.Instance.goldBattleCount);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void AFieldsFightFindsAnInfectedMonsterByTheFieldsChance()
+	{
+		Login();
+		ServerInfect.Instance.triggerInfect = null;
+		Play("Ba10000_1", 1);
+		Play("Ba10000_2", 1);
+		Assert.Null(ServerInfect.Instance.triggerInfect);
+
+		// dungeon table: Ba10001_1's infectProbability is 100; infect_monster has Mo10001 for level 39 and below
+		Play("Ba10001_1", 1);
+		Assert.Equal("Mo10001", ServerInfect.Instance.triggerInfect.monsterId);
+		Assert.Equal(InfectTriggerType.fight, ServerInfect.Instance.triggerType);
+		Assert.False(string.IsNullOrEmpty(ServerInfect.Instance.triggerInfect.messageId));
 	}
 }

@@ -1,13 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Net.Http;
 using System.Runtime.CompilerServices;
+using Parse;
 using UnityEngine;
 using Xunit;
+using static LoggedInGame;
 
 /// <summary>
-/// Runs the start (example/) as the README does, against the game server stand-in it hosts.
+/// Runs the start (example/) as the README does, against the game server stand-in it hosts; and the log-in's
+/// other ways (a login again, the server list) through the game's own calls.
 /// </summary>
 public class StartFlowTests
 {
@@ -62,49 +65,172 @@ public class StartFlowTests
 		Assert.Equal(0, exitCode);
 	}
 
-	static T Widget<T>(GameObject parent) where T : Component
+	static T Make<T>(string name, GameObject parent) where T : Component
 	{
-		GameObject go = new GameObject(typeof(T).Name);
-		go.transform.parent = parent.transform;
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent == null ? null : parent.transform;
 		return go.AddComponent<T>();
 	}
 
+	/// <summary>
+	/// A guest plays to MainThread.Init, logs out (SDKServer.GameLogOut) and a new player logs in by e-mail in the same
+	/// run: the login again reads the new player's data (the tables stay loaded), names the role the choose-role screen
+	/// picks (its sex from the role) and reaches MainThread.Init again. The game keeps a run's logins in its
+	/// singletons (tables, event handlers, its thread), so the test runs in a process of its own, as a run would.
+	/// </summary>
 	[Fact]
-	public void GameServerRefusesWrongPasswordWithTheGameErrorCode()
+	public void LoggingOutAndInAgainReachesTheNewPlayersData()
 	{
-		EngineHost.Reset();
-		GameServer server = GameServer.Start(0);
+		if (Environment.GetEnvironmentVariable("LOGIN_AGAIN_RUN") == null)
+		{
+			ProcessStartInfo info = new ProcessStartInfo("dotnet", "test \"" + typeof(StartFlowTests).Assembly.Location + "\" --filter FullyQualifiedName=StartFlowTests.LoggingOutAndInAgainReachesTheNewPlayersData");
+			info.Environment["LOGIN_AGAIN_RUN"] = "1";
+			info.RedirectStandardOutput = true;
+			using (Process run = Process.Start(info))
+			{
+				string output = run.StandardOutput.ReadToEnd();
+				run.WaitForExit();
+				Assert.True(run.ExitCode == 0 && output.Contains("Passed!"), output);
+			}
+			return;
+		}
+		EngineHost.Platform = RuntimePlatform.Android;
+		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[0], typeof(MainThread), typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager)))
+		{
+			GameObject scene = new GameObject("Managers");
+			scene.SetActive(false);
+			Make<AudioSource>("Music", scene).gameObject.AddComponent<GameMusicManager>();
+			Make<SDKManager>("SDKManager", scene);
+			Make<GameUI_NetingEx>("Neting", scene).root = new GameObject("root");
+			Make<LoadingAnimationEx>("Loading", scene).root = new GameObject("root");
+			GameUI_Ctrl_LoginBar bar = Make<UISlider>("LoginBar", scene).gameObject.AddComponent<GameUI_Ctrl_LoginBar>();
+			bar.info = Make<UILabel>("info", bar.gameObject);
+			GameUI_Con_ChooseRole chooseRole = Make<GameUI_Con_ChooseRole>("ChooseRoleLauncher", scene);
+			chooseRole.uiObjName = "GameUIPrefab/ChooseRole";
+			chooseRole.hide = false;
+			// the choose-role screen: one role button and the name field
+			GameObject prefab = new GameObject("ChooseRole");
+			prefab.SetActive(false);
+			CreatRoleStep4 step = Make<CreatRoleStep4>("step", prefab);
+			step.input_Name = Make<UIInput>("name", prefab);
+			GameUI_Ctrl_PlayerChoose role = Make<GameUI_Ctrl_PlayerChoose>("role", prefab);
+			role.chooseTag = Make<UISprite>("tag", prefab);
+			role.model = new GameObject("model");
+			role.sexSprite = Make<UISprite>("sex", prefab);
+			step.btns = new[] { role };
+			prefab.AddComponent<GameUI_GameChooseRole>().step = step;
+			EngineHost.AddPrefab(chooseRole.uiObjName, prefab);
+			game.init.isLocalTest = true;
+			game.init.deviceId = "device-" + Guid.NewGuid().ToString("N");
+			game.init.gameObject.AddComponent<F>();
+			scene.SetActive(true);
+			EngineHost.RunFrames(1);
+			NetBase.ChatUrl = game.server.Url;
+			GameHeart.ins.heartTime = 30f;
+			int started = 0;
+			game.init.gameStartCallBack += () => started++;
+
+			NetBase.FirstUrl = game.server.Url;
+			ServerHelper.Instance.GetServerList(res => NetBase.serverList = JsonUtil.DeserializeObject<List<ServerList>>(res.value));
+			PumpUntil(() => NetBase.serverList != null);
+			// the guest's player was named earlier
+			bool named = false;
+			ServerHelper.Instance.LoginWithDevice(game.init.deviceId, res => ServerHelper.Instance.SetNameAndModel("Ash", 1, set => named = true));
+			PumpUntil(() => named);
+			MonoManager.Ins.InvokeDllMethod("InitBase", "GuestLogin", true);
+			PumpUntil(() => started == 1);
+			Assert.Equal("Ash", GamePlayer.Instance.data.playerName);
+			string guest = GamePlayer.Instance.data.playerId;
+
+			SDKServer.Ins.GameLogOut();
+			PumpUntil(QueueEmpty);
+			new ParseUser { Username = "new@example.com", Password = "secret123", Email = "new@example.com" }.SignUpAsync().Wait();
+			MonoManager.Ins.InvokeDllMethod("InitBase", "EmailLogin", true, new ParamData(typeof(ParseSession), ParseSession.GetCurrentSessionAsync().Result));
+			PumpUntil(() => GameUI_GameChooseRole.Ins != null);
+			GameUI_GameChooseRole.Ins.SaveRoleInfo("Misty", 0, 2);
+			GameUI_GameChooseRole.Ins.SetNickName();
+			PumpUntil(() => started == 2);
+
+			Assert.Equal("Misty", GamePlayer.Instance.data.playerName);
+			Assert.NotEqual(guest, GamePlayer.Instance.data.playerId);
+			Assert.Equal(2, GamePlayer.Instance.data.avatar);
+			// role 2 is a girl's (data/role.json)
+			Assert.Equal(SexType.F, GamePlayer.Instance.data.sex);
+		}
+	}
+
+	/// <summary>The title's server list: its rows are the servers getlobby gives; the one tapped is kept and the login goes to its address.</summary>
+	[Fact]
+	public void ChoosingAServerPointsTheLoginAtIt()
+	{
+		LoggedInGame game = new LoggedInGame(new ClientDataBase[0]);
+		GameUI_Title title = null;
 		try
 		{
-			GameUI_MessageBox box = new GameObject("MessageBox").AddComponent<GameUI_MessageBox>();
-			box.root = new GameObject("root");
-			box.hide = new GameObject("hide");
-			box.title = Widget<UILabel>(box.gameObject);
-			box.message = Widget<UILabel>(box.gameObject);
-			box.okButton = Widget<UIButtonMessage>(box.gameObject);
-			box.cancelButton = Widget<UIButtonMessage>(box.gameObject);
-			box.centerButton = Widget<UIButtonMessage>(box.gameObject);
+			NetBase.FirstUrl = game.server.Url;
+			NetBase.serverList = null;
+			ServerHelper.Instance.GetServerList(res => NetBase.serverList = JsonUtil.DeserializeObject<List<ServerList>>(res.value));
+			PumpUntil(() => NetBase.serverList != null);
+			NetBase.InitServerData();
+			NetBase.BaseUrl = "";
+			title = Make<GameUI_Title>("Title", null);
+			title.login = Make<GameUI_Title_Login>("Login", null);
+			title.login.gameObject.SetActive(false);
+			new GameObject("root").transform.parent = title.login.transform;
+			GameUI_Title_ServerList list = title.serverList = Make<GameUI_Title_ServerList>("ServerList", title.gameObject);
+			new GameObject("root").transform.parent = list.transform;
+			list.table = Make<UITable>("table", list.gameObject);
+			list.serverIndex = Make<UILabel>("serverIndex", list.gameObject);
+			list.serverName = Make<UILabel>("serverName", list.gameObject);
+			list.serverState = Make<UILabel>("serverState", list.gameObject);
+			GameUI_Title_ServerListCtrl row = Make<GameUI_Title_ServerListCtrl>("row", null);
+			row.index = Make<UILabel>("index", row.gameObject);
+			row.name = Make<UILabel>("name", row.gameObject);
+			row.state = Make<UILabel>("state", row.gameObject);
+			list.baseCtrl = row.gameObject;
 			EngineHost.RunFrames(1);
-			HttpClient http = new HttpClient();
-			Func<string, string> post = path => http.PostAsync(server.Url + "cardpayserver/" + path, new StringContent("1=1")).Result.Content.ReadAsStringAsync().Result;
-			post("regist/doregist/device1/player%40example.com/secret123");
 
-			Response wrong = PackageModel.GetResponse(post("login/dologin/device1/player%40example.com/wrong"), null);
-			Assert.Equal(GameErrorType.EMAIL_OR_PASSWORD_ERROR, wrong.errorMsg);
-			Assert.Equal("Name or Password is wrong", box.message.text);
-			Assert.True(box.root.activeSelf);
+			title.ShowChooseServerList();
+			GameObject shown = list.table.transform.GetChild(0).gameObject;
+			Assert.Equal("1S", shown.GetComponent<GameUI_Title_ServerListCtrl>().index.text);
+			list.ClickConfirm(shown);
 
-			Response unknown = PackageModel.GetResponse(post("login/dologin/device1/nobody%40example.com/secret123"), null);
-			Assert.Equal(GameErrorType.EMAIL_OR_PASSWORD_ERROR, unknown.errorMsg);
-
-			Response right = PackageModel.GetResponse(post("login/dologin/device1/player%40example.com/secret123"), null);
-			Assert.Equal(GameErrorType.NO_ERROR, right.errorMsg);
-			Assert.Contains("\"logicServer\":\"" + server.Url + "game/", right.value);
+			Assert.Equal(1, PlayerPrefs.GetInt("ServerIndex"));
+			Assert.Equal(game.server.Url.TrimEnd('/'), NetBase.BaseUrl);
+			Assert.False(list.transform.GetChild(0).gameObject.activeSelf);
+			Assert.True(title.login.transform.GetChild(0).gameObject.activeSelf);
 		}
 		finally
 		{
-			server.Stop();
-			EngineHost.Reset();
+			title?.UnitCallBack();
+			PlayerPrefs.DeleteKey("ServerIndex");
+			game.Dispose();
+		}
+	}
+
+	/// <summary>
+	/// Stamina recovers on the server as the client counts it (a point each statmina_recover_interval, 300 s in the
+	/// game table, below the level's stamina): a meal after two fights and 450 s gives 28 + 1 + the meal's 30.
+	/// </summary>
+	[Fact]
+	public void AMealAfterFightsAndTimeGivesTheRecoveredStamina()
+	{
+		DateTime now = DateTime.Today.AddHours(12);
+		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance }))
+		{
+			game.server.Now = () => now;
+			game.Login(feed => ServerEat.Instance.InitData(feed.cdList));
+			game.Init(GamePlayer.Instance);
+			ServerBattle.Instance.EnterBattle("Ba10000", "Ba10000_1", 0);
+			ServerBattle.Instance.EnterBattle("Ba10000", "Ba10000_1", 0);
+			PumpUntil(QueueEmpty);
+			Assert.Equal(28, ServerPlayer.Instance.data.stamina);
+
+			now = now.AddSeconds(450);
+			ServerEat.Instance.Eat(0);
+			PumpUntil(() => ServerEat.Instance.result[0]);
+
+			Assert.Equal(59, ServerPlayer.Instance.data.stamina);
 		}
 	}
 }

@@ -3,8 +3,8 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// The elite stage's and the magnificent match's start, result and extra play, and the tower's start, floors won and climb lost,
-/// as their screens call them, for a new player the server stand-in knows.
+/// The elite stage's and the magnificent match's start, result and extra play, and the tower's start, floors won, climb lost,
+/// properties bought and ranking, as their screens call them, for a new player the server stand-in knows.
 /// </summary>
 public class TowerJobsTests : IDisposable
 {
@@ -257,5 +257,61 @@ public class TowerJobsTests : IDisposable
 
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("No more plays can be bought today", box.message.text);
+	}
+
+	[Fact]
+	public void APropertyOfferIsBoughtWithTheClimbsEnergy()
+	{
+		Login();
+		GameCopter.Instance.StartCopter();
+		PumpUntil(QueueEmpty);
+		// eleven floors of three stars: 33 energy, and the twelfth floor's three offers
+		for (int i = 0; i < 11; i++)
+		{
+			GameCopter.Instance.CopterWin(ChallengeDifficulty.Normal, 3);
+			PumpUntil(QueueEmpty);
+		}
+		int offer = GameCopter.Instance.tower.additionalProperties[1];
+		Assert.Contains(offer, new[] { 2, 10, 20 });
+
+		GameCopter.Instance.AddProperty(EnhanceType.Wisdom, true);
+		PumpUntil(QueueEmpty);
+
+		Assert.Equal(offer, GameCopter.Instance.tower.intelligence);
+		Assert.Equal(33 - ClientCopter.Instance.GetCostEnergyToExchangeProperty(offer), GameCopter.Instance.tower.energy);
+		Assert.Null(GameCopter.Instance.tower.additionalProperties);
+		Assert.False(box.root.activeSelf);
+
+		// the offers are gone once one is taken
+		GameCopter.Instance.AddProperty(EnhanceType.Strength, true);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Not enough energy", box.message.text);
+		Assert.Equal(0, GameCopter.Instance.tower.strength);
+	}
+
+	[Fact]
+	public void TheTowerRankingListsTheLevelGroupsPlayersByTopFloor()
+	{
+		Login();
+		string first = ServerPlayer.Instance.data.playerId;
+		GameCopter.Instance.StartCopter();
+		PumpUntil(QueueEmpty);
+		GameCopter.Instance.CopterWin(ChallengeDifficulty.Normal, 1);
+		PumpUntil(QueueEmpty);
+		game.Login(feed => ServerCopter.Instance.InitData(feed.towerLoginMessageBean));
+		GameCopter.Instance.towerRankDic.Clear();
+
+		GameCopter.Instance.GetTowerRankInfo(TowerRankType.ONE);
+		GameCopter.Instance.GetTowerRankInfo(TowerRankType.TWO);
+		PumpUntil(QueueEmpty);
+
+		// both players are level 1 (group 30): the first reached floor 2
+		TowerRankFeedBack ranking = GameCopter.Instance.towerRankDic[TowerRankType.ONE];
+		Assert.Equal(2, ranking.towerRankList.Count);
+		Assert.Equal(first, ranking.towerRankList[0].playerId);
+		Assert.Equal(2, ranking.towerRankList[0].maxFloor);
+		Assert.Equal(2, ranking.rank);
+		Assert.Empty(GameCopter.Instance.towerRankDic[TowerRankType.TWO].towerRankList);
+		Assert.Equal(0, GameCopter.Instance.selfRankPos);
 	}
 }

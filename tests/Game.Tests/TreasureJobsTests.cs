@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 using static LoggedInGame;
 
@@ -16,9 +17,14 @@ public class TreasureJobsTests : IDisposable
 	/// <summary>Logs a new device in and loads its items and bag sizes as the login handlers do.</summary>
 	void Login()
 	{
-		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientItemData.Instance });
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientItemData.Instance, ClientMallData.Instance, ClientLevelData.Instance });
 		game.Login(feed =>
 		{
+			ServerMall.Instance.InitData(feed.alreadyBuyVipBoxList, feed.buyItemLimitedList);
+			ServerMall.Instance.payCard = feed.payCardQBean;
+			ServerActivities.Instance.jplbData = feed.opJplbConfigs;
+			ServerActivities.Instance.opDropConfigs = feed.opDropConfigs;
+			ClientItemData.Instance.AddJplbItem(feed.opJplbConfigs);
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerCard.Instance.nowOpenCount = ClientBaseConfig.Instance.data.card_bag_max_count + feed.packageSlot.cardSlot;
 		});
@@ -86,17 +92,18 @@ public class TreasureJobsTests : IDisposable
 	{
 		Login();
 		GameActivities.Instance.SendCDK("BOXES2026");
-		PumpUntil(() => GameItemData.Instance.datas.ContainsKey("it_key005"));
+		PumpUntil(() => GameItemData.Instance.datas.ContainsKey("it_yaoshi001"));
 		List<GetItemCtrl> shown = null;
 		GameItemData.GameUseItemOKCallBack used = (drops, st, sp) => shown = drops;
 		GameItemData.Instance.gameUseItemOKCallBack += used;
-		GameItemData.Instance.UseItem("it_box005");
+		// the bag screen's key branch uses the item the key's fun 6 names
+		GameItemData.Instance.UseItem(ClientItemData.Instance.datas["it_yaoshi001"].fun["6"][1]);
 		PumpUntil(() => shown != null);
 
 		// the box's drop Dr10001: 100 gold
 		Assert.Equal(1100, GamePlayer.Instance.data.money);
 		Assert.Equal(1, GameItemData.Instance.datas["it_box005"].count);
-		Assert.False(GameItemData.Instance.datas.ContainsKey("it_key005"));
+		Assert.False(GameItemData.Instance.datas.ContainsKey("it_yaoshi001"));
 		Assert.False(box.root.activeSelf);
 
 		shown = null;
@@ -108,5 +115,83 @@ public class TreasureJobsTests : IDisposable
 		Assert.Equal("Not enough items", box.message.text);
 		Assert.Equal(1, GameItemData.Instance.datas["it_box005"].count);
 		Assert.Equal(1100, GamePlayer.Instance.data.money);
+	}
+
+	[Fact]
+	public void AnItemOfNoUseIsRefused()
+	{
+		Login();
+		GameItemData.Instance.UseItem("it_buzhuo_dashiqiu");
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("This item cannot be used", box.message.text);
+		Assert.Equal(1, GameItemData.Instance.datas["it_buzhuo_dashiqiu"].count);
+	}
+
+	[Fact]
+	public void TenBoxesOpenAtOnceWithTenKeys()
+	{
+		Login();
+		game.Init(GameMall.Instance);
+		GameMall.Instance.InitGameData();
+		// the code HUNT2026: ten boxes and ten of their key
+		GameActivities.Instance.SendCDK("HUNT2026");
+		PumpUntil(() => GameItemData.Instance.datas.ContainsKey("it_box005"));
+		string key = ClientItemData.Instance.datas["it_box005"].fun["1"][2];
+		List<GameDropCtrl> shown = null;
+		GameMall.GameMallHuntTreasureTenCallBack opened = drops => shown = drops;
+		GameMall.Instance.gameMallHuntTreasureTenCallBack += opened;
+		GameMall.Instance.GameHuntTreasureTen("it_box005", key, 0, 0);
+		PumpUntil(() => shown != null);
+		GameMall.Instance.gameMallHuntTreasureTenCallBack -= opened;
+
+		// the box's drop Dr10001 ten times: 100 gold each
+		Assert.Equal(10, shown.Count);
+		Assert.Equal(2000, ServerPlayer.Instance.data.gold);
+		Assert.Equal(0, ServerItem.Instance.datas["it_box005"].count);
+		Assert.Equal(0, ServerItem.Instance.datas[key].count);
+		Assert.False(box.root.activeSelf);
+
+		GameMall.Instance.GameHuntTreasureTen("it_box005", key, 0, 0);
+		PumpUntil(QueueEmpty);
+		Assert.Equal("Not enough items", box.message.text);
+	}
+
+	[Fact]
+	public void AChoiceBoxGivesThePicksUpToItsCountOnce()
+	{
+		Login();
+		game.Init(GameBestGift.Instance);
+		GameActivities.Instance.SendCDK("CHOICE2026");
+		PumpUntil(() => ServerItem.Instance.datas.ContainsKey("jplb1"));
+		List<GameDropCtrl> shown = null;
+		GameBestGift.GameUseBestGiftCallBack opened = drops => shown = drops;
+		GameBestGift.Instance.gameUseBestGiftCallBack += opened;
+		// three picks of a box of two are refused
+		GameBestGift.Instance.UseBestGift("jplb1", "0_1_2");
+		PumpUntil(QueueEmpty);
+		Assert.Null(shown);
+		Assert.True(box.root.activeSelf);
+		box.root.SetActive(false);
+
+		// opDropConfigs' jplb1: 300 gold, It10001, 10 gems; picks 2 and 0
+		GameBestGift.Instance.UseBestGift("jplb1", "2_0");
+		PumpUntil(() => shown != null);
+		GameBestGift.Instance.gameUseBestGiftCallBack -= opened;
+		Assert.Equal(2, shown.Count);
+		Assert.Equal(60, ServerPlayer.Instance.data.gem);
+		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
+		Assert.False(ServerItem.Instance.datas.ContainsKey("jplb1"));
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
+	public void APayCardIsRefusedToAPlayerWithoutOne()
+	{
+		Login();
+		ServerMall.Instance.UsePayCard();
+		PumpUntil(QueueEmpty);
+		Assert.True(box.root.activeSelf);
+		Assert.Equal("You have no pay card in use", box.message.text);
 	}
 }
