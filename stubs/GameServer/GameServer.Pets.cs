@@ -428,9 +428,12 @@ public partial class GameServer
 		{
 			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 		}
+		// the pairs the player data gives back (cardPartners, as CardPartnerCtrl: the ids as numbers)
+		JsonArray pairs = (JsonArray)player.player["cardPartners"];
+		JsonNode pair = pairs.FirstOrDefault(c => (int)c["cardId"] == int.Parse(id));
 		if (partnerId == "0")
 		{
-			((JsonObject)card).Remove("partnerId");
+			pairs.Remove(pair);
 			return Text(card.ToJsonString());
 		}
 		JsonNode partner = PlayerCard(player, partnerId);
@@ -439,11 +442,12 @@ public partial class GameServer
 		{
 			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
 		}
-		if ((int)partner["idx"] != 0 || PlayerCards(player).Any(c => (string)c["partnerId"] == partnerId))
+		if ((int)partner["idx"] != 0 || pairs.Any(c => (int)c["partnerCardId"] == int.Parse(partnerId)))
 		{
 			return Error(CardError.OBJECT_ALREADY_INSTALL_ERROR);
 		}
-		card["partnerId"] = partnerId;
+		pairs.Remove(pair);
+		pairs.Add(new JsonObject { ["cardId"] = int.Parse(id), ["partnerCardId"] = int.Parse(partnerId) });
 		return Text(card.ToJsonString());
 	}
 

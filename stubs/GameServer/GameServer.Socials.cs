@@ -40,8 +40,7 @@ public partial class GameServer
 			case "friend/search":
 				return SearchFriend(player, query["nickname"]);
 			case "friend/updatesignature":
-				player.player["signature"] = query["content"] ?? "";
-				return Text(JsonValue.Create((string)player.player["signature"]).ToJsonString());
+				return SetSignature(player, query["content"] ?? "");
 			case "friend/addfriend":
 			case "friend/applyfriend":
 			case "friend/refusefriend":
@@ -139,6 +138,21 @@ public partial class GameServer
 				Notice(other, "notify_delete_friend", int.Parse(player.uid));
 				return Text(new JsonObject { ["friend_delete"] = other.uid }.ToJsonString());
 		}
+	}
+
+	/// <summary>The player's signature, kept in its player data and shown in the friend lists it is in.</summary>
+	byte[] SetSignature(Account player, string signature)
+	{
+		player.player["signature"] = signature;
+		foreach (Account other in accountsByUid.Values)
+		{
+			JsonNode tie = FriendEntry(other, player.uid);
+			if (tie != null)
+			{
+				tie["signature"] = signature;
+			}
+		}
+		return Text(JsonValue.Create(signature).ToJsonString());
 	}
 
 	JsonNode FriendEntry(Account player, string uid)

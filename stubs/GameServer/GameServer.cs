@@ -49,6 +49,8 @@ public partial class GameServer
 	string dataDir;
 	byte[] bundle;
 	int nextUid = 10001;
+	// the ids NewId gives, above the new player's own (data/player.json)
+	static long nextEntityId = 100000;
 	object gate = new object();
 	Dictionary<string, Account> accountsByName = new Dictionary<string, Account>();
 	Dictionary<string, Account> accountsByUid = new Dictionary<string, Account>();
@@ -471,11 +473,10 @@ public partial class GameServer
 		return (JsonArray)player.player["packages"][kind];
 	}
 
-	/// <summary>A new entry id of the player's (a card, item, pet, monster met).</summary>
+	/// <summary>A new entry id of the player's (a card, item, pet, monster met): a number, as the client keeps a pet's id (and joins lists of ids with "_").</summary>
 	static string NewId(Account player)
 	{
-		// no "_" in it: the client joins lists of ids with "_"
-		return player.uid + "x" + Guid.NewGuid().ToString("N").Substring(0, 12);
+		return Interlocked.Increment(ref nextEntityId).ToString();
 	}
 
 	/// <summary>The player's cdList entry of the type.</summary>

@@ -9,7 +9,7 @@ using static LoggedInGame;
 
 /// <summary>
 /// The team, levelling and breakdown of the player's pets, as their screens call them, for a new
-/// player the server stand-in knows (three pets: card1 in the first slot, card2 and card3 free).
+/// player the server stand-in knows (three pets: 1 in the first slot, 2 and 3 free).
 /// </summary>
 public class CardJobsTests : IDisposable
 {
@@ -78,23 +78,23 @@ public class CardJobsTests : IDisposable
 	public void InstallingAndReplacingPutsThePetsInTheTeamAndAClosedSlotShowsTheError()
 	{
 		Login(1);
-		Assert.Equal("card1", GameTeam.Instance.teams[0].card.id);
+		Assert.Equal("1", GameTeam.Instance.teams[0].card.id);
 
-		GameTeam.Instance.SetTeam(1, "card2");
+		GameTeam.Instance.SetTeam(1, "2");
 		PumpUntil(() => GameTeam.Instance.teams[1].card != null);
-		Assert.Equal("card2", ServerTeam.Instance.teams[1].cardId);
-		Assert.Equal(1, GameCards.Instance.dic["card2"].teamIndex);
+		Assert.Equal("2", ServerTeam.Instance.teams[1].cardId);
+		Assert.Equal(1, GameCards.Instance.dic["2"].teamIndex);
 		// the card's idx is its 1-based slot, as the login reads it
-		Assert.Equal(2, ServerCard.Instance.dic["card2"].idx);
+		Assert.Equal(2, ServerCard.Instance.dic["2"].idx);
 
-		GameTeam.Instance.SetTeam(0, "card3");
-		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "card3");
-		Assert.Equal(-1, GameCards.Instance.dic["card1"].teamIndex);
-		Assert.Equal(0, ServerCard.Instance.dic["card1"].idx);
+		GameTeam.Instance.SetTeam(0, "3");
+		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "3");
+		Assert.Equal(-1, GameCards.Instance.dic["1"].teamIndex);
+		Assert.Equal(0, ServerCard.Instance.dic["1"].idx);
 		Assert.False(box.root.activeSelf);
 
 		// team_member_open_level: the third slot opens at level 3
-		GameTeam.Instance.SetTeam(2, "card1");
+		GameTeam.Instance.SetTeam(2, "1");
 		PumpUntil(QueueEmpty);
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("This team slot is not open yet", box.message.text);
@@ -104,18 +104,18 @@ public class CardJobsTests : IDisposable
 	public void ExchangingTwoSlotsSwapsTheirPets()
 	{
 		Login(1);
-		GameTeam.Instance.SetTeam(1, "card2");
+		GameTeam.Instance.SetTeam(1, "2");
 		PumpUntil(() => GameTeam.Instance.teams[1].card != null);
 
 		GameTeam.Instance.ChangeTeamPosition(0, 1);
-		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "card2");
+		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "2");
 
-		Assert.Equal("card1", GameTeam.Instance.teams[1].card.id);
-		Assert.Equal(1, GameCards.Instance.dic["card1"].teamIndex);
-		Assert.Equal(0, GameCards.Instance.dic["card2"].teamIndex);
-		Assert.Equal("card2", ServerTeam.Instance.teams[0].cardId);
-		Assert.Equal(1, ServerCard.Instance.dic["card2"].idx);
-		Assert.Equal(2, ServerCard.Instance.dic["card1"].idx);
+		Assert.Equal("1", GameTeam.Instance.teams[1].card.id);
+		Assert.Equal(1, GameCards.Instance.dic["1"].teamIndex);
+		Assert.Equal(0, GameCards.Instance.dic["2"].teamIndex);
+		Assert.Equal("2", ServerTeam.Instance.teams[0].cardId);
+		Assert.Equal(1, ServerCard.Instance.dic["2"].idx);
+		Assert.Equal(2, ServerCard.Instance.dic["1"].idx);
 		Assert.False(box.root.activeSelf);
 	}
 
@@ -123,11 +123,11 @@ public class CardJobsTests : IDisposable
 	public void SwallowingAPetGivesItsExpForGoldAndAPetAtThePlayerLevelIsRefused()
 	{
 		Login(1);
-		GameCards.Instance.UpdateCard("card1", new Dictionary<string, string> { { "card3", null } });
+		GameCards.Instance.UpdateCard("1", new Dictionary<string, string> { { "3", null } });
 		PumpUntil(QueueEmpty);
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("A pet cannot pass your level", box.message.text);
-		Assert.True(GameCards.Instance.dic.ContainsKey("card3"));
+		Assert.True(GameCards.Instance.dic.ContainsKey("3"));
 		Assert.Equal(1000, ServerPlayer.Instance.data.gold);
 		Dispose();
 
@@ -135,14 +135,14 @@ public class CardJobsTests : IDisposable
 		int gain = 0;
 		GameCards.GameUpdateCardOKCallBack done = val => gain = val;
 		GameCards.Instance.gameUpdateCardOKCallBack += done;
-		GameCards.Instance.UpdateCard("card1", new Dictionary<string, string> { { "card3", null } });
-		PumpUntil(() => !GameCards.Instance.dic.ContainsKey("card3"));
+		GameCards.Instance.UpdateCard("1", new Dictionary<string, string> { { "3", null } });
+		PumpUntil(() => !GameCards.Instance.dic.ContainsKey("3"));
 		GameCards.Instance.gameUpdateCardOKCallBack -= done;
 
-		// card3 (quality 2, level 1) gives 20 + 10 * 0.75 exp: level 2 of quality 1 needs 0, level 3 needs 40
+		// pet 3 (quality 2, level 1) gives 20 + 10 * 0.75 exp: level 2 of quality 1 needs 0, level 3 needs 40
 		Assert.Equal(1, gain);
-		Assert.Equal(2, GameCards.Instance.dic["card1"].level);
-		Assert.Equal(27, GameCards.Instance.dic["card1"].allExp);
+		Assert.Equal(2, GameCards.Instance.dic["1"].level);
+		Assert.Equal(27, GameCards.Instance.dic["1"].allExp);
 		Assert.Equal(940, ServerPlayer.Instance.data.gold);
 		Assert.Equal(940, GamePlayer.Instance.data.money);
 		Assert.False(box.root.activeSelf);
@@ -152,20 +152,20 @@ public class CardJobsTests : IDisposable
 	public void BreakingDownPetsGivesTheirTrpAndATeamPetIsRefused()
 	{
 		Login(1);
-		GameCards.Instance.ResolveCards(new List<string> { "card2", "card3" });
-		PumpUntil(() => !GameCards.Instance.dic.ContainsKey("card2"));
+		GameCards.Instance.ResolveCards(new List<string> { "2", "3" });
+		PumpUntil(() => !GameCards.Instance.dic.ContainsKey("2"));
 
 		// trp table: a level 1 pet gives 1
 		Assert.Equal(2, ServerPlayer.Instance.data.trp);
 		Assert.Equal(2, GamePlayer.Instance.data.trainPoint);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card3"));
+		Assert.False(GameCards.Instance.dic.ContainsKey("3"));
 		Assert.False(box.root.activeSelf);
 
-		GameCards.Instance.ResolveCards(new List<string> { "card1" });
+		GameCards.Instance.ResolveCards(new List<string> { "1" });
 		PumpUntil(QueueEmpty);
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("The pet is already in the team", box.message.text);
-		Assert.True(GameCards.Instance.dic.ContainsKey("card1"));
+		Assert.True(GameCards.Instance.dic.ContainsKey("1"));
 		Assert.Equal(2, ServerPlayer.Instance.data.trp);
 	}
 
@@ -173,12 +173,12 @@ public class CardJobsTests : IDisposable
 	public void FeedingExpHerbsLevelsThePetForGold()
 	{
 		Login(5, Give(new object[] { "it_petseed001", 1, "it_petseed002", 2 }));
-		GameCards.Instance.UpdateWithSeed("card1", new[] { 1, 1 });
-		PumpUntil(() => GameCards.Instance.dic["card1"].level > 1);
+		GameCards.Instance.UpdateWithSeed("1", new[] { 1, 1 });
+		PumpUntil(() => GameCards.Instance.dic["1"].level > 1);
 
 		// 110 exp: quality 1 reaches level 4 at 80 and level 5 at 160; 60 gold a herb
-		Assert.Equal(4, GameCards.Instance.dic["card1"].level);
-		Assert.Equal(110, GameCards.Instance.dic["card1"].allExp);
+		Assert.Equal(4, GameCards.Instance.dic["1"].level);
+		Assert.Equal(110, GameCards.Instance.dic["1"].allExp);
 		Assert.Equal(880, GamePlayer.Instance.data.money);
 		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_petseed001"));
 		Assert.Equal(1, ServerItem.Instance.datas["it_petseed002"].count);
@@ -189,7 +189,7 @@ public class CardJobsTests : IDisposable
 	public void EvolvingAPetAtItsLevelMakesTheNextPetInItsTeamSlotAndALowerOneIsRefused()
 	{
 		Login(10, Give(new object[] { "It10001", 1, "it_jinhuajiaonang", 1 }, 0, "level", 9));
-		GameCards.Instance.Evolution("card1");
+		GameCards.Instance.Evolution("1");
 		PumpUntil(QueueEmpty);
 		Assert.Equal("The pet's level is too low", box.message.text);
 		Dispose();
@@ -198,7 +198,7 @@ public class CardJobsTests : IDisposable
 		GameCardCtrl evolved = null;
 		GameCards.GameEvolutionCallBack done = card => evolved = card;
 		GameCards.Instance.gameEvolveCardOKCallBack += done;
-		GameCards.Instance.Evolution("card1");
+		GameCards.Instance.Evolution("1");
 		PumpUntil(() => evolved != null);
 		GameCards.Instance.gameEvolveCardOKCallBack -= done;
 
@@ -207,7 +207,7 @@ public class CardJobsTests : IDisposable
 		Assert.Equal(10, evolved.level);
 		Assert.Same(evolved, GameTeam.Instance.teams[0].card);
 		Assert.Equal(1, ServerCard.Instance.dic[evolved.id].idx);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card1"));
+		Assert.False(GameCards.Instance.dic.ContainsKey("1"));
 		Assert.DoesNotContain('_', evolved.id);
 		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_jinhuajiaonang"));
 	}
@@ -222,19 +222,19 @@ public class CardJobsTests : IDisposable
 		GameCards.Instance.cardMegaCallBack += done;
 
 		// mega_evolution: Ca10003 becomes Ca10001, sure at maxGold 1000
-		GameCards.Instance.CardMega("card2", 1000);
+		GameCards.Instance.CardMega("2", 1000);
 		PumpUntil(() => success != null);
 		Assert.True(success);
 		Assert.Equal("Ca10001", GameCards.Instance.dic[petId].cardId);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 		Assert.Equal(0, GamePlayer.Instance.data.money);
 
 		success = null;
-		GameCards.Instance.CardMega("card3", 0);
+		GameCards.Instance.CardMega("3", 0);
 		PumpUntil(() => success != null);
 		GameCards.Instance.cardMegaCallBack -= done;
 		Assert.False(success);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card3"));
+		Assert.False(GameCards.Instance.dic.ContainsKey("3"));
 		Assert.Equal(2, GameCards.Instance.dic.Count);
 	}
 
@@ -245,12 +245,12 @@ public class CardJobsTests : IDisposable
 		int stage = 0;
 		GameCards.GameAdvancedCardOKCallBack done = s => stage = s;
 		GameCards.Instance.gameAdvancedCardOKCallBack += done;
-		GameCards.Instance.AdvancedCard("card1", new List<string> { "card2" }, 1);
+		GameCards.Instance.AdvancedCard("1", new List<string> { "2" }, 1);
 		PumpUntil(() => stage != 0);
 		GameCards.Instance.gameAdvancedCardOKCallBack -= done;
 
-		Assert.Equal(1, ServerCard.Instance.dic["card1"].advLevel);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.Equal(1, ServerCard.Instance.dic["1"].advLevel);
+		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 		Assert.False(GameItemData.Instance.datas.ContainsKey("it_jinjiejiaonang"));
 		Assert.False(box.root.activeSelf);
 	}
@@ -262,14 +262,14 @@ public class CardJobsTests : IDisposable
 		bool done = false;
 		GameCards.GameInheritPetOKCallBack ok = () => done = true;
 		GameCards.Instance.gameInheritPetOKCallBack += ok;
-		GameCards.Instance.InheritPet("card3", "card2");
+		GameCards.Instance.InheritPet("3", "2");
 		PumpUntil(() => done);
 		GameCards.Instance.gameInheritPetOKCallBack -= ok;
 
-		// card2 (strength 10 in the pet table) grew 15: card3's is its own 10 and 15
-		Assert.Equal(25, GameCards.Instance.dic["card3"].strength);
-		Assert.Equal(3, GameCards.Instance.dic["card3"].baseStar);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		// pet 2 (strength 10 in the pet table) grew 15: pet 3's is its own 10 and 15
+		Assert.Equal(25, GameCards.Instance.dic["3"].strength);
+		Assert.Equal(3, GameCards.Instance.dic["3"].baseStar);
+		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 		Assert.Equal(900, ServerPlayer.Instance.data.gold);
 		Assert.Equal(900, GamePlayer.Instance.data.money);
 	}
@@ -281,7 +281,7 @@ public class CardJobsTests : IDisposable
 		int[] rolled = null;
 		GameCards.GameCardCheckPotentialCallBack check = (pt, pd, md) => rolled = new[] { pt, pd, md };
 		GameCards.Instance.gameCardCheckPotentialCallBack += check;
-		GameCards.Instance.CardCheckPotential("card1", 4);
+		GameCards.Instance.CardCheckPotential("1", 4);
 		PumpUntil(() => rolled != null);
 		GameCards.Instance.gameCardCheckPotentialCallBack -= check;
 		// potential table: 20 gold at level 2
@@ -291,12 +291,12 @@ public class CardJobsTests : IDisposable
 		bool kept = false;
 		GameCards.GameCardConfirmPotentialCallBack confirm = () => kept = true;
 		GameCards.Instance.gameCardConfirmPotentialCallBack += confirm;
-		GameCards.Instance.CardConfirmPotential("card1");
+		GameCards.Instance.CardConfirmPotential("1");
 		PumpUntil(() => kept);
 		GameCards.Instance.gameCardConfirmPotentialCallBack -= confirm;
-		Assert.Equal(rolled, new[] { GameCards.Instance.dic["card1"].pt, GameCards.Instance.dic["card1"].pd, GameCards.Instance.dic["card1"].md });
+		Assert.Equal(rolled, new[] { GameCards.Instance.dic["1"].pt, GameCards.Instance.dic["1"].pd, GameCards.Instance.dic["1"].md });
 
-		GameCards.Instance.CardCheckPotential("card1", 4);
+		GameCards.Instance.CardCheckPotential("1", 4);
 		PumpUntil(QueueEmpty);
 		Assert.Equal("Not enough items", box.message.text);
 	}
@@ -308,7 +308,7 @@ public class CardJobsTests : IDisposable
 		int[] rolled = null;
 		GameCards.GameCheckTrainOKCallBack check = (id, s, i, a) => rolled = new[] { s, i, a };
 		GameCards.Instance.gameCheckTrainOKCallBack += check;
-		GameCards.Instance.CheckTrainCard(0, "card1");
+		GameCards.Instance.CheckTrainCard(0, "1");
 		PumpUntil(() => rolled != null);
 		GameCards.Instance.gameCheckTrainOKCallBack -= check;
 		Assert.Equal(1, GameCards.Instance.train1Count);
@@ -316,14 +316,14 @@ public class CardJobsTests : IDisposable
 		GameCardCtrl kept = null;
 		GameCards.GameConfirmTrainOKCallBack confirm = card => kept = card;
 		GameCards.Instance.gameConfirmTrainOKCallBack += confirm;
-		GameCards.Instance.ConfirmTrain("card1");
+		GameCards.Instance.ConfirmTrain("1");
 		PumpUntil(() => kept != null);
 		GameCards.Instance.gameConfirmTrainOKCallBack -= confirm;
 
 		// Ca10001's stats are 10 each in the pet table
 		Assert.Equal(new[] { 10 + rolled[0], 10 + rolled[1], 10 + rolled[2] }, new[] { kept.strength, kept.intelligence, kept.artifice });
 
-		GameCards.Instance.ConfirmTrain("card1");
+		GameCards.Instance.ConfirmTrain("1");
 		PumpUntil(QueueEmpty);
 		Assert.Equal("There is no fostering to keep", box.message.text);
 	}
@@ -332,38 +332,36 @@ public class CardJobsTests : IDisposable
 	public void APetTakesAPartnerOfItsTableKindAndLetsItGo()
 	{
 		Login(1);
-		GameCards.Instance.MatchPartner("card1", "card2");
-		PumpUntil(() => GameCards.Instance.dic_Partner.ContainsKey("card1"));
-		Assert.Equal("card2", GameCards.Instance.dic_Partner["card1"]);
+		GameCards.Instance.MatchPartner("1", "2");
+		PumpUntil(() => GameCards.Instance.dic_Partner.ContainsKey("1"));
+		Assert.Equal("2", GameCards.Instance.dic_Partner["1"]);
 
-		GameCards.Instance.MatchPartner("card1", "");
-		PumpUntil(() => !GameCards.Instance.dic_Partner.ContainsKey("card1"));
+		GameCards.Instance.MatchPartner("1", "");
+		PumpUntil(() => !GameCards.Instance.dic_Partner.ContainsKey("1"));
 	}
 
 	[Fact]
 	public void ASkillSlotUnlocksAtItsLevel()
 	{
 		Login(8, Give(new object[0], 0, "level", 7));
-		GameCards.Instance.UnLockSkill("card1", 0);
+		GameCards.Instance.UnLockSkill("1", 0);
 		PumpUntil(QueueEmpty);
 		Assert.Equal("The pet's level is too low", box.message.text);
 		Dispose();
 
 		Login(8, Give(new object[0], 0, "level", 8));
-		GameCards.Instance.UnLockSkill("card1", 0);
-		PumpUntil(() => ServerCard.Instance.dic["card1"].skillLocked2 == 1);
-		Assert.True(ServerCard.Instance.dic["card1"].beSkillLocked(2));
+		GameCards.Instance.UnLockSkill("1", 0);
+		PumpUntil(() => ServerCard.Instance.dic["1"].skillLocked2 == 1);
+		Assert.True(ServerCard.Instance.dic["1"].beSkillLocked(2));
 	}
 
 	[Fact]
 	public void ATrainerCalledTrainsAPetInItsSlotAndEndingAtOnceOrNowGivesTheExpOfItsTime()
 	{
-		// the training slots keep a card's id as a number
 		Login(3, player =>
 		{
 			player["player"]["vipLevel"] = 1;
 			player["player"]["gem"] = 100;
-			player["packages"]["card"][1]["id"] = "2";
 		});
 		// the training screen's slots the end of a training goes back to (closed: its labels are not made here)
 		UnityEngine.GameObject screen = new UnityEngine.GameObject("educate");
@@ -400,11 +398,13 @@ public class CardJobsTests : IDisposable
 		Assert.Equal(1, ServerPlayer.Instance.data.trainHaltCount);
 
 		started = ended = 0;
-		GameEducate.Instance.StartEducate(1, "card3", 8);
-		PumpUntil(QueueEmpty);
-		Assert.Equal(0, started);
 		GameEducate.Instance.StartEducate(1, "2", 8);
 		PumpUntil(() => started != 0);
+		// a slot in use takes no other pet
+		started = 0;
+		GameEducate.Instance.StartEducate(1, "3", 8);
+		PumpUntil(QueueEmpty);
+		Assert.Equal(0, started);
 		GameEducate.Instance.EndEducate(1);
 		PumpUntil(() => ended != 0);
 		Assert.Equal(3, GameCards.Instance.dic["2"].level);
@@ -440,13 +440,13 @@ public class CardJobsTests : IDisposable
 		Login(1);
 		// no login reply carries the practice yet: it starts at nothing, as the server's does
 		ServerPractice.Instance.InitData(new ServerPracticeCtrl());
-		ServerCultivate.Instance.Cultivate(PracticeType.Critical, ConsumeType.Pet, new List<CultivateCtrl> { new CultivateCtrl { id = "card2" }, new CultivateCtrl { id = "card3" } });
+		ServerCultivate.Instance.Cultivate(PracticeType.Critical, ConsumeType.Pet, new List<CultivateCtrl> { new CultivateCtrl { id = "2" }, new CultivateCtrl { id = "3" } });
 		PumpUntil(() => ServerPractice.Instance.data.critical_exp != 0);
 
 		// practice_level: 50 points a quality 1 pet, 100 a quality 2 one; level 1 from 100
 		Assert.Equal(150, ServerPractice.Instance.data.critical_exp);
 		Assert.Equal(1, ServerPractice.Instance.data.critical_level);
-		Assert.False(GameCards.Instance.dic.ContainsKey("card2"));
+		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 
 		// ten of Ca10002's chips (10 make the pet) are worth the pet
 		ServerCultivate.Instance.Cultivate(PracticeType.Block, ConsumeType.PetBlock, new List<CultivateCtrl> { new CultivateCtrl { id = "Ca10002", count = 10 } });

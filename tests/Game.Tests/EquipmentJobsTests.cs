@@ -6,7 +6,7 @@ using static LoggedInGame;
 
 /// <summary>
 /// The equipment and stones of the player's pets, as their screens call them, for a new player the
-/// server stand-in knows (card1 in the first team slot; equip1 and equip3 of the first position,
+/// server stand-in knows (pet 1 in the first team slot; equip1 and equip3 of the first position,
 /// equip2 of the second, and stone1 to stone3, all in the bag; ten Eq10002 chips, three Je10001 jewels, three It10003
 /// (identifying, slotting and blessing stone); 1000 gold, 50 gems, only the first stone draw tier lit).
 /// </summary>

@@ -134,7 +134,7 @@ public class MedalJobsTests : IDisposable
 		ServerMedalEnemy enemy = Assert.Single(GameMedal.Instance.tempEnemyArray);
 		Assert.Equal("Rival", enemy.name);
 		Assert.Equal(1, enemy.level);
-		Assert.Equal(new[] { "card1" }, enemy.cardIds);
+		Assert.Equal(new[] { "1" }, enemy.cardIds);
 	}
 
 	/// <summary>The board of a side of the fight, as the fight scene has them: one a team place.</summary>

@@ -213,7 +213,7 @@ public class RankJobsTests : IDisposable
 		Assert.Equal(22, rival.attack);
 
 		// (the handler then closes the arena screen, which is not open here)
-		Assert.Equal("card1", HxSingleton<FightData>.Ins.playerFightDatas.fighters[0].id);
+		Assert.Equal("1", HxSingleton<FightData>.Ins.playerFightDatas.fighters[0].id);
 
 		Assert.True(FightPvp());
 		Send(() => GameRank.Instance.RankWin(1));

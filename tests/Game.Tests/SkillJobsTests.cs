@@ -9,14 +9,14 @@ using static LoggedInGame;
 
 /// <summary>
 /// Combining chips into a pet or an equipment, and melting pets, as their screens call them, for a new
-/// player the server stand-in knows (card1 in the team, card2 and card3 free; 12 chips of Ca10002, 10 of Eq10002).
+/// player the server stand-in knows (pet 1 in the team, 2 and 3 free; 12 chips of Ca10002, 10 of Eq10002).
 /// </summary>
 public class SkillJobsTests : IDisposable
 {
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
 
-	/// <summary>Logs a new device in (card2 given the fields set on the server first, with what setUp changes there) and loads its pets, skills, items and equipment as the login handlers do.</summary>
+	/// <summary>Logs a new device in (pet 2 given the fields set on the server first, with what setUp changes there) and loads its pets, skills, items and equipment as the login handlers do.</summary>
 	void Login(JsonObject card2 = null, Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientCardData.Instance, ClientCardExp.Instance,
@@ -113,19 +113,19 @@ public class SkillJobsTests : IDisposable
 		GameCards.GameMeltOKCallBack ok = feed => melted = feed;
 		GameCards.Instance.gameMeltOKCallBack += ok;
 
-		GameCards.Instance.Melt(new Dictionary<string, string> { { "card1", null } });
+		GameCards.Instance.Melt(new Dictionary<string, string> { { "1", null } });
 		PumpUntil(QueueEmpty);
 		Assert.Null(melted);
 		Assert.Equal("The pet is already in the team", box.message.text);
 
-		GameCards.Instance.Melt(new Dictionary<string, string> { { "card2", null }, { "card3", null } });
+		GameCards.Instance.Melt(new Dictionary<string, string> { { "2", null }, { "3", null } });
 		PumpUntil(() => melted != null);
 		GameCards.Instance.gameMeltOKCallBack -= ok;
 
 		// crystal 5 and 10; 250 exp is two herbs of 100 and five of 10
 		Assert.Equal(15, melted.crystal);
 		Assert.Equal(15, GamePlayer.Instance.data.crystal);
-		Assert.Equal(new[] { "card1" }, GameCards.Instance.dic.Keys);
+		Assert.Equal(new[] { "1" }, GameCards.Instance.dic.Keys);
 		Assert.Equal(2, GameItemData.Instance.datas["it_petseed001"].count);
 		Assert.Equal(5, GameItemData.Instance.datas["it_petseed002"].count);
 	}
@@ -134,19 +134,19 @@ public class SkillJobsTests : IDisposable
 	public void MeltingDownAnAdvancedPetResetsItAndGivesItsExpBackAsSeeds()
 	{
 		Login(new JsonObject { ["advLevel"] = 1, ["level"] = 3, ["exp"] = 120 });
-		Assert.Equal(1, GameCards.Instance.dic["card2"].stage);
+		Assert.Equal(1, GameCards.Instance.dic["2"].stage);
 		List<GameDropCtrl> drops = null;
 		GameCards.GameMeltDownOKCallBack ok = d => drops = d;
 		GameCards.Instance.gameMeltDownOKCallBack += ok;
 
-		GameCards.Instance.MeltDown("card2");
+		GameCards.Instance.MeltDown("2");
 		PumpUntil(() => drops != null);
 		GameCards.Instance.gameMeltDownOKCallBack -= ok;
 
 		Assert.Equal(2, drops.Count);
-		Assert.Equal(0, GameCards.Instance.dic["card2"].stage);
-		Assert.Equal(1, GameCards.Instance.dic["card2"].level);
-		Assert.Equal(0, GameCards.Instance.dic["card2"].allExp);
+		Assert.Equal(0, GameCards.Instance.dic["2"].stage);
+		Assert.Equal(1, GameCards.Instance.dic["2"].level);
+		Assert.Equal(0, GameCards.Instance.dic["2"].allExp);
 		Assert.Equal(1, ServerItem.Instance.datas["it_petseed001"].count);
 		Assert.Equal(2, GameItemData.Instance.datas["it_petseed002"].count);
 	}
@@ -188,45 +188,45 @@ public class SkillJobsTests : IDisposable
 		GameCards.GameRefSkillOKCallBack refreshed = ids => six = ids;
 		GameCards.Instance.gameGetSkillListOKCallBack += list;
 		GameCards.Instance.gameRefSkillOKCallBack += refreshed;
-		GameCards.Instance.GetSkillList("card1", 0);
+		GameCards.Instance.GetSkillList("1", 0);
 		PumpUntil(() => six != null);
 		// art_lib_choise: a grass pet's slots spin on the grass list
 		Assert.Equal(6, six.Count);
 		Assert.All(six, id => Assert.Contains(id, new[] { "Sk10001", "Sk10002" }));
 
 		six = null;
-		GameCards.Instance.RefSkill("card1", 0, 100);
+		GameCards.Instance.RefSkill("1", 0, 100);
 		PumpUntil(() => six != null);
 		GameCards.Instance.gameGetSkillListOKCallBack -= list;
 		GameCards.Instance.gameRefSkillOKCallBack -= refreshed;
-		Assert.Equal(1, GameCards.Instance.dic["card1"].skills[0].refCount);
+		Assert.Equal(1, GameCards.Instance.dic["1"].skills[0].refCount);
 		Assert.Equal(900, ServerPlayer.Instance.data.gold);
 
 		// a spin takes the reset stone, the next one 10 gems
 		string landed = null;
 		GameCards.GameRotateSkillOKCallBack spun = id => landed = id;
 		GameCards.Instance.gameRotateSkillOKCallBack += spun;
-		GameCards.Instance.RotateSkill("card1", 0);
+		GameCards.Instance.RotateSkill("1", 0);
 		PumpUntil(() => landed != null);
 		Assert.Contains(landed, six);
 		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_jineng_chongzhi"));
 		bool kept = false;
 		GameCards.GameResetSkillOKCallBack keep = () => kept = true;
 		GameCards.Instance.gameResetSkillOKCallBack += keep;
-		GameCards.Instance.ResetSkill("card1", 0, landed);
+		GameCards.Instance.ResetSkill("1", 0, landed);
 		PumpUntil(() => kept);
 		GameCards.Instance.gameResetSkillOKCallBack -= keep;
-		Assert.Equal(landed, GameCards.Instance.dic["card1"].skills[0].skillid);
+		Assert.Equal(landed, GameCards.Instance.dic["1"].skills[0].skillid);
 
 		landed = null;
-		GameCards.Instance.RotateSkill("card1", 0);
+		GameCards.Instance.RotateSkill("1", 0);
 		PumpUntil(() => landed != null);
 		GameCards.Instance.gameRotateSkillOKCallBack -= spun;
 		Assert.Equal(40, ServerPlayer.Instance.data.gem);
-		GameCards.Instance.CancelResetSkill("card1", 0);
+		GameCards.Instance.CancelResetSkill("1", 0);
 		PumpUntil(QueueEmpty);
 		Assert.False(box.root.activeSelf);
-		GameCards.Instance.CancelResetSkill("card1", 0);
+		GameCards.Instance.CancelResetSkill("1", 0);
 		PumpUntil(QueueEmpty);
 		Assert.Equal("The skill spin has landed on nothing", box.message.text);
 	}
@@ -240,16 +240,16 @@ public class SkillJobsTests : IDisposable
 		string raised = null;
 		GameCards.GameSkillRiseCallBack done = id => raised = id;
 		GameCards.Instance.gameSkillRiseCallBack += done;
-		GameCards.Instance.SkillRiseSegment("card1", "It10001");
+		GameCards.Instance.SkillRiseSegment("1", "It10001");
 		PumpUntil(QueueEmpty);
 		// art_section_nature: a grass pet's section takes It10001, which the player has not
 		Assert.Equal("Not enough items", box.message.text);
 
 		// a water pet's takes It10003, which the new player has
-		GameCards.Instance.SkillRiseSegment("card3", "It10003");
+		GameCards.Instance.SkillRiseSegment("3", "It10003");
 		PumpUntil(() => raised != null);
 		GameCards.Instance.gameSkillRiseCallBack -= done;
-		Assert.Equal(2, GameCards.Instance.dic["card3"].baseStar);
+		Assert.Equal(2, GameCards.Instance.dic["3"].baseStar);
 		Assert.Equal(900, ServerPlayer.Instance.data.gold);
 		Assert.Equal(0, GameItemData.Instance.GetItemCount("it_shengduandan"));
 	}

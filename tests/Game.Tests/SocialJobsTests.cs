@@ -9,7 +9,7 @@ using static LoggedInGame;
 /// </summary>
 public class SocialJobsTests : IDisposable
 {
-	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientLanguageData.Instance, ClientEmailData.Instance }, typeof(GameHeart), typeof(GameChatHeart));
+	readonly LoggedInGame game = new LoggedInGame(new ClientDataBase[] { ClientLanguageData.Instance, ClientEmailData.Instance, ClientLevelData.Instance }, typeof(GameHeart), typeof(GameChatHeart));
 	GameUI_MessageBox box => game.box;
 
 	public void Dispose()
@@ -51,9 +51,11 @@ public class SocialJobsTests : IDisposable
 		GameHeart.FriendRequestNotifyCallBack request = a => got.AddRange(a);
 		GameHeart.FriendAddNotifyCallBack added = a => got.Add("added " + a[0]);
 		GameHeart.EmailAddNotifyCallBack mail = a => got.AddRange(a);
+		GameHeart.MedalFinishNotifyCallBack medal = a => got.AddRange(a);
 		heart.friendRequestNotifyCallBack += request;
 		heart.friendAddNotifyCallBack += added;
 		heart.emailAddNotifyCallBack += mail;
+		heart.medalFinishNotifyCallBack += medal;
 		try
 		{
 			heart.heartTime = 3600;
@@ -66,6 +68,7 @@ public class SocialJobsTests : IDisposable
 			heart.friendRequestNotifyCallBack -= request;
 			heart.friendAddNotifyCallBack -= added;
 			heart.emailAddNotifyCallBack -= mail;
+			heart.medalFinishNotifyCallBack -= medal;
 		}
 		return got;
 	}
@@ -373,5 +376,27 @@ public class SocialJobsTests : IDisposable
 			ServerMessage.Instance.serverSendNewMessageOKCallBack -= ok;
 			ServerMessage.Instance.serverSendNewMessageErrorCallBack -= error;
 		}
+	}
+
+	[Fact]
+	public void ATimedMedalCombineWhoseTimeIsUpEndsOnTheServerAtTheNextBeatOnce()
+	{
+		DateTime start = DateTime.Now;
+		game.server.Now = () => start;
+		Login("device-leo", "Leo");
+		// the free first combine of Me10001, then a timed one (the game table's medal_levelup_cooldown: 600 seconds)
+		ServerMedal.Instance.CombineMedal("Me10001", false);
+		PumpUntil(QueueEmpty);
+		ServerMedal.Instance.CombineMedal("Me10001", true);
+		PumpUntil(QueueEmpty);
+		Assert.Empty(Beat());
+
+		game.server.Now = () => start.AddSeconds(600);
+		Assert.Equal(new object[] { "Me10001" }, Beat());
+		Assert.Empty(Beat());
+		ServerMedalCtrl medal = null;
+		game.Login(feed => medal = Array.Find(feed.medalQList, m => m.flag == "Me10001"), "device-leo");
+		Assert.Equal(2, medal.level);
+		Assert.False(medal.wasCombine);
 	}
 }
