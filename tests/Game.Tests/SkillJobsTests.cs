@@ -154,7 +154,7 @@ public class SkillJobsTests : IDisposable
 	[Fact]
 	public void TheFirstSkillDrawIsFreeAndTheNextOnesTakeTheirGems()
 	{
-		Login(setUp: player => player["player"]["gem"] = 100);
+		Login(setUp: player => player["player"]["gem"] = 1900);
 		List<string> drawn = new List<string>();
 		ServerGacha.ServerGachaSkillOkCallBack once = id => drawn.Add(id);
 		ServerGacha.ServerGachaSkillTenOkCallBack ten = ids => drawn.AddRange(ids);
@@ -164,9 +164,9 @@ public class SkillJobsTests : IDisposable
 		ServerGacha.Instance.GachaSkill(0);
 		PumpUntil(() => drawn.Count == 1);
 		Assert.True(ServerGacha.Instance.wasSettingNormalSkill);
-		Assert.Equal(100, ServerPlayer.Instance.data.gem);
+		Assert.Equal(1900, ServerPlayer.Instance.data.gem);
 
-		// garcha_skill_price: 10 gems a draw, 90 for ten
+		// garcha_skill_price: 180 gems a draw, 1710 for ten, as the draw screen shows them
 		ServerGacha.Instance.GachaSkill(7);
 		PumpUntil(() => drawn.Count == 2);
 		ServerGacha.Instance.GachaSkillTenTimes();
@@ -174,7 +174,7 @@ public class SkillJobsTests : IDisposable
 		ServerGacha.Instance.serverGachaSkillOkCallBack -= once;
 		ServerGacha.Instance.serverGachaSkillTenOkCallBack -= ten;
 
-		Assert.Equal(0, ServerPlayer.Instance.data.gem);
+		Assert.Equal(10, ServerPlayer.Instance.data.gem);
 		// the skill_draw drop: a skill reset stone or a section pill each draw
 		Assert.Equal(12, GameItemData.Instance.GetItemCount("it_jineng_chongzhi") + GameItemData.Instance.GetItemCount("it_shengduandan"));
 	}
