@@ -36,6 +36,8 @@ public partial class GameServer
 	Dictionary<string, DateTime> dailyCostDay = new Dictionary<string, DateTime>();
 	// the day each player last took the welfare award
 	Dictionary<string, DateTime> bonusDay = new Dictionary<string, DateTime>();
+	// the day each player last charged in the daily charge
+	Dictionary<string, DateTime> chargeDay = new Dictionary<string, DateTime>();
 
 	byte[] ActivityJobs(Account player, string route, NameValueCollection query)
 	{
@@ -146,10 +148,6 @@ public partial class GameServer
 		{
 			return refused;
 		}
-		if (coin == "gem")
-		{
-			SpentGems(player, price);
-		}
 		JsonNode bean = player.player["opLimitedGroupbuyQBean"];
 		bean["count"] = (int)bean["count"] + count;
 		groupBuyers.Add(player.uid);
@@ -174,13 +172,42 @@ public partial class GameServer
 		return Text(GiveOpDrop(player, (string)tier["dropId"], 1).ToJsonString());
 	}
 
-	/// <summary>Gems paid count as the day's spending and the spending event's.</summary>
+	/// <summary>Gems paid (PayFor) count as the day's spending and the spending event's.</summary>
 	void SpentGems(Account player, int gems)
 	{
 		JsonNode spent = DailyCost(player);
 		spent["count"] = (int)spent["count"] + gems;
 		JsonNode cost = player.player["opCostQBean"];
 		cost["heapCost"] = (int)cost["heapCost"] + gems;
+	}
+
+	/// <summary>
+	/// Gems bought with real money (as the client's AddChargeVal counts them): to the charge event's total, while
+	/// the store is on to its points, and while the daily charge is on as the day's charge (once a day, a day more
+	/// up to its days).
+	/// </summary>
+	void Charged(Account player, int gems)
+	{
+		Count(player.player["opChargeQBean"], "heapCharge", gems);
+		if (EventOn(player, OP_STORE))
+		{
+			Count(player.player["opStoreQBean"], "score", gems);
+		}
+		JsonNode daily = player.player["dailyChargeBean"];
+		DateTime day;
+		if (chargeDay.TryGetValue(player.uid, out day) && day != Now().Date)
+		{
+			daily["isRecharge"] = 0;
+		}
+		if (EventOn(player, OP_DAILY_CHARGE) && (int)daily["isRecharge"] == 0)
+		{
+			daily["isRecharge"] = 1;
+			chargeDay[player.uid] = Now().Date;
+			if ((int)daily["heapDay"] < ((JsonArray)player.player["dailyChargeConfigs"]).Count)
+			{
+				Count(daily, "heapDay", 1);
+			}
+		}
 	}
 
 	/// <summary>
@@ -296,7 +323,7 @@ public partial class GameServer
 		return Text(top.ToJsonString());
 	}
 
-	/// <summary>The chat server's lottery rank: the players with the most lottery draws (their playerdata's lottery), most first.</summary>
+	/// <summary>The chat server's lottery rank: the players with the most lucky wheel turns (their playerdata's lottery), most first.</summary>
 	byte[] LotteryRank()
 	{
 		JsonArray top = new JsonArray();
@@ -330,7 +357,6 @@ public partial class GameServer
 		{
 			return refused;
 		}
-		SpentGems(player, (int)bag["promote"]);
 		if (entry == null)
 		{
 			entry = new JsonObject { ["dropId"] = dropId, ["buyCount"] = 0 };
@@ -388,7 +414,6 @@ public partial class GameServer
 			{
 				return refused;
 			}
-			SpentGems(player, gems);
 		}
 		JsonNode bean = player.player["opPotQBean"];
 		int prizes = ((JsonArray)player.player["opDropConfigs"]["pot"]).Count;
@@ -452,7 +477,6 @@ public partial class GameServer
 		{
 			return refused;
 		}
-		SpentGems(player, gems);
 		return Text(player.player["opPotQBean"].ToJsonString());
 	}
 

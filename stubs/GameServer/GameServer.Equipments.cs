@@ -158,7 +158,8 @@ public partial class GameServer
 	/// <summary>
 	/// equipment/intensify/upgrade/equipment/1 (one level) and equipment/intensify/upgradeten/equipment (up to ten):
 	/// a strength level more each, up to twice the player's level, for the gold of the strength_price table (a row a
-	/// quality, a column a level); the first level's refusal is the reply, the later ones stop the run.
+	/// quality, a column a level); the first level's refusal is the reply, the later ones stop the run. The levels count to the
+	/// strengthening achievement, its count in the reply.
 	/// </summary>
 	byte[] UpgradeEquipment(Account player, string id, int times)
 	{
@@ -194,7 +195,7 @@ public partial class GameServer
 			["gems"] = (int)data["gem"],
 			["cooldown"] = (int)player.player["cooldown"],
 			["tired"] = (int)player.player["tired"],
-			["repeatCount"] = done
+			["repeatCount"] = Achieve(player, ACHIEVE_UPDATE_EQUIP, done)
 		};
 		return Text(reply.ToJsonString());
 	}

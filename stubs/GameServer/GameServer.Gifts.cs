@@ -103,7 +103,8 @@ public partial class GameServer
 	/// <summary>
 	/// cardloginserver/regist/dosettingroulette (the player known by the session): the first beckon, made once,
 	/// sets the roulette up; it gives the baseGold of the player level's row of luckycat_income, counts no beckon
-	/// and rests the cat not. The reply is the gold.
+	/// and rests the cat not. The lucky-cat achievement counts it, as the client does (its queryRepeateCount 1). The
+	/// reply is the gold.
 	/// </summary>
 	byte[] SettingRoulette(Account player)
 	{
@@ -115,6 +116,7 @@ public partial class GameServer
 		int gold = (int)Table("luckycat_income")[data["level"].ToString()]["baseGold"];
 		data["gold"] = (int)data["gold"] + gold;
 		player.settingRoulette = true;
+		Achieve(player, ACHIEVE_LUCK_CAT, 1);
 		return Text(gold.ToString());
 	}
 
@@ -122,7 +124,8 @@ public partial class GameServer
 	/// luckycat/normalbeckon/gems: a free beckon (luckycat_beckon_count_base of them, each starting the
 	/// luckycat_cooldown_max cooldown) or, with gems, a paid one costing 2 gems more for each paid one made
 	/// (up to row 2 of the vip table for the player's vip level, plus 12). Either gives the baseGold of the
-	/// player level's row of luckycat_income; the blessings are left for the client to draw.
+	/// player level's row of luckycat_income; the blessings are left for the client to draw. The beckon counts to the
+	/// lucky-cat achievement, its count in the reply.
 	/// </summary>
 	byte[] Beckon(Account player, bool paid)
 	{
@@ -171,14 +174,15 @@ public partial class GameServer
 			["maxNowBeckonCount"] = maxFree,
 			["maxCostBeckonCount"] = maxPaid,
 			["leftSecond"] = BeckonCdLeft(player),
-			["queryRepeatCount"] = 1
+			["queryRepeatCount"] = Achieve(player, ACHIEVE_LUCK_CAT, 1)
 		};
 		return Text(reply.ToJsonString());
 	}
 
 	/// <summary>
 	/// luckycat/batchbeckon: up to ten paid beckons at once, while the vip level opens it (vip table row 3), each
-	/// priced as a paid beckon; the reply is the cat's state with their sums and each beckon's gold and gem.
+	/// priced as a paid beckon, counted to the lucky-cat achievement; the reply is the cat's state with their sums and each
+	/// beckon's gold and gem.
 	/// </summary>
 	byte[] BatchBeckon(Account player)
 	{
@@ -216,7 +220,7 @@ public partial class GameServer
 			["maxNowBeckonCount"] = (int)Table("game")["luckycat_beckon_count_base"],
 			["costBeckonCount"] = made + count,
 			["nowBeckonCount"] = (int)bean["beckonCount"],
-			["queryRepeatCount"] = count
+			["queryRepeatCount"] = Achieve(player, ACHIEVE_LUCK_CAT, count)
 		};
 		return Text(new JsonObject { ["beckonFeedBackStruct"] = state, ["beckonBlessList"] = beckons }.ToJsonString());
 	}
@@ -276,7 +280,7 @@ public partial class GameServer
 	/// <summary>
 	/// op/awardcircle/count: count turns of the lucky wheel (the player's opLuckyConfigs row 0: "free,gems,points" in its
 	/// info, its prizes the opDropConfigs of its dropId): the free turns left first, the rest for gems; each turn gives
-	/// one prize and the points. The reply is the prizes.
+	/// one prize and the points, and counts to the wheel's lottery (playerdata's lottery). The reply is the prizes.
 	/// </summary>
 	byte[] AwardCircle(Account player, int count)
 	{
@@ -295,6 +299,7 @@ public partial class GameServer
 		}
 		bean["remainFree"] = (int)bean["remainFree"] - free;
 		bean["heapScore"] = (int)bean["heapScore"] + count * int.Parse(info[2]);
+		Count(player.player, "lottery", count);
 		JsonArray prizes = (JsonArray)player.player["opDropConfigs"][(string)configs[0]["dropId"]];
 		JsonArray drops = new JsonArray();
 		for (int i = 0; i < count; i++)

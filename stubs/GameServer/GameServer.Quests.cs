@@ -19,9 +19,15 @@ public partial class GameServer
 	const int ILLUSTRATION_AWARD_ALREADY_USED_ERROR = 167;
 	// QuestCompleteType.NPCTALK: a quest finished by talking to the npc of its dialog
 	const int QUEST_TALK = 2;
+	// AchieveType: the achievements' finishType whose count the skill draw, strengthening and beckon replies carry
+	const int ACHIEVE_GACHA_SKILL = 9;
+	const int ACHIEVE_UPDATE_EQUIP = 10;
+	const int ACHIEVE_LUCK_CAT = 11;
 
 	// the day each player last signed the month's sign-in, by uid
 	Dictionary<string, DateTime> monthSignDay = new Dictionary<string, DateTime>();
+	// the day each player last logged in, by uid
+	Dictionary<string, DateTime> loginDay = new Dictionary<string, DateTime>();
 
 	byte[] QuestJobs(Account player, string route, NameValueCollection query)
 	{
@@ -114,6 +120,37 @@ public partial class GameServer
 			achieve["currentAchieve"] = next;
 		}
 		return Text(GiveDrop(player, (string)config["dropId"]).ToJsonString());
+	}
+
+	/// <summary>Adds n to a count the player's data keeps (none yet is 0); the new count.</summary>
+	static int Count(JsonNode bean, string field, int n)
+	{
+		bean[field] = ((int?)bean[field] ?? 0) + n;
+		return (int)bean[field];
+	}
+
+	/// <summary>
+	/// n deeds of an achievement's kind (its finishType) count to the chain of that kind the player holds: its kept
+	/// count, which the reply gives the client to set (AchieveUpDate), or 0 when the player holds none.
+	/// </summary>
+	int Achieve(Account player, int finishType, int n)
+	{
+		JsonNode held = ((JsonArray)player.player["achieveAwardList"]).FirstOrDefault(a => (int?)Table("quest")[(string)a["currentAchieve"]]?["finishType"] == finishType);
+		return held == null ? 0 : Count(held, "repeatCount", n);
+	}
+
+	/// <summary>A log-in on a new day: the days logged in in a row (twoDayBonus's twoDayCount), up to the 2 of the second day's gift.</summary>
+	void LoginDay(Account player)
+	{
+		DateTime last;
+		bool known = loginDay.TryGetValue(player.uid, out last);
+		if (known && last == Now().Date)
+		{
+			return;
+		}
+		JsonNode bonus = player.player["twoDayBonus"];
+		bonus["twoDayCount"] = known && last == Now().Date.AddDays(-1) ? Math.Min(2, (int)bonus["twoDayCount"] + 1) : 1;
+		loginDay[player.uid] = Now().Date;
 	}
 
 	/// <summary>

@@ -34,7 +34,8 @@ public partial class GameServer
 	/// <summary>
 	/// cardpayserver/engoogle/finishengoogle (the player known by the session): a paid store purchase (the client's
 	/// PurchaseCheck, DES-encrypted as PELTERIA_Helper.DESEncryptToJava does), each once: the gems of its en_platform_pay
-	/// row, charged to the vip level (the vip table's first row: the charge each level needs), the first pay marked.
+	/// row, charged to the vip level (the vip table's first row: the charge each level needs), the first pay marked, and
+	/// counted to the charge events (Charged).
 	/// The reply is the gems, vip level and vip charge.
 	/// </summary>
 	byte[] FinishGooglePay(string session, string sign)
@@ -58,6 +59,7 @@ public partial class GameServer
 		int gems = (int)row["gems"];
 		data["gem"] = (int)data["gem"] + gems;
 		data["vipCharge"] = (int)data["vipCharge"] + gems;
+		Charged(player, gems);
 		JsonArray levels = (JsonArray)Table("vip")[0]["vipList"];
 		data["vipLevel"] = levels.Count(v => int.Parse((string)v) <= (int)data["vipCharge"]) - 1;
 		if ((int)player.player["awardFirstPay"] == 0)
@@ -286,6 +288,7 @@ public partial class GameServer
 	/// <summary>
 	/// The fortune draw: each draw costs the fortune_cost entry of the draws made (the first free) and gives
 	/// the fortune_level gold of the player's level, up to the vip table's draws a day; a batch makes the draws left, at most ten.
+	/// The draws count to the stone gold event (opStoneGoldQBean).
 	/// </summary>
 	byte[] Fortune(Account player, bool batch)
 	{
@@ -305,6 +308,7 @@ public partial class GameServer
 		}
 		data["gold"] = (int)data["gold"] + draws * (int)Table("fortune_level")[(int)data["level"] - 1];
 		player.player["fortuneCount"] = made + draws;
+		Count(player.player["opStoneGoldQBean"], "count", draws);
 		return Text(new JsonObject { ["gem"] = (int)data["gem"], ["gold"] = (int)data["gold"], ["count"] = made + draws }.ToJsonString());
 	}
 }

@@ -183,7 +183,8 @@ public partial class GameServer
 
 	/// <summary>
 	/// skill/firstnormaldrop (once, free) and skill/drop/type: one skill draw from the skill_draw drop for
-	/// garcha_skill_price's second price; the reply is the drop and the player's gold and gems.
+	/// garcha_skill_price's second price, counted to the skill draw achievement; the reply is the drop, the player's gold and
+	/// gems and that achievement's count.
 	/// </summary>
 	byte[] DrawSkill(Account player, bool first)
 	{
@@ -211,10 +212,10 @@ public partial class GameServer
 			PayFor(player, "gold", (int)price["gold"]);
 		}
 		return Text(new JsonObject { ["drop"] = GiveOneOf(player, SKILL_DRAW_DROP), ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"],
-			["repeatCount"] = 1, ["skillLeftCounter"] = (int?)player.player["skillLeftCounter"] ?? 0 }.ToJsonString());
+			["repeatCount"] = Achieve(player, ACHIEVE_GACHA_SKILL, 1), ["skillLeftCounter"] = (int?)player.player["skillLeftCounter"] ?? 0 }.ToJsonString());
 	}
 
-	/// <summary>skill/tendrop: ten skill draws for garcha_skill_10_price; the reply is the drops and the player's gold and gems.</summary>
+	/// <summary>skill/tendrop: ten skill draws for garcha_skill_10_price; the reply is the drops, the player's gold and gems and the skill draw achievement's count.</summary>
 	byte[] DrawSkills(Account player)
 	{
 		JsonNode price = Table("game")["garcha_skill_10_price"];
@@ -234,7 +235,7 @@ public partial class GameServer
 		{
 			drops.Add(GiveOneOf(player, SKILL_DRAW_DROP));
 		}
-		return Text(new JsonObject { ["drop"] = drops, ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"], ["repeatCount"] = 10 }.ToJsonString());
+		return Text(new JsonObject { ["drop"] = drops, ["gold"] = (int)data["gold"], ["gems"] = (int)data["gem"], ["repeatCount"] = Achieve(player, ACHIEVE_GACHA_SKILL, 10) }.ToJsonString());
 	}
 
 	/// <summary>The card's skill slot (1 to 3; packages.skill), made from its pet row's skillId[slot] when it has none yet; null for no card.</summary>
@@ -301,7 +302,7 @@ public partial class GameServer
 		return Text(new JsonObject { ["count"] = (int)skill["count"], ["artLibIds"] = skill["artLibIds"].DeepClone() }.ToJsonString());
 	}
 
-	/// <summary>art/forward/card/slot: a spin lands on one of the slot's six skills, kept until taken or let go, for art_refresh_cost's reset stones (gems when short); the reply is its id.</summary>
+	/// <summary>art/forward/card/slot: a spin lands on one of the slot's six skills, kept until taken or let go, for art_refresh_cost's reset stones (gems when short), counted to the skill refresh event (opSkillQBean); the reply is its id.</summary>
 	byte[] SpinArt(Account player, string cardId, int slot)
 	{
 		JsonNode skill = ArtSlot(player, cardId, slot);
@@ -318,6 +319,7 @@ public partial class GameServer
 		}
 		JsonArray ids = (JsonArray)skill["artLibIds"];
 		skill["pending"] = (string)ids[dropRandom.Next(ids.Count)];
+		Count(player.player["opSkillQBean"], "count", 1);
 		return Text(skill["pending"].ToJsonString());
 	}
 

@@ -456,7 +456,7 @@ public partial class GameServer
 		return null;
 	}
 
-	/// <summary>Takes the price from the player's gem, gold or crystal; the game's error reply when short.</summary>
+	/// <summary>Takes the price from the player's gem, gold or crystal (gems paid count as spending: SpentGems); the game's error reply when short.</summary>
 	byte[] PayFor(Account player, string field, int price)
 	{
 		JsonNode data = player.player["player"];
@@ -465,6 +465,10 @@ public partial class GameServer
 			return Error(field == "gold" ? CardError.GOLD_NOT_ENOUGH_ERROR : field == "crystal" ? CRYSTAL_NOT_ENOUGH_ERROR : GEMS_NOT_ENOUGH_ERROR);
 		}
 		data[field] = (int)data[field] - price;
+		if (field == "gem")
+		{
+			SpentGems(player, price);
+		}
 		return null;
 	}
 
@@ -534,6 +538,7 @@ public partial class GameServer
 
 	byte[] LoginReply(Account account, string session)
 	{
+		LoginDay(account);
 		if (session != null)
 		{
 			accountsBySession[session] = account;

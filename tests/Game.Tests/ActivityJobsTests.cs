@@ -265,10 +265,13 @@ public class ActivityJobsTests : IDisposable
 	[Fact]
 	public void ALuckyBoxIsGivenAtItsScore()
 	{
-		LoginEvents(p => p["opLuckyBean"]["heapScore"] = 50);
-		// lk1: 10 gems at 50 points
+		LoginEvents();
+		Event(() => GameActivities.Instance.SendCDK("GEMS2026"));
+		// ten turns of the wheel (one free, nine for 20 gems, 10 points each) reach lk1: 10 gems at 50 points
+		Event(GameActivities.Instance.GameLuckyTen);
+		Assert.Equal(100, GameActivities.Instance.MyPoint);
 		Event(() => GameActivities.Instance.GameGetLuckyAwark("oplk1"));
-		Assert.Equal(60, ServerPlayer.Instance.data.gem);
+		Assert.Equal(2050 - 180 + 10, ServerPlayer.Instance.data.gem);
 		Assert.False(box.root.activeSelf);
 	}
 
@@ -302,9 +305,12 @@ public class ActivityJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void TheStoneCombineAwardIsGivenAtTheStonesLevelAndTheLotteryRankListsThePlayersDraws()
+	public void TheStoneCombineAwardIsGivenAtTheStonesLevelAndTheLotteryRankListsThePlayersWheelTurns()
 	{
-		Login(p => p["lottery"] = 7);
+		Login();
+		// a free turn of the lucky wheel: a turn of the lottery
+		ServerHelper.Instance.DrawOneZhuanPan(res => { });
+		PumpUntil(QueueEmpty);
 		// the player's stones are at level 1: sc1 (100 gold) is reached, sc2 (level 3) is not
 		object[] shown = Call("GameOPStoneCombine", "sc1", "GameStoneCombineCallBack_Game");
 		Assert.Equal(100, Assert.Single((List<GetItemCtrl>)shown[0]).count);
@@ -317,6 +323,6 @@ public class ActivityJobsTests : IDisposable
 		activity.GetMethod("GetLotteryRank").Invoke(events, null);
 		PumpUntil(() => rank != null);
 		MonoManager.Ins.CancelCallBack(page, "GetLotteryRank_Game", false);
-		Assert.Equal(7, Field(Assert.Single(((IEnumerable)rank[0]).Cast<object>()), "lottery"));
+		Assert.Equal(1, Field(Assert.Single(((IEnumerable)rank[0]).Cast<object>()), "lottery"));
 	}
 }

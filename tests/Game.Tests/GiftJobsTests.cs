@@ -1,6 +1,9 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
@@ -20,8 +23,11 @@ public class GiftJobsTests : IDisposable
 		game?.Dispose();
 	}
 
-	/// <summary>Logs a new device in and loads its player, items, quests, boxes and lucky cat as the login handler does.</summary>
-	void Login()
+	/// <summary>
+	/// Logs a new device in, after <paramref name="setUp"/> changed its player on the server, and loads its player, items,
+	/// quests, boxes and lucky cat as the login handler does.
+	/// </summary>
+	void Login(Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance, ClientItemData.Instance,
 			ClientQuestData.Instance, ClientLevelData.Instance, ClientLevelUpData.Instance, ClientLuckyCat.Instance });
@@ -52,7 +58,11 @@ public class GiftJobsTests : IDisposable
 			GameActivities.Instance.InitNowTime(feed.serverTime);
 			// of the events, the scene loads the lucky wheel's lists only
 			GameActivities.Instance.InitOpTime(feed.opTimeCList.FindAll(t => t.type == (int)OpTimeType.Lucky));
-		}, device);
+		}, device, loggedIn: uid =>
+		{
+			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+		});
 		// the login reply sets the roulette (LoginCtrl)
 		ServerLuckyCat.Instance.settingRoulette = LoginSaysRouletteSet();
 		game.Init(GamePlayer.Instance, GameItemData.Instance, GameEight.Instance, GameLuckyCat.Instance);
@@ -137,6 +147,32 @@ public class GiftJobsTests : IDisposable
 		// the first paid one costs 2 gems
 		Assert.Equal(48, GamePlayer.Instance.data.gem);
 		Assert.Equal(1300, GamePlayer.Instance.data.money);
+	}
+
+	[Fact]
+	public void BeckonsCountToTheLuckyCatAchievementAndEachStepDoneGivesItsDrop()
+	{
+		// the player holds the lucky-cat chain a level up opens: Cj10001 (a beckon, Dr10001: 100 gold), then Cj10002 (3, Dr10000: It10001)
+		Login(p => p["achieveAwardList"] = new JsonArray(new JsonObject { ["currentAchieve"] = "Cj10001", ["repeatCount"] = 0 }));
+		SetUpRoulette();
+		Assert.True(ServerQuest.Instance.isHaveFinish);
+		ServerQuest.Instance.AwardAchieveQuest("Cj10001");
+		PumpUntil(() => ServerQuest.Instance.dic_Achieve[AchieveType.LuckCat].currentAchieve == "Cj10002");
+		// the roulette's 100 gold and the step's
+		Assert.Equal(1200, ServerPlayer.Instance.data.gold);
+		Assert.False(box.root.activeSelf);
+
+		ServerQuest.Instance.AwardAchieveQuest("Cj10002");
+		PumpUntil(QueueEmpty);
+		Assert.Equal("The achievement is not done yet", box.message.text);
+
+		// a free beckon and a paid one make the three
+		GameLuckyCat.Instance.BeckonCat(0);
+		GameLuckyCat.Instance.BeckonCat(1);
+		PumpUntil(() => ServerQuest.Instance.isHaveFinish);
+		ServerQuest.Instance.AwardAchieveQuest("Cj10002");
+		PumpUntil(() => !ServerQuest.Instance.dic_Achieve.ContainsKey(AchieveType.LuckCat));
+		Assert.Equal(1, ServerItem.Instance.datas["It10001"].count);
 	}
 
 	[Fact]

@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
@@ -16,7 +13,7 @@ public class PlayerJobsTests : IDisposable
 	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in at the server's time given and loads its player as the login handlers do.</summary>
-	void Login(DateTime serverNow, Action<JsonObject> setUp = null)
+	void Login(DateTime serverNow)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientSign.Instance, ClientLanguageData.Instance,
 			ClientDailySign.Instance, ClientItemData.Instance, ClientCardData.Instance, ClientEvolution.Instance });
@@ -32,10 +29,6 @@ public class PlayerJobsTests : IDisposable
 			ServerEight.Instance.InitData(feed);
 			ServerCard.Instance.InitData(feed.packages.card, feed.cdList);
 			ServerCard.Instance.InitChipData(feed.cardChipList);
-		}, loggedIn: uid =>
-		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
 		});
 		game.Init(GamePlayer.Instance, GameEat.Instance, GameSign.Instance, GameItemData.Instance, GameEight.Instance, GameCards.Instance);
 		GameEat.Instance.InitGameData();
@@ -147,8 +140,12 @@ public class PlayerJobsTests : IDisposable
 	[Fact]
 	public void TheSecondDaysGiftIsTheChosenStartersDropOnce()
 	{
-		// the player logged in on two days
-		Login(DateTime.Now, p => p["twoDayBonus"]["twoDayCount"] = 2);
+		// the player logs in on a day and again the next
+		Login(DateTime.Now.AddDays(-1));
+		Assert.Equal(1, ServerEight.Instance.twoDayBonus.twoDayCount);
+		game.server.Now = () => DateTime.Now;
+		game.Login(ServerEight.Instance.InitData, game.init.deviceId);
+		Assert.Equal(2, ServerEight.Instance.twoDayBonus.twoDayCount);
 		GameObject screen = new GameObject("TwoDay");
 		screen.SetActive(false);
 		GameUI_TwoDay.Ins = screen.AddComponent<GameUI_TwoDay>();

@@ -6,8 +6,9 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// Talk quests, achievements and the almanac's awards, as their screens call them, for a new player the
-/// server stand-in knows (1000 gold; its pets Ca10001-Ca10003 and equipment Eq10001, Eq10002 in the almanac).
+/// Talk quests and the almanac's awards, as their screens call them, for a new player the server stand-in knows
+/// (1000 gold; its pets Ca10001-Ca10003 and equipment Eq10001, Eq10002 in the almanac). The achievements are in
+/// GiftJobsTests, with the beckons that count to them.
 /// </summary>
 public class QuestJobsTests : IDisposable
 {
@@ -53,26 +54,6 @@ public class QuestJobsTests : IDisposable
 		Assert.Empty(ServerQuest.Instance.mainQuest_Award);
 		Assert.Null(GameQuestData.Instance.current_MainQuest);
 		Assert.False(box.root.activeSelf);
-	}
-
-	[Fact]
-	public void AnAchievementStepDoneGivesItsDropAndMovesOnAndOneNotDoneShowsTheError()
-	{
-		// the lucky cat beckoned once: Cj10001 (once) is done, Cj10002 (3 times) follows with the count kept
-		Login(p => p["achieveAwardList"] = new JsonArray(new JsonObject { ["currentAchieve"] = "Cj10001", ["repeatCount"] = 1 }));
-		Assert.True(ServerQuest.Instance.isHaveFinish);
-
-		ServerQuest.Instance.AwardAchieveQuest("Cj10001");
-		PumpUntil(() => ServerQuest.Instance.dic_Achieve[AchieveType.LuckCat].currentAchieve == "Cj10002");
-		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
-		Assert.False(ServerQuest.Instance.isHaveFinish);
-		Assert.False(box.root.activeSelf);
-
-		ServerQuest.Instance.AwardAchieveQuest("Cj10002");
-		PumpUntil(QueueEmpty);
-		Assert.True(box.root.activeSelf);
-		Assert.Equal("The achievement is not done yet", box.message.text);
-		Assert.Equal("Cj10002", ServerQuest.Instance.dic_Achieve[AchieveType.LuckCat].currentAchieve);
 	}
 
 	[Fact]

@@ -227,6 +227,8 @@ public class ShopJobsTests : IDisposable
 		Assert.Equal(1, GameLuckyCat.Instance.hasMiaoMiaoCount);
 		Assert.Equal(10, ClientLuckyCat.Instance.GetMiaoMiaoZhaoCaiPrice());
 		Assert.False(box.root.activeSelf);
+		// the draw counts to the stone gold event
+		Assert.Equal(1, Reloaded().opStoneGoldQBean.count);
 	}
 
 	/// <summary>The start scene's SDK objects on Google Play, its loading overlay and error report, and an entry of the charge screen's list for the product.</summary>
@@ -305,7 +307,7 @@ public class ShopJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void APaidPurchaseGivesItsGemsTheVipLevelAndTheFirstPay()
+	public void APaidPurchaseGivesItsGemsTheVipLevelAndTheFirstPayAndCountsToTheChargeEvents()
 	{
 		Login();
 		GooglePurchase purchase = Pay("gems.60");
@@ -324,6 +326,11 @@ public class ShopJobsTests : IDisposable
 		Assert.Equal(110, reloaded.player.gem);
 		Assert.Equal(2, reloaded.player.vipLevel);
 		Assert.Equal((int)FirstPayState.NOGETAWARD, reloaded.awardFirstPay);
+		// the 60 gems count to the charge event's total (as the game counts it), a day of the daily charge and the store's points
+		Assert.Equal(60, ServerActivities.Instance.charge.heapCharge);
+		Assert.Equal(60, reloaded.opChargeQBean.heapCharge);
+		Assert.Equal(1, reloaded.dailyChargeBean.heapDay);
+		Assert.Equal(60, reloaded.opStoreQBean.score);
 	}
 
 	[Fact]
