@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for gifts, jewels, the lucky cat, the slot machine and the lucky wheel.
+// Stands in for the game's server: its requests for gifts, the lucky cat, the slot machine and the lucky wheel.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;

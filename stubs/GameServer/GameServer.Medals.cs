@@ -1,4 +1,4 @@
-// Stands in for the game's server: its requests for medals and arts.
+// Stands in for the game's server: its requests for medals (combining, protection, wresting).
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
