@@ -12,6 +12,9 @@ public static class Program
 	const int FrameLimit = 30000;
 	const string CreatRolePath = "GameUIPrefab/CreatRole";
 	const string BoardPath = "GameUIPrefab/GameUI_GameBoard";
+	const string ChooseRolePath = "GameUIPrefab/ChooseRole";
+	const string SelectPetPath = "GameUIPrefab/GameUI_GameSelectPet";
+	const string GetItemPath = "GameUIPrefab/GameUI_GetItem";
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
@@ -344,6 +347,8 @@ public static class Program
 		managers.AddComponent<AssetManager>();
 		managers.AddComponent<MainThread>();
 		managers.AddComponent<GameHeart>().heartTime = 30f;
+		// the chat rooms' poll (ServerChat.LoadChatInfo)
+		managers.AddComponent<GameChatHeart>();
 		managers.AddComponent<GameErrorCheck>();
 		managers.AddComponent<GameCardLocalNotification>();
 		managers.AddComponent<AudioSource>();
@@ -351,6 +356,7 @@ public static class Program
 		Make<SDKManager>("SDKManager", managers);
 		// the guest login goes through it (AfGooglePlayManager.EnLogin)
 		Make<LoginManager>("LoginManager", managers);
+		CreateChooseRole(managers);
 		PELTERIA_SceneManager scenes = Make<PELTERIA_SceneManager>("SceneManager", null);
 		scenes.source = scenes.gameObject.AddComponent<AudioSource>();
 		scenes.box_Coll = Make("BoxColl", scenes.gameObject);
@@ -408,6 +414,14 @@ public static class Program
 		Make<GameUI_Con_Other_Confirm>("ConfirmLauncher", parent).uiObjName = "GameUIPrefab/GameUI_Confirm";
 	}
 
+	/// <summary>
+	/// The choose-role screen's launcher, which a login again of a new account opens (LoginCtrl).
+	/// </summary>
+	public static void CreateChooseRole(GameObject parent)
+	{
+		Make<GameUI_Con_ChooseRole>("ChooseRoleLauncher", parent).uiObjName = ChooseRolePath;
+	}
+
 	static void SceneLoaded(string name)
 	{
 		Step("scene " + name);
@@ -432,9 +446,13 @@ public static class Program
 			AddFighters(HxSingleton<FightData>.Ins.playerFightDatas);
 			CreateGuideScene();
 		}
+		else if (name == "City")
+		{
+			CreateCityScene();
+		}
 		else if (name == "Lobby")
 		{
-			// loaded over City, whose own objects the flow doesn't pass through
+			// loaded over City
 			CreateLobbyScene();
 		}
 	}
@@ -576,14 +594,53 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The Lobby scene, loaded over the city: the main UI manager with its camera, the news board's launcher, the
-	/// main quest bar, and the guidance with its lesson T1003, whose first step shows dialogue Dl10001.
+	/// The City scene's parts the main quest's walk reaches: the quest navigation and the city's named points.
 	/// </summary>
-	static void CreateLobbyScene()
+	public static void CreateCityScene()
+	{
+		GameObject city = Scene("City");
+		Make<QuestNavCtrl>("QuestNav", city);
+		MainCityNavPos nav = Make<MainCityNavPos>("NavPos", city);
+		nav.listTargetPos = new System.Collections.Generic.List<NpcTypeID>();
+		foreach (npcID id in Enum.GetValues(typeof(npcID)))
+		{
+			if (id != npcID.NULLType)
+			{
+				// a spot only: the NPCs' models and talk bubbles are art, none here
+				NpcTypeID point = Make<NpcTypeID>(id.ToString(), nav.gameObject);
+				point.id = id;
+				point.isNpc = false;
+				point.transform.position = new Vector3(10f * (int)id, 0f, 0f);
+				nav.listTargetPos.Add(point);
+			}
+		}
+		city.SetActive(true);
+	}
+
+	/// <summary>
+	/// The Lobby scene, loaded over the city: the main UI manager with its camera, the main menu's groups and the
+	/// get-item popup's path, the status bar and the bottom menu, the launchers of the news board and of the first
+	/// pet's choice, the main quest bar, and the guidance with its lesson T1003, whose first step shows dialogue Dl10001.
+	/// </summary>
+	public static void CreateLobbyScene()
 	{
 		GameObject lobby = Scene("Lobby");
-		Wire(lobby.AddComponent<GameUI_MainManager>());
+		GameUI_MainManager main = Wire(lobby.AddComponent<GameUI_MainManager>());
+		main.getItemPath = GetItemPath;
+		foreach (FieldInfo f in typeof(GameUI_MainManager).GetFields())
+		{
+			if (f.FieldType == typeof(GameUI_Ctrl_MainMenuIconManager))
+			{
+				// a group of the main menu: its icons are art, none here
+				GameUI_Ctrl_MainMenuIconManager group = Make<GameUI_Ctrl_MainMenuIconManager>(f.Name, main.mainMenu);
+				group.ctrls = new GameUI_Ctrl_MainMenuIconAppear[0];
+				f.SetValue(main, group);
+			}
+		}
+		Wire(Make<GameUI_Ctrl_PlayerInfo>("PlayerInfo", main.Depth11_GameMainUI));
+		Make<GameUI_DownMenu>("DownMenu", main.Depth11_GameMainUI);
 		Make<GameUI_Con_Board>("BoardLauncher", lobby).uiObjName = BoardPath;
+		Make<GameUI_Con_SelectPet>("SelectPetLauncher", lobby).uiObjName = SelectPetPath;
 		MainQuestUICtrl quest = Wire(Make<MainQuestUICtrl>("MainQuest", lobby));
 		GameObject questButton = Make("QuestButton", quest.gameObject);
 		questButton.AddComponent<BoxCollider>();
@@ -680,7 +737,7 @@ public static class Program
 	/// The prefabs the game loads from Resources, built as they hold their screens: the screen's component and
 	/// the widgets its fields point at, a screen switched off while built.
 	/// </summary>
-	static void AddPrefabs()
+	public static void AddPrefabs()
 	{
 		// the role creation screen the game opens for a new account: its prologue with the parts it shows
 		GameObject go = Make("CreatRole", null);
@@ -724,6 +781,52 @@ public static class Program
 		Wire(go.AddComponent<GameUI_GameBoard>());
 		go.AddComponent<WebViewManager>();
 		EngineHost.AddPrefab(BoardPath, go);
+
+		// the choose-role screen of a login again: one role button and the name field
+		go = Make("ChooseRole", null);
+		go.SetActive(false);
+		root = Make("root", go);
+		CreatRoleStep4 step = Make<CreatRoleStep4>("step", root);
+		step.input_Name = Make<UIInput>("name", root);
+		GameUI_Ctrl_PlayerChoose role = Make<GameUI_Ctrl_PlayerChoose>("role", root);
+		role.chooseTag = Make<UISprite>("tag", role.gameObject);
+		role.model = Make("model", role.gameObject);
+		role.sexSprite = Make<UISprite>("sex", role.gameObject);
+		step.btns = new[] { role };
+		go.AddComponent<GameUI_GameChooseRole>().step = step;
+		EngineHost.AddPrefab(ChooseRolePath, go);
+
+		// the first pet's choice: the three starters (pet_born_candidate in the game table), the first one chosen, and
+		// the part shown once the screen's opening is over
+		go = Make("GameUI_GameSelectPet", null);
+		go.SetActive(false);
+		root = Make("root", go);
+		GameUI_GameSelectPet selectPet = Wire(go.AddComponent<GameUI_GameSelectPet>());
+		selectPet.mainBG.enabled = false;
+		selectPet.uiCtrl.SetActive(false);
+		foreach (string pet in new[] { "Ca10001", "Ca10002", "Ca10003" })
+		{
+			SelectPet_Bt_UI button = Make<SelectPet_Bt_UI>(pet, root);
+			button.PetId = pet;
+			button.petModel = Make("model", button.gameObject).transform;
+			button.selectedObj = Make("selected", button.gameObject);
+			button.OnUnSelect();
+			if (selectPet.CurPet == null)
+			{
+				selectPet.CurPet = button;
+			}
+		}
+		selectPet.CurPet.OnSelected();
+		EngineHost.AddPrefab(SelectPetPath, go);
+
+		// the get-item popup the main UI opens over a screen: OpenGetItem shows its copy as it comes, so the popup is
+		// switched on, under a holder switched off (and kept across scenes) so that the asset itself never wakes
+		GameObject assets = Make("Assets", null);
+		assets.SetActive(false);
+		GameObject.DontDestroyOnLoad(assets);
+		go = Make("GameUI_GetItem", assets);
+		Wire(go.AddComponent<GameUI_GameGetItem>()).scaleEff.enabled = false;
+		EngineHost.AddPrefab(GetItemPath, go);
 
 		// the piece of battle ground the stages fall back to, with the point the fight stands at
 		go = Make("Frame_CJ1001", null);

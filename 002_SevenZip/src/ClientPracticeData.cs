@@ -29,15 +29,14 @@ public class ClientPracticeData : ClientDataBase
     public ClientPracticePropertyCtrl practiceProperty;
 
     /// <summary>
-    /// Unlike most tables, this text comes from ClientData.Instance.configData rather than the
-    /// bundle. The keys are set in Init, so Init must run first or the lookups use null keys.
+    /// The keys are set in Init, so Init must run first or the lookups use null keys.
     /// </summary>
     public override void LoadConfig()
     {
-        string content = ClientData.Instance.configData[configKey1];
+        string content = ((TextAsset)InitData.Instance.bundle.Load(configKey1)).text;
         practiceLevel = JsonUtil.DeserializeObject<ClientPracticeLevelCtrl>(content);
 
-        content = ClientData.Instance.configData[configKey2];
+        content = ((TextAsset)InitData.Instance.bundle.Load(configKey2)).text;
         practiceProperty = JsonUtil.DeserializeObject<ClientPracticePropertyCtrl>(content);
     }
 

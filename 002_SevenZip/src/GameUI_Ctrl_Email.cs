@@ -42,7 +42,7 @@ public class GameUI_Ctrl_Email : MonoBehaviour {
             sprite_Read.SetActive(true);
             sprite_Unread.SetActive(false);
         }
-        if (ctrl.dropId != null) {
+        if (!string.IsNullOrEmpty(ctrl.dropId)) {
             sprite_Drop.SetActive (true);
             // Places the drop mark 40 units past the rendered width of the title, so it follows
             // the title length.

@@ -262,6 +262,7 @@ public class InitData : MonoBehaviour
         ClientMegaData.Instance.Init();
         ClientCrystal.Instance.Init();
         ClientPetInherit.Instance.Init();
+        ClientPracticeData.Instance.Init();
     }
 
     private void InitClientData()

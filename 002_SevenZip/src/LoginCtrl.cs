@@ -232,6 +232,7 @@ public class LoginCtrl : MonoBehaviour
 		ServerEat.Instance.InitData (feed.cdList);
 		ServerSign.Instance.Init (feed.daily);
 		ServerEducate.Instance.InitData (feed.trainList, feed.player.trainerIdx);
+		ServerPractice.Instance.InitData (feed.practice);
 		ServerCrystal.Instance.InitData(feed.packages.jewel,feed.jewelMountingMap);
 		ServerExplore.Instance.InitData (feed.cdList);
 		ServerFriend.Instance.InitData (feed.friendList);
@@ -336,6 +337,7 @@ public class LoginCtrl : MonoBehaviour
         ServerEat.Instance.InitData(feed.cdList);
         ServerSign.Instance.Init(feed.daily);
         ServerEducate.Instance.InitData(feed.trainList, feed.player.trainerIdx);
+        ServerPractice.Instance.InitData(feed.practice);
         ServerExplore.Instance.InitData(feed.cdList);
         ServerFriend.Instance.InitData(feed.friendList);
         ServerEight.Instance.InitData(feed);

@@ -970,6 +970,7 @@ public class ServerPlayerDataFeedBack : ServerFeedBackBase
     public MagnificentMatch magnificentMatchBean;
     //卡片伙伴列表
     public List<CardPartnerCtrl> cardPartners;
+    public ServerPracticeCtrl practice;
 
     public Dictionary<string, Dictionary<string, string>> jewelMountingMap;
 

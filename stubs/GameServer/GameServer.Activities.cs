@@ -350,7 +350,7 @@ public partial class GameServer
 		JsonNode entry = bought.FirstOrDefault(b => (string)b["dropId"] == dropId);
 		if (entry != null && (int)entry["buyCount"] >= (int)bag["buyTime"])
 		{
-			return Error(OP_LIMIT_TIME_ITEM_NOT_ALLOWED_BUY_ERROR);
+			return Error(ShopError.MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR);
 		}
 		byte[] refused = PayFor(player, "gem", (int)bag["promote"]);
 		if (refused != null)

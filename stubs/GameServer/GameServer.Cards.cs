@@ -102,12 +102,15 @@ public partial class GameServer
 		return null;
 	}
 
-	/// <summary>A new card of the player's, not in the team; the drop the client reads.</summary>
+	/// <summary>A new card of the player's, not in the team, with its pet row's strength, intelligence and artifice; the drop the client reads (str, ini, aft).</summary>
 	JsonObject NewCard(Account player, string cardId)
 	{
 		string insId = NewId(player);
-		PlayerCards(player).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["idx"] = 0, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1 });
-		return new JsonObject { ["type"] = DROP_CARD, ["insId"] = insId, ["id"] = cardId, ["count"] = 1, ["level"] = 1 };
+		JsonNode pet = Table("pet")[cardId];
+		PlayerCards(player).Add(new JsonObject { ["id"] = insId, ["cardId"] = cardId, ["idx"] = 0, ["level"] = 1, ["exp"] = 0, ["initStar"] = 1,
+			["strength"] = (int)pet["strength"], ["intelligence"] = (int)pet["intelligence"], ["artifice"] = (int)pet["artifice"] });
+		return new JsonObject { ["type"] = DROP_CARD, ["insId"] = insId, ["id"] = cardId, ["count"] = 1, ["level"] = 1,
+			["str"] = (int)pet["strength"], ["ini"] = (int)pet["intelligence"], ["aft"] = (int)pet["artifice"] };
 	}
 
 	/// <summary>The card in the team slot (1-based idx), or null for an empty slot.</summary>

@@ -159,7 +159,8 @@ public partial class GameServer
 
 	/// <summary>
 	/// The fight's end: the hp the enemy lost comes off the monster, the player gains its share of the monster's
-	/// total prestige and keeps their best beat score (as GameInfect.GameFightHit counts it), and is ranked among the players.
+	/// total prestige and as much merit (no table gives merit a rule; the client reads it from the player data), keeps
+	/// their best beat score (as GameInfect.GameFightHit counts it), and is ranked among the players.
 	/// </summary>
 	byte[] InfectHit(Account player, string messageId, int hitHp)
 	{
@@ -191,6 +192,7 @@ public partial class GameServer
 		JsonNode bean = player.player["infectBean"];
 		bean["prestige"] = (int)bean["prestige"] + gain;
 		bean["progressRate"] = (int)bean["progressRate"] + gain;
+		player.player["merit"] = (int)player.player["merit"] + gain;
 		bean["beatScore"] = Math.Max((int)bean["beatScore"], (int)((float)damage / total * (int)monster["totalPrestige"] + 1f));
 		JsonObject reply = new JsonObject
 		{
@@ -204,12 +206,12 @@ public partial class GameServer
 		return Text(reply.ToJsonString());
 	}
 
-	/// <summary>One more than the players of the same level group ahead of this one in the infect bean's field.</summary>
+	/// <summary>One more than the players with a role of the same level group ahead of this one in the infect bean's field.</summary>
 	int InfectRank(Account player, string field)
 	{
 		int group = InfectLevelGroup(player);
 		int mine = (int)player.player["infectBean"][field];
-		return 1 + accountsByUid.Values.Count(a => a != player && InfectLevelGroup(a) == group && (int)a.player["infectBean"][field] > mine);
+		return 1 + accountsByUid.Values.Count(a => a != player && HasRole(a) && InfectLevelGroup(a) == group && (int)a.player["infectBean"][field] > mine);
 	}
 
 	/// <summary>Fills the energy for the gems of the day's next buy (infect_energy_cost), up to the vip level's buys a day.</summary>
@@ -324,8 +326,8 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// A level group's ranking by the infect bean's field: its top players, then the rows before, at and
-	/// after the player's place (empty rows where there are none), and the player's rank (0 outside the group).
+	/// A level group's ranking by the infect bean's field: its top players (those with a role), then the rows before,
+	/// at and after the player's place (empty rows where there are none), and the player's rank (0 outside the group).
 	/// </summary>
 	byte[] InfectRanking(Account player, int group, string field)
 	{
@@ -333,7 +335,7 @@ public partial class GameServer
 		{
 			return Error(INFECT_RANK_GET_SELF_DATA_ERRORR);
 		}
-		List<Account> ranked = accountsByUid.Values.Where(a => InfectLevelGroup(a) == group)
+		List<Account> ranked = accountsByUid.Values.Where(a => HasRole(a) && InfectLevelGroup(a) == group)
 			.OrderByDescending(a => (int)a.player["infectBean"][field]).ToList();
 		int rank = ranked.IndexOf(player) + 1;
 		JsonArray rows = new JsonArray(ranked.Take(INFECT_RANK_TOP).Select(InfectRankRow).ToArray());

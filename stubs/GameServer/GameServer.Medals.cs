@@ -173,12 +173,12 @@ public partial class GameServer
 		return Text(data["gold"].ToString());
 	}
 
-	/// <summary>medal/recommend/chip: other players holding the chip and not protected, nearest in level first, with their team's pets.</summary>
+	/// <summary>medal/recommend/chip: other players with a role, holding the chip and not protected, nearest in level first, with their team's pets.</summary>
 	byte[] MedalEnemies(Account player, string chipId)
 	{
 		int level = (int)player.player["player"]["level"];
 		JsonArray enemies = new JsonArray();
-		foreach (Account other in accountsByUid.Values.Where(a => a != player && ProtectedLeft(a) == 0)
+		foreach (Account other in accountsByUid.Values.Where(a => a != player && HasRole(a) && ProtectedLeft(a) == 0)
 			.Where(a => PlayerMedalChip(a, chipId) != null && (int)PlayerMedalChip(a, chipId)["count"] > 0)
 			.OrderBy(a => Math.Abs((int)a.player["player"]["level"] - level)).Take(MEDAL_ENEMIES))
 		{
@@ -191,6 +191,12 @@ public partial class GameServer
 			enemies.Add(new JsonObject { ["roleId"] = other.uid, ["name"] = (string)data["name"], ["level"] = (int)data["level"], ["cardIds"] = cards });
 		}
 		return Text(enemies.ToJsonString());
+	}
+
+	/// <summary>An account whose player has set their role (regist/dosettingrole names it); the others' lists and rankings leave out one with none.</summary>
+	static bool HasRole(Account a)
+	{
+		return !string.IsNullOrEmpty((string)a.player["player"]["name"]);
 	}
 
 	/// <summary>
@@ -230,6 +236,7 @@ public partial class GameServer
 				["pa"] = (int)pet["pa"] + (int)pet["paGrowth"] * level, ["pr"] = (int)pet["pr"] + (int)pet["prGrowth"] * star,
 				["mr"] = (int)pet["mr"] + (int)pet["prGrowth"] * star, ["hit"] = (int)pet["hit"], ["critical"] = (int)pet["critical"],
 				["dodge"] = (int)pet["dodge"], ["block"] = (int)pet["block"], ["wreck"] = (int)pet["wreck"], ["tenacity"] = (int)pet["tenacity"],
+				["strength"] = CardStat(card, "strength"), ["intelligence"] = CardStat(card, "intelligence"), ["artifice"] = CardStat(card, "artifice"),
 				["skSlot"] = new JsonArray(), ["equipSlot"] = new JsonArray(), ["skills"] = new JsonArray()
 			});
 		}

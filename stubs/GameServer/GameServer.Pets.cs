@@ -372,8 +372,9 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// card/foster/id/type: fostering at the price of training_price{type} (trp, gold, gems) rolls changes of the card's
-	/// strength, intelligence and artifice, kept until replaced; types 1 and 2 are counted on the cdList (8 and 7).
+	/// card/foster/id/type: fostering at the trp and gems of training_price{type} (the reply's totals; the client keeps
+	/// its gold: ServerCard.TrainCardHandler) rolls changes of the card's strength, intelligence and artifice, kept until
+	/// replaced; types 1 and 2 are counted on the cdList (8 and 7).
 	/// </summary>
 	byte[] Foster(Account player, string id, int type)
 	{
@@ -388,11 +389,11 @@ public partial class GameServer
 		{
 			return Error(PetError.TRP_NOT_ENOUGH_ERROR);
 		}
-		if ((int)data["gold"] < (int)price["gold"] || (int)data["gem"] < (int)price["gem"])
+		if ((int)data["gem"] < (int)price["gem"])
 		{
-			return Error((int)data["gold"] < (int)price["gold"] ? CardError.GOLD_NOT_ENOUGH_ERROR : GEMS_NOT_ENOUGH_ERROR);
+			return Error(GEMS_NOT_ENOUGH_ERROR);
 		}
-		foreach (string field in new[] { "trp", "gold", "gem" })
+		foreach (string field in new[] { "trp", "gem" })
 		{
 			data[field] = (int)data[field] - (int)price[field];
 		}
@@ -621,7 +622,7 @@ public partial class GameServer
 
 	/// <summary>
 	/// card/cultivate/type/consume/id-count_...: free pets (or pet chips, by count) give the practice of the type their
-	/// practice_level points (card_point by quality, a chip its share); its level is the thresholds its exp has reached.
+	/// practice_level points (card_point by quality, a chip its share); its level is the thresholds its total has reached, its exp the rest past its level's.
 	/// The reply is every practice's level and exp and what was used up.
 	/// </summary>
 	byte[] Cultivate(Account player, int type, int consume, string joined)
@@ -678,9 +679,12 @@ public partial class GameServer
 		}
 		JsonNode practice = player.player["practice"];
 		string name = practices[type];
-		practice[name + "_exp"] = (int)practice[name + "_exp"] + exp;
 		JsonArray thresholds = (JsonArray)table[name + "_level"];
-		practice[name + "_level"] = thresholds.Skip(1).Count(t => (int)t <= (int)practice[name + "_exp"]);
+		// the client keeps the exp past its level's threshold
+		int total = (int)thresholds[(int)practice[name + "_level"]] + (int)practice[name + "_exp"] + exp;
+		int level = thresholds.Skip(1).Count(t => (int)t <= total);
+		practice[name + "_level"] = level;
+		practice[name + "_exp"] = total - (int)thresholds[level];
 		JsonObject reply = (JsonObject)practice.DeepClone();
 		reply["delete_dic"] = deleted;
 		return Text(reply.ToJsonString());

@@ -211,7 +211,8 @@ public partial class GameServer
 
 	/// <summary>
 	/// A team card as the fight reads it: its values at its level from the pet table (as Fighter.InitData
-	/// counts them for another player's card, star 1 + level * 0.4), its slot, and the equipment and skills it wears.
+	/// counts them for another player's card, star 1 + level * 0.4), its own strength, intelligence and artifice, its
+	/// slot, and the equipment and skills it wears.
 	/// </summary>
 	JsonNode ArenaFighter(Account owner, JsonNode card)
 	{
@@ -241,9 +242,9 @@ public partial class GameServer
 			["hit"] = (int)pet["hit"],
 			["wreck"] = (int)pet["wreck"],
 			["dodge"] = (int)pet["dodge"],
-			["strength"] = (int)pet["strength"],
-			["intelligence"] = (int)pet["intelligence"],
-			["artifice"] = (int)pet["artifice"],
+			["strength"] = CardStat(card, "strength"),
+			["intelligence"] = CardStat(card, "intelligence"),
+			["artifice"] = CardStat(card, "artifice"),
 			["equipSlot"] = new JsonArray(PlayerPackage(owner, "equipment").Where(e => (int)e["teamIndex"] == team).Select(e => (JsonNode)(string)e["equipmentId"]).ToArray()),
 			["skSlot"] = new JsonArray(PlayerPackage(owner, "skill").Where(s => (string)s["cardEntityId"] == (string)card["id"]).Select(s => s.DeepClone()).ToArray())
 		};

@@ -437,7 +437,8 @@ public partial class GameServer
 
 	/// <summary>
 	/// A gold stage (gold_stage table) opens once its opencon field has a star; entering needs one of the
-	/// day's gold-stage plays and its stamina. The reply is its waves, each the monster ids joined by commas.
+	/// day's gold-stage plays, and no stamina (the client counts none for it: ServerBattle.EndGoldBattleHandler).
+	/// The reply is its waves, each the monster ids joined by commas.
 	/// </summary>
 	byte[] EnterGold(Account player, string goldId)
 	{
@@ -456,10 +457,10 @@ public partial class GameServer
 		{
 			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
 		}
-		return Enter(player, gold, enteredGold, goldId);
+		return Enter(player, gold, 0, enteredGold, goldId);
 	}
 
-	/// <summary>A gold stage won (the client reports wins only) takes its stamina and a play, and gives its crystal and its drop; the reply has the totals after them.</summary>
+	/// <summary>A gold stage won (the client reports wins only) takes a play, and gives its crystal and its drop; the reply has the totals after them.</summary>
 	byte[] EndGold(Account player, int state)
 	{
 		string key;
@@ -472,7 +473,6 @@ public partial class GameServer
 		if (state > 0)
 		{
 			JsonNode gold = Table("gold_stage")[key];
-			data["stamina"] = (int)data["stamina"] - (int)gold["stamina"];
 			player.player["goldStageCount"] = (int)player.player["goldStageCount"] - 1;
 			data["crystal"] = (int)data["crystal"] + (int)gold["crystal"];
 			drops = GiveDrop(player, (string)gold["dropid"]);

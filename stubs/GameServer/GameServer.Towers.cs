@@ -85,13 +85,13 @@ public partial class GameServer
 		{
 			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
 		}
-		return Enter(player, elite.Value, enteredElite, elite.Key);
+		return Enter(player, elite.Value, (int)elite.Value["stamina"], enteredElite, elite.Key);
 	}
 
-	/// <summary>Entering needs the row's stamina; the fight entered is kept for its end, and the reply is its waves.</summary>
-	byte[] Enter(Account player, JsonNode row, Dictionary<string, string> entered, string key)
+	/// <summary>Entering needs the stamina given; the fight entered is kept for its end, and the reply is its waves.</summary>
+	byte[] Enter(Account player, JsonNode row, int stamina, Dictionary<string, string> entered, string key)
 	{
-		if ((int)player.player["player"]["stamina"] < (int)row["stamina"])
+		if ((int)player.player["player"]["stamina"] < stamina)
 		{
 			return Error(STAMINA_NOT_ENOUGH_COST_ERROR);
 		}
@@ -216,7 +216,7 @@ public partial class GameServer
 		{
 			return Error(ELITE_BATTLE_PLAYCOUNT_NOT_ENOUGH_ERROR);
 		}
-		return Enter(player, match, enteredMatch, matchId);
+		return Enter(player, match, (int)match["stamina"], enteredMatch, matchId);
 	}
 
 	/// <summary>The match's stamina is taken whatever the result; a win (state 1) also takes a play and gives the exp and the drop.</summary>
@@ -288,8 +288,8 @@ public partial class GameServer
 	}
 
 	/// <summary>
-	/// The tower ranking of a level group (30, 50, 70, 100): the group's players by top floor, then best
-	/// points, as the rank screen orders them, and the player's place (0 outside the group).
+	/// The tower ranking of a level group (30, 50, 70, 100): the group's players with a role by top floor, then
+	/// best points, as the rank screen orders them, and the player's place (0 outside the group).
 	/// </summary>
 	byte[] TowerRank(Account player, int group)
 	{
@@ -297,7 +297,7 @@ public partial class GameServer
 		{
 			return Error(TOWER_RANK_GET_GROUP_DATA_ERRORR);
 		}
-		List<Account> ranked = accountsByUid.Values.Where(a => TowerRankGroup(a) == group)
+		List<Account> ranked = accountsByUid.Values.Where(a => HasRole(a) && TowerRankGroup(a) == group)
 			.OrderByDescending(a => (int)a.player["towerLoginMessageBean"]["maxFloor"] * 1000 + (int)a.player["towerLoginMessageBean"]["maxPoint"]).ToList();
 		JsonArray rows = new JsonArray(ranked.Select(a => (JsonNode)new JsonObject
 		{

@@ -20,6 +20,7 @@ public partial class GameServer
 	const int SESSION_INVALID = -3;
 	const int NICKNAME_EMPTY_ERROR = 9;
 	const int EMAIL_ALREADY_EXISTS_ERROR = 10;
+	const int ROLE_TYPE_CANNOT_REPEAT_SET_ERROR = 15;
 	const int GEMS_NOT_ENOUGH_ERROR = 36;
 	const int STAMINA_AWARD_NOT_ALLOWED_AT_THIS_TIME = 93;
 	const int LOGIN_SIGN_AWARD_ALREADY_USED_ERROR = 94;
@@ -41,6 +42,8 @@ public partial class GameServer
 		public JsonObject player;
 		// the lucky cat's roulette was set up (its first beckon)
 		public bool settingRoulette;
+		// the first pet was chosen (regist/dosettingcard)
+		public bool settingCard;
 		// the server clock (seconds) the stamina was last recovered to
 		public long staminaAt = -1;
 	}
@@ -284,10 +287,36 @@ public partial class GameServer
 					data["gender"] = (int)gender;
 				}
 				return Text(new JsonObject { ["name"] = nickname, ["roleType"] = int.Parse(p[1]) }.ToJsonString());
+			case "regist/dosettingcard":
+				return SettingCard(p[0], p[1]);
 			case "login/dologout":
 				return LogOut(cookie);
 		}
 		return null;
+	}
+
+	/// <summary>
+	/// The first pet's choice, once a player (the device's): a new card of the pet table's pet, given as the drop the
+	/// client reads.
+	/// </summary>
+	byte[] SettingCard(string deviceId, string petId)
+	{
+		Account account;
+		if (!accountsByDevice.TryGetValue(deviceId, out account))
+		{
+			return Error(SESSION_INVALID);
+		}
+		if (account.settingCard)
+		{
+			// the registration's choices are made once (the game has no error of its own for the pet's)
+			return Error(ROLE_TYPE_CANNOT_REPEAT_SET_ERROR);
+		}
+		if (Table("pet")[petId] == null)
+		{
+			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		account.settingCard = true;
+		return Text(NewCard(account, petId).ToJsonString());
 	}
 
 	/// <summary>The log-out: the session no longer stands for the account it logged in (the client only logs the reply).</summary>
@@ -548,7 +577,7 @@ public partial class GameServer
 		{
 			["logicServer"] = Url + "game/" + account.uid,
 			["settingNickname"] = named,
-			["settingCard"] = named,
+			["settingCard"] = account.settingCard,
 			["settingRoulette"] = account.settingRoulette,
 			["status"] = 1,
 			["uid"] = account.uid,

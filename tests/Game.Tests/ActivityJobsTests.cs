@@ -214,7 +214,7 @@ public class ActivityJobsTests : IDisposable
 		Assert.Equal(45, ServerPlayer.Instance.data.gem);
 		Assert.False(box.root.activeSelf);
 		Event(() => GameActivities.Instance.OpBuy("Dr10001"));
-		Assert.Equal("The event is not on now", box.message.text);
+		Assert.Equal("This item is sold out.", box.message.text);
 		box.root.SetActive(false);
 
 		// the 5 gems reach the first spending tier (150 gold), not the second (100 gems)

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
@@ -266,8 +267,8 @@ public class CardJobsTests : IDisposable
 		PumpUntil(() => done);
 		GameCards.Instance.gameInheritPetOKCallBack -= ok;
 
-		// pet 2 (strength 10 in the pet table) grew 15: pet 3's is its own 10 and 15
-		Assert.Equal(25, GameCards.Instance.dic["3"].strength);
+		// pet 2 (10 each in the pet table) grew 15 in strength: pet 3's is its own 10 and 15, the others its own 10
+		Assert.Equal(new[] { 25, 10, 10 }, new[] { GameCards.Instance.dic["3"].strength, GameCards.Instance.dic["3"].intelligence, GameCards.Instance.dic["3"].artifice });
 		Assert.Equal(3, GameCards.Instance.dic["3"].baseStar);
 		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 		Assert.Equal(900, ServerPlayer.Instance.data.gold);
@@ -326,6 +327,10 @@ public class CardJobsTests : IDisposable
 		GameCards.Instance.ConfirmTrain("1");
 		PumpUntil(QueueEmpty);
 		Assert.Equal("There is no fostering to keep", box.message.text);
+		// the reply carries trp and gems and the client keeps its gold: a login again reads the same gold from the server
+		Assert.Equal(1000, ServerPlayer.Instance.data.gold);
+		game.Login(feed => { }, game.init.deviceId);
+		Assert.Equal(1000, ServerPlayer.Instance.data.gold);
 	}
 
 	[Fact]
@@ -434,18 +439,32 @@ public class CardJobsTests : IDisposable
 		Assert.Equal(10, ServerPlayer.Instance.data.gem);
 	}
 
+	/// <summary>
+	/// A new player's device logs in and the game loads its tables (InitClient) and the player's data (LoginCtrl, the
+	/// practice at nothing) itself and starts, in a process of its own; cultivating gives the practice its points.
+	/// </summary>
 	[Fact]
 	public void CultivatingGivesThePracticeThePointsOfThePetsOrChipsUsedUp()
 	{
-		Login(1);
-		// no login reply carries the practice yet: it starts at nothing, as the server's does
-		ServerPractice.Instance.InitData(new ServerPracticeCtrl());
+		if (!InOwnProcess(typeof(CardJobsTests)))
+		{
+			return;
+		}
+		EngineHost.Platform = RuntimePlatform.Android;
+		game = new LoggedInGame(new ClientDataBase[0], typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager), typeof(SDKManager));
+		new GameObject("Loading").AddComponent<LoadingAnimationEx>().root = new GameObject("root");
+		new GameObject("LoginBar").AddComponent<UISlider>().gameObject.AddComponent<GameUI_Ctrl_LoginBar>().info = new GameObject("info").AddComponent<UILabel>();
+		// the server chosen on the title's list
+		PlayerPrefs.SetInt("ServerIndex", 1);
+		game.Login(null);
 		ServerCultivate.Instance.Cultivate(PracticeType.Critical, ConsumeType.Pet, new List<CultivateCtrl> { new CultivateCtrl { id = "2" }, new CultivateCtrl { id = "3" } });
 		PumpUntil(() => ServerPractice.Instance.data.critical_exp != 0);
 
-		// practice_level: 50 points a quality 1 pet, 100 a quality 2 one; level 1 from 100
-		Assert.Equal(150, ServerPractice.Instance.data.critical_exp);
-		Assert.Equal(1, ServerPractice.Instance.data.critical_level);
+		// practice_level: 50 points a quality 1 pet, 100 a quality 2 one; level 1 from 100, 50 past it
+		Assert.Equal(50, ServerPractice.Instance.data.critical_exp);
+		GameCultivate.Instance.practiceType = PracticeType.Critical;
+		Assert.Equal(1, ClientPracticeData.Instance.GetLevel());
+		Assert.Equal(100, ClientPracticeData.Instance.GetPracticeLevelInfo(1, PracticeType.Critical));
 		Assert.False(GameCards.Instance.dic.ContainsKey("2"));
 
 		// ten of Ca10002's chips (10 make the pet) are worth the pet

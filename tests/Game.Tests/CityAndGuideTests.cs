@@ -242,6 +242,52 @@ public class CityAndGuideTests
 	}
 
 	/// <summary>
+	/// Winning Ba10000_2 finishes quest Rw10001: the Lobby over the city, as the start builds them, opens the first pet's
+	/// choice; the player takes the second pet, the server gives it, the game puts it in the team, and the stage's result
+	/// goes on: the next field opens and the main quest is Rw10002. The game loads its tables and the player's data itself
+	/// and starts: a process of its own.
+	/// </summary>
+	[Fact]
+	public void WinningTheSecondFieldOpensTheFirstPetsChoiceAndThePetJoinsTheTeam()
+	{
+		if (!LoggedInGame.InOwnProcess(typeof(CityAndGuideTests)))
+		{
+			return;
+		}
+		EngineHost.Platform = RuntimePlatform.Android;
+		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[0], typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager), typeof(SDKManager)))
+		{
+			Make<LoadingAnimationEx>("Loading", null).root = Make("root", null);
+			Make<UISlider>("LoginBar", null).gameObject.AddComponent<GameUI_Ctrl_LoginBar>().info = Make<UILabel>("info", null);
+			// the server chosen on the title's list
+			PlayerPrefs.SetInt("ServerIndex", 1);
+			game.Login(null);
+			Program.AddPrefabs();
+			Program.CreateCityScene();
+			Program.CreateLobbyScene();
+			foreach (string field in new[] { "Ba10000_1", "Ba10000_2" })
+			{
+				GameBattles.Instance.EnterBattle("Ba10000", field);
+				LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
+				GameBattles.Instance.BattleWin("Ba10000", field, 3);
+				LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
+			}
+
+			GameUI_GameSelectPet screen = GameUI_GameSelectPet.Ins;
+			screen.ChoosePet(screen.transform.GetChild(0).Find("Ca10002").gameObject);
+			screen.ClickChoosePetOK();
+			LoggedInGame.PumpUntil(() => GameTeam.Instance.teams[4].card != null && LoggedInGame.QueueEmpty());
+
+			Assert.Equal("Ca10002", GameTeam.Instance.teams[4].card.cardId);
+			Assert.True(LoginCtrl.PetSetting);
+			Assert.Equal("Ba10001_1", GameBattles.Instance.nowLastFieldId);
+			Assert.Equal("Rw10002", GameQuestData.Instance.current_MainQuest.id);
+			Assert.Equal("Rw10002", MainQuestUICtrl.instance.questID);
+			Assert.False(game.box.root.activeSelf, game.box.message.text);
+		}
+	}
+
+	/// <summary>
 	/// The buttons over a clicked city player: "add friend" posts the friend request for that
 	/// role and closes the buttons.
 	/// </summary>

@@ -468,6 +468,8 @@ public class GuildJobsTests : IDisposable
 		Send(() => GameGuild.Instance.GameGuildContribute(2));
 		Send(() => GameGuild.Instance.GameGuildLevelUp(guild));
 		Assert.Equal(2, ServerGuild.Instance.MyGuildInfo.guildLevel);
+		// the level-up screen's next level asks for guild_level's 100 exp of level 3
+		Assert.Equal(100, ServerGuild.Instance.MyGuildInfo.guildMaxExp);
 		Login("device-leo", "Leo");
 		OpenMyGuild();
 		Assert.Equal(2, ServerGuild.Instance.MyGuildInfo.guildLevel);

@@ -25,17 +25,17 @@ public class InfectJobsTests : IDisposable
 	GameInfectMonsterCtrl Monster => GameInfect.Instance.dic_InfectMonster[messageId];
 	GameInfectBean Infect => GameInfect.Instance.infect_Data;
 
-	/// <summary>Logs a new device in after the server met it with an infected monster (and made what setUp changes on its player), and loads the player's monsters as the login handler does.</summary>
-	void Login(Action<JsonObject> setUp = null)
+	/// <summary>Logs a new device in (naming its player when a name is given) after the server met it with an infected monster (and made what setUp changes on its player), and loads the player's monsters as the login handler does.</summary>
+	void Login(Action<JsonObject> setUp = null, string name = null)
 	{
-		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance,
+		game = game ?? new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance,
 			ClientMonsterData.Instance, ClientInfectData.Instance, ClientLevelData.Instance }, typeof(GameHeart));
 		game.Login(feed =>
 		{
 			ServerInfect.Instance.InitData(feed.infectAlreadyAwardMessageIdSet, feed.infectDataList, feed.infectBean,
 				feed.prestigeRank, feed.meritAwardList, feed.merit, feed.beatRank);
 			ServerTeam.Instance.Init();
-		}, loggedIn: uid =>
+		}, name: name, loggedIn: uid =>
 		{
 			// what a won fight's trigger does on the server
 			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
@@ -251,7 +251,10 @@ public class InfectJobsTests : IDisposable
 	[Fact]
 	public void TheRankingsListTheGroupsPlayersByPrestigeAndByBeatScore()
 	{
+		// a device that has set no role, ahead in both, is left out
 		Login();
+		Fight(1, 50);
+		Login(name: "Finder");
 		Fight(1, 25);
 		List<GameInfectRankCtrl> prestige = null;
 		List<GameInfectRankCtrl> beat = null;
@@ -274,17 +277,26 @@ public class InfectJobsTests : IDisposable
 	[Fact]
 	public void AMeritAwardIsExchangedForItsMeritUpToItsPurchases()
 	{
-		Login(player => player["merit"] = 150);
+		Login();
+		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
+		Assert.Equal("Not enough merit", box.message.text);
+		box.root.SetActive(false);
 
+		// the fight's end gives as much merit as prestige (the monster's 100 for all its hp); a login again reads it
+		Fight(1, 60);
+		game.Login(feed => ServerInfect.Instance.InitData(feed.infectAlreadyAwardMessageIdSet, feed.infectDataList, feed.infectBean,
+			feed.prestigeRank, feed.meritAwardList, feed.merit, feed.beatRank), game.init.deviceId);
+		GameInfect.Instance.InitGameData();
+		Assert.Equal(100, Infect.meritCount);
 		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
 
 		// merit_award's first row: 100 merit for Dr10001 (100 gold), once
-		Assert.Equal(50, Infect.meritCount);
+		Assert.Equal(0, Infect.meritCount);
 		Assert.Equal(1, GameInfect.Instance.GetMeritAwardCount(1));
 		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
 		Assert.False(box.root.activeSelf);
 		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
 		Assert.Equal("This merit award is sold out", box.message.text);
-		Assert.Equal(50, Infect.meritCount);
+		Assert.Equal(0, Infect.meritCount);
 	}
 }

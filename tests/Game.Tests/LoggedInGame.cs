@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.Http;
+using System.Runtime.CompilerServices;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -85,7 +86,10 @@ public class LoggedInGame : IDisposable
 	/// <summary>
 	/// Logs the device (a new one by default) in, names its player first when a name is given, and
 	/// loads its playerdata as GetPlayerDataHandler does: the player, then the parts <paramref name="load"/>
-	/// takes. <paramref name="loggedIn"/> gets the player's id before the playerdata is read. Gives that id.
+	/// takes. Without <paramref name="load"/> the game goes on as after its bundle's download: InitData loads
+	/// every table (InitClient), LoginCtrl.GetPlayerDataHandler reads the playerdata, and the game starts (its
+	/// threads, every Game* subscribed: a test of a process of its own, see <see cref="InOwnProcess"/>).
+	/// <paramref name="loggedIn"/> gets the player's id before the playerdata is read. Gives that id.
 	/// </summary>
 	public int Login(Action<ServerPlayerDataFeedBack> load, string device = null, string name = null, Action<string> loggedIn = null)
 	{
@@ -100,6 +104,11 @@ public class LoggedInGame : IDisposable
 			load(feed);
 			loaded = true;
 		});
+		if (load == null)
+		{
+			init.gameStartCallBack += () => loaded = true;
+			playerData = init.AssetBundleDownLoadFinishCallBack;
+		}
 		ServerHelper.Instance.LoginWithDevice(device, login =>
 		{
 			ServerLoginFeedBack feed = JsonUtil.DeserializeObject<ServerLoginFeedBack>(login.value);
@@ -118,6 +127,28 @@ public class LoggedInGame : IDisposable
 		});
 		PumpUntil(() => loaded);
 		return uid;
+	}
+
+	/// <summary>
+	/// Runs the calling test again in a process of its own (what the game's start keeps in its singletons
+	/// and threads stays there) and checks it passed; true in that process, where the test goes on.
+	/// </summary>
+	public static bool InOwnProcess(Type test, [CallerMemberName] string name = "")
+	{
+		if (Environment.GetEnvironmentVariable("OWN_PROCESS") != null)
+		{
+			return true;
+		}
+		ProcessStartInfo info = new ProcessStartInfo("dotnet", "test \"" + test.Assembly.Location + "\" --filter FullyQualifiedName=" + test.FullName + "." + name);
+		info.Environment["OWN_PROCESS"] = "1";
+		info.RedirectStandardOutput = true;
+		using (Process run = Process.Start(info))
+		{
+			string output = run.StandardOutput.ReadToEnd();
+			run.WaitForExit();
+			Assert.True(run.ExitCode == 0 && output.Contains("Passed!"), output);
+		}
+		return false;
 	}
 
 	/// <summary>Inits the Game* singletons given as the login does; each subscribes to its Server* events the first time only.</summary>

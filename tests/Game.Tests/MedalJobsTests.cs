@@ -125,6 +125,8 @@ public class MedalJobsTests : IDisposable
 		Login("Guarded");
 		GameMedal.Instance.AvoidWar();
 		PumpUntil(() => GameMedal.Instance.protectLeftTime > 0);
+		// a device that has set no role: left out
+		Login();
 		Login();
 
 		GameMedal.Instance.tempEnemyArray = null;

@@ -136,9 +136,10 @@ public class RankJobsTests : IDisposable
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("You cannot take this rank award", box.message.text);
 
-		// the server gave the game table's point (100) once
+		// the server gave the game table's point, the count the game added and the exchange screen shows, once
 		Login("device-leo", "Leo");
-		Assert.Equal(100, GameItemData.Instance.datas["it_ql002"].count);
+		Assert.Equal(300, GameItemData.Instance.datas["it_ql002"].count);
+		Assert.Equal(300, ClientBaseConfig.Instance.data.arena_rank_award.First(a => a.rank == 1).point);
 		Assert.Equal(new[] { "10" }, ServerRank.Instance.arenaAward.Keys);
 	}
 

@@ -266,12 +266,16 @@ public class StageJobsTests : IDisposable
 		Send(() => ServerBattle.Instance.EndGoldBattle(true));
 		ServerBattle.Instance.endGoldBattleOKCallBack -= ended;
 
-		// its drop Dr10001 (100 gold) and 5 crystal, for 10 stamina and a play
+		// its drop Dr10001 (100 gold) and 5 crystal, for a play and no stamina (the client counts none)
 		Assert.Equal(new[] { 100, 5 }, gains);
 		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
 		Assert.Equal(5, ServerPlayer.Instance.data.crystal);
 		Assert.Equal(2, ServerBattle.Instance.goldBattleCount);
 		Assert.False(box.root.activeSelf);
+		Assert.Equal(28, ServerPlayer.Instance.data.stamina);
+		// a login again reads the server's stamina: the same
+		game.Login(feed => { }, game.init.deviceId);
+		Assert.Equal(28, ServerPlayer.Instance.data.stamina);
 	}
 
 	[Fact]

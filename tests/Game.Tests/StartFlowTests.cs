@@ -81,17 +81,8 @@ public class StartFlowTests
 	[Fact]
 	public void LoggingOutAndInAgainReachesTheNewPlayersData()
 	{
-		if (Environment.GetEnvironmentVariable("LOGIN_AGAIN_RUN") == null)
+		if (!LoggedInGame.InOwnProcess(typeof(StartFlowTests)))
 		{
-			ProcessStartInfo info = new ProcessStartInfo("dotnet", "test \"" + typeof(StartFlowTests).Assembly.Location + "\" --filter FullyQualifiedName=StartFlowTests.LoggingOutAndInAgainReachesTheNewPlayersData");
-			info.Environment["LOGIN_AGAIN_RUN"] = "1";
-			info.RedirectStandardOutput = true;
-			using (Process run = Process.Start(info))
-			{
-				string output = run.StandardOutput.ReadToEnd();
-				run.WaitForExit();
-				Assert.True(run.ExitCode == 0 && output.Contains("Passed!"), output);
-			}
 			return;
 		}
 		EngineHost.Platform = RuntimePlatform.Android;
@@ -105,21 +96,9 @@ public class StartFlowTests
 			Make<LoadingAnimationEx>("Loading", scene).root = new GameObject("root");
 			GameUI_Ctrl_LoginBar bar = Make<UISlider>("LoginBar", scene).gameObject.AddComponent<GameUI_Ctrl_LoginBar>();
 			bar.info = Make<UILabel>("info", bar.gameObject);
-			GameUI_Con_ChooseRole chooseRole = Make<GameUI_Con_ChooseRole>("ChooseRoleLauncher", scene);
-			chooseRole.uiObjName = "GameUIPrefab/ChooseRole";
-			chooseRole.hide = false;
-			// the choose-role screen: one role button and the name field
-			GameObject prefab = new GameObject("ChooseRole");
-			prefab.SetActive(false);
-			CreatRoleStep4 step = Make<CreatRoleStep4>("step", prefab);
-			step.input_Name = Make<UIInput>("name", prefab);
-			GameUI_Ctrl_PlayerChoose role = Make<GameUI_Ctrl_PlayerChoose>("role", prefab);
-			role.chooseTag = Make<UISprite>("tag", prefab);
-			role.model = new GameObject("model");
-			role.sexSprite = Make<UISprite>("sex", prefab);
-			step.btns = new[] { role };
-			prefab.AddComponent<GameUI_GameChooseRole>().step = step;
-			EngineHost.AddPrefab(chooseRole.uiObjName, prefab);
+			// the choose-role screen's launcher and prefab, as the start has them
+			Program.CreateChooseRole(scene);
+			Program.AddPrefabs();
 			game.init.isLocalTest = true;
 			game.init.deviceId = "device-" + Guid.NewGuid().ToString("N");
 			game.init.gameObject.AddComponent<F>();

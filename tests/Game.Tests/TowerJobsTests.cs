@@ -16,8 +16,8 @@ public class TowerJobsTests : IDisposable
 		game?.Dispose();
 	}
 
-	/// <summary>Logs a new device in and loads its player, stages, items and tower as the login handler does.</summary>
-	void Login()
+	/// <summary>Logs a new device in (naming its player when a name is given) and loads its player, stages, items and tower as the login handler does.</summary>
+	void Login(string name = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientLanguageData.Instance, ClientBattleData.Instance,
 			ClientMonsterData.Instance, ClientQuestData.Instance, ClientLevelData.Instance, ClientItemData.Instance }, typeof(PELTERIA_SceneManager));
@@ -31,7 +31,7 @@ public class TowerJobsTests : IDisposable
 			ServerTeam.Instance.Init();
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerCopter.Instance.InitData(feed.towerLoginMessageBean);
-		});
+		}, name: name);
 		game.Init(GamePlayer.Instance);
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		game.Init(GameBattles.Instance, GameQuestData.Instance);
@@ -292,20 +292,22 @@ public class TowerJobsTests : IDisposable
 	[Fact]
 	public void TheTowerRankingListsTheLevelGroupsPlayersByTopFloor()
 	{
-		Login();
+		Login("First");
 		string first = ServerPlayer.Instance.data.playerId;
 		GameCopter.Instance.StartCopter();
 		PumpUntil(QueueEmpty);
 		GameCopter.Instance.CopterWin(ChallengeDifficulty.Normal, 1);
 		PumpUntil(QueueEmpty);
-		game.Login(feed => ServerCopter.Instance.InitData(feed.towerLoginMessageBean));
+		// a device that has set no role is left out
+		game.Login(feed => { });
+		game.Login(feed => ServerCopter.Instance.InitData(feed.towerLoginMessageBean), name: "Second");
 		GameCopter.Instance.towerRankDic.Clear();
 
 		GameCopter.Instance.GetTowerRankInfo(TowerRankType.ONE);
 		GameCopter.Instance.GetTowerRankInfo(TowerRankType.TWO);
 		PumpUntil(QueueEmpty);
 
-		// both players are level 1 (group 30): the first reached floor 2
+		// both named players are level 1 (group 30): the first reached floor 2
 		TowerRankFeedBack ranking = GameCopter.Instance.towerRankDic[TowerRankType.ONE];
 		Assert.Equal(2, ranking.towerRankList.Count);
 		Assert.Equal(first, ranking.towerRankList[0].playerId);

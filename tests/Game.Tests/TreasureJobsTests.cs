@@ -5,7 +5,7 @@ using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// Opening bag slots, exchanging a gift code and opening a treasure box, as their screens call them, for a new player the
+/// Opening bag slots, exchanging a gift code, opening a treasure box and using a potion, as their screens call them, for a new player the
 /// server stand-in knows (50 gems, 1000 gold; a bag opening costs 20 gems, the code WELCOME2026
 /// gives 500 gold and two It10001, BOXES2026 two treasure boxes and one key).
 /// </summary>
@@ -118,6 +118,32 @@ public class TreasureJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void AStaminaPotionBoughtInTheMallGivesItsStamina()
+	{
+		Login();
+		game.Init(GameMall.Instance);
+		GameMall.Instance.InitGameData();
+		GamePlayer.Instance.data.st = ServerPlayer.Instance.data.stamina;
+		// Ml10004: it_tili001 at 20 gems (mall_price table)
+		GameMall.Instance.MallBuyItem("Ml10004", 1);
+		PumpUntil(() => GameItemData.Instance.datas.ContainsKey("it_tili001"));
+		int stamina = GamePlayer.Instance.data.st;
+		int shown = -1;
+		GameItemData.GameUseItemOKCallBack used = (drops, st, sp) => shown = st;
+		GameItemData.Instance.gameUseItemOKCallBack += used;
+		GameItemData.Instance.UseItem("it_tili001");
+		PumpUntil(() => shown >= 0);
+		GameItemData.Instance.gameUseItemOKCallBack -= used;
+
+		// its fun 3: 20 stamina
+		Assert.Equal(20, shown);
+		Assert.Equal(stamina + 20, GamePlayer.Instance.data.st);
+		Assert.Equal(30, ServerPlayer.Instance.data.gem);
+		Assert.False(GameItemData.Instance.datas.ContainsKey("it_tili001"));
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
 	public void AnItemOfNoUseIsRefused()
 	{
 		Login();
@@ -163,25 +189,27 @@ public class TreasureJobsTests : IDisposable
 		Login();
 		game.Init(GameBestGift.Instance);
 		GameActivities.Instance.SendCDK("CHOICE2026");
-		PumpUntil(() => ServerItem.Instance.datas.ContainsKey("jplb1"));
+		PumpUntil(() => GameItemData.Instance.datas.ContainsKey("it_jplb001"));
+		// the bag shows it by its opJplbConfigs row
+		Assert.Equal("A box of two picks", GameItemData.Instance.datas["it_jplb001"].name);
 		List<GameDropCtrl> shown = null;
 		GameBestGift.GameUseBestGiftCallBack opened = drops => shown = drops;
 		GameBestGift.Instance.gameUseBestGiftCallBack += opened;
 		// three picks of a box of two are refused
-		GameBestGift.Instance.UseBestGift("jplb1", "0_1_2");
+		GameBestGift.Instance.UseBestGift("it_jplb001", "0_1_2");
 		PumpUntil(QueueEmpty);
 		Assert.Null(shown);
 		Assert.True(box.root.activeSelf);
 		box.root.SetActive(false);
 
-		// opDropConfigs' jplb1: 300 gold, It10001, 10 gems; picks 2 and 0
-		GameBestGift.Instance.UseBestGift("jplb1", "2_0");
+		// opDropConfigs' it_jplb001: 300 gold, It10001, 10 gems; picks 2 and 0
+		GameBestGift.Instance.UseBestGift("it_jplb001", "2_0");
 		PumpUntil(() => shown != null);
 		GameBestGift.Instance.gameUseBestGiftCallBack -= opened;
 		Assert.Equal(2, shown.Count);
 		Assert.Equal(60, ServerPlayer.Instance.data.gem);
 		Assert.Equal(1300, ServerPlayer.Instance.data.gold);
-		Assert.False(ServerItem.Instance.datas.ContainsKey("jplb1"));
+		Assert.False(ServerItem.Instance.datas.ContainsKey("it_jplb001"));
 		Assert.False(box.root.activeSelf);
 	}
 
