@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
-using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
@@ -450,13 +449,7 @@ public class CardJobsTests : IDisposable
 		{
 			return;
 		}
-		EngineHost.Platform = RuntimePlatform.Android;
-		game = new LoggedInGame(new ClientDataBase[0], typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager), typeof(SDKManager));
-		new GameObject("Loading").AddComponent<LoadingAnimationEx>().root = new GameObject("root");
-		new GameObject("LoginBar").AddComponent<UISlider>().gameObject.AddComponent<GameUI_Ctrl_LoginBar>().info = new GameObject("info").AddComponent<UILabel>();
-		// the server chosen on the title's list
-		PlayerPrefs.SetInt("ServerIndex", 1);
-		game.Login(null);
+		game = Started();
 		ServerCultivate.Instance.Cultivate(PracticeType.Critical, ConsumeType.Pet, new List<CultivateCtrl> { new CultivateCtrl { id = "2" }, new CultivateCtrl { id = "3" } });
 		PumpUntil(() => ServerPractice.Instance.data.critical_exp != 0);
 

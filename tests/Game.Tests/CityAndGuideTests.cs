@@ -254,14 +254,8 @@ public class CityAndGuideTests
 		{
 			return;
 		}
-		EngineHost.Platform = RuntimePlatform.Android;
-		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[0], typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager), typeof(SDKManager)))
+		using (LoggedInGame game = LoggedInGame.Started())
 		{
-			Make<LoadingAnimationEx>("Loading", null).root = Make("root", null);
-			Make<UISlider>("LoginBar", null).gameObject.AddComponent<GameUI_Ctrl_LoginBar>().info = Make<UILabel>("info", null);
-			// the server chosen on the title's list
-			PlayerPrefs.SetInt("ServerIndex", 1);
-			game.Login(null);
 			Program.AddPrefabs();
 			Program.CreateCityScene();
 			Program.CreateLobbyScene();

@@ -130,6 +130,22 @@ public class LoggedInGame : IDisposable
 	}
 
 	/// <summary>
+	/// A new device's player logged in on Android by the game's own flow (<see cref="Login"/> without a load), with the
+	/// start scene's objects that flow reaches; the game then starts (a test of a process of its own).
+	/// </summary>
+	public static LoggedInGame Started()
+	{
+		EngineHost.Platform = RuntimePlatform.Android;
+		LoggedInGame game = new LoggedInGame(new ClientDataBase[0], typeof(GameHeart), typeof(GameCardLocalNotification), typeof(GameUIManager), typeof(SDKManager));
+		new GameObject("Loading").AddComponent<LoadingAnimationEx>().root = new GameObject("root");
+		new GameObject("LoginBar").AddComponent<UISlider>().gameObject.AddComponent<GameUI_Ctrl_LoginBar>().info = new GameObject("info").AddComponent<UILabel>();
+		// the server chosen on the title's list
+		PlayerPrefs.SetInt("ServerIndex", 1);
+		game.Login(null);
+		return game;
+	}
+
+	/// <summary>
 	/// Runs the calling test again in a process of its own (what the game's start keeps in its singletons
 	/// and threads stays there) and checks it passed; true in that process, where the test goes on.
 	/// </summary>
