@@ -15,6 +15,10 @@ public static class Program
 	const string ChooseRolePath = "GameUIPrefab/ChooseRole";
 	const string SelectPetPath = "GameUIPrefab/GameUI_GameSelectPet";
 	const string GetItemPath = "GameUIPrefab/GameUI_GetItem";
+	const string GodTriggerPath = "GameUIPrefab/GameUI_GameGodTrigger";
+	const string ChargeDialogPath = "GameUIPrefab/GameUI_ChargeDialog";
+	const string FastBuyPath = "GameUIPrefab/GameUI_FastBuy";
+	const string BestGiftPath = "GameUIPrefab/GameUI_BestGift";
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
@@ -363,6 +367,13 @@ public static class Program
 		scenes.box_Coll.SetActive(false);
 		GameUI_NetingEx neting = Make<GameUI_NetingEx>("Neting", managers);
 		neting.root = Make("root", neting.gameObject);
+		// the wait overlay of the guild's screens: the pet and its backing show a moment after it opens
+		GameUI_Neting wait = Panel<GameUI_Neting>("NetWait", managers, out GameObject waitRoot);
+		wait.pet = Make("pet", waitRoot);
+		wait.pet.SetActive(false);
+		wait.info = Make<UILabel>("info", waitRoot);
+		wait.bg = Make<UISprite>("bg", waitRoot);
+		wait.bg.enabled = false;
 		LoadingAnimationEx loading = Make<LoadingAnimationEx>("Loading", managers);
 		loading.root = Make("root", loading.gameObject);
 		CreateMessageBoxes(managers);
@@ -460,7 +471,7 @@ public static class Program
 	/// <summary>
 	/// The Title scene: the login screens with the widgets their fields point at, and the loading bar.
 	/// </summary>
-	static void CreateTitleScene()
+	public static void CreateTitleScene()
 	{
 		GameObject ui = Make("TitleUI", null);
 		ui.SetActive(false);
@@ -528,7 +539,16 @@ public static class Program
 
 		title.serverList = Panel<GameUI_Title_ServerList>("ServerList", title.gameObject, out root);
 		title.serverList.table = Make<UITable>("table", root);
-		title.serverList.baseCtrl = Make("item", root);
+		// the row the list copies for each server: the labels it sets, and the tap that picks its server
+		GameUI_Title_ServerListCtrl row = Make<GameUI_Title_ServerListCtrl>("item", root);
+		row.index = Make<UILabel>("index", row.gameObject);
+		row.name = Make<UILabel>("name", row.gameObject);
+		row.state = Make<UILabel>("state", row.gameObject);
+		UIButtonMessage pick = row.gameObject.AddComponent<UIButtonMessage>();
+		pick.target = title.serverList.gameObject;
+		pick.functionName = "ClickConfirm";
+		row.gameObject.SetActive(false);
+		title.serverList.baseCtrl = row.gameObject;
 		title.serverList.serverIndex = Make<UILabel>("serverIndex", root);
 		title.serverList.serverName = Make<UILabel>("serverName", root);
 		title.serverList.serverState = Make<UILabel>("serverState", root);
@@ -594,7 +614,8 @@ public static class Program
 	}
 
 	/// <summary>
-	/// The City scene's parts the main quest's walk reaches: the quest navigation and the city's named points.
+	/// The City scene's parts the main quest's walk reaches: the quest navigation, the city's named points, each with
+	/// the trigger the player's walk stops in, and the player.
 	/// </summary>
 	public static void CreateCityScene()
 	{
@@ -611,16 +632,21 @@ public static class Program
 				point.id = id;
 				point.isNpc = false;
 				point.transform.position = new Vector3(10f * (int)id, 0f, 0f);
+				BoxCollider spot = point.gameObject.AddComponent<BoxCollider>();
+				spot.size = new Vector3(4f, 4f, 4f);
+				spot.isTrigger = true;
 				nav.listTargetPos.Add(point);
 			}
 		}
+		CreateCityPlayer(city);
 		city.SetActive(true);
 	}
 
 	/// <summary>
 	/// The Lobby scene, loaded over the city: the main UI manager with its camera, the main menu's groups and the
 	/// get-item popup's path, the status bar and the bottom menu, the launchers of the news board and of the first
-	/// pet's choice, the main quest bar, and the guidance with its lesson T1003, whose first step shows dialogue Dl10001.
+	/// pet's choice, the story dialogue box, the main quest bar, and the guidance with its lesson T1003, whose first step
+	/// shows dialogue Dl10001.
 	/// </summary>
 	public static void CreateLobbyScene()
 	{
@@ -641,6 +667,9 @@ public static class Program
 		Make<GameUI_DownMenu>("DownMenu", main.Depth11_GameMainUI);
 		Make<GameUI_Con_Board>("BoardLauncher", lobby).uiObjName = BoardPath;
 		Make<GameUI_Con_SelectPet>("SelectPetLauncher", lobby).uiObjName = SelectPetPath;
+		CreateDialogue(lobby);
+		CreateBuyDialogs(lobby);
+		Make<GameUI_Con_GodTrigger>("GodTriggerLauncher", lobby).uiObjName = GodTriggerPath;
 		MainQuestUICtrl quest = Wire(Make<MainQuestUICtrl>("MainQuest", lobby));
 		GameObject questButton = Make("QuestButton", quest.gameObject);
 		questButton.AddComponent<BoxCollider>();
@@ -662,6 +691,110 @@ public static class Program
 		step.gameObject.SetActive(false);
 		lesson.List_Steps = new System.Collections.Generic.List<NoobGuidanceChildStepCtrl> { step };
 		lobby.SetActive(true);
+	}
+
+	/// <summary>
+	/// What the game opens by itself when something is short: the manager that sends the player to the charge dialog
+	/// (GameChargeManager, not enough gems for a draw or a purchase) and the launchers of the charge dialog, of the
+	/// fast-buy (a box opened without its key) and of the choice box (it_jplb001 used from the bag).
+	/// </summary>
+	public static void CreateBuyDialogs(GameObject parent)
+	{
+		Make<GameChargeManager>("ChargeManager", parent);
+		Make<Game_Con_ChargeDialog>("ChargeDialogLauncher", parent).uiObjName = ChargeDialogPath;
+		Make<GameUI_Con_Other_FastBuy>("FastBuyLauncher", parent).uiObjName = FastBuyPath;
+		Make<GameUI_Con_BestGift>("BestGiftLauncher", parent).uiObjName = BestGiftPath;
+	}
+
+	/// <summary>
+	/// The level-up alert the game opens itself when the player levels up in the city with an infected monster pending:
+	/// the screen under its first child, with the collider that takes the tap to go on and the "tap" hint, both shown a
+	/// second after it opens.
+	/// </summary>
+	static void AddGodTriggerPrefab()
+	{
+		GameObject go = Make("GameUI_GameGodTrigger", null);
+		go.SetActive(false);
+		GameObject root = Make("root", go);
+		GameUI_GameGodTrigger alert = go.AddComponent<GameUI_GameGodTrigger>();
+		alert.Next_Collider = root.AddComponent<BoxCollider>();
+		alert.ob_ClickFont = Make("clickFont", root);
+		EngineHost.AddPrefab(GodTriggerPath, go);
+	}
+
+	/// <summary>
+	/// The City's player: the body with the collider it touches the city's spots with, its mover PlayerMoveCtrl and
+	/// PlayerNav, which walks it to a point and shows the walk's label over it; beside it the look-at root, which carries
+	/// the walking agent (PlayerMoveCtrl adds it at its start) and whose child the body faces; the spots it starts at;
+	/// the model loader with the pets' root. The roles' models are art: a blank one for each role of the server's role
+	/// table, with the two moves the player plays. PlayerNav's own agent is read only by a tap-to-walk script no scene
+	/// here holds, and is left empty.
+	/// </summary>
+	static void CreateCityPlayer(GameObject city)
+	{
+		GameObject assets = Make("Assets", city);
+		assets.SetActive(false);
+		LoadPlayerModeCtrl models = Make<LoadPlayerModeCtrl>("LoadPlayerMode", city);
+		models.prefab_PetRoot = Make("PetRoot", assets);
+		models.prefab_PetRoot.AddComponent<PetNav>();
+		Moves(models.prefab_PetRoot, "Idle", "Run");
+		foreach (int role in new[] { 1, 2, 5, 6 })
+		{
+			GameObject model = Make("RoleType_" + role, null);
+			model.SetActive(false);
+			Moves(model, "Idle_1", "Run");
+			EngineHost.AddPrefab("Belvano/Monster/NPC/" + model.name, model);
+		}
+
+		GameObject root = Make("PlayerRoot", city);
+		Transform lookAt = Make("LookAt", root).transform;
+		Make("Dir", lookAt.gameObject).transform.localPosition = Vector3.forward;
+		GameObject body = Make("Player", root);
+		body.AddComponent<CharacterController>();
+		PlayerMoveCtrl mover = body.AddComponent<PlayerMoveCtrl>();
+		mover.lookAt = lookAt;
+		mover.BeginGame_Pos = Make("BeginGame_Pos", city).transform;
+		mover.BeginGame_Pos.position = new Vector3(0f, 0f, -30f);
+		mover.comeBackPos = Make("ComeBack_Pos", city).transform;
+		mover.comeBackPos.position = new Vector3(0f, 0f, -40f);
+		mover.NearExplorePos = Make("NearExplore_Pos", city).transform;
+		mover.NearExplorePos.position = new Vector3(10f * (int)npcID.Pos_Explore, 0f, -10f);
+		PlayerNav nav = body.AddComponent<PlayerNav>();
+		nav.lookatRoot = lookAt;
+		nav.Label_Nav = Make("Label_Nav", body);
+		nav.Label_Nav.SetActive(false);
+	}
+
+	/// <summary>
+	/// A model's moves, by the names the game plays them.
+	/// </summary>
+	static void Moves(GameObject model, params string[] clips)
+	{
+		Animation anim = model.AddComponent<Animation>();
+		foreach (string clip in clips)
+		{
+			anim.AddClip(new AnimationClip(), clip);
+		}
+	}
+
+	/// <summary>
+	/// The story dialogue box the game opens itself (a stage's drama, the leave drama, a quest's talk): the box under
+	/// its first child, switched off, with the line, the speaker's name and photo, and the tap on it that shows the
+	/// next page.
+	/// </summary>
+	public static DialogueControl CreateDialogue(GameObject parent)
+	{
+		DialogueControl box = Make<DialogueControl>("Dialogue", parent);
+		box.Root = Make("Root", box.gameObject);
+		box.label_Content = Make<UILabel>("Content", box.Root);
+		box.label_NpcName = Make<UILabel>("NpcName", box.Root);
+		box.tx_Photo = Make<UITexture>("Photo", box.Root);
+		UIButtonMessage next = Make<UIButtonMessage>("Next", box.Root);
+		next.gameObject.AddComponent<BoxCollider>();
+		next.target = box.gameObject;
+		next.functionName = "ClickNext";
+		box.Root.SetActive(false);
+		return box;
 	}
 
 	/// <summary>
@@ -782,19 +915,32 @@ public static class Program
 		go.AddComponent<WebViewManager>();
 		EngineHost.AddPrefab(BoardPath, go);
 
-		// the choose-role screen of a login again: one role button and the name field
+		// the choose-role screen of a login again: the name field, its OK button and a button for each role a player
+		// starts as, role 1 a boy's and role 2 a girl's (the server's role table; its roles from 5 on are looks)
 		go = Make("ChooseRole", null);
 		go.SetActive(false);
 		root = Make("root", go);
 		CreatRoleStep4 step = Make<CreatRoleStep4>("step", root);
 		step.input_Name = Make<UIInput>("name", root);
-		GameUI_Ctrl_PlayerChoose role = Make<GameUI_Ctrl_PlayerChoose>("role", root);
-		role.chooseTag = Make<UISprite>("tag", role.gameObject);
-		role.model = Make("model", role.gameObject);
-		role.sexSprite = Make<UISprite>("sex", role.gameObject);
-		step.btns = new[] { role };
+		UIButtonMessage ok = Make<UIButtonMessage>("ok", root);
+		ok.target = step.gameObject;
+		ok.functionName = "ClickOK";
+		step.btns = new GameUI_Ctrl_PlayerChoose[2];
+		for (int i = 0; i < step.btns.Length; i++)
+		{
+			GameUI_Ctrl_PlayerChoose role = Make<GameUI_Ctrl_PlayerChoose>("role" + (i + 1), root);
+			role.sex = i == 0 ? SexType.M : SexType.F;
+			role.chooseTag = Make<UISprite>("tag", role.gameObject);
+			role.model = Make("model", role.gameObject);
+			role.sexSprite = Make<UISprite>("sex", role.gameObject);
+			UIButtonMessage tap = role.gameObject.AddComponent<UIButtonMessage>();
+			tap.target = step.gameObject;
+			tap.functionName = "ClickMod";
+			step.btns[i] = role;
+		}
 		go.AddComponent<GameUI_GameChooseRole>().step = step;
 		EngineHost.AddPrefab(ChooseRolePath, go);
+		AddGodTriggerPrefab();
 
 		// the first pet's choice: the three starters (pet_born_candidate in the game table), the first one chosen, and
 		// the part shown once the screen's opening is over
@@ -827,6 +973,50 @@ public static class Program
 		go = Make("GameUI_GetItem", assets);
 		Wire(go.AddComponent<GameUI_GameGetItem>()).scaleEff.enabled = false;
 		EngineHost.AddPrefab(GetItemPath, go);
+
+		// the charge dialog the game opens when gems are short: the labels of the VIP part it fills and the next VIP
+		// level's bag with four slots
+		go = Make("GameUI_ChargeDialog", null);
+		go.SetActive(false);
+		Make("root", go);
+		GameUI_ChargeDialog charge = Wire(go.AddComponent<GameUI_ChargeDialog>());
+		charge.mainBG.enabled = false;
+		charge.uiCtrl.SetActive(false);
+		charge.viewManager = Make<GameUI_Ctrl_MallLiBaoViewManager>("view", charge.vip_Root);
+		charge.viewManager.items = new System.Collections.Generic.List<GameUI_Ctrl_MallLiBaoViewItem>();
+		for (int i = 0; i < 4; i++)
+		{
+			charge.viewManager.items.Add(Wire(Make<GameUI_Ctrl_MallLiBaoViewItem>("item" + i, charge.viewManager.gameObject)));
+		}
+		EngineHost.AddPrefab(ChargeDialogPath, go);
+
+		// the fast-buy of a key, bread or milk: the labels and the icon it fills
+		go = Make("GameUI_FastBuy", null);
+		go.SetActive(false);
+		Make("root", go);
+		Wire(go.AddComponent<GameUI_FastBuy>()).mainBG.enabled = false;
+		EngineHost.AddPrefab(FastBuyPath, go);
+
+		// the choice box: six slots for the drops it offers and three for the picks
+		go = Make("GameUI_BestGift", null);
+		go.SetActive(false);
+		root = Make("root", go);
+		GameUI_BestGift bestGift = Wire(go.AddComponent<GameUI_BestGift>());
+		bestGift.mainBG.enabled = false;
+		bestGift.haveItems = new System.Collections.Generic.List<GameUI_Ctrl_BestGiftItem>();
+		bestGift.selectItems = new System.Collections.Generic.List<GameUI_Ctrl_BestGiftItem>();
+		bestGift.selectIndexs = new System.Collections.Generic.List<int>();
+		for (int i = 0; i < 6; i++)
+		{
+			GameUI_Ctrl_BestGiftItem slot = Wire(Make<GameUI_Ctrl_BestGiftItem>("have" + i, root));
+			slot.index = i;
+			bestGift.haveItems.Add(slot);
+		}
+		for (int i = 0; i < 3; i++)
+		{
+			bestGift.selectItems.Add(Wire(Make<GameUI_Ctrl_BestGiftItem>("pick" + i, root)));
+		}
+		EngineHost.AddPrefab(BestGiftPath, go);
 
 		// the piece of battle ground the stages fall back to, with the point the fight stands at
 		go = Make("Frame_CJ1001", null);

@@ -19,6 +19,8 @@ public partial class GameServer
 		public const int GUID_NAME_EXISTS_ERROR = 237;
 		public const int GUILD_MASTER_CAN_NOT_EXIT_ERROR = 238;
 		public const int GUILD_MASTER_CAN_NOT_OPERATION_OWN_ERROR = 240;
+		// the day's count of a thing is used (the game has no code of its own for donations)
+		public const int CD_FREE_COUNT_ALREADY_USED_ERROR = 81;
 		public const int INFECT_MONSTER_ALREADY_DEAD_ERROR = 141;
 		public const int MYSTERY_SHOP_BUY_TIME_OVERLOAD_ERROR = 195;
 	}
@@ -309,13 +311,20 @@ public partial class GameServer
 		return Text(log);
 	}
 
-	/// <summary>A donation of the guild_donate row: its cost in gems (costType 0) or gold, its exp to the guild, its contribution to the member.</summary>
+	/// <summary>
+	/// A donation of the guild_donate row, while the member's day has donations left: its cost in gems (costType 0) or
+	/// gold, its exp to the guild, its contribution to the member.
+	/// </summary>
 	byte[] Donate(Guild guild, GuildMember me, string type)
 	{
 		JsonNode row = Table("guild_donate")[type];
 		if (row == null)
 		{
 			return Error(CardError.OBJECT_ENTITY_NOT_EXISTS_ERROR);
+		}
+		if (MemberDay(me).donations == 0)
+		{
+			return Error(GuildError.CD_FREE_COUNT_ALREADY_USED_ERROR);
 		}
 		string field = (int)row["costType"] == 0 ? "gem" : "gold";
 		int cost = (int)row["cost"];
@@ -325,7 +334,7 @@ public partial class GameServer
 			return refused;
 		}
 		guild.exp += (int)row["exp"];
-		MemberDay(me).donations--;
+		me.donations--;
 		me.contribution += (int)row["contribution"];
 		string log = PlayerName(me.account) + " donated " + cost + " " + field + ", the guild gained " + (int)row["exp"] + " exp";
 		GuildLog(guild, log);

@@ -102,7 +102,7 @@ public partial class GameServer
 		return Text(GiveDrop(player, "pay_card_" + type).ToJsonString());
 	}
 
-	/// <summary>Opens ten of the treasure box at once with ten of its key (its item row's fun 1: the drop, and the key); the drops the client reads.</summary>
+	/// <summary>Opens ten of the treasure box at once with ten of its key (its item row's fun 1: the drop at 1, the key at 2); the drops the client reads.</summary>
 	byte[] OpenTenBoxes(Account player, string boxId)
 	{
 		JsonNode row = Table("item")[boxId];
@@ -125,7 +125,7 @@ public partial class GameServer
 		JsonArray drops = new JsonArray();
 		for (int i = 0; i < TEN_BOXES; i++)
 		{
-			foreach (JsonNode drop in GiveDrop(player, (string)args[0]).ToList())
+			foreach (JsonNode drop in GiveDrop(player, (string)args[1]).ToList())
 			{
 				drops.Add(drop.DeepClone());
 			}
@@ -233,7 +233,7 @@ public partial class GameServer
 
 	/// <summary>
 	/// Uses one of the item as its row's fun says (the key is the item type): a stamina (3) or sp (4)
-	/// potion adds fun[1]; a treasure (1) gives the drop fun[0], using up the item fun[2] names with it.
+	/// potion adds fun[1]; a treasure (1) gives the drop fun[1], using up the item fun[2] names with it.
 	/// The drops the client reads.
 	/// </summary>
 	byte[] UseItem(Account player, string itemId)
@@ -266,7 +266,7 @@ public partial class GameServer
 				{
 					TakeItem(player, with, 1);
 				}
-				drops = GiveDrop(player, (string)args[0]);
+				drops = GiveDrop(player, (string)args[1]);
 				break;
 			case "3":
 				data["stamina"] = (int)data["stamina"] + int.Parse((string)args[1]);

@@ -46,6 +46,8 @@ public partial class GameServer
 		public bool settingCard;
 		// the server clock (seconds) the stamina was last recovered to
 		public long staminaAt = -1;
+		// the day of the server clock the 7-day sign-in was last signed on
+		public DateTime signedOn;
 	}
 
 	HttpListener listener;
@@ -331,8 +333,9 @@ public partial class GameServer
 
 	byte[] Logic(Account player, string route, NameValueCollection query)
 	{
-		// every job that reads or changes the stamina sees it recovered to now
+		// every job sees the stamina recovered to now and the sign-in of today's server clock
 		RecoverStamina(player);
+		SignInDay(player);
 		switch (route)
 		{
 			case "playerdata":
@@ -415,7 +418,23 @@ public partial class GameServer
 		JsonArray signin = (JsonArray)Table("signin");
 		JsonArray drops = GiveDrop(player, (string)signin[((int)daily["count"] - 1) % signin.Count]["dropid"]);
 		daily["sign"] = true;
+		player.signedOn = Now().Date;
 		return Text(drops.ToJsonString());
+	}
+
+	/// <summary>
+	/// A new day of the server clock after a sign-in opens the next day's: the 7-day sign-in (daily.count, a row of the
+	/// sign-in table, after its last the first again) moves on a day, not yet signed.
+	/// </summary>
+	void SignInDay(Account player)
+	{
+		JsonNode daily = player.player["daily"];
+		if (!(bool)daily["sign"] || player.signedOn == Now().Date)
+		{
+			return;
+		}
+		daily["count"] = (int)daily["count"] % ((JsonArray)Table("signin")).Count + 1;
+		daily["sign"] = false;
 	}
 
 	/// <summary>Rolls each row of the drop (probability in hundredths) and adds what falls to the player.</summary>

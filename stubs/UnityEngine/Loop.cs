@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: the frame loop, lifecycle messages, coroutines, Invoke and Time.
+// Stands in for the Unity engine: the frame loop, lifecycle messages, the physics step's trigger messages, coroutines, Invoke and Time.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -73,6 +73,7 @@ namespace UnityEngine
 			destroys.Clear();
 			levels.Clear();
 			prefabs.Clear();
+			Collider.all.Clear();
 			Time.t = Time.dt = Time.ut = 0f;
 			Time.scale = 1f;
 			Time.frames = 0;
@@ -96,6 +97,7 @@ namespace UnityEngine
 					Message(b, "Start");
 				}
 				foreach (MonoBehaviour b in now) if (Runs(b)) Message(b, "FixedUpdate");
+				Physics.TriggerStay();
 				foreach (MonoBehaviour b in now) if (Runs(b)) Message(b, "Update");
 				RunInvokes();
 				RunCoroutines(false);
@@ -482,8 +484,11 @@ namespace UnityEngine
 				if (i.due > Time.t) continue;
 				if (i.repeat < 0f) invokes.Remove(i);
 				else i.due += Math.Max(i.repeat, 0.0001f);
-				if (!Has(i.owner, i.method)) { Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called."); continue; }
-				Call(i.owner, i.method, null, false);
+				// the engine invokes only a method with no parameters
+				MethodInfo m = Array.Find(Methods(i.owner.GetType(), i.method), x => x.GetParameters().Length == 0);
+				if (m == null) { Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called."); continue; }
+				try { m.Invoke(i.owner, null); }
+				catch (TargetInvocationException e) { Debug.LogException(e.InnerException, i.owner); }
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Stands in for the Unity engine: physics, audio, animation and particles hold what is set; nothing is simulated or played.
+// Stands in for the Unity engine: physics, audio, animation and particles hold what is set; nothing is simulated or played, but for the trigger messages (OnTriggerStay while a trigger overlaps another collider).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -7,12 +7,24 @@ namespace UnityEngine
 {
 	public class Collider : Component
 	{
+		internal static readonly List<Collider> all = new List<Collider>();
+		public Collider() { all.Add(this); }
 		public bool enabled { get; set; } = true;
+		public bool isTrigger { get; set; }
+		// the world box the collider fills, turned with nothing: its centre and half its size
+		internal virtual void Box(out Vector3 mid, out Vector3 half) { mid = transform.position; half = Vector3.zero; }
+		internal static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
 	}
 	public class BoxCollider : Collider
 	{
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
+		internal override void Box(out Vector3 mid, out Vector3 half)
+		{
+			Vector3 scale = transform.lossyScale;
+			mid = transform.position + Vector3.Scale(center, scale);
+			half = Abs(Vector3.Scale(size, scale)) * 0.5f;
+		}
 	}
 
 	public class ParticleSystem : Component
@@ -55,12 +67,46 @@ namespace UnityEngine
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
-	// no colliders are simulated: casts hit nothing
+	// no bodies are simulated and casts hit nothing; a trigger overlapping another collider sends OnTriggerStay each frame
 	public static class Physics
 	{
 		public static Vector3 gravity { get; set; } = new Vector3(0, -9.81f, 0);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = new RaycastHit(); return false; }
+
+		// each pair of colliders of two objects, one of them a trigger, whose boxes overlap: OnTriggerStay to the behaviours of
+		// both objects, each given the other's collider, as the engine sends it (to switched-off behaviours too)
+		internal static void TriggerStay()
+		{
+			Collider.all.RemoveAll(c => c.destroyed);
+			List<Collider> all = Collider.all.FindAll(c => c.enabled && c.go != null && c.go.activeInHierarchy);
+			if (!all.Exists(c => c.isTrigger)) return;
+			for (int i = 0; i < all.Count; i++)
+				for (int k = i + 1; k < all.Count; k++)
+				{
+					Collider a = all[i], b = all[k];
+					if ((a.isTrigger || b.isTrigger) && a.gameObject != b.gameObject && Overlap(a, b))
+					{
+						Send(a.gameObject, b);
+						Send(b.gameObject, a);
+					}
+				}
+		}
+
+		static bool Overlap(Collider a, Collider b)
+		{
+			Vector3 ma, ha, mb, hb;
+			a.Box(out ma, out ha);
+			b.Box(out mb, out hb);
+			return Math.Abs(ma.x - mb.x) <= ha.x + hb.x && Math.Abs(ma.y - mb.y) <= ha.y + hb.y && Math.Abs(ma.z - mb.z) <= ha.z + hb.z;
+		}
+
+		static void Send(GameObject g, Collider other)
+		{
+			if (g.destroyed || other.destroyed) return;
+			foreach (Component c in g.components.ToArray())
+				if (c is MonoBehaviour && !c.destroyed && EngineHost.Has(c, "OnTriggerStay")) EngineHost.Call(c, "OnTriggerStay", other, false);
+		}
 	}
 
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1, Above = 2, CollidedAbove = 2, Below = 4, CollidedBelow = 4 }
@@ -73,6 +119,13 @@ namespace UnityEngine
 		public float radius { get; set; } = 0.5f;
 		public Vector3 center { get; set; }
 		public CollisionFlags collisionFlags { get; private set; }
+		// the capsule's box: its radius across, its height (at least its width) up
+		internal override void Box(out Vector3 mid, out Vector3 half)
+		{
+			Vector3 scale = transform.lossyScale;
+			mid = transform.position + Vector3.Scale(center, scale);
+			half = Abs(Vector3.Scale(new Vector3(radius, Math.Max(height * 0.5f, radius), radius), scale));
+		}
 		public CollisionFlags Move(Vector3 motion)
 		{
 			transform.position += motion;

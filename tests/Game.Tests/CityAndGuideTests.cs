@@ -179,15 +179,8 @@ public class CityAndGuideTests
 		ClientDialogData.Instance.LoadConfig();
 		GamePlayer.Instance.data = new GamePlayerCtrl { playerName = "Ash" };
 
-		DialogueControl box = Make<DialogueControl>("Dialogue", null);
-		box.Root = Make("Root", box.transform);
-		box.label_Content = Make<UILabel>("Content", box.Root.transform);
-		box.label_NpcName = Make<UILabel>("NpcName", box.Root.transform);
-		box.tx_Photo = Make<UITexture>("Photo", box.Root.transform);
-		UIButtonMessage next = Make<UIButtonMessage>("Next", box.Root.transform);
-		next.target = box.gameObject;
-		next.functionName = "ClickNext";
-		box.Root.SetActive(false);
+		DialogueControl box = Program.CreateDialogue(null);
+		UIButtonMessage next = box.Root.transform.Find("Next").GetComponent<UIButtonMessage>();
 		Make<QuestNavCtrl>("QuestNav", null);
 		EngineHost.RunFrames(1);
 
@@ -256,21 +249,7 @@ public class CityAndGuideTests
 		}
 		using (LoggedInGame game = LoggedInGame.Started())
 		{
-			Program.AddPrefabs();
-			Program.CreateCityScene();
-			Program.CreateLobbyScene();
-			foreach (string field in new[] { "Ba10000_1", "Ba10000_2" })
-			{
-				GameBattles.Instance.EnterBattle("Ba10000", field);
-				LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
-				GameBattles.Instance.BattleWin("Ba10000", field, 3);
-				LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
-			}
-
-			GameUI_GameSelectPet screen = GameUI_GameSelectPet.Ins;
-			screen.ChoosePet(screen.transform.GetChild(0).Find("Ca10002").gameObject);
-			screen.ClickChoosePetOK();
-			LoggedInGame.PumpUntil(() => GameTeam.Instance.teams[4].card != null && LoggedInGame.QueueEmpty());
+			WinTheGuideStageAndChooseThePet();
 
 			Assert.Equal("Ca10002", GameTeam.Instance.teams[4].card.cardId);
 			Assert.True(LoginCtrl.PetSetting);
@@ -278,6 +257,83 @@ public class CityAndGuideTests
 			Assert.Equal("Rw10002", GameQuestData.Instance.current_MainQuest.id);
 			Assert.Equal("Rw10002", MainQuestUICtrl.instance.questID);
 			Assert.False(game.box.root.activeSelf, game.box.message.text);
+		}
+	}
+
+	/// <summary>
+	/// The start's City and Lobby; Ba10000_1 and Ba10000_2 won, and the second pet taken at the choice that opens.
+	/// </summary>
+	static void WinTheGuideStageAndChooseThePet()
+	{
+		Program.AddPrefabs();
+		Program.CreateCityScene();
+		Program.CreateLobbyScene();
+		foreach (string field in new[] { "Ba10000_1", "Ba10000_2" })
+		{
+			GameBattles.Instance.EnterBattle("Ba10000", field);
+			LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
+			GameBattles.Instance.BattleWin("Ba10000", field, 3);
+			LoggedInGame.PumpUntil(LoggedInGame.QueueEmpty);
+		}
+		GameUI_GameSelectPet screen = GameUI_GameSelectPet.Ins;
+		screen.ChoosePet(screen.transform.GetChild(0).Find("Ca10002").gameObject);
+		screen.ClickChoosePetOK();
+		LoggedInGame.PumpUntil(() => GameTeam.Instance.teams[4].card != null && LoggedInGame.QueueEmpty());
+	}
+
+	/// <summary>
+	/// Tapping the talk quest Rw10002 walks the city's player, as the start builds it, to the professor's point: the walk
+	/// ends in its trigger and the professor's talk Dl10001 opens in the Lobby's dialogue box. A process of its own.
+	/// </summary>
+	[Fact]
+	public void TheTalkQuestWalksThePlayerToTheProfessorAndOpensHisTalk()
+	{
+		if (!LoggedInGame.InOwnProcess(typeof(CityAndGuideTests)))
+		{
+			return;
+		}
+		using (LoggedInGame.Started())
+		{
+			WinTheGuideStageAndChooseThePet();
+			MainQuestUICtrl.instance.ClickMainQuest();
+			Assert.True(PlayerNav.Instance.isTrace);
+			LoggedInGame.PumpUntil(() => DialogueControl.instance.Root.activeSelf);
+
+			Assert.False(PlayerNav.Instance.isTrace);
+			Assert.InRange(Vector3.Distance(PlayerNav.Instance.transform.position, MainCityNavPos.instance.GetPositionInCity("Npc_05")), 0f, 3f);
+			Assert.Equal("Professor", DialogueControl.instance.label_NpcName.text);
+			Assert.Equal("Welcome, trainer!", DialogueControl.instance.label_Content.text);
+		}
+	}
+
+	/// <summary>
+	/// Entering Ba10000_2 from its stage screen plays the stage's drama first, in the Lobby's dialogue box as the start
+	/// builds it; the stage is entered once its last page is tapped. A process of its own.
+	/// </summary>
+	[Fact]
+	public void EnteringTheSecondFieldFromItsStageScreenPlaysItsDramaFirst()
+	{
+		if (!LoggedInGame.InOwnProcess(typeof(CityAndGuideTests)))
+		{
+			return;
+		}
+		using (LoggedInGame.Started())
+		{
+			Program.AddPrefabs();
+			Program.CreateLobbyScene();
+			// the stage screen, closed (its rows and awards are not made here)
+			GameObject screen = new GameObject("GameUI_GameBattle");
+			screen.SetActive(false);
+			screen.AddComponent<GameUI_GameBattle>().EnterBattle("Ba10000", "Ba10000_2");
+
+			DialogueControl box = DialogueControl.instance;
+			Assert.Equal("Welcome, trainer!", box.label_Content.text);
+			Assert.Equal("", GameBattles.Instance.EnterFieldId);
+			UIButtonMessage next = box.Root.GetComponentInChildren<UIButtonMessage>();
+			next.SendMessage("OnClick");
+			next.SendMessage("OnClick");
+			Assert.False(box.Root.activeSelf);
+			Assert.Equal("Ba10000_2", GameBattles.Instance.EnterFieldId);
 		}
 	}
 

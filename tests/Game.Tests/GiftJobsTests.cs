@@ -31,15 +31,7 @@ public class GiftJobsTests : IDisposable
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientDropData.Instance, ClientItemData.Instance,
 			ClientQuestData.Instance, ClientLevelData.Instance, ClientLevelUpData.Instance, ClientLuckyCat.Instance });
-		// the vip table's store rows go to the store plug-in; the game loads it once
-		if (ClientVipData.Instance.datas == null)
-		{
-			SDKManager.ins = new GameObject("SDKManager").AddComponent<SDKManager>();
-			SDKManager.ins.platformBaseIns = new GameObject("AfGooglePlayManager").AddComponent<AfGooglePlayManager>();
-			EngineHost.RunFrames(1);
-			ClientVipData.Instance.Init();
-			ClientVipData.Instance.LoadConfig();
-		}
+		LoadVipTable();
 		// the session the game gets before it logs in: the server knows the player by it
 		bool session = false;
 		ServerHelper.Instance.GetSessionId(res => session = true);

@@ -289,7 +289,7 @@ public class GuildJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void DonatingPaysTheTierCostForGuildExpAndTooDearATierShowsTheError()
+	public void DonatingPaysTheTierCostForGuildExpAndTooDearATierOrOnePastTheDaysCountShowsTheError()
 	{
 		Login("device-leo", "Leo");
 		Send(() => ServerGuild.Instance.CreateGuild("Tamers"));
@@ -309,11 +309,18 @@ public class GuildJobsTests : IDisposable
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("Not enough gems", box.message.text);
 
+		// two tier 2 donations (10 gems, 50 exp each) are the day's last two of three; a fourth is refused
+		Send(() => GameGuild.Instance.GameGuildContribute(2));
+		Send(() => GameGuild.Instance.GameGuildContribute(2));
+		Send(() => GameGuild.Instance.GameGuildContribute(1));
+		Assert.Equal("Today's count is used up. Come back tomorrow.", box.message.text);
+
 		Login("device-leo", "Leo");
 		OpenMyGuild();
-		Assert.Equal(0, ServerPlayer.Instance.data.gold);
-		Assert.Equal(20, ServerPlayer.Instance.data.gem);
-		Assert.Equal(10, ServerGuild.Instance.MyGuildInfo.guildExp);
+		Send(GameGuild.Instance.GameGetGuildActivity);
+		Assert.Equal(0, ServerGuild.Instance.MyGuildActibity.contributeNum);
+		Assert.Equal(0, ServerPlayer.Instance.data.gem);
+		Assert.Equal(110, ServerGuild.Instance.MyGuildInfo.guildExp);
 	}
 
 	[Fact]

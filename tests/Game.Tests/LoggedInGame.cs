@@ -67,6 +67,19 @@ public class LoggedInGame : IDisposable
 		return box;
 	}
 
+	/// <summary>The vip table, whose store rows go to the start scene's store plug-in; the game loads it once.</summary>
+	public static void LoadVipTable()
+	{
+		if (ClientVipData.Instance.datas == null)
+		{
+			SDKManager.ins = new GameObject("SDKManager").AddComponent<SDKManager>();
+			SDKManager.ins.platformBaseIns = new GameObject("AfGooglePlayManager").AddComponent<AfGooglePlayManager>();
+			EngineHost.RunFrames(1);
+			ClientVipData.Instance.Init();
+			ClientVipData.Instance.LoadConfig();
+		}
+	}
+
 	public static void PumpUntil(Func<bool> done)
 	{
 		Stopwatch sw = Stopwatch.StartNew();

@@ -71,9 +71,10 @@ public class PlayerJobsTests : IDisposable
 	}
 
 	[Fact]
-	public void SigningInTakesTheDayDropOnceAndASecondTakeShowsTheError()
+	public void SigningInTakesTheDayDropOnceAndASecondTakeShowsTheErrorTillTheNextDay()
 	{
-		Login(DateTime.Now);
+		DateTime today = DateTime.Now;
+		Login(today);
 		Assert.True(GameSign.Instance.items[0].canGet);
 
 		GameSign.Instance.SignIn();
@@ -93,6 +94,16 @@ public class PlayerJobsTests : IDisposable
 		Assert.Equal("Today's award is already taken", box.message.text);
 		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
 		Assert.Equal(1100, GamePlayer.Instance.data.money);
+
+		// the next day's login opens day 2: its drop Dr10000 is an It10001
+		game.server.Now = () => today.AddDays(1);
+		game.Login(feed => { ServerSign.Instance.Init(feed.daily); ServerItem.Instance.InitData(feed.packages.item); }, game.init.deviceId);
+		GameSign.Instance.InitGameData();
+		Assert.True(GameSign.Instance.items[0].haveGot);
+		Assert.True(GameSign.Instance.items[1].canGet);
+		GameSign.Instance.SignIn();
+		PumpUntil(() => GameSign.Instance.items[1].haveGot);
+		Assert.Equal(1, ServerItem.Instance.datas["It10001"].count);
 	}
 
 	[Fact]

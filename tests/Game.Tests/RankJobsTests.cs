@@ -22,15 +22,7 @@ public class RankJobsTests : IDisposable
 
 	public RankJobsTests()
 	{
-		// the vip table's store rows go to the store plug-in; the game loads it once
-		if (ClientVipData.Instance.datas == null)
-		{
-			SDKManager.ins = new GameObject("SDKManager").AddComponent<SDKManager>();
-			SDKManager.ins.platformBaseIns = new GameObject("AfGooglePlayManager").AddComponent<AfGooglePlayManager>();
-			EngineHost.RunFrames(1);
-			ClientVipData.Instance.Init();
-			ClientVipData.Instance.LoadConfig();
-		}
+		LoadVipTable();
 	}
 
 	public void Dispose()

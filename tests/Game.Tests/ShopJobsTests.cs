@@ -18,7 +18,7 @@ public class ShopJobsTests : IDisposable
 	void Login()
 	{
 		// the UI manager's Start makes it GameUIManager.Instance, which ServerImage reads
-		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientMallData.Instance, ClientMysteryShop.Instance,
+		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientMallData.Instance, ClientMysteryShop.Instance, ClientDropData.Instance,
 			ClientCardData.Instance, ClientCardExp.Instance, ClientItemData.Instance, ClientLevelData.Instance, ClientTrpData.Instance,
 			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientLuckyCat.Instance }, typeof(GameUIManager));
 		// the session the game gets before it logs in: the pay server knows the player by it
@@ -169,6 +169,36 @@ public class ShopJobsTests : IDisposable
 		Assert.All(drawn, id => Assert.True(GameCards.Instance.dic.ContainsKey(id)));
 		Assert.Equal(2050 - 1988, ServerPlayer.Instance.data.gem);
 		Assert.True(ServerGacha.Instance.wasSettingFirstPetTen);
+	}
+
+	/// <summary>
+	/// A ten draw tapped in the mall with a new player's 50 gems: the game asks its server nothing and opens the charge
+	/// dialog through the start's charge manager, launcher and prefab, showing what the next VIP level needs.
+	/// </summary>
+	[Fact]
+	public void ADrawWithoutTheGemsOpensTheChargeDialog()
+	{
+		Login();
+		LoadVipTable();
+		Program.CreateBuyDialogs(new GameObject("Lobby"));
+		Program.AddPrefabs();
+		// the mall screen the draw is tapped in
+		GameObject mall = new GameObject("GameUI_Mall");
+		mall.SetActive(false);
+		mall.AddComponent<GameUI_Mall>().vip_Root = new GameObject("vip");
+		mall.SetActive(true);
+
+		GameGacha.Instance.Gacha(GachaType.TEN);
+		EngineHost.RunFrames(2);
+
+		Assert.True(QueueEmpty());
+		Assert.Equal(50, ServerPlayer.Instance.data.gem);
+		GameUI_ChargeDialog dialog = GameUI_ChargeDialog.Ins;
+		Assert.Same(Game_Con_ChargeDialog.Ins.transform, dialog.transform.parent);
+		// the vip table's first row: 10 charged makes vip 1
+		Assert.Equal("1", dialog.nextVipLevel.text);
+		Assert.Equal("Top up 10 more to reach the next VIP level", dialog.needGemsCountLabel.text);
+		Assert.Equal(GameUIType.MainMenu_Mall, GameChargeManager.Ins.uiType);
 	}
 
 	[Fact]

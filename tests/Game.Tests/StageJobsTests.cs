@@ -13,6 +13,7 @@ using static LoggedInGame;
 public class StageJobsTests : IDisposable
 {
 	LoggedInGame game;
+	string uid;
 	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in (at the player level given, set on the server first) and loads its player, stages, quests and items as the login handler does.</summary>
@@ -29,10 +30,10 @@ public class StageJobsTests : IDisposable
 			ServerBattle.Instance.InitData(feed.normalRecord);
 			ServerTeam.Instance.Init();
 			ServerItem.Instance.InitData(feed.packages.item);
-		}, loggedIn: uid =>
+		}, loggedIn: id =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			((JsonObject)account.GetType().GetField("player").GetValue(account))["player"]["level"] = playerLevel;
+			uid = id;
+			ServerData()["level"] = playerLevel;
 		});
 		game.Init(GamePlayer.Instance);
 		// the level GamePlayer.InitGameData copies (its avatar part needs the UI manager's icon)
@@ -41,6 +42,13 @@ public class StageJobsTests : IDisposable
 		GameQuestData.Instance.InitGameData();
 		game.Init(GameTeam.Instance, GameItemData.Instance);
 		GameBattles.Instance.SetFirstEnterFieldID(string.Empty);
+	}
+
+	/// <summary>The player's data as the server stand-in keeps it.</summary>
+	JsonNode ServerData()
+	{
+		object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+		return ((JsonObject)account.GetType().GetField("player").GetValue(account))["player"];
 	}
 
 	public void Dispose()
@@ -292,5 +300,62 @@ public class StageJobsTests : IDisposable
 		Assert.Equal("Mo10001", ServerInfect.Instance.triggerInfect.monsterId);
 		Assert.Equal(InfectTriggerType.fight, ServerInfect.Instance.triggerType);
 		Assert.False(string.IsNullOrEmpty(ServerInfect.Instance.triggerInfect.messageId));
+	}
+
+	/// <summary>
+	/// Entering a stage at full stamina starts the stamina's recovery countdown, which the game's own thread counts down
+	/// each second (past its checks of the training slots). The game starts itself: a process of its own.
+	/// </summary>
+	[Fact]
+	public void EnteringAStageAtFullStaminaStartsTheCountdownTheGamesThreadCounts()
+	{
+		if (!InOwnProcess(typeof(StageJobsTests)))
+		{
+			return;
+		}
+		game = Started();
+		Assert.Equal(30, ServerPlayer.Instance.data.stamina);
+		Send(() => GameBattles.Instance.EnterBattle("Ba10000", "Ba10000_1"));
+		Assert.Equal(29, ServerPlayer.Instance.data.stamina);
+		PumpUntil(() => GamePlayer.Instance.data.staminaRecoverTime < 1799);
+	}
+
+	/// <summary>
+	/// A win that levels the player up in the city while the infected monster an earlier fight found is pending: the
+	/// guidance of the start's Lobby opens the level-up alert, and the result goes on (its stars, the end's callback,
+	/// the monster this fight finds). The game loads its tables and the player's data itself: a process of its own.
+	/// </summary>
+	[Fact]
+	public void AWinThatLevelsUpWithAMonsterPendingKeepsItsResult()
+	{
+		if (!InOwnProcess(typeof(StageJobsTests)))
+		{
+			return;
+		}
+		game = Started();
+		uid = GamePlayer.Instance.data.playerId;
+		Play("Ba10000_1", 1);
+		Play("Ba10000_2", 1);
+		// Ba10001_1's infectProbability is 100
+		Play("Ba10001_1", 1);
+		string pending = ServerInfect.Instance.triggerInfect.messageId;
+		Program.AddPrefabs();
+		Program.CreateCityScene();
+		Program.CreateLobbyScene();
+		// back in the city, as the scene manager records it
+		HxSingleton<SceneManager>.Ins.NowScene = "City";
+		// exp past the next level's
+		ServerData()["exp"] = 1000000;
+		int stars = 0;
+		GameBattles.GameBattleEndCallBack ended = (gold, exp, level, field, star, drops) => stars = star;
+		GameBattles.Instance.gameBattleEndCallBack += ended;
+
+		Play("Ba10001_1", 3);
+
+		Assert.True(ServerPlayer.Instance.data.level > 1);
+		Assert.Same(GameUI_Con_GodTrigger.Ins.transform, GameUI_GameGodTrigger.Ins.transform.parent);
+		Assert.Equal(3, stars);
+		Assert.Equal(3, GameBattles.Instance.GetStar("Ba10001", "Ba10001_1"));
+		Assert.NotEqual(pending, ServerInfect.Instance.triggerInfect.messageId);
 	}
 }

@@ -74,8 +74,8 @@ public class StartFlowTests
 
 	/// <summary>
 	/// A guest plays to MainThread.Init, logs out (SDKServer.GameLogOut) and a new player logs in by e-mail in the same
-	/// run: the login again reads the new player's data (the tables stay loaded), names the role the choose-role screen
-	/// picks (its sex from the role) and reaches MainThread.Init again. The game keeps a run's logins in its
+	/// run: the login again reads the new player's data (the tables stay loaded), names the role the player picks on the
+	/// choose-role screen (its sex from the role) and reaches MainThread.Init again. The game keeps a run's logins in its
 	/// singletons (tables, event handlers, its thread), so the test runs in a process of its own, as a run would.
 	/// </summary>
 	[Fact]
@@ -126,8 +126,13 @@ public class StartFlowTests
 			new ParseUser { Username = "new@example.com", Password = "secret123", Email = "new@example.com" }.SignUpAsync().Wait();
 			MonoManager.Ins.InvokeDllMethod("InitBase", "EmailLogin", true, new ParamData(typeof(ParseSession), ParseSession.GetCurrentSessionAsync().Result));
 			PumpUntil(() => GameUI_GameChooseRole.Ins != null);
-			GameUI_GameChooseRole.Ins.SaveRoleInfo("Misty", 0, 2);
-			GameUI_GameChooseRole.Ins.SetNickName();
+			EngineHost.RunFrames(1);
+			// the player taps role 2, names it and taps OK
+			CreatRoleStep4 step = GameUI_GameChooseRole.Ins.step;
+			step.btns[1].SendMessage("OnClick");
+			Assert.Equal("girl", step.btns[1].sexSprite.spriteName);
+			step.input_Name.text = "Misty";
+			step.transform.parent.Find("ok").SendMessage("OnClick");
 			PumpUntil(() => started == 2);
 
 			Assert.Equal("Misty", GamePlayer.Instance.data.playerName);
@@ -151,32 +156,21 @@ public class StartFlowTests
 			ServerHelper.Instance.GetServerList(res => NetBase.serverList = JsonUtil.DeserializeObject<List<ServerList>>(res.value));
 			PumpUntil(() => NetBase.serverList != null);
 			NetBase.InitServerData();
-			NetBase.BaseUrl = "";
-			title = Make<GameUI_Title>("Title", null);
-			title.login = Make<GameUI_Title_Login>("Login", null);
-			title.login.gameObject.SetActive(false);
-			new GameObject("root").transform.parent = title.login.transform;
-			GameUI_Title_ServerList list = title.serverList = Make<GameUI_Title_ServerList>("ServerList", title.gameObject);
-			new GameObject("root").transform.parent = list.transform;
-			list.table = Make<UITable>("table", list.gameObject);
-			list.serverIndex = Make<UILabel>("serverIndex", list.gameObject);
-			list.serverName = Make<UILabel>("serverName", list.gameObject);
-			list.serverState = Make<UILabel>("serverState", list.gameObject);
-			GameUI_Title_ServerListCtrl row = Make<GameUI_Title_ServerListCtrl>("row", null);
-			row.index = Make<UILabel>("index", row.gameObject);
-			row.name = Make<UILabel>("name", row.gameObject);
-			row.state = Make<UILabel>("state", row.gameObject);
-			list.baseCtrl = row.gameObject;
+			// the Title scene as the start builds it, on a device that has picked no server yet
+			Program.CreateTitleScene();
 			EngineHost.RunFrames(1);
+			title = GameUI_Title.Ins;
+			PlayerPrefs.DeleteKey("ServerIndex");
+			NetBase.BaseUrl = "";
 
 			title.ShowChooseServerList();
-			GameObject shown = list.table.transform.GetChild(0).gameObject;
+			GameObject shown = title.serverList.table.transform.GetChild(0).gameObject;
 			Assert.Equal("1S", shown.GetComponent<GameUI_Title_ServerListCtrl>().index.text);
-			list.ClickConfirm(shown);
+			shown.SendMessage("OnClick");
 
 			Assert.Equal(1, PlayerPrefs.GetInt("ServerIndex"));
 			Assert.Equal(game.server.Url.TrimEnd('/'), NetBase.BaseUrl);
-			Assert.False(list.transform.GetChild(0).gameObject.activeSelf);
+			Assert.False(title.serverList.transform.GetChild(0).gameObject.activeSelf);
 			Assert.True(title.login.transform.GetChild(0).gameObject.activeSelf);
 		}
 		finally

@@ -115,6 +115,25 @@ public class TreasureJobsTests : IDisposable
 		Assert.Equal("Not enough items", box.message.text);
 		Assert.Equal(1, GameItemData.Instance.datas["it_box005"].count);
 		Assert.Equal(1100, GamePlayer.Instance.data.money);
+
+		// the bag screen opens the box's fast-buy instead: the key (mall row sc004, 20 gems) bought there opens the box
+		game.Init(GameMall.Instance);
+		GameMall.Instance.InitGameData();
+		Program.CreateBuyDialogs(new UnityEngine.GameObject("Lobby"));
+		new UnityEngine.GameObject("ConfirmLauncher").AddComponent<GameUI_Con_Other_Confirm>().uiObjName = "GameUIPrefab/GameUI_Confirm";
+		Program.AddPrefabs();
+		GameUI_Con_Other_FastBuy.type = ItemUseType.CuprumKey;
+		GameUI_Con_Other_FastBuy.Ins.InstanceUIObj();
+		GameUI_FastBuy fastBuy = GameUI_Con_Other_FastBuy.Ins.GetComponentInChildren<GameUI_FastBuy>();
+		Assert.Equal("0/1", fastBuy.nowCount.text);
+		Assert.Equal("20", fastBuy.nowCost.text);
+		fastBuy.ClickBuy();
+		PumpUntil(() => fastBuy.nowCount.text == "1/1");
+		Assert.Equal(30, GamePlayer.Instance.data.gem);
+		Assert.Equal("Bought!", GameUI_Confirm.Ins.info.text);
+		fastBuy.ClickUse();
+		PumpUntil(() => GamePlayer.Instance.data.money == 1200);
+		Assert.False(GameItemData.Instance.datas.ContainsKey("it_box005"));
 	}
 
 	[Fact]
