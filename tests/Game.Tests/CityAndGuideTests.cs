@@ -282,7 +282,7 @@ public class CityAndGuideTests
 	}
 
 	/// <summary>
-	/// Tapping the talk quest Rw10002 walks the city's player, as the start builds it, to the professor's point: the walk
+	/// The talk quest Rw10002, tapped, walks the city's player, as the start builds it, to the professor's point: the walk
 	/// ends in its trigger and the professor's talk Dl10001 opens in the Lobby's dialogue box. A process of its own.
 	/// </summary>
 	[Fact]
@@ -295,8 +295,14 @@ public class CityAndGuideTests
 		using (LoggedInGame.Started())
 		{
 			WinTheGuideStageAndChooseThePet();
-			MainQuestUICtrl.instance.ClickMainQuest();
-			Assert.True(PlayerNav.Instance.isTrace);
+			// the game taps the quest itself once the pet is chosen (ChooseFirstPetCallBack); where that tap came before the
+			// quest's change, the player taps it after the bar's one-second wait
+			if (!PlayerNav.Instance.isTrace && !DialogueControl.instance.Root.activeSelf)
+			{
+				EngineHost.RunFrames(31);
+				MainQuestUICtrl.instance.ClickMainQuest();
+				Assert.True(PlayerNav.Instance.isTrace);
+			}
 			LoggedInGame.PumpUntil(() => DialogueControl.instance.Root.activeSelf);
 
 			Assert.False(PlayerNav.Instance.isTrace);
