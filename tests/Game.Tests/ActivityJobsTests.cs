@@ -35,7 +35,7 @@ public class ActivityJobsTests : IDisposable
 		{
 			GameActivities.Instance.InitNowTime(feed.serverTime);
 			GameActivities.Instance.InitOpTime(feed.opTimeCList);
-		}, loggedIn: uid => setUp?.Invoke(PlayerOnServer(uid)));
+		}, loggedIn: uid => setUp?.Invoke(game.PlayerOnServer(uid)));
 		MonoManager.Ins.InvokeDllMethod("LoginCtrlEx", "GetPlayerDataHandler", true, new ParamData(typeof(string), game.playerDataText));
 		game.Init(GamePlayer.Instance);
 		GamePlayer.Instance.data.gem = ServerPlayer.Instance.data.gem;
@@ -45,13 +45,6 @@ public class ActivityJobsTests : IDisposable
 		events = activity.GetProperty("Instance").GetValue(null);
 		Type server = MonoManager.Ins.env.GetType("ServerNewActivity").TypeForSystem;
 		serverEvents = server.GetProperty("Instance").GetValue(null);
-	}
-
-	/// <summary>The player the server keeps, for what a test sets up as other jobs would have left it.</summary>
-	JsonObject PlayerOnServer(string uid)
-	{
-		object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-		return (JsonObject)account.GetType().GetField("player").GetValue(account);
 	}
 
 	public void Dispose()
@@ -172,7 +165,7 @@ public class ActivityJobsTests : IDisposable
 			(a.opPetEvolveConfigs, a.opPetEvolveQBean, a.opPetAdvanceConfigs, a.opPetAdvanceQBean) = (feed.opPetEvolveConfigs, feed.opPetEvolveQBean, feed.opPetAdvanceConfigs, feed.opPetAdvanceQBean);
 			(a.equipmentConfigs, a.equipmentBean, a.opPotConfigs, a.opPotQBean) = (feed.opEquipmentStrengthConfigs, feed.opEquipmentStrengthQBean, feed.opPotConfigs, feed.opPotQBean);
 			ServerItem.Instance.InitData(feed.packages.item);
-		}, loggedIn: uid => setUp?.Invoke(PlayerOnServer(uid)));
+		}, loggedIn: uid => setUp?.Invoke(game.PlayerOnServer(uid)));
 		game.Init(GamePlayer.Instance, GameItemData.Instance, GameActivities.Instance);
 		GameActivities.Instance.InitGameData();
 	}

@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Xunit;
 using static LoggedInGame;
@@ -32,8 +30,7 @@ public class CardJobsTests : IDisposable
 			ServerEducate.Instance.InitData(feed.trainList.ToArray(), feed.player.trainerIdx);
 		}, loggedIn: uid =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			JsonObject player = (JsonObject)account.GetType().GetField("player").GetValue(account);
+			JsonObject player = game.PlayerOnServer(uid);
 			player["player"]["level"] = playerLevel;
 			setUp?.Invoke(player);
 		});

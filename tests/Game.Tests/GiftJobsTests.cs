@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -52,8 +50,7 @@ public class GiftJobsTests : IDisposable
 			GameActivities.Instance.InitOpTime(feed.opTimeCList.FindAll(t => t.type == (int)OpTimeType.Lucky));
 		}, device, loggedIn: uid =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+			setUp?.Invoke(game.PlayerOnServer(uid));
 		});
 		// the login reply sets the roulette (LoginCtrl)
 		ServerLuckyCat.Instance.settingRoulette = LoginSaysRouletteSet();

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -38,10 +37,10 @@ public class InfectJobsTests : IDisposable
 		}, name: name, loggedIn: uid =>
 		{
 			// what a won fight's trigger does on the server
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
+			object account = game.Account(uid);
 			JsonObject trigger = (JsonObject)typeof(GameServer).GetMethod("InfectTrigger", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(game.server, new[] { account });
 			messageId = (string)trigger["messageId"];
-			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+			setUp?.Invoke(game.PlayerOnServer(uid));
 		});
 		game.Init(GamePlayer.Instance, GameTeam.Instance, GameInfect.Instance);
 		GameInfect.Instance.InitGameData();

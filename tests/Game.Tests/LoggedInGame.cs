@@ -1,8 +1,11 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Net.Http;
+using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text.Json.Nodes;
 using System.Threading;
 using UnityEngine;
 using Xunit;
@@ -78,6 +81,19 @@ public class LoggedInGame : IDisposable
 			ClientVipData.Instance.Init();
 			ClientVipData.Instance.LoadConfig();
 		}
+	}
+
+	/// <summary>The server stand-in's account of the player with this id.</summary>
+	public object Account(string uid)
+	{
+		return ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(server))[uid];
+	}
+
+	/// <summary>The player as the server stand-in keeps it, for what a test sets up as other jobs would have left it.</summary>
+	public JsonObject PlayerOnServer(string uid)
+	{
+		object account = Account(uid);
+		return (JsonObject)account.GetType().GetField("player").GetValue(account);
 	}
 
 	public static void PumpUntil(Func<bool> done)

@@ -1,6 +1,4 @@
 using System;
-using System.Collections;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using Xunit;
 using static LoggedInGame;
@@ -26,8 +24,7 @@ public class QuestJobsTests : IDisposable
 			ServerAlmanac.Instance.Init(feed.illustrationCBean);
 		}, loggedIn: uid =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+			setUp?.Invoke(game.PlayerOnServer(uid));
 		});
 		game.Init(GamePlayer.Instance, GameQuestData.Instance, GameAlmanac.Instance);
 		GameQuestData.Instance.InitGameData();

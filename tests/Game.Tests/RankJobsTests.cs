@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -49,8 +47,7 @@ public class RankJobsTests : IDisposable
 			ServerMedal.Instance.InitData(feed.medalQList, feed.medalChipList, feed.wasSettingCombineMedal, feed.protectedLeftTime);
 		}, device, name, uid =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			setUp?.Invoke((JsonObject)account.GetType().GetField("player").GetValue(account));
+			setUp?.Invoke(game.PlayerOnServer(uid));
 		});
 		game.Init(GamePlayer.Instance, GameItemData.Instance, GameRank.Instance, GameCards.Instance, GameTeam.Instance, GameAlmanac.Instance, GameMedal.Instance);
 		GamePlayer.Instance.data.playerId = ServerPlayer.Instance.data.playerId;

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
@@ -34,8 +33,7 @@ public class SkillJobsTests : IDisposable
 			ServerEquipment.Instance.InitChipData(feed.equipChipList);
 		}, loggedIn: uid =>
 		{
-			object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-			JsonObject player = (JsonObject)account.GetType().GetField("player").GetValue(account);
+			JsonObject player = game.PlayerOnServer(uid);
 			setUp?.Invoke(player);
 			JsonNode card = player["packages"]["card"][1];
 			foreach (KeyValuePair<string, JsonNode> field in card2 ?? new JsonObject())

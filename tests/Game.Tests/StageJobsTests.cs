@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -47,8 +46,7 @@ public class StageJobsTests : IDisposable
 	/// <summary>The player's data as the server stand-in keeps it.</summary>
 	JsonNode ServerData()
 	{
-		object account = ((IDictionary)typeof(GameServer).GetField("accountsByUid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(game.server))[uid];
-		return ((JsonObject)account.GetType().GetField("player").GetValue(account))["player"];
+		return game.PlayerOnServer(uid)["player"];
 	}
 
 	public void Dispose()
