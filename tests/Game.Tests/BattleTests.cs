@@ -42,7 +42,8 @@ public class BattleTests
 		return new GameSkillEffectCtrl { effectType = type, targetType = target, currentDamage = value, fc_duration = rounds };
 	}
 
-	static void Boards(BattleSide side, int count, int targets)
+	/// <summary>A side's boards, each aiming at the other side's slots in order.</summary>
+	internal static void Boards(BattleSide side, int count, int targets)
 	{
 		for (int i = 0; i < count; i++)
 		{

@@ -91,8 +91,8 @@ public class GuildJobsTests : IDisposable
 		BattleMonster bm = HxSingleton<BattleMonster>.Ins;
 		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVE);
 		bm.SearchEnemy(PetMaker.TYPE.PVE);
-		Boards(player, bm.PLAYER.MEMBER.Count, bm.ENEMY.MEMBER.Count);
-		Boards(enemy, bm.ENEMY.MEMBER.Count, bm.PLAYER.MEMBER.Count);
+		BattleTests.Boards(player, bm.PLAYER.MEMBER.Count, bm.ENEMY.MEMBER.Count);
+		BattleTests.Boards(enemy, bm.ENEMY.MEMBER.Count, bm.PLAYER.MEMBER.Count);
 		bm.PLAYER.PVEFormation();
 		bm.ENEMY.PVBFormation();
 		player.Seat(bm.PLAYER, enemy);
@@ -108,19 +108,6 @@ public class GuildJobsTests : IDisposable
 		HxSingleton<Stage>.Ins.BossBattleOver(!enemy.IsAlive(), score);
 		PumpUntil(QueueEmpty);
 		return score;
-	}
-
-	static void Boards(BattleSide side, int count, int targets)
-	{
-		for (int i = 0; i < count; i++)
-		{
-			BattleBoard b = new GameObject("Board" + i).AddComponent<BattleBoard>();
-			b.transform.parent = side.transform;
-			b.PrimaryTargetID = new int[targets];
-			for (int k = 0; k < targets; k++) b.PrimaryTargetID[k] = k + 1;
-			b.Column = i + 1;
-			side.BOARD.Add(b);
-		}
 	}
 
 	/// <summary>Leo founds Tamers, opens it and loads his guild day as the guild screens do.</summary>
