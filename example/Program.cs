@@ -19,6 +19,7 @@ public static class Program
 	const string ChargeDialogPath = "GameUIPrefab/GameUI_ChargeDialog";
 	const string FastBuyPath = "GameUIPrefab/GameUI_FastBuy";
 	const string BestGiftPath = "GameUIPrefab/GameUI_BestGift";
+	const string BuyItemPath = "GameUIPrefab/GameUI_BuyItem";
 
 	static bool wrongPassword;
 	static GameUI_Ctrl_Story story;
@@ -696,7 +697,8 @@ public static class Program
 	/// <summary>
 	/// What the game opens by itself when something is short: the manager that sends the player to the charge dialog
 	/// (GameChargeManager, not enough gems for a draw or a purchase) and the launchers of the charge dialog, of the
-	/// fast-buy (a box opened without its key) and of the choice box (it_jplb001 used from the bag).
+	/// fast-buy (a box opened without its key), of the choice box (it_jplb001 used from the bag) and of the buy panel
+	/// (the item a screen uses: a slotting or blessing stone, the inheritance's item, the hammer game's hammer).
 	/// </summary>
 	public static void CreateBuyDialogs(GameObject parent)
 	{
@@ -704,6 +706,7 @@ public static class Program
 		Make<Game_Con_ChargeDialog>("ChargeDialogLauncher", parent).uiObjName = ChargeDialogPath;
 		Make<GameUI_Con_Other_FastBuy>("FastBuyLauncher", parent).uiObjName = FastBuyPath;
 		Make<GameUI_Con_BestGift>("BestGiftLauncher", parent).uiObjName = BestGiftPath;
+		Make<Game_Con_BuyItem>("BuyItemLauncher", parent).uiObjName = BuyItemPath;
 	}
 
 	/// <summary>
@@ -1017,6 +1020,13 @@ public static class Program
 			bestGift.selectItems.Add(Wire(Make<GameUI_Ctrl_BestGiftItem>("pick" + i, root)));
 		}
 		EngineHost.AddPrefab(BestGiftPath, go);
+
+		// the buy panel of an item: the labels it fills and the price's background
+		go = Make("GameUI_BuyItem", null);
+		go.SetActive(false);
+		Make("root", go);
+		Wire(go.AddComponent<GameUI_BuyItem>()).mainBG.enabled = false;
+		EngineHost.AddPrefab(BuyItemPath, go);
 
 		// the piece of battle ground the stages fall back to, with the point the fight stands at
 		go = Make("Frame_CJ1001", null);

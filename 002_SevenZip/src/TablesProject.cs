@@ -591,10 +591,12 @@ public class ServerEquipment {
     #endregion
     #region 装备鉴定
     public string identifyCostItemId;
+    public string identifyEquipmentId;
     public void ServerIdentifyEquip(string equipmentId, string costId) {
         // The response does not name the consumed item, so its id is kept here for the handler.
         // Each success removes one unit.
         identifyCostItemId = costId;
+        identifyEquipmentId = equipmentId;
         ServerHelper.Instance.EquipIdentify(equipmentId, ServerIdentifyEquipmentHandler);
     }
 
@@ -602,6 +604,11 @@ public class ServerEquipment {
         ServerEquipmentIdentifyFeedBack feed = JsonUtil.DeserializeObject<ServerEquipmentIdentifyFeedBack> (res.value);
         ServerPlayer.Instance.UpdatePlayer(feed.gold);
         ServerItem.Instance.RemoveItemCount(identifyCostItemId,1);
+        ServerEquipmentCtrl ctrl = dic[identifyEquipmentId];
+        ctrl.plusExp = feed.exp;
+        ctrl.plusLevel = feed.level;
+        ctrl.plusValue = feed.value;
+        ctrl.plusType = feed.type;
             if(serverIdentifyEquipmentOkCallBack != null) {
                 serverIdentifyEquipmentOkCallBack.Invoke(feed);
             }

@@ -1,4 +1,5 @@
-// Stands in for the game's server: its requests for catching pets (and letting them go) and exploring.
+// Stands in for the game's server: its requests for catching pets (and letting them go) and exploring, and the
+// announcements of the catches that the heartbeat's board asks for.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -40,6 +41,15 @@ public partial class GameServer
 
 	// the wild pet (its catch_pet key, a monster id) each player met on entering a catch field and not yet ended, by uid
 	Dictionary<string, string> catchMet = new Dictionary<string, string>();
+	// the announce table's type of a catch: "#0$ caught #1$!", the player's name and the card's id
+	const int ANNOUNCE_CATCH = 1;
+	// the chat's system tab keeps 30 lines (GameHeart.ProcessBoard): as many of the newest announcements are kept
+	const int ANNOUNCE_KEPT = 30;
+	// the newest announcements, oldest first (type and content, as getannounce gives them), and how many were ever made
+	List<JsonObject> announcements = new List<JsonObject>();
+	int announced;
+	// how many of the announcements made each player has been given
+	Dictionary<Account, int> announcedTo = new Dictionary<Account, int>();
 
 	byte[] CatchJobs(Account player, string route, NameValueCollection query)
 	{
@@ -215,6 +225,7 @@ public partial class GameServer
 		{
 			pets.Remove(pet);
 			drop = NewCard(player, cardId);
+			Announce(ANNOUNCE_CATCH, (string)player.player["player"]["name"], cardId);
 		}
 		else
 		{
@@ -222,6 +233,31 @@ public partial class GameServer
 			pet["tired"] = Math.Min((int)pet["tired"] + 1, 10);
 		}
 		return Text(new JsonObject { ["dropBean"] = drop, ["tired"] = (int)pet["tired"] }.ToJsonString());
+	}
+
+	/// <summary>Makes an announcement of the announce table's type, whose marks the content fills (#0$ the first).</summary>
+	void Announce(int type, params string[] content)
+	{
+		announcements.Add(new JsonObject { ["type"] = type, ["content"] = new JsonArray(content.Select(c => (JsonNode)c).ToArray()) });
+		if (announcements.Count > ANNOUNCE_KEPT)
+		{
+			announcements.RemoveAt(0);
+		}
+		announced++;
+	}
+
+	/// <summary>
+	/// announce/getannounce: the announcements made since the player last asked (at the first ask, the kept ones), in both
+	/// lists: GameHeart adds the bottom ones to the chat's system lines and shows the top ones (three at most) once.
+	/// </summary>
+	byte[] Announcements(Account player)
+	{
+		int given;
+		announcedTo.TryGetValue(player, out given);
+		announcedTo[player] = announced;
+		int fresh = Math.Min(announced - given, announcements.Count);
+		string news = new JsonArray(announcements.Skip(announcements.Count - fresh).Select(a => a.DeepClone()).ToArray()).ToJsonString();
+		return Text("{\"top\":" + news + ",\"bottom\":" + news + "}");
 	}
 
 	/// <summary>Buys the explore's next critical step for its gems (explore_critical, by the steps bought), up to the table's end and the vip's count.</summary>

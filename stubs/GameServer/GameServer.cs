@@ -348,7 +348,7 @@ public partial class GameServer
 			case "heart/notify":
 				return HeartNotify(player);
 			case "announce/getannounce":
-				return Text("{\"top\":[],\"bottom\":[]}");
+				return Announcements(player);
 		}
 		// the jobs' requests, one file of this class a group
 		return CardJobs(player, route, query) ?? StageJobs(player, route, query) ?? SocialJobs(player, route, query) ?? ShopJobs(player, route, query)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
@@ -95,6 +96,37 @@ public class CardJobsTests : IDisposable
 		PumpUntil(QueueEmpty);
 		Assert.True(box.root.activeSelf);
 		Assert.Equal("This team slot is not open yet", box.message.text);
+	}
+
+	[Fact]
+	public void TheTeamChooserListsEachFreePetOnceAndTheNatureTabsListThePetsOfTheirNature()
+	{
+		Login(1);
+		GameTeam.Instance.SetTeam(0, "3");
+		PumpUntil(() => GameTeam.Instance.teams[0].card.id == "3");
+
+		// the chooser as its screen's prefab makes it, listing (no frame builds its entries here)
+		GameUI_Ctrl_GamePetChoose chooser = new GameObject("PetChoose").AddComponent<GameUI_Ctrl_GamePetChoose>();
+		chooser.emptyTag = new GameObject("empty").AddComponent<UILabel>();
+		chooser.nowChooseCount = new GameObject("count").AddComponent<UILabel>();
+		chooser.nowChooseCountName = new GameObject("countName").AddComponent<UILabel>();
+		chooser.bagType = PetBagType.TEAM;
+		chooser.Init();
+		Assert.Equal(new[] { "1", "2" }, chooser.gamePetList.Select(c => c.id).OrderBy(id => id));
+
+		// pet table: Ca10001 grass, Ca10002 fire, Ca10003 water; the tabs give the chooser eCardNature's numbers
+		chooser.bagType = PetBagType.UPDATEMAIN;
+		string[] Tab(eCardNature nature)
+		{
+			chooser.ids.Clear();
+			chooser.ChangeNature(nature);
+			return chooser.gamePetList.Select(c => c.id).OrderBy(id => id).ToArray();
+		}
+		Assert.Equal(new[] { "1", "2", "3" }, Tab(eCardNature.None));
+		Assert.Equal(new[] { "1" }, Tab(eCardNature.eNatureCao));
+		Assert.Equal(new[] { "2" }, Tab(eCardNature.eNatureHuo));
+		Assert.Equal(new[] { "3" }, Tab(eCardNature.eNatureShui));
+		Assert.Empty(Tab(eCardNature.eNatureDu));
 	}
 
 	[Fact]

@@ -12,12 +12,12 @@ public class CatchJobsTests : IDisposable
 	LoggedInGame game;
 	GameUI_MessageBox box => game.box;
 
-	/// <summary>Logs a new device in and loads its pets, team, items, catch state and explores as the login handlers do.</summary>
-	void Login()
+	/// <summary>Logs a new device in (naming its player when a name is given) and loads its pets, team, items, catch state and explores as the login handlers do.</summary>
+	void Login(string name = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientLevelData.Instance, ClientCardData.Instance,
 			ClientCardExp.Instance, ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientItemData.Instance,
-			ClientMonsterData.Instance, ClientPetCaptrue.Instance, ClientExploreCritData.Instance });
+			ClientMonsterData.Instance, ClientPetCaptrue.Instance, ClientExploreCritData.Instance, ClientSystemBoardData.Instance }, typeof(GameHeart));
 		game.Login(feed =>
 		{
 			ServerTeam.Instance.Init();
@@ -27,7 +27,7 @@ public class CatchJobsTests : IDisposable
 			ServerItem.Instance.InitData(feed.packages.item);
 			ServerPetCaptrue.Instance.InitData(feed.catchLoginBean);
 			ServerExplore.Instance.InitData(feed.cdList);
-		});
+		}, name: name);
 		game.Init(GamePlayer.Instance, GameCards.Instance, GameTeam.Instance, GameItemData.Instance);
 		// GameAlmanac subscribes to GameHeart too, which this scene has not
 		game.init.firstLogin = false;
@@ -125,7 +125,7 @@ public class CatchJobsTests : IDisposable
 	[Fact]
 	public void AMasterBallMakesTheKeptPetACardAndAMissingBallShowsTheError()
 	{
-		Login();
+		Login("Mia");
 		ServerCaptruePetCtrl pet = MeetAndBeat();
 		int cards = GameCards.Instance.dic.Count;
 
@@ -144,6 +144,24 @@ public class CatchJobsTests : IDisposable
 		Assert.Equal(2, GameCards.Instance.dic.Values.Count(c => c.cardId == "Ca10001"));
 		Assert.Equal(0, ServerPetCaptrue.Instance.GetBallCount(eCaptrueBallType.MASTER));
 		Assert.False(box.root.activeSelf);
+
+		// the next heartbeat's board has the catch (announce type 1, "#0$ caught #1$!"), in the chat's system lines and once on top
+		PumpUntil(QueueEmpty);
+		GameHeart heart = GameHeart.ins;
+		heart.heartTime = 3600;
+		heart.Heart();
+		PumpUntil(() => !heart.check && !heart.boardCheck);
+		string line = "[00ff00]Mia[-] caught [ff9933]" + ClientCardData.Instance.GetClientCardCtrl("Ca10001").name + "[-]!";
+		Assert.Equal(new[] { line }, heart.systemBoards);
+		Assert.Equal(line, heart.GetUpSystemBoard());
+		Assert.Null(heart.GetUpSystemBoard());
+
+		// the beat after it has nothing new: the line stays once
+		heart.Heart();
+		PumpUntil(() => !heart.check && !heart.boardCheck);
+		heart.CancelInvoke();
+		Assert.Equal(new[] { line }, heart.systemBoards);
+		Assert.Null(heart.GetUpSystemBoard());
 	}
 
 	[Fact]

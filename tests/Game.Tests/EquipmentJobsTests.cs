@@ -310,6 +310,12 @@ public class EquipmentJobsTests : IDisposable
 		Assert.Equal(2, GameItemData.Instance.GetItemCount("It10003"));
 		Assert.Equal(2, ServerItem.Instance.datas["It10003"].count);
 		Assert.False(box.root.activeSelf);
+
+		// a degrade reloads the game's copy from the server's: the bonus stays
+		GameEquipment.Instance.DemoteEquipment("equip1");
+		PumpUntil(() => GameEquipment.Instance.dic["equip1"].level == 0);
+		GameEquipmentCtrl equip = GameEquipment.Instance.dic["equip1"];
+		Assert.Equal((res.type, res.level, res.value), (equip.plusType, equip.plusLevel, equip.plusValue));
 	}
 
 	[Fact]

@@ -172,17 +172,13 @@ public class ShopJobsTests : IDisposable
 	}
 
 	/// <summary>
-	/// A ten draw tapped in the mall with a new player's 50 gems: the game asks its server nothing and opens the charge
-	/// dialog through the start's charge manager, launcher and prefab, showing what the next VIP level needs.
+	/// A ten draw tapped in the mall without its gems (the start's charge manager, launcher and prefab, the mall screen
+	/// it is tapped in): the charge dialog the game opens.
 	/// </summary>
-	[Fact]
-	public void ADrawWithoutTheGemsOpensTheChargeDialog()
+	GameUI_ChargeDialog DrawWithoutTheGems()
 	{
-		Login();
-		LoadVipTable();
 		Program.CreateBuyDialogs(new GameObject("Lobby"));
 		Program.AddPrefabs();
-		// the mall screen the draw is tapped in
 		GameObject mall = new GameObject("GameUI_Mall");
 		mall.SetActive(false);
 		mall.AddComponent<GameUI_Mall>().vip_Root = new GameObject("vip");
@@ -190,15 +186,82 @@ public class ShopJobsTests : IDisposable
 
 		GameGacha.Instance.Gacha(GachaType.TEN);
 		EngineHost.RunFrames(2);
+		return GameUI_ChargeDialog.Ins;
+	}
+
+	/// <summary>The charge dialog's bag: the count and name of each slot shown.</summary>
+	static (string, string)[] BagShown(GameUI_ChargeDialog dialog)
+	{
+		return dialog.viewManager.items.Where(i => i.gameObject.activeSelf).Select(i => (i.countLabel.text, i.nameLabel.text)).ToArray();
+	}
+
+	/// <summary>
+	/// A ten draw tapped in the mall with a new player's 50 gems: the game asks its server nothing and opens the charge
+	/// dialog through the start's charge manager, launcher and prefab, showing what the next VIP level needs and its bag.
+	/// </summary>
+	[Fact]
+	public void ADrawWithoutTheGemsOpensTheChargeDialog()
+	{
+		Login();
+		LoadVipTable();
+		GameUI_ChargeDialog dialog = DrawWithoutTheGems();
 
 		Assert.True(QueueEmpty());
 		Assert.Equal(50, ServerPlayer.Instance.data.gem);
-		GameUI_ChargeDialog dialog = GameUI_ChargeDialog.Ins;
 		Assert.Same(Game_Con_ChargeDialog.Ins.transform, dialog.transform.parent);
 		// the vip table's first row: 10 charged makes vip 1
 		Assert.Equal("1", dialog.nextVipLevel.text);
 		Assert.Equal("Top up 10 more to reach the next VIP level", dialog.needGemsCountLabel.text);
 		Assert.Equal(GameUIType.MainMenu_Mall, GameChargeManager.Ins.uiType);
+		// VIP 1's bag (it_vip1box, its drop Dr20001): 500 gold and two Potions
+		Assert.Equal(new[] { ("X500", " gold"), ("X2", "Potion") }, BagShown(dialog));
+	}
+
+	/// <summary>At VIP 2 (a paid charge of 60) the charge dialog shows what VIP 3 needs and VIP 3's bag.</summary>
+	[Fact]
+	public void AtVipTwoTheChargeDialogShowsTheNextLevelsBag()
+	{
+		Login();
+		LoadVipTable();
+		Pay("gems.60");
+		Assert.Equal(2, GamePlayer.Instance.data.vipLevel);
+		GameUI_ChargeDialog dialog = DrawWithoutTheGems();
+
+		Assert.Equal(110, ServerPlayer.Instance.data.gem);
+		// the vip table: 100 charged makes vip 3
+		Assert.Equal("3", dialog.nextVipLevel.text);
+		Assert.Equal("Top up 40 more to reach the next VIP level", dialog.needGemsCountLabel.text);
+		// VIP 3's bag (it_vip3box, its drop Dr20003): 50 gems, three Pet Balls and two Hammers
+		Assert.Equal(new[] { ("X50", "Gems"), ("X3", "Pet Ball"), ("X2", "Hammer") }, BagShown(dialog));
+	}
+
+	/// <summary>
+	/// The inlay screen's buy button for its slotting stone (the game table's dakongshi) opens the buy panel through the
+	/// start's launcher and prefab, at the item's mall row's price; its buy takes the gems and gives the stone.
+	/// </summary>
+	[Fact]
+	public void TheInlayScreensSlottingStoneIsBoughtInTheBuyPanel()
+	{
+		Login();
+		Program.CreateBuyDialogs(new GameObject("Lobby"));
+		new GameObject("ConfirmLauncher").AddComponent<GameUI_Con_Other_Confirm>().uiObjName = "GameUIPrefab/GameUI_Confirm";
+		Program.AddPrefabs();
+		GameObject screen = new GameObject("GameUI_Ctrl_PreciousStone_Inlay");
+		screen.SetActive(false);
+		screen.AddComponent<GameUI_Ctrl_PreciousStone_Inlay>().BuyPunchStone();
+
+		GameUI_BuyItem panel = Game_Con_BuyItem.Ins.GetComponentInChildren<GameUI_BuyItem>();
+		// It10003 (the Hammer; a new player holds three): its mall row Ml10006 at 10 gems
+		Assert.Equal("Hammer", panel.buyItemNameLabel.text);
+		Assert.Equal("Curruent\u00A0No.\u00A0is\u00A03", panel.curHasCountLabel.text);
+		Assert.Equal("10", panel.costPriceLabel.text);
+		panel.Buy();
+		PumpUntil(() => GameItemData.Instance.GetItemCount("It10003") == 4);
+
+		Assert.Equal(40, ServerPlayer.Instance.data.gem);
+		Assert.Equal(4, ServerItem.Instance.datas["It10003"].count);
+		Assert.Equal("Bought!", GameUI_Confirm.Ins.info.text);
+		Assert.Equal("Curruent\u00A0No.\u00A0is\u00A04", panel.curHasCountLabel.text);
 	}
 
 	[Fact]
@@ -427,18 +490,20 @@ public class ShopJobsTests : IDisposable
 	public void AVipBagIsSoldOnceFromItsVipLevel()
 	{
 		Login();
-		// the mall table's VIP bags: it_vip1box at 30 gems, it_vip2box at 50
-		Assert.Equal(new[] { "it_vip1box", "it_vip2box" }, GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
+		// the mall table's VIP bags, one for each VIP level (0 to the vip table's top, 5) in level order: it_vip0box
+		// (Ml20000) at 10 gems, it_vip1box (Ml20001) at 30, ...
+		Assert.Equal(Enumerable.Range(0, 6).Select(level => "it_vip" + level + "box"), GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
 		GameMall.Instance.MallBuyItem("Ml20001", 1);
 		PumpUntil(QueueEmpty);
 		Assert.Equal("Your VIP level is too low for this bag", box.message.text);
 		box.root.SetActive(false);
 
+		// vip 2: VIP 1's bag is sold
 		Pay("gems.60");
 		GameMall.Instance.MallBuyItem("Ml20001", 1);
 		PumpUntil(() => ServerItem.Instance.datas.ContainsKey("it_vip1box"));
 		Assert.Equal(80, ServerPlayer.Instance.data.gem);
-		Assert.Equal(new[] { "it_vip2box" }, GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
+		Assert.Equal(new[] { "it_vip0box", "it_vip2box", "it_vip3box", "it_vip4box", "it_vip5box" }, GameMall.Instance.GetVipItemCtrls().Select(b => b.itemId));
 		Assert.False(box.root.activeSelf);
 
 		GameMall.Instance.MallBuyItem("Ml20001", 1);
