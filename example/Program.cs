@@ -287,6 +287,20 @@ public static class Program
 	}
 
 	/// <summary>
+	/// A screen's prefab, switched off: the screen on it, its "root" child, the widgets its fields point at, and its
+	/// opening tween (mainBG) switched off so that it shows at once.
+	/// </summary>
+	static T ScreenPrefab<T>(string name, out GameObject root) where T : GameUI
+	{
+		GameObject go = Make(name, null);
+		go.SetActive(false);
+		root = Make("root", go);
+		T screen = Wire(go.AddComponent<T>());
+		screen.mainBG.enabled = false;
+		return screen;
+	}
+
+	/// <summary>
 	/// What a scene sets in a component's fields: each empty field of an object or of an engine or UI kit type gets
 	/// a child of that name; the game's own component types the flow needs are set by hand.
 	/// </summary>
@@ -947,11 +961,7 @@ public static class Program
 
 		// the first pet's choice: the three starters (pet_born_candidate in the game table), the first one chosen, and
 		// the part shown once the screen's opening is over
-		go = Make("GameUI_GameSelectPet", null);
-		go.SetActive(false);
-		root = Make("root", go);
-		GameUI_GameSelectPet selectPet = Wire(go.AddComponent<GameUI_GameSelectPet>());
-		selectPet.mainBG.enabled = false;
+		GameUI_GameSelectPet selectPet = ScreenPrefab<GameUI_GameSelectPet>("GameUI_GameSelectPet", out root);
 		selectPet.uiCtrl.SetActive(false);
 		foreach (string pet in new[] { "Ca10001", "Ca10002", "Ca10003" })
 		{
@@ -966,7 +976,7 @@ public static class Program
 			}
 		}
 		selectPet.CurPet.OnSelected();
-		EngineHost.AddPrefab(SelectPetPath, go);
+		EngineHost.AddPrefab(SelectPetPath, selectPet.gameObject);
 
 		// the get-item popup the main UI opens over a screen: OpenGetItem shows its copy as it comes, so the popup is
 		// switched on, under a holder switched off (and kept across scenes) so that the asset itself never wakes
@@ -979,11 +989,7 @@ public static class Program
 
 		// the charge dialog the game opens when gems are short: the labels of the VIP part it fills and the next VIP
 		// level's bag with four slots
-		go = Make("GameUI_ChargeDialog", null);
-		go.SetActive(false);
-		Make("root", go);
-		GameUI_ChargeDialog charge = Wire(go.AddComponent<GameUI_ChargeDialog>());
-		charge.mainBG.enabled = false;
+		GameUI_ChargeDialog charge = ScreenPrefab<GameUI_ChargeDialog>("GameUI_ChargeDialog", out root);
 		charge.uiCtrl.SetActive(false);
 		charge.viewManager = Make<GameUI_Ctrl_MallLiBaoViewManager>("view", charge.vip_Root);
 		charge.viewManager.items = new System.Collections.Generic.List<GameUI_Ctrl_MallLiBaoViewItem>();
@@ -991,21 +997,13 @@ public static class Program
 		{
 			charge.viewManager.items.Add(Wire(Make<GameUI_Ctrl_MallLiBaoViewItem>("item" + i, charge.viewManager.gameObject)));
 		}
-		EngineHost.AddPrefab(ChargeDialogPath, go);
+		EngineHost.AddPrefab(ChargeDialogPath, charge.gameObject);
 
 		// the fast-buy of a key, bread or milk: the labels and the icon it fills
-		go = Make("GameUI_FastBuy", null);
-		go.SetActive(false);
-		Make("root", go);
-		Wire(go.AddComponent<GameUI_FastBuy>()).mainBG.enabled = false;
-		EngineHost.AddPrefab(FastBuyPath, go);
+		EngineHost.AddPrefab(FastBuyPath, ScreenPrefab<GameUI_FastBuy>("GameUI_FastBuy", out root).gameObject);
 
 		// the choice box: six slots for the drops it offers and three for the picks
-		go = Make("GameUI_BestGift", null);
-		go.SetActive(false);
-		root = Make("root", go);
-		GameUI_BestGift bestGift = Wire(go.AddComponent<GameUI_BestGift>());
-		bestGift.mainBG.enabled = false;
+		GameUI_BestGift bestGift = ScreenPrefab<GameUI_BestGift>("GameUI_BestGift", out root);
 		bestGift.haveItems = new System.Collections.Generic.List<GameUI_Ctrl_BestGiftItem>();
 		bestGift.selectItems = new System.Collections.Generic.List<GameUI_Ctrl_BestGiftItem>();
 		bestGift.selectIndexs = new System.Collections.Generic.List<int>();
@@ -1019,14 +1017,10 @@ public static class Program
 		{
 			bestGift.selectItems.Add(Wire(Make<GameUI_Ctrl_BestGiftItem>("pick" + i, root)));
 		}
-		EngineHost.AddPrefab(BestGiftPath, go);
+		EngineHost.AddPrefab(BestGiftPath, bestGift.gameObject);
 
 		// the buy panel of an item: the labels it fills and the price's background
-		go = Make("GameUI_BuyItem", null);
-		go.SetActive(false);
-		Make("root", go);
-		Wire(go.AddComponent<GameUI_BuyItem>()).mainBG.enabled = false;
-		EngineHost.AddPrefab(BuyItemPath, go);
+		EngineHost.AddPrefab(BuyItemPath, ScreenPrefab<GameUI_BuyItem>("GameUI_BuyItem", out root).gameObject);
 
 		// the piece of battle ground the stages fall back to, with the point the fight stands at
 		go = Make("Frame_CJ1001", null);
