@@ -1,10 +1,12 @@
 using System;
+using System.Linq;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 using static LoggedInGame;
 
 /// <summary>
-/// Talk quests and the almanac's awards, as their screens call them, for a new player the server stand-in knows
+/// Talk quests, the almanac's awards and the handbook's nature tabs, as their screens call them, for a new player the server stand-in knows
 /// (1000 gold; its pets Ca10001-Ca10003 and equipment Eq10001, Eq10002 in the almanac). The achievements are in
 /// GiftJobsTests, with the beckons that count to them.
 /// </summary>
@@ -17,7 +19,7 @@ public class QuestJobsTests : IDisposable
 	void Login(Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientDropData.Instance, ClientLanguageData.Instance,
-			ClientQuestData.Instance, ClientAlmanacData.Instance }, typeof(GameHeart));
+			ClientQuestData.Instance, ClientAlmanacData.Instance, ClientCardData.Instance }, typeof(GameHeart));
 		game.Login(feed =>
 		{
 			ServerQuest.Instance.InitData(feed.questCurrent, feed.questAwardList, feed.achieveAwardList);
@@ -69,5 +71,71 @@ public class QuestJobsTests : IDisposable
 		Assert.Equal(5, GameAlmanac.Instance.GetAddAttributev(AttributeAddType.STRENGHTH));
 		Assert.Equal(1100, ServerPlayer.Instance.data.gold);
 		Assert.False(box.root.activeSelf);
+	}
+
+	/// <summary>
+	/// The handbook's card tab as its prefab makes it (the master control, the grid of six tiles, a button for each nature
+	/// 2-7 that sends itself to the grid): each nature's button lists its pets and how many of them the player has.
+	/// </summary>
+	[Fact]
+	public void EachNatureTabOfTheHandbookListsItsPetsAndHowManyAreCollected()
+	{
+		Login();
+		new GameObject("HandbookLauncher").AddComponent<GameUI_Con_HandBook>();
+		GameObject screen = new GameObject("GameUI_Handbook");
+		screen.SetActive(false);
+		GameObject Child(string name, GameObject parent = null)
+		{
+			GameObject go = new GameObject(name);
+			go.transform.parent = (parent ?? screen).transform;
+			return go;
+		}
+		GameUI_Handbook_MasterControl master = screen.AddComponent<GameUI_Handbook_MasterControl>();
+		master.bt_CardRoot = Child("bt_CardRoot");
+		master.bt_EqRoot = Child("bt_EqRoot");
+		master.bt_ComeBack = Child("bt_ComeBack");
+		master.card_Root = Child("card_Root");
+		master.eq_Root = Child("eq_Root");
+		master.title_Card = Child("title_Card").AddComponent<LabelDisplayCtrl>();
+		master.title_Eq = Child("title_Eq").AddComponent<LabelDisplayCtrl>();
+		master.label_CollectCount = Child("label", Child("count")).AddComponent<UILabel>();
+		GameUI_HandbookTotleCard grid = Child("TotleCard", master.card_Root).AddComponent<GameUI_HandbookTotleCard>();
+		grid.Root = Child("Root", grid.gameObject);
+		grid.bt_Root = Child("bt_Root", grid.Root);
+		grid.card_Root = Child("card_Root", grid.Root);
+		grid.triggerObj = Child("trigger", grid.Root);
+		grid.itemPanel = Child("panel", grid.card_Root).AddComponent<UIPanel>();
+		grid.list_Card = Enumerable.Range(0, 6).Select(i =>
+		{
+			GameUI_Ctrl_HandbookCard tile = Child("card" + i, grid.itemPanel.gameObject).AddComponent<GameUI_Ctrl_HandbookCard>();
+			tile.transform.localPosition = new Vector3(0, -100 * (i / 3), 0);
+			tile.tx_Icon = Child("icon", tile.gameObject).AddComponent<UITexture>();
+			tile.tx_Quality = Child("quality", tile.gameObject).AddComponent<UITexture>();
+			tile.label_Name = Child("name", tile.gameObject).AddComponent<UILabel>();
+			return tile;
+		}).ToList();
+		for (int nature = 2; nature <= 7; nature++)
+		{
+			UIButtonMessage button = Child("Nature_" + nature, grid.bt_Root).AddComponent<UIButtonMessage>();
+			button.target = grid.gameObject;
+			button.functionName = "ClickChooseCardNature";
+		}
+		screen.SetActive(true);
+		EngineHost.RunFrames(1);
+
+		// the tab's names and count: a new player has its three starters (grass, water, fire)
+		string Tab(int nature)
+		{
+			master.ClickTitleCard();
+			grid.bt_Root.transform.Find("Nature_" + nature).SendMessage("OnClick");
+			EngineHost.RunFrames(8);
+			return string.Join(",", grid.list_Card.Where(t => t.gameObject.activeSelf).Select(t => t.label_Name.text)) + " " + master.label_CollectCount.text;
+		}
+		Assert.Equal("Venomite 0/1", Tab(2));
+		Assert.Equal("Sproutle 1/1", Tab(3));
+		Assert.Equal("Puddlefin 1/1", Tab(4));
+		Assert.Equal("Embercub 1/1", Tab(5));
+		Assert.Equal("Mindmote 0/1", Tab(6));
+		Assert.Equal("Pebblit 0/1", Tab(7));
 	}
 }
