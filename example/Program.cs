@@ -271,7 +271,7 @@ public static class Program
 		}
 	}
 
-	static GameObject Make(string name, GameObject parent)
+	public static GameObject Make(string name, GameObject parent)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
@@ -281,7 +281,7 @@ public static class Program
 		return go;
 	}
 
-	static T Make<T>(string name, GameObject parent) where T : Component
+	public static T Make<T>(string name, GameObject parent) where T : Component
 	{
 		return Make(name, parent).AddComponent<T>();
 	}

@@ -4,6 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
+using static Program;
 
 /// <summary>
 /// Talk quests, the almanac's awards and the handbook's nature tabs, as their screens call them, for a new player the server stand-in knows
@@ -84,39 +85,33 @@ public class QuestJobsTests : IDisposable
 		new GameObject("HandbookLauncher").AddComponent<GameUI_Con_HandBook>();
 		GameObject screen = new GameObject("GameUI_Handbook");
 		screen.SetActive(false);
-		GameObject Child(string name, GameObject parent = null)
-		{
-			GameObject go = new GameObject(name);
-			go.transform.parent = (parent ?? screen).transform;
-			return go;
-		}
 		GameUI_Handbook_MasterControl master = screen.AddComponent<GameUI_Handbook_MasterControl>();
-		master.bt_CardRoot = Child("bt_CardRoot");
-		master.bt_EqRoot = Child("bt_EqRoot");
-		master.bt_ComeBack = Child("bt_ComeBack");
-		master.card_Root = Child("card_Root");
-		master.eq_Root = Child("eq_Root");
-		master.title_Card = Child("title_Card").AddComponent<LabelDisplayCtrl>();
-		master.title_Eq = Child("title_Eq").AddComponent<LabelDisplayCtrl>();
-		master.label_CollectCount = Child("label", Child("count")).AddComponent<UILabel>();
-		GameUI_HandbookTotleCard grid = Child("TotleCard", master.card_Root).AddComponent<GameUI_HandbookTotleCard>();
-		grid.Root = Child("Root", grid.gameObject);
-		grid.bt_Root = Child("bt_Root", grid.Root);
-		grid.card_Root = Child("card_Root", grid.Root);
-		grid.triggerObj = Child("trigger", grid.Root);
-		grid.itemPanel = Child("panel", grid.card_Root).AddComponent<UIPanel>();
+		master.bt_CardRoot = Make("bt_CardRoot", screen);
+		master.bt_EqRoot = Make("bt_EqRoot", screen);
+		master.bt_ComeBack = Make("bt_ComeBack", screen);
+		master.card_Root = Make("card_Root", screen);
+		master.eq_Root = Make("eq_Root", screen);
+		master.title_Card = Make<LabelDisplayCtrl>("title_Card", screen);
+		master.title_Eq = Make<LabelDisplayCtrl>("title_Eq", screen);
+		master.label_CollectCount = Make<UILabel>("label", Make("count", screen));
+		GameUI_HandbookTotleCard grid = Make<GameUI_HandbookTotleCard>("TotleCard", master.card_Root);
+		grid.Root = Make("Root", grid.gameObject);
+		grid.bt_Root = Make("bt_Root", grid.Root);
+		grid.card_Root = Make("card_Root", grid.Root);
+		grid.triggerObj = Make("trigger", grid.Root);
+		grid.itemPanel = Make<UIPanel>("panel", grid.card_Root);
 		grid.list_Card = Enumerable.Range(0, 6).Select(i =>
 		{
-			GameUI_Ctrl_HandbookCard tile = Child("card" + i, grid.itemPanel.gameObject).AddComponent<GameUI_Ctrl_HandbookCard>();
+			GameUI_Ctrl_HandbookCard tile = Make<GameUI_Ctrl_HandbookCard>("card" + i, grid.itemPanel.gameObject);
 			tile.transform.localPosition = new Vector3(0, -100 * (i / 3), 0);
-			tile.tx_Icon = Child("icon", tile.gameObject).AddComponent<UITexture>();
-			tile.tx_Quality = Child("quality", tile.gameObject).AddComponent<UITexture>();
-			tile.label_Name = Child("name", tile.gameObject).AddComponent<UILabel>();
+			tile.tx_Icon = Make<UITexture>("icon", tile.gameObject);
+			tile.tx_Quality = Make<UITexture>("quality", tile.gameObject);
+			tile.label_Name = Make<UILabel>("name", tile.gameObject);
 			return tile;
 		}).ToList();
 		for (int nature = 2; nature <= 7; nature++)
 		{
-			UIButtonMessage button = Child("Nature_" + nature, grid.bt_Root).AddComponent<UIButtonMessage>();
+			UIButtonMessage button = Make<UIButtonMessage>("Nature_" + nature, grid.bt_Root);
 			button.target = grid.gameObject;
 			button.functionName = "ClickChooseCardNature";
 		}

@@ -7,6 +7,7 @@ using Parse;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
+using static Program;
 
 /// <summary>
 /// Runs the start (example/) as the README does, against the game server stand-in it hosts; and the log-in's
@@ -63,13 +64,6 @@ public class StartFlowTests
 		Assert.DoesNotContain("dologinenemail", output);
 		Assert.DoesNotContain("MainThread.Init has run", output);
 		Assert.Equal(0, exitCode);
-	}
-
-	static T Make<T>(string name, GameObject parent) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent == null ? null : parent.transform;
-		return go.AddComponent<T>();
 	}
 
 	/// <summary>
