@@ -141,8 +141,8 @@ public class GameUI_Activity_EatController:GameUIbase {
             {
                 eatBtn.SetActive(true);
             }
-            // index selects the meal sent by Eat. When both meals can be eaten, night wins because
-            // it is checked later.
+            // index selects the meal sent by Eat. When both meals can be eaten, night wins if it
+            // has not been eaten, because it is checked later.
             index = 0;
         }
         else
@@ -163,8 +163,8 @@ public class GameUI_Activity_EatController:GameUIbase {
             if (!GameEat.Instance.night.HaveEat)
             {
                 eatBtn.SetActive(true);
+                index = 1;
             }
-            index = 1;
         }
         else if (!GameEat.Instance.morning.canEat)
         {
@@ -174,11 +174,11 @@ public class GameUI_Activity_EatController:GameUIbase {
 	}
 	
 	/// <summary>
-	/// Pairs with UnitCallBack. Close does not unhook the callback, so it must be called
-	/// separately.
+	/// Pairs with UnitCallBack. Close also unhooks the callback.
 	/// </summary>
 	public void InitCallBack()
 	{
+        GameEat.Instance.gameEatOKCallBack -= EatOKCallBack;
         GameEat.Instance.gameEatOKCallBack += EatOKCallBack;
 	}
     public void UnitCallBack()
@@ -201,6 +201,7 @@ public class GameUI_Activity_EatController:GameUIbase {
             
     public void Close()
 	{
+		UnitCallBack();
 		if (mself!=null){
 			GameObject.Destroy(mself);
 			mself = null;
