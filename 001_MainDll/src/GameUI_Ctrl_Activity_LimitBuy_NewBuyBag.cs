@@ -112,19 +112,24 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
     }
 
     /// <summary>
-    /// The cost is read back from the price label, so the label must be refreshed after every
-    /// quantity change. For example, a price of 50 with 3 items gives 150.
+    /// The cost is computed from the unit price and the quantity in the field.
+    /// For example, a price of 50 with 3 items gives 150.
     /// </summary>
     public void Buy(GameObject go)
     {
-        int num = int.Parse(mCountInput.text);
+        int num;
+        if (!int.TryParse(mCountInput.text, out num))
+        {
+            OnSubmit(go);
+            return;
+        }
         if (num < 1)
         {
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "数量不能小于1");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             return;
         }
-        int _price = int.Parse(mPrice.text);
+        int _price = price * num;
         if (_price > GamePlayer.Instance.data.gem)
         {
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "钻石不足");
