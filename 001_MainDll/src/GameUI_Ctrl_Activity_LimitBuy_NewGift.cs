@@ -76,8 +76,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewGift : GameUIbase
     }
 
     /// <summary>
-    /// Only Item1 to Item4 are collected, so at most four drop entries can be shown; Item5 is never
-    /// added to the array.
+    /// Item1 to Item5 are collected, so at most five drop entries can be shown.
     /// </summary>
     public void inititem()
     {
@@ -86,6 +85,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewGift : GameUIbase
         tmp.Add(Item2Transform);
         tmp.Add(Item3Transform);
         tmp.Add(Item4Transform);
+        tmp.Add(Item5Transform);
 
         items = tmp.ToArray();
     }
@@ -97,7 +97,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewGift : GameUIbase
 
         inititem();
         // Throws KeyNotFoundException if the server drop table has no entry for this drop id, and
-        // indexing items throws if the entry has more than four drops.
+        // indexing items throws if the entry has more than five drops.
         List<OpNewDropCtrl> drops = ServerNewActivity.Instance.opDropConfigs[mDropId];
         for (int i = 0; i < items.Length; i++)
         {
@@ -117,8 +117,8 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewGift : GameUIbase
                 items[i].Hide();
             }
         }
-        // Slots past the drop count stay hidden, e.g. two drops leave slots 2 and 3 inactive after
-        // all four were first enabled.
+        // Slots past the drop count stay hidden, e.g. two drops leave slots 2 to 4 inactive after
+        // all five were first enabled.
         for (int i = drops.Count; i < items.Length; i++)
         {
             items[i].gameObject.SetActive(false);
