@@ -281,8 +281,8 @@ public class GameUI_Page_NewBonusRank : GameUIbase
     }
 
     /// <summary>
-    /// Needs at least BonusType.Length + 1 entries: with ten tables, BONUS[1] to BONUS[10] are
-    /// read, so BONUS.Count must be 11 or more.
+    /// Fills one table per entry after BONUS[0]: with ten tables, at most BONUS[1] to BONUS[10] are
+    /// read, and tables without an entry stay cleared.
     /// </summary>
     void RefreshUI()
     {
@@ -294,7 +294,7 @@ public class GameUI_Page_NewBonusRank : GameUIbase
             return;
         }
         int index = 0;
-        for (int i = 0; i < BonusType.Length; i++)
+        for (int i = 0; i < BonusType.Length && i + 1 < BONUS.Count; i++)
         {
             // The index is increased before use, so table 0 gets BONUS[1] and table 9 gets
             // BONUS[10].
