@@ -204,7 +204,7 @@ public class GameUI_Page_NewMainPage : GameUIbase
 
     /// <summary>
     /// Picks the list by hour: 1 to 12 uses lottery_12 (point 0), 13 to 21 uses lottery_21 (point
-    /// 1), 22 to 24 uses lottery_24 (point 2).
+    /// 1), 22 to 24 and 0 use lottery_24 (point 2).
     /// </summary>
     void RefreshUI()
     {
@@ -222,7 +222,7 @@ public class GameUI_Page_NewMainPage : GameUIbase
             TimePoint.ChangePoint(1);
         }
 
-        if (point > 21 && point <= 24)
+        if ((point > 21 && point <= 24) || point == 0)
         {
             BONUS = GameNewActivity.Instance.lottery_24;
             TimePoint.ChangePoint(2);
