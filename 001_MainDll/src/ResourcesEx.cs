@@ -137,9 +137,10 @@ public class ResourcesEx
             }
             else
             {
-                // The Substring index comes from the unreplaced name, so a name without '.' gives
-                // -1 and the call throws.
-                string tn = name.Replace(".prefab.ab","").Substring(name.LastIndexOf("."));
+                // The asset name is the part after the last '.' of the name without the bundle
+                // suffix, or the whole name when it has no '.'.
+                string tn = name.Replace(".prefab.ab","");
+                tn = tn.Substring(tn.LastIndexOf(".") + 1);
                 tmp = assets.Load(tn);
             }
             resourcesDic.Add(name, tmp);
@@ -190,7 +191,8 @@ public class ResourcesEx
                 }
                 else
                 {
-                    string tn = name.Replace(".prefab.ab", "").Substring(name.LastIndexOf("."));
+                    string tn = name.Replace(".prefab.ab", "");
+                    tn = tn.Substring(tn.LastIndexOf(".") + 1);
                     tmp = assets.Load(tn);
                 }
                 resourcesDic.Add(name, tmp);
