@@ -217,7 +217,7 @@ public class AfGooglePlayManager : SDKPlatformBase
 		Debug.Log("login en version email");
 		GameErrorCheck.ins.AddCheck("Google Email Login Start Name = "+GameUI_Title.Ins.loginSelect.nameLabel.text
 			,0,"Nothing");
-		ParseUser.LogInAsync(GameUI_Title.Ins.loginSelect.nameLabel.text, GameUI_Title.Ins.loginSelect.passLabel.text).ContinueWith(
+		StartCoroutine(RunOnMainThread(ParseUser.LogInAsync(GameUI_Title.Ins.loginSelect.nameLabel.text, GameUI_Title.Ins.loginSelect.passLabel.text),
 			(Task<ParseUser> t) =>
 			{
 				if (t.IsFaulted || t.IsCanceled)
@@ -242,9 +242,16 @@ public class AfGooglePlayManager : SDKPlatformBase
 					Debug.Log("Login was successful.");
 					StartCoroutine(GetSession(EnLoginType.EmailLogin));
 				}
-			});
+			}));
 	}
 	#endregion
+
+	private IEnumerator RunOnMainThread<T>(T task, Action<T> action) where T : Task {
+		while (!task.IsCompleted) {
+			yield return null;
+		}
+		action(task);
+	}
 
 	public IEnumerator GetSession(EnLoginType type) {
 		Task<ParseSession> parseSessionTask = ParseSession.GetCurrentSessionAsync();
@@ -289,8 +296,7 @@ public class AfGooglePlayManager : SDKPlatformBase
 		Debug.LogError("注册");
 		string userName = GameUI_Title.Ins.regist.nameLabel.text;
 		string userPassWord = GameUI_Title.Ins.regist.passLabel.text;
-		ParseUser.LogInAsync(userName, userPassWord)
-		.ContinueWith(
+		StartCoroutine(RunOnMainThread(ParseUser.LogInAsync(userName, userPassWord),
 			(Task<ParseUser> t) =>
 			{
 				if (t.IsFaulted || t.IsCanceled)
@@ -314,7 +320,7 @@ public class AfGooglePlayManager : SDKPlatformBase
 
 				}
 			}
-			);
+			));
 	}
 	#endregion
 
@@ -546,10 +552,10 @@ public class AfGooglePlayManager : SDKPlatformBase
 				Email = GameUI_Title.Ins.regist.nameLabel.text//==========USER EMAIL====
 			};
 			Task task = enUserLogin.SignUpAsync();
-			task.ContinueWith(
+			StartCoroutine(RunOnMainThread(task,
 				t =>
 				{
-					if (t.IsCompleted)
+					if (!t.IsFaulted && !t.IsCanceled)
 					{
 						Debug.Log("ParseRegistPlayBtn() SignUp complete");
 						GameUI_Title.Ins.regist.CloseUI(GameUIType.NONE);
@@ -561,7 +567,7 @@ public class AfGooglePlayManager : SDKPlatformBase
 						Debug.Log("ParseRegistPlayBtn() SignUp failed");
 						GameUI_NetingEx.Ins.HideNetingUI();
 					}
-				});
+				}));
 		}
 	}
 	#endregion
