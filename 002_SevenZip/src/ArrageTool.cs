@@ -141,18 +141,18 @@ public class ArrageTool : MonoBehaviour {
             case BEGINPOS.ButtomLeft:
                 vec2 = PadColumn * Column / 2;
                 vec1 = PadRow * Row / 2;
-                vec1 *= 1;
+                vec1 *= -1;
                 vec2 *= -1;
-                PadRow *= -1;
-                PadColumn *= -1;
+                PadRow *= 1;
+                PadColumn *= 1;
                 StartPos = vec1 + vec2 + (PadRow / 2) + (PadColumn / 2);
                 break;
             case BEGINPOS.ButtomRight:
                 vec2 = PadColumn * Column / 2;
                 vec1 = PadRow * Row / 2;
-                vec1 *= 1;
+                vec1 *= -1;
                 vec2 *= 1;
-                PadRow *= -1;
+                PadRow *= 1;
                 PadColumn *= -1;
                 StartPos = vec1 + vec2 + (PadRow / 2) + (PadColumn / 2);
                 break;
