@@ -102,11 +102,8 @@ public class AssetMainManager : MonoBehaviour
 
                 Debug.Log(localFilePath);
 
-                if (localFilePath.EndsWith(".zip"))
-                {
-                    if (callBack != null)
-                        callBack(size);
-                }
+                if (callBack != null)
+                    callBack(size);
             }
             else
             {
