@@ -89,7 +89,6 @@ public class AssetManager : MonoBehaviour {
     private string GetRealCDNAddress() {
         string url = null;
         url = cdnAddressDic["AND0"];
-        url = "ftp://192.168.0.56/res";
         return url + "/";
     }
 
@@ -108,7 +107,7 @@ public class AssetManager : MonoBehaviour {
                 break;
             case RuntimePlatform.Android:
             case RuntimePlatform.WindowsEditor:
-                resBundlePath += "Assets.Resources.Belvano.Texture.Download.";
+                resBundlePath += "Android_2D_Assets.Resources.Belvano.Texture.Download.";
                 break;
             default:
                 resBundlePath += "Assets.Resources.Belvano.Texture.Download.";
