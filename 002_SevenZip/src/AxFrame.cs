@@ -83,6 +83,7 @@ public class AxFrame : MonoBehaviour
         if (SHELL.GHOST.Alive == false)
         {
             Over();
+            return;
         }
         if (LogicFrame!=null)
         {
