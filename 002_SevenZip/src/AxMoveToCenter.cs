@@ -20,7 +20,12 @@ public class AxMoveToCenter : Ax {
 		{
 			Debug.Log("AxMoveToFront");
 			InitMover();
+			bool hasTarget = null != MainFrame.LogicFrame.PrimaryTarget;
 			ConfirmTarget();
+			if (!hasTarget)
+			{
+				return;
+			}
 			StartMove();				
 			StartAction(1);	
 		}
@@ -43,7 +48,7 @@ public class AxMoveToCenter : Ax {
 			}
 			else
 			{
-				// The move below still starts toward the last ToPos.
+				// Go then returns without starting the move.
 				Next();
 			}
 		}
