@@ -19,7 +19,12 @@ public class AxMoveToFront : Ax {
 		public override void Go()
 		{
 			InitMover();
+			bool hasTarget = null != MainFrame.LogicFrame.PrimaryTarget;
 			ConfirmTarget();
+			if (!hasTarget)
+			{
+				return;
+			}
 			
 			// The animation starts before the move, unlike the back-to-anchor step.
 			StartAction(1);	
