@@ -18,6 +18,10 @@ public class AxMoveToTarget : Ax {
 		{
 			Debug.Log("AxMoveToTarget");
 			CheckWayAnchor();
+			if (null == WayAnchor)
+			{
+				return;
+			}
 			CheckMoveRange();
 			// With ActionDelay = 2, the clip plays at half speed.
 			StartAction(1 / ActionDelay);
@@ -27,7 +31,7 @@ public class AxMoveToTarget : Ax {
 		{
 			if (null == WayAnchor)
 			{ 
-				// Break ends the sequence, but Go still continues after this returns.
+				// Break ends the sequence; Go checks WayAnchor again and returns.
 				Break();
 				return;
 			}
