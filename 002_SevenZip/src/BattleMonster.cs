@@ -35,14 +35,10 @@ public class BattleMonster : HxSingleton<BattleMonster>
 				Ghost newGhost = MakeGhost(data);
 				// bouns
     				newGhost.Copy.strength     += fdc.power;
-    				// Team bonuses go into both Copy and Base; Base is the Fighter from the server
-    				// data, so that data is changed as well.
+    				// Team bonuses go into Copy only; Base is the Fighter from the server data, which
+    				// is left as it was so a later fight from the same data does not add them again.
     				newGhost.Copy.artifice     += fdc.skill;
     				newGhost.Copy.intelligence += fdc.intelligence;
-    				
-    				newGhost.Base.strength     += fdc.power;
-    				newGhost.Base.artifice     += fdc.skill;
-    				newGhost.Base.intelligence += fdc.intelligence;
     				
     				newGhost.MasterLv = GamePlayer.Instance.data.playerLevel;
                 newGhost.AttackPower = fdc.doubleAttack;
