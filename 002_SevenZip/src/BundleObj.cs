@@ -116,6 +116,7 @@ public class BundleObj
             if (www.error != null)
             {
                 beAct = false;
+                return;
             }
             if (www.isDone)
             {
