@@ -41,7 +41,7 @@ public class CityCameraRotate : MonoBehaviour {
 		float _angle = rotateTarget.transform.localRotation.eulerAngles.y;
 		// Snaps the finished heading, within 5 degrees, to one of four unit offsets. Any other
 		// heading logs and leaves the point at the origin.
-		if (Mathf.Abs(_angle) <= 5.0f)
+		if (Mathf.Abs(Mathf.DeltaAngle(0f, _angle)) <= 5.0f)
 		{
 			pos = new Vector3(0, 0, 1);
 		}
@@ -75,7 +75,7 @@ public class CityCameraRotate : MonoBehaviour {
 		Vector3 pos = Vector3.zero;
 		
 		float _angle = rotateTarget.transform.localRotation.eulerAngles.y;
-		if (Mathf.Abs(_angle) <= 5.0f)
+		if (Mathf.Abs(Mathf.DeltaAngle(0f, _angle)) <= 5.0f)
 		{
 			pos = new Vector3(0, 0, 1);
 		}
