@@ -66,7 +66,7 @@ public class ClientCardExp : ClientDataBase
 
 	/// <summary>
 	/// Climbs from level while the next level's total is strictly below exp, so exp equal to a
-	/// total does not level up. Returns 0 if the loop finishes without returning. A missing level
+	/// total does not level up. Returns the highest level reached if the loop finishes. A missing level
 	/// key throws.
 	/// </summary>
 	public int GetLevel(QuType quality, int level, int exp)
@@ -82,7 +82,7 @@ public class ClientCardExp : ClientDataBase
 			}
 			return result;
 		}
-		return 0;
+		return result;
 	}
 
 	/// <summary>
