@@ -32,6 +32,8 @@ public class ClientDailySign : ClientDataBase {
         else
         {
             Debug.Log("it is null")  ;
+            data = new Dictionary<string, List<ClientDailySignCtrl>>();
+            return;
         }
 
         data = JsonUtil.DeserializeObject<Dictionary<string, List<ClientDailySignCtrl>>>(textAsset.text);
