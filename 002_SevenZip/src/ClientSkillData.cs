@@ -23,7 +23,7 @@ public class ClientSkillData : ClientDataBase
     public Dictionary<string, ClientSkillCtrl> dic;
     /// <summary>
     /// Level-up totals. GetAllExp reads them keyed by level string and indexed by quality-1, while
-    /// GetLevel and GetMaxLevel key them by quality.
+    /// GetLevel and GetMaxLevel take the key count as the maximum level.
     /// </summary>
     public Dictionary<string, int[]> skillLevelDatas;
     public override void LoadConfig()
@@ -81,14 +81,14 @@ public class ClientSkillData : ClientDataBase
 
     /// <summary>
     /// Advances only while the next level's total is strictly below exp, so an exp exactly equal to
-    /// it stays at the current level. If the loop finishes without returning, the result is 0.
+    /// it stays at the current level. If the loop finishes without returning, the result is the last level reached.
     /// </summary>
     public int GetLevel(QuType quality, int level, int exp)
     {
         int result = level;
         string key = ((int)quality).ToString();
-        int[] values = skillLevelDatas[key];
-        for (int i = level; i < values.Length; i++)
+        int maxLevel = skillLevelDatas.Keys.Count;
+        for (int i = level; i < maxLevel; i++)
         {
             if (GetAllExp(quality, result + 1) < exp)
             {
@@ -99,7 +99,7 @@ public class ClientSkillData : ClientDataBase
                 return result;
             }
         }
-        return 0;
+        return result;
     }
 
     /// <summary>
@@ -115,7 +115,7 @@ public class ClientSkillData : ClientDataBase
     public int GetMaxLevel(QuType quality)
     {
         string key = ((int)quality).ToString();
-        return skillLevelDatas[key].Length;
+        return skillLevelDatas.Keys.Count;
     }
 }
 
