@@ -92,7 +92,7 @@ public class ClientStoneData : ClientDataBase
                 return i;
             }
         }
-        return 0;
+        return datasAttribute[id].Length;
     }
 
     /// <summary>
