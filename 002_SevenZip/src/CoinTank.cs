@@ -25,9 +25,9 @@ public class CoinTank : MonoBehaviour {
     public void Init(int CoinCount)
     {
         // Cell is the number of coins one tank step stands for; with the 30 divisor, Init(10000)
-        // gives Cell = 333. A CoinCount below 30 makes Cell zero and later divisions in UseCoin
-        // fail.
-        Cell = CoinCount / Coin;
+        // gives Cell = 333. A CoinCount below 30 still gives Cell one, so the divisions in UseCoin
+        // stay valid.
+        Cell = Mathf.Max(1, CoinCount / Coin);
 
         Tank = TankRoot.GetComponentsInChildren<UISprite>();
 
