@@ -16,7 +16,7 @@ public class CompressToolsNew {
         using (ZipFile zip = new ZipFile(fileName, System.Text.Encoding.Default))
         {
             Debug.Log(dirPath);
-            if(File.Exists(fileName)) {
+            if(File.Exists(dirPath)) {
                 zip.AddFile(dirPath, string.Empty);
             }
             else
