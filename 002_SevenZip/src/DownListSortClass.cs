@@ -30,9 +30,9 @@ public class DownListSortClass : IComparer
             {
                 result = 1;
             }
-            else
+            else if (Card_1.level < Card_2.level)
             {
-                result = 0;
+                result = -1;
             }
 
         }
