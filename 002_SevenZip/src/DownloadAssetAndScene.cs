@@ -135,6 +135,10 @@ public class DownloadAssetAndScene : MonoBehaviour
 		array[0] = lightmapData;
 		LightmapSettings.lightmaps = array;
 		bundleObjs.Remove(self);
+		if (dic.ContainsKey(self.model))
+		{
+			dic.Remove(self.model);
+		}
 		if (bundleObjs.Count == 0)
 		{
 			AllLoad();
