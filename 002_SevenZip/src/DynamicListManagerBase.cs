@@ -185,7 +185,7 @@ public class DynamicListManagerBase : MonoBehaviour {
                         }
                         else if (appointIndex <= datas.Count && appointIndex > datas.Count - itemObjs.Count / 2)//当置底
                         {
-                            fromIndex = datas.Count - itemObjs.Count;
+                            fromIndex = Mathf.Max(0, datas.Count - itemObjs.Count);
                         }
                         else//当在中间的时候
                         {
