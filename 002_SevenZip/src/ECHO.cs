@@ -111,9 +111,10 @@ public class Echo
                     if (Message[0].Delay <= 0)
                     {
                         // The call runs before removal, so a callback that calls Clear or Next
-                        // changes the queue before this RemoveAt takes the head.
-                        Message[0].Call();
-                        Message.RemoveAt(0);
+                        // changes the queue first; only this head entry is removed afterwards.
+                        CallBack head = Message[0];
+                        head.Call();
+                        Message.Remove(head);
                     }
                 }
                 else
@@ -142,8 +143,9 @@ public class Echo
         if (Message.Count > 0)
         {
             // Runs the head at once, ignoring its remaining delay.
-            Message[0].Call();
-            Message.RemoveAt(0);
+            CallBack head = Message[0];
+            head.Call();
+            Message.Remove(head);
         }
     }
 
