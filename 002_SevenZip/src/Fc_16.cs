@@ -29,9 +29,9 @@ public class Fc_16 : Fc
   // Onset 开始执行
   public void OnsetEff()
   {
-    // One heal per tag, each worth the full total. For a total of 100, currentDamage 20 and
-    // Coefficient 0.5, each heal is 60.
-    for (int i = 0; i < LogicSKDT.etag.Count; i++)
+    // One heal for all tags, worth the full total. For a total of 100, currentDamage 20 and
+    // Coefficient 0.5, the heal is 60.
+    if (LogicSKDT.etag.Count > 0)
     {
       Eff_16 eff = new Eff_16();
       eff.from = LogicSKDT.SKCaster;
