@@ -82,6 +82,7 @@ public class FieldMapCameraCtrl : MonoBehaviour
         {
             isQuestNav = true;
             NavGuanQia();
+            isQuestNav = isFindPath;
         }
         else if (QuestNavCtrl.FindClearBattle)
         {
@@ -168,6 +169,7 @@ public class FieldMapCameraCtrl : MonoBehaviour
         else
         {
             int TouchCnt = Input.touchCount;
+            ClearZoom = TouchCnt < 2;
 
             // The centroid of all non-cancelled touches; pinch zoom measures spread around this
             // point.
@@ -288,7 +290,7 @@ public class FieldMapCameraCtrl : MonoBehaviour
         }
         else
         {
-            // Dragging comes back only once every touch is cancelled.
+            // Dragging comes back once fewer than two touches remain or every touch is cancelled.
             if (ClearZoom)
             {
                 NGUITools.FindCameraForLayer(18).GetComponent<UICamera>().useTouch = true;
@@ -334,7 +336,7 @@ public class FieldMapCameraCtrl : MonoBehaviour
             OnClickWayPoint(tmp);
             // Set after OnClickWayPoint so the walk that follows counts as a quest navigation and
             // clears the quest nav on arrival.
-            isQuestNav = true;
+            isQuestNav = isFindPath;
             NavGqName = GuanQiaName;
         }
         else
