@@ -419,6 +419,8 @@ public class Fighter
             level = GetCardLevel(ctrl.id);
         }
 
+        this.level = level;
+
         int star;
         if (isOtherPlayer)
         {
@@ -697,6 +699,7 @@ public class Fighter
         attackType = ctrl.attackType;
 
         var level = GetCardLevel(ctrl.id);
+        this.level = level;
         var star = GetCardStar(ctrl);
 
         var avgLvStar = (level + star * ClientBaseConfig.Instance.data.formula_pAttack) / 2;
@@ -941,7 +944,9 @@ public class Fighter
     {
         var skills = new List<GameSkillCtrl>();
 
-        var selfSkillType = int.Parse(ClientSkillData.Instance.GetClientSkillCtrl(fighter.selfSkill.skillid).type);
+        int? selfSkillType = fighter.selfSkill == null
+            ? (int?)null
+            : int.Parse(ClientSkillData.Instance.GetClientSkillCtrl(fighter.selfSkill.skillid).type);
         foreach (var cardSkill in fighter.sk_slot)
         {
             switch (cardSkill.idx)
