@@ -959,8 +959,9 @@ public class GameActivities : GameBase
             ctrl.dropId = ServerActivities.Instance.skillFreshConfig[i].dropId;
             ctrl.count = ServerActivities.Instance.skillFreshConfig[i].level;
         }
-        // Subscribes with +=, so this must run once per session. Each extra call adds another
-        // handler and each skill rotation would count again.
+        // Removes any earlier subscription before adding, so repeated calls keep a single handler
+        // and each skill rotation counts once.
+        GameCards.Instance.gameRotateSkillOKCallBack -= new GameCards.GameRotateSkillOKCallBack(SkillRefCallBack);
         GameCards.Instance.gameRotateSkillOKCallBack += new GameCards.GameRotateSkillOKCallBack(SkillRefCallBack);
     }
 
@@ -1008,8 +1009,10 @@ public class GameActivities : GameBase
             ctrl.dropId = ServerActivities.Instance.OpStoneGoldConfigs[i].dropId;
             ctrl.count = ServerActivities.Instance.OpStoneGoldConfigs[i].level;
         }
-        // Subscribes with +=, so this must run once per session. Each extra call adds another
-        // handler and stoneCount would grow by a multiple per draw.
+        // Removes any earlier subscriptions before adding, so repeated calls keep a single handler
+        // each and stoneCount grows once per draw.
+        GameLuckyCat.Instance.gameMiaoMiaoZhaoCaiOnceOkCallBack -= new GameLuckyCat.GameMiaoMiaoZhaoCaiOnceOkCallBack(MiaoMiaoOneCallBack);
+        GameLuckyCat.Instance.gameMiaoMiaoZhaoCaiMulOkCallBack -= new GameLuckyCat.GameMiaoMiaoZhaoCaiMulOkCallBack(MiaoMiaoSomeCallBack);
         GameLuckyCat.Instance.gameMiaoMiaoZhaoCaiOnceOkCallBack += new GameLuckyCat.GameMiaoMiaoZhaoCaiOnceOkCallBack(MiaoMiaoOneCallBack);
         GameLuckyCat.Instance.gameMiaoMiaoZhaoCaiMulOkCallBack += new GameLuckyCat.GameMiaoMiaoZhaoCaiMulOkCallBack(MiaoMiaoSomeCallBack);
     }
