@@ -159,8 +159,10 @@ public class GameAlmanac : GameBase
 		}
 		else
 		{
-			// Add throws if this attribute type already holds a bonus.
-			dic_AddAttributev.Add(feed.type, feed.value);
+			// A bonus of an attribute type already held is added to the existing value.
+			int held;
+			dic_AddAttributev.TryGetValue(feed.type, out held);
+			dic_AddAttributev[feed.type] = held + feed.value;
 		}
 		if (this.gameAwardAlmanacCallBack != null)
 		{
