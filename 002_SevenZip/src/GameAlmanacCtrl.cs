@@ -48,9 +48,9 @@ public class GameAlmanacCtrl
 	{
 		get
 		{
-			// An empty dropId means no drop, but a null one throws here. Only the first listed
+			// A null or empty dropId means no drop. Only the first listed
 			// drop is shown, and an unknown id throws KeyNotFoundException.
-			if (dropId.Equals(string.Empty))
+			if (string.IsNullOrEmpty(dropId))
 			{
 				return null;
 			}
