@@ -58,10 +58,12 @@ public class GameBattles : GameBase
 
     public void InitCallBack()
     {
-        // Handlers are attached only on first login, so a later Init adds no duplicate
+        // Handlers are detached before being attached, so a later Init adds no duplicate
         // subscriptions. ClearData detaches them either way, and removing a handler that was never
         // added does nothing.
-        if (!InitData.Instance.firstLogin) return;
+        ServerBattle.Instance.serverEnterBattleCallBack -= CallGameEnterBattle;
+        ServerBattle.Instance.serverBattleEndCallBack -= BattleOverCallBack;
+        ServerBattle.Instance.serverNewBattleOpenCallBack -= NewBattleOpenCallBack;
         ServerBattle.Instance.serverEnterBattleCallBack += CallGameEnterBattle;
         ServerBattle.Instance.serverBattleEndCallBack += BattleOverCallBack;
         ServerBattle.Instance.serverNewBattleOpenCallBack += NewBattleOpenCallBack;
@@ -450,8 +452,17 @@ public class GameBattles : GameBase
     /// </summary>
     public bool BattleWasClear(string fieldId)
     {
-        // Compares the id text, not the numeric field index. So "Ba10001_10" orders before
-        // "Ba10001_9".
+        // Within the same chapter the numeric field index is compared, so "Ba10001_10" orders
+        // after "Ba10001_9". Otherwise the id text is compared.
+        string[] lastParts = nowLastFieldId.Split('_');
+        string[] fieldParts = fieldId.Split('_');
+        int lastIndex;
+        int fieldIndex;
+        if (lastParts.Length == 2 && fieldParts.Length == 2 && lastParts[0] == fieldParts[0]
+            && int.TryParse(lastParts[1], out lastIndex) && int.TryParse(fieldParts[1], out fieldIndex))
+        {
+            return lastIndex >= fieldIndex;
+        }
         if (nowLastFieldId.CompareTo(fieldId) >= 0)
         {
             return true;
