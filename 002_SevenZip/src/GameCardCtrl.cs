@@ -223,7 +223,7 @@ public class GameCardCtrl
         int levelUpVal = this.allExp + addExp;
         int[] back = new int[2];
         int temp = 0;
-        for (int i = this.level; i < ClientBaseConfig.Instance.data.pet_max_level; i++)
+        for (int i = this.level; i <= ClientBaseConfig.Instance.data.pet_max_level; i++)
         {
             temp = ClientCardExp.Instance.GetAllExp(this.quality, i);
             if (temp > levelUpVal)
