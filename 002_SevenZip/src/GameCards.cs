@@ -300,6 +300,9 @@ public class GameCards : GameBase
 		ServerCard.Instance.serverRotateSkillOKCallBack -= RotateSkillCallBack;
 		ServerCard.Instance.serverCancelResetSkillOKCallBack -= CancelResetSkillCallBack;
 		ServerCard.Instance.serverResetSkillOKCallBack -= ResetSkillCallBack;
+		ServerCard.Instance.serverMeltDownOKCallBack -= MeltDownCallBack;
+		ServerCard.Instance.serverUnLockSkillOKCallBack -= UnLockSkillCallBack;
+		ServerCard.Instance.serverSkillRiseSegmentCallback -= HandleserverSkillRiseSegmentCallback;
 		ServerCard.Instance.serverUpdateCardWithSeedCallBack -= UpdateWithSeedCallBack;
 		ServerCard.Instance.serverCardMegaCallBack -= CardMegaHandler;
 		ServerCard.Instance.serverMatchPartnerOKCallBack -= HandlerMatchPartnerOKCallBack;
