@@ -52,7 +52,7 @@ public class GameChargeGift
 		get
 		{
 			// A leftCount of exactly zero blocks the claim.
-			if (needPoint < GameActivities.Instance.nowPoint || leftCount == 0)
+			if (needPoint > GameActivities.Instance.nowPoint || leftCount == 0)
 			{
 				return false;
 			}
