@@ -11,6 +11,7 @@ public class GameChatHeart : MonoBehaviour {
 	public bool check;
 	private float timeOut = 20;//超时时间20秒
 	private string url = string.Empty;
+	private string chatRoom = string.Empty;
 	void Awake () {
 		ins = this;
 	}
@@ -24,6 +25,7 @@ public class GameChatHeart : MonoBehaviour {
 		// Each call replaces the stored URL, so a retry through Invoke reuses the last room
 		// requested.
 		url = NetBase.ChatUrl + "/cardchatserver/load?room=" + DesServerName;
+		chatRoom = DesServerName;
 		// The request is sent only when NetworkCtrl has no queued, waiting or re-posting request;
 		// otherwise the whole call is retried one second later.
 		if (NetworkCtrl.m_EventList.Count == 0 && NetworkCtrl.m_WaitingList.Count == 0 && !NetworkCtrl.waitingPostAgain)
@@ -58,8 +60,13 @@ public class GameChatHeart : MonoBehaviour {
 		}
 		else
 		{
-			Invoke("LoadChat", 1);
+			Invoke("RetryLoadChat", 1);
 		}
+	}
+
+	private void RetryLoadChat()
+	{
+		LoadChat(chatRoom);
 	}
 	
 	// Update is called once per frame
