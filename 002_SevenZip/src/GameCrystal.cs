@@ -42,6 +42,7 @@ public class GameCrystal : GameBase
     {
         // Compose results arrive only through this server callback, so it must be attached before
         // ComposeCrystal is called.
+        ServerCrystal.Instance.serverComposeCrystalOKCallBack -= ComposeCrystalCallBack;
         ServerCrystal.Instance.serverComposeCrystalOKCallBack += ComposeCrystalCallBack;
 
     }
