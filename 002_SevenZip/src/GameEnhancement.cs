@@ -19,7 +19,7 @@ public class GameEnhancement : MonoBehaviour
         get
         {
             if(instance == null)
-                instance = new GameEnhancement();
+                instance = new GameObject("GameEnhancement").AddComponent<GameEnhancement>();
             return instance;
         }
     }
