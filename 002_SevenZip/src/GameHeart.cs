@@ -250,7 +250,7 @@ public class GameHeart : MonoBehaviour {
         }
 		//超出30条自动清理
 		if (systemBoards.Count > 30)
-            systemBoards.RemoveRange(30, systemBoards.Count - 30);
+            systemBoards.RemoveRange(0, systemBoards.Count - 30);
 		// Cleared on every reply, so the top lines hold only the latest response.
 		upSystemBoards.Clear();
         for (int i = 0; i < msg.top.Count; i++)
