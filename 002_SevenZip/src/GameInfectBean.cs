@@ -36,13 +36,13 @@ public class GameInfectBean
     }
 
     /// <summary>
-    /// Adds one energy per hour of difference in the Hour fields only, capped at 12. Example: 13:10
+    /// Adds one energy per clock hour boundary crossed (dates included), capped at 12. Example: 13:10
     /// to 14:50 adds 1.
     /// </summary>
     public void RefreshEnergyTime()
     {
         DateTime obj = GameActivities.Instance.nowTime;
-        int num = obj.Hour - energyTime.Hour;
+        int num = (int)(new DateTime(obj.Year, obj.Month, obj.Day, obj.Hour, 0, 0) - new DateTime(energyTime.Year, energyTime.Month, energyTime.Day, energyTime.Hour, 0, 0)).TotalHours;
         if (num > 0 && energy < GameInfect.EnergyMaxCount)
         {
             energy += num;
