@@ -87,7 +87,7 @@ public class GameInvite : GameBase
         //已经领取的
         foreach (int i in ServerInvite.Instance.data.invite_award) {
             // Marks the tiers the server reports as already claimed.
-            dic[i - 1].haveGot = true;
+            dic[i].haveGot = true;
         }
     }
 
