@@ -385,7 +385,6 @@ public class GameMedal : GameBase
 	/// </summary>
 	public void FinishMedalOkCallBack(ServerGrabFinishFeedBack feed)
 	{
-		if(gameMedalFinishMedalOkCallBack != null)
 		{
 			UpdateMedalCtrl(feed.flag);
 			datas[feed.flag].level = feed.level;
