@@ -88,7 +88,7 @@ public class GameQuestData : GameBase {
 	public void QuestFinishOKCallBack(string questId,QuestFinishFeedBack feed)
 	{
 		//Game Quest 数据处理
-		if(current_MainQuest.id.Equals(questId))
+		if(current_MainQuest != null && current_MainQuest.id.Equals(questId))
 		{
 			// Rewards are requested only for quests that have a drop table.
 			if(!current_MainQuest.dropId.Equals(string.Empty))
@@ -115,7 +115,7 @@ public class GameQuestData : GameBase {
 	{
 		// finishQuest must hold at least one id. Only a match with the main quest clears it and
 		// raises the event.
-		if(current_MainQuest.id.Equals(finishQuest[0]))
+		if(current_MainQuest != null && current_MainQuest.id.Equals(finishQuest[0]))
 		{
 			current_MainQuest = null;
 			
@@ -270,6 +270,11 @@ public class GameQuestCtrl
 		mainType = (QuestType)(client.mainType  - 1);
 		
 		getType = (QuestCompleteType)(client.finishType);
+
+		if(getType == QuestCompleteType.NPCTALK)
+		{
+			talkId = getValue[0];
+		}
 	}
 		
 	public void InitDrop()
