@@ -517,10 +517,14 @@ public class GameRankCtrl
     }
 
     /// <summary>
-    /// Removes the roleId it receives and then unsubscribes this row from both events.
+    /// When the roleId it receives is this row's, removes it and then unsubscribes this row from both events.
     /// </summary>
     void HandleServerImageInstanceserverGetOtherPlayerIconOKCallBack (string roleId)
     {
+        if (roleId != this.roleId)
+        {
+            return;
+        }
         GameRank.Instance.needToLoadRoles.Remove(roleId);
         ServerImage.Instance.serverGetOtherPlayerIconOKCallBack -= HandleServerImageInstanceserverGetOtherPlayerIconOKCallBack;
         ServerImage.Instance.serverGetOtherPlayerIconErrorCallBack -= HandleServerImageInstanceserverGetOtherPlayerIconErrorCallBack;
