@@ -90,12 +90,12 @@ public class GameReset : MonoBehaviour {
 	public void ItemReset()
 	{
 		// A new dictionary is built because changing values during the foreach would throw.
-		// Example: can-buy 2 plus stored 3 gives 5.
+		// Each day's bought count goes back to 0: stored 3 gives 0.
 		Dictionary<string,int> dic = new Dictionary<string, int>();
 		foreach(KeyValuePair<string,int> data in GameMall.Instance.alreadyBuyItemCountDic)
 		{
 			string itemId = data.Key;
-			int num = ClientVipData.Instance.GetCanBuyCount(itemId) + data.Value;
+			int num = 0;
 			dic.Add(itemId,num);
 		}
 		GameMall.Instance.alreadyBuyItemCountDic = dic;
