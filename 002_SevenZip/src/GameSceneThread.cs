@@ -17,8 +17,9 @@ public class GameSceneThread
         // Starts at most one thread per instance. Later calls return without doing anything.
         if (thread == null)
         {
-            // A new Thread is a foreground thread by default.
+            // A new Thread is a foreground thread by default, so it is marked as background here.
             thread = new Thread(DoWork);
+            thread.IsBackground = true;
             thread.Start();
         }
         else
@@ -31,8 +32,9 @@ public class GameSceneThread
     void DoWork()
     {
        
-        // Never exits. It calls HandleLogicAndUI about once per second. Because this runs off
-        // Unity's main thread, Unity APIs cannot be called from it.
+        // Never exits; as a background thread it ends with the process. It calls HandleLogicAndUI
+        // about once per second. Because this runs off Unity's main thread, Unity APIs cannot be
+        // called from it.
         while (true)
         {
             
