@@ -75,7 +75,7 @@ public class GameSign : GameBase
             {
                 items[i].haveGot = false;
                 items[i].canGet = false;
-                GameUI_MainManager.SetRemindState(RemindType.Activity, RemindCtrlType.Sign, false);
+                GameUI_MainManager.SetRemindState(RemindType.Activity, RemindCtrlType.Sign, day > 0 && !sign);
             }
         }
     }
@@ -100,7 +100,7 @@ public class GameSign : GameBase
     public GameItemCtrl GetTodayPrices(int index)
     {
         GameItemCtrl ctrl = new GameItemCtrl();
-        ClientSignCtrl cCtrl = ClientSign.Instance.GetSignCtrl(day);
+        ClientSignCtrl cCtrl = ClientSign.Instance.GetSignCtrl(day - 1);
         String dropId = cCtrl.dropid;
         ClientDropCtrl[] dropCtrls = ClientDropData.Instance.dic[dropId];
         ctrl.itemId = dropCtrls[0].id;
