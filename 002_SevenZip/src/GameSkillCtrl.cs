@@ -291,7 +291,7 @@ public class GameSkillCtrl
             {
                 return false;
             }
-            if (LevelOrStageEnough)
+            if (cardId != null && !cardId.Equals(string.Empty) && !LevelOrStageEnough)
             {
                 return false;
             }
@@ -311,7 +311,7 @@ public class GameSkillCtrl
     {
         get
         {
-            if (cardId == null || !cardId.Equals(string.Empty))
+            if (cardId == null || cardId.Equals(string.Empty))
             {
                 return false;
             }
