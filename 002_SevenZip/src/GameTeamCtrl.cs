@@ -79,7 +79,7 @@ public class GameTeamCtrl
 				result = card.data.pa;
 				break;
 			}
-			return 1;
+			return result;
 		}
 	}
 
