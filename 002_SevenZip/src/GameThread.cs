@@ -84,6 +84,7 @@ public class GameThread
             }
             catch
             {
+                Thread.Sleep(1000);
             }
 
             count++;
@@ -152,21 +153,21 @@ public class GameThread
                 UpdateGachaDatas(GachaType.NORMAL);
             else
             {
-                ifReminder = GetReminderState(GachaType.NORMAL);
+                ifReminder |= GetReminderState(GachaType.NORMAL);
             }
 
             if (GameGacha.Instance.datas[GachaType.GOOD].leftTime > 0)
                 UpdateGachaDatas(GachaType.GOOD);
             else
             {
-                ifReminder = GetReminderState(GachaType.GOOD);
+                ifReminder |= GetReminderState(GachaType.GOOD);
             }
 
             if (GameGacha.Instance.datas[GachaType.GREAT].leftTime > 0)
                 UpdateGachaDatas(GachaType.GREAT);
             else
             {
-                ifReminder = GetReminderState(GachaType.GREAT);
+                ifReminder |= GetReminderState(GachaType.GREAT);
             }
         }
 
@@ -178,7 +179,7 @@ public class GameThread
 
     private bool GetReminderState(GachaType type)
     {
-        if (!GameGacha.Instance.IfNeedGemsToGacha(GachaType.NORMAL))
+        if (!GameGacha.Instance.IfNeedGemsToGacha(type))
         {
             return true;
         }
