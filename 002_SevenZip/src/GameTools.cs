@@ -1030,7 +1030,7 @@ public class GameTools
         }
         if (isSpecialProp)
         {
-            int haveAlreadyBuyCount = GameMall.Instance.alreadyBuyItemCountDic[itemId];
+            int haveAlreadyBuyCount = GameMall.Instance.alreadyBuyItemCountDic.ContainsKey(itemId) ? GameMall.Instance.alreadyBuyItemCountDic[itemId] : 0;
             if (haveAlreadyBuyCount == 0)
             {
                 return callback[count - 1];
