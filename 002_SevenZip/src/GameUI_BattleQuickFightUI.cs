@@ -73,7 +73,6 @@ public class GameUI_BattleQuickFightUI : MonoBehaviour
 				TweenPosition component2 = childRoot.GetComponent<TweenPosition>();
 				component2.from = component2.transform.localPosition;
 				component2.to = component2.from + new Vector3(0f, Mathf.Abs(num) - (570f + (component2.from.y - (float)tempY)));
-				tempY = (int)component2.from.y;
 				component2.Reset();
 				component2.Play(true);
 			}
