@@ -178,8 +178,9 @@ public class GameUI_BuyItem : GameUI {
 
     public void Buy()
     {
-        //判断本省是否是足够购买的钻石，不足就跳到充值ui设置默认用传入的_type 充值
-        if (GamePlayer.Instance.data.gem >= int.Parse(costPriceLabel.text))
+        //判断本省是否是足够购买的货币，不足就跳到充值ui设置默认用传入的_type 充值
+        long own = mallCtrl.priceType == PriceType.Gold ? (long)GamePlayer.Instance.data.money : GamePlayer.Instance.data.gem;
+        if (own >= int.Parse(costPriceLabel.text))
         {
             string key = GameMall.Instance.GetKey(mallCtrl.flag);
             if (key != null)
