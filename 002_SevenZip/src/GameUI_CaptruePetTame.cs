@@ -330,8 +330,25 @@ public class GameUI_CaptruePetTame : GameUI
 
   void getnewdatacb(object ob)
   {
-    // Init and InitCallBack both run again without first unsubscribing or clearing the existing
-    // grid, so handlers and slot objects accumulate on each refresh.
+    // Handlers, slot objects and loaded models are cleared before Init and InitCallBack run again.
+    UnitCallBack();
+    if (list_Ctrl != null)
+    {
+      chooseObj.transform.parent = transform;
+      foreach (GameUI_Ctrl_CaptrueTameCtrl item in list_Ctrl)
+      {
+        Destroy(item.gameObject);
+      }
+    }
+    if (dic_ModPet != null)
+    {
+      foreach (GameObject item in dic_ModPet.Values)
+      {
+        Destroy(item);
+      }
+    }
+    currentPetKey = string.Empty;
+    CurrentCtrl = null;
     Init();
     InitCallBack();
   }
@@ -376,12 +393,16 @@ public class GameUI_CaptruePetTame : GameUI
       if (currentIndex < list_Ctrl.Count)
       {
         // Slots that still cost gems, or that already hold a creature, are skipped. If every
-        // remaining slot is locked or full, currentIndex runs past the end of the list and the
-        // indexer throws.
-        while (list_Ctrl[currentIndex].openGems != 0 ||
-               list_Ctrl[currentIndex].isHavePet == true)
+        // remaining slot is locked or full, the remaining creatures are not placed.
+        while (currentIndex < list_Ctrl.Count &&
+               (list_Ctrl[currentIndex].openGems != 0 ||
+               list_Ctrl[currentIndex].isHavePet == true))
         {
           currentIndex++;
+        }
+        if (currentIndex >= list_Ctrl.Count)
+        {
+          break;
         }
 
         //找到要选中的下标
@@ -806,6 +827,7 @@ public class GameUI_CaptruePetTame : GameUI
       return;
     }
 
+    label_UseBall.gameObject.SetActive(true);
     string desStr = "(Full-fatigue maximum [ff0000]{0}[-] {1})";
 
     // CurrentCtrl is null until a creature has been selected.
