@@ -137,6 +137,8 @@ public class GameUI_Chat : GameUI
     void OnDestroy()
     {
         UnitCallBack();
+        ServerFriend.Instance.serverSearchFriendOKCallBack -= HandleserverSearchFriendOKCallBack;
+        ServerFriend.Instance.serverAddFriendOKCallBack -= HandleserverAddFriendOKCallBack;
         input = null;
         panel = null;
         grid = null;
@@ -755,8 +757,9 @@ public class GameUI_Chat : GameUI
     #region FriendUI
     public void SearchPlayer(string playerName)
     {
-        // The handler is attached per search and removes itself on the first reply. Each search
-        // adds one subscription.
+        // The handler is attached per search and removes itself on the first reply. At most one
+        // subscription is kept.
+        ServerFriend.Instance.serverSearchFriendOKCallBack -= HandleserverSearchFriendOKCallBack;
         ServerFriend.Instance.serverSearchFriendOKCallBack += HandleserverSearchFriendOKCallBack;
         ServerFriend.Instance.SearchFriend(playerName);
     }
@@ -801,6 +804,7 @@ public class GameUI_Chat : GameUI
     void ClickRequestFriend()
     {
         ServerFriend.Instance.AddFriend(frienfId);
+        ServerFriend.Instance.serverAddFriendOKCallBack -= HandleserverAddFriendOKCallBack;
         ServerFriend.Instance.serverAddFriendOKCallBack += HandleserverAddFriendOKCallBack;
     }
 
