@@ -141,6 +141,11 @@ public class GameUI_Con_Chat : GameUIConbase
       
         if (addCount== 0)
         {
+            // Keeps polling only while the full chat screen is closed.
+            if (GameUI_Chat.Ins == null)
+            {
+                StartCoroutine("WaitForLoadChat");
+            }
             return;
         }
         int count = ServerChat.Instance.list_Chat.Count;
