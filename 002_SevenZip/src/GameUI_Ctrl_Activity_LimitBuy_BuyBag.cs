@@ -68,13 +68,18 @@ public class GameUI_Ctrl_Activity_LimitBuy_BuyBag : MonoBehaviour
 
 	public void Buy()
 	{
-		int num = int.Parse(mCountInput.text);
+		int num;
+		if (!int.TryParse(mCountInput.text, out num))
+		{
+			OnSubmit();
+			return;
+		}
 		if (num < 1)
 		{
 			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "数量不能小于1");
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		}
-		else if (int.Parse(mPrice.text) > GamePlayer.Instance.data.gem)
+		else if (price * num > GamePlayer.Instance.data.gem)
 		{
 			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "钻石不足");
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
