@@ -46,7 +46,7 @@ public class GameUI_Ctrl_CultivateItem : MonoBehaviour
     {
         bool add = false;
         // Pet and skill items toggle: a second click takes the item back and subtracts its exp.
-        // Chip items add exp on every click and never deselect.
+        // Chip items add exp on every click up to the owned count and never deselect.
         if (GameCultivate.Instance.consumeType == ConsumeType.Pet || GameCultivate.Instance.consumeType == ConsumeType.Skill)
         {
             if (clicked)
@@ -67,7 +67,20 @@ public class GameUI_Ctrl_CultivateItem : MonoBehaviour
         }
         else
         {
-            // Chip clicks always add, so add stays false for them.
+            int chosen;
+            if (GameCultivate.Instance.consumeType == ConsumeType.PetBlock
+                && GameCultivate.Instance.delPetBlockCards.TryGetValue(id, out chosen)
+                && chosen >= GameCards.Instance.chipDic[id].count)
+            {
+                return;
+            }
+            if (GameCultivate.Instance.consumeType == ConsumeType.PetBlock
+                && !GameCultivate.Instance.delPetBlockCards.ContainsKey(id)
+                && GameCards.Instance.chipDic[id].count <= 0)
+            {
+                return;
+            }
+            // Chip clicks only add, so add stays false for them.
             GameCultivate.Instance.tempAddExp += exp;
             selectSprite.gameObject.SetActive(true);
         }
