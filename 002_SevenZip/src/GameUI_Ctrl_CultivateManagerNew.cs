@@ -141,9 +141,8 @@ public class GameUI_Ctrl_CultivateManagerNew : MonoBehaviour
         item.clicked = false;
         item.selectSprite.gameObject.SetActive(false);
         item.type = ConsumeType.Pet;
-        // GetExp reads the current consumeType, so pet exp is read from the skill table if the
-        // consume type is set to skill.
-        int exp = GetExp(ctrl.data.quality);
+        // Pet exp is always read from the card point table, whatever the current consumeType.
+        int exp = ClientPracticeData.Instance.practiceLevel.card_point[ctrl.data.quality - 1];
         item.exp = exp;
         item.qualitySprite.spriteName = "Quality_" + ctrl.data.quality;
     }
