@@ -80,7 +80,7 @@ public class GameUI_Ctrl_ExchangeManager : MonoBehaviour
             }
         }
         int getIndex = 0;
-        for (int i = 0; i < 0; i++)
+        for (int i = 0; i < keys.Count; i++)
         {
             if (!keys[i].Equals(string.Empty))
             {
