@@ -79,10 +79,12 @@ public class GameUI_Ctrl_FuLiDrop : MonoBehaviour {
 			gameObject.SetActive(false);
 			break;
 		}
-		// A count of one or less hides the "x" label; nothing here turns it back on for a later
-		// larger count.
+		// A count of one or less hides the "x" label; a larger count shows it again on a reused
+		// tile.
 		if(dropCtrl.count<=1){
 			label_Count.gameObject.SetActive(false);
+		} else {
+			label_Count.gameObject.SetActive(true);
 		}
 	}
 }
