@@ -117,7 +117,7 @@ public class GameUI_Ctrl_Gacha_PetItem : MonoBehaviour {
 	}
 	
 	public void StopRefreshTime() {
-		StopCoroutine("RefreshTime");
+		StopAllCoroutines();
 	}
 	
 }
