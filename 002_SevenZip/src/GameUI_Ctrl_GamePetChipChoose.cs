@@ -68,6 +68,8 @@ public class GameUI_Ctrl_GamePetChipChoose : MonoBehaviour {
 		v.y=0;
 		this.gameObject.GetComponent<UIPanel>().clipRange=v;
 		// Queues at most seven ids, which Update builds one per frame.
+		ids.Clear();
+		AllClear();
 		for (int i = 0; i < 7; i++) {
 			if(i<=tmpCount-1){
 				ids.Add(gamePetChipList[i].petId);
