@@ -83,7 +83,11 @@ public class GameUI_Ctrl_GamePetChoose : MonoBehaviour {
     /// </summary>
     public void ChangeNature(eCardNature _nature) {
         nature = _nature;
-        Init();
+        if (pets.Count == 0 && ids.Count == 0) {
+            Init();
+        } else {
+            Ref();
+        }
     }
 
     /// <summary>
@@ -560,9 +564,13 @@ public class GameUI_Ctrl_GamePetChoose : MonoBehaviour {
         }
 
         // Update then walks refIndex from 0. Entries beyond the new list length are destroyed, and
-        // no entries are added if the list grew.
+        // missing entries up to seven are queued if the list grew.
         NeedRef = true;
         refIndex = 0;
+        for (int i = pets.Count + ids.Count; i < 7 && i < gamePetList.Count; i++)
+        {
+            ids.Add(gamePetList[i].id);
+        }
         // Scrolls the panel back to the top. Moving the transform to y 22 and the clip centre to y
         // -23 must happen together so the first entry lines up with the visible area.
         transform.localPosition = new Vector3(transform.localPosition.x, 22f, 0);
