@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// 奖章抢夺结果UI控制
@@ -130,6 +131,7 @@ public class GameUI_Ctrl_GrabResult : MonoBehaviour {
                 rotations[i].to = new Vector3(0, 180, 0);
                 rotations[i].enabled = true;
                 // OnPlayFinished runs when the flip ends.
+                rotations[i].onFinished -= OnPlayFinished;
                 rotations[i].onFinished += OnPlayFinished;
                 // Reset comes before Play so the tween restarts from "from" rather than from where
                 // it stopped.
@@ -165,6 +167,10 @@ public class GameUI_Ctrl_GrabResult : MonoBehaviour {
         // This changes ServerMedal's list itself.
         if (ServerMedal.Instance.tempDropList == null || ServerMedal.Instance.tempDropList.Count == 0) 
         {
+            if (ServerMedal.Instance.tempDropList == null)
+            {
+                ServerMedal.Instance.tempDropList = new List<GameDropCtrl>();
+            }
             ServerMedal.Instance.tempDropList.Add(drop);
         }
         GameTools.ShowDrops(ServerMedal.Instance.tempDropList, transform);
