@@ -123,6 +123,7 @@ public class GameUI_Ctrl_ItemManager : MonoBehaviour {
 		}
 		// Cells past the new data count are queued for removal, e.g. 12 cells and 9 items queue
 		// cells 9 to 11.
+		removeList.Clear();
 		if(itemList.Count > GameItemData.Instance.datas.Count)
         {
 			for (int i = GameItemData.Instance.datas.Count; i < itemList.Count; i++)
