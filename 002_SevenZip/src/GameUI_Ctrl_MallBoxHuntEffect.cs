@@ -109,6 +109,10 @@ public class GameUI_Ctrl_MallBoxHuntEffect : MonoBehaviour
             // Slots left for cards. Example: 14 drops with 6 cards gives 10 - (14 - 6) = 2 card
             // slots.
             int nowTempCount=10- (drops.Count - tempCartData.Count);
+            if (nowTempCount <= 0)
+            {
+                return tempData.GetRange(0, 10);
+            }
             int allCardCount = tempCartData.Count;
             // Cards per slot, rounded down. Example: 6 cards over 2 slots gives 3, so slots read
             // cards 0 and 3.
