@@ -45,6 +45,7 @@ public class GameUI_Ctrl_NatureManager : MonoBehaviour
         {
             natures[0].label.text = nowNature.label.text;
             nowNature.label.text = str;
+            nowNature = null;
         }
     }
 
