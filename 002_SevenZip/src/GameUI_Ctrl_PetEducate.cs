@@ -355,8 +355,8 @@ public class GameUI_Ctrl_PetEducate : MonoBehaviour {
 			ctrl.trainHours = 8;
 			// 28800 seconds equals trainHours (8) * 3600, so a new entry counts as not started.
 			ctrl.leftTime = 28800;
-			// Unlike SetPetInfo, lastEdt is not shifted down by one here.
-			ctrl.type = (EducationType)GameEducate.Instance.lastEdt;
+			// As in SetPetInfo, lastEdt is shifted down by one here.
+			ctrl.type = (EducationType)(GameEducate.Instance.lastEdt - 1);
 			ctrl.state = EducateQueueState.READY;
 			// Does nothing when the card id is unknown, leaving any earlier temp entry in place.
 			tempEducateCtrls[clickIndex] = ctrl;
