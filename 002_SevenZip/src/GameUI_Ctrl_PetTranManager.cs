@@ -249,27 +249,38 @@ public class GameUI_Ctrl_PetTranManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A stat counts as full only when it exactly equals base + player level + 20. Values on either
+	/// A stat counts as full only when it exactly equals the cap shown as Max. Values on either
 	/// side of that hide the label.
 	/// </summary>
 	public void CheckFull(GameCardCtrl card){
-		if (card.strength == ClientCardData.Instance.dic [card.cardId].strength + GamePlayer.Instance.data.playerLevel + 20) {
+		if (card.strength == ClientCardData.Instance.dic [card.cardId].strength + CapBonus (card)) {
 			addStr.enabled = true;
 			addStr.text = GameTools.GetColorFont(QuType.PEIYANG_RED, "满");
 		} else {
 			addStr.enabled = false;
 		}
-		if (card.intelligence == ClientCardData.Instance.dic [card.cardId].intelligence + GamePlayer.Instance.data.playerLevel + 20) {
+		if (card.intelligence == ClientCardData.Instance.dic [card.cardId].intelligence + CapBonus (card)) {
 			addIni.enabled = true;
 			addIni.text = GameTools.GetColorFont(QuType.PEIYANG_RED, "满");
 		} else {
 			addIni.enabled = false;
 		}
-		if (card.artifice == ClientCardData.Instance.dic [card.cardId].artifice + GamePlayer.Instance.data.playerLevel + 20) {
+		if (card.artifice == ClientCardData.Instance.dic [card.cardId].artifice + CapBonus (card)) {
 			addAft.enabled = true;
 			addAft.text = GameTools.GetColorFont(QuType.PEIYANG_RED, "满");
 		} else {
 			addAft.enabled = false;;
+		}
+	}
+
+	private int CapBonus(GameCardCtrl card){
+		switch (card.quality) {
+		case QuType.ZI:
+			return (int)(card.level * 1.26f + 26);
+		case QuType.CHENG:
+			return (int)(card.level * 1.62f + 33);
+		default:
+			return card.level + 20;
 		}
 	}
 }
