@@ -40,6 +40,7 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
 
     private GameProType CrystalType = GameProType.ATTACK;
     private string chooseCrystal = string.Empty;
+    private int chooseIndex = -1;
 
 
     public void Clear()
@@ -149,6 +150,7 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
         table.repositionNow = true;
         table.sorted = false;
         chooseCrystal = string.Empty;
+        chooseIndex = -1;
         if (mIsInlay)
         {
             mBtnSelect.SetActive(true);
@@ -263,6 +265,7 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
                 list.Insert(0, tmp);
                 tmp.index -= 7;
                 tmp.Init(gameCrystalList[tmp.index], mIsInlay);
+                tmp.SelectTag(tmp == nowChooseItem && tmp.index == chooseIndex);
             }
         }
         else if (sum > 150)
@@ -279,6 +282,7 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
                 list.Add(tmp);
                 tmp.index += 7;
                 tmp.Init(gameCrystalList[tmp.index], mIsInlay);
+                tmp.SelectTag(tmp == nowChooseItem && tmp.index == chooseIndex);
             }
         }
     }
@@ -311,6 +315,7 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
         }
         nowChooseItem = obj.GetComponent<GameUI_Ctrl_PreciousStoneItem>();
         nowChooseItem.SelectTag(true);
+        chooseIndex = nowChooseItem.index;
         mHideSelect.SetActive(false);
     }
     //鑲嵌水晶
@@ -319,6 +324,10 @@ public class GameUI_Ctrl_PreciousStone_Bag : GameUI
         if (nowChooseItem != null)
         {
             //调用选择石头赛入背包石头的方法
+            if (chooseIndex >= 0 && nowChooseItem.index != chooseIndex)
+            {
+                nowChooseItem.Init(gameCrystalList[chooseIndex], mIsInlay);
+            }
             GameUI_Ctrl_PreciousStone_Inlay.Ins.InstalCrystal(nowChooseItem.mData.id);
             // The bag destroys itself after handing the stone id to the inlay screen.
             ClickClose();
