@@ -27,10 +27,11 @@ public class GameUI_Ctrl_StoneSingle : MonoBehaviour {
 
     public void RemoveStone()
     {
-        // If icon is null after Clear, only the text and id are reset.
+        // If icon is null after Clear, only the text (when its label remains) and id are reset.
         if (icon == null)
         {
-            stoneName.text = string.Empty;
+            if (stoneName != null)
+                stoneName.text = string.Empty;
             stoneId = string.Empty;
             return;
         }
