@@ -33,7 +33,7 @@ public class GameUI_Ctrl_TeamChangeManager : MonoBehaviour
 
     /// <summary>
     /// Snaps a released slot to the nearest unlocked slot by 2D distance from its local position to
-    /// each slot's basePosition. The dragged slot counts too, so a drop near home ends in no swap.
+    /// each slot's startPosition. The dragged slot counts too, so a drop near home ends in no swap.
     /// The 100000 start lets any unlocked slot win.
     /// </summary>
     public void CheckPosition(int index)
@@ -45,7 +45,7 @@ public class GameUI_Ctrl_TeamChangeManager : MonoBehaviour
         int togetIndex=index;
         for (int i = 0; i < pets.Length; i++)
         {
-            Vector3 p = pets[i].basePosition;
+            Vector3 p = pets[i].startPosition;
             Vector2 p2 = new Vector2(p.x, p.y);
             float changeDis = Vector2.Distance(p1,p2);
             if (changeDis < dis&&!pets[i].beLock)
