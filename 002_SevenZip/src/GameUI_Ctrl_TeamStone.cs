@@ -40,9 +40,12 @@ public class GameUI_Ctrl_TeamStone : MonoBehaviour
 
         //icon
         this.icon.enabled = true;
+        this.icon.mainTexture = HxSingleton<HxIO>.Ins.LoadStone(this.stone.icon);
 
         //name
+        this.stoneName.enabled = true;
         this.stoneName.text = this.stone.name;
+        this.level.enabled = false;
         //品质
         this.stoneName.color = GameTools.GetSkillColor(this.stone.quality);
     }
