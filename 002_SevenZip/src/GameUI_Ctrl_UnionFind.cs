@@ -93,11 +93,12 @@ public class GameUI_Ctrl_UnionFind : MonoBehaviour
 
 	void CancelApplyUnionCallBack()
 	{
-		// This handler removes itself; the id is not taken out of applyList here, so a later Init
-		// can show the cancel button again.
+		// This handler removes itself and takes the id out of applyList, so a later Init
+		// shows the join button again.
 		ServerGuild.Instance.cancelAddGuildCallBack -= CancelApplyUnionCallBack;
 		GameUI_Neting.Ins.CloseUI(GameUIType.NONE);
 		btn_EnterUnion.SetActive(true);
 		btn_CancelApplyUnion.SetActive(false);
+		ServerGuild.Instance.applyList.Remove(UnionID);
 	}
 }
