@@ -87,7 +87,7 @@ public class GameUI_Ctrl_UpgradeStone : MonoBehaviour
 
         // The current-progress bar is hidden once the preview crosses a level, since it would show
         // the old level's fill.
-        if (curLevel != levelUp)
+        if (curLevel != levelUp - 1)
         {
             sliderNow.gameObject.SetActive(false);
         }
