@@ -275,11 +275,15 @@ public class GameUI_GameEliteBattle : GameUI
         int _vipLevel = GamePlayer.Instance.data.vipLevel;
         int _canBuyCount = ClientVipData.Instance.GetEliteBattleBuyCount(_vipLevel);
         int[] costs = ClientBaseConfig.Instance.data.specFieldCosts;
-        // The cost comes from the table only while the purchase count is inside it; after that,
-        // the last price stays in place.
+        // The cost comes from the table at the purchase count; past its end, the table's last
+        // price is charged.
         if (ServerBattle.Instance.eliteBattleBuyCount < costs.Length)
         {
             buyCountUseGems = costs[ServerBattle.Instance.eliteBattleBuyCount];
+        }
+        else if (costs.Length > 0)
+        {
+            buyCountUseGems = costs[costs.Length - 1];
         }
         // Buying is blocked once the purchases made reach this VIP level's limit.
         if (_canBuyCount <= ServerBattle.Instance.eliteBattleBuyCount)
