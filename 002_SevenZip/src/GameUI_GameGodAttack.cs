@@ -296,6 +296,7 @@ public class GameUI_GameGodAttack : GameUI
         int monsterLeftHp = clientInfect.monsterLeftHp;
 
         label_MonsterHP.text = monsterLeftHp + "/" + monsterMaxHp;
+        hp_Slider.sliderValue = (float)monsterLeftHp / (float)monsterMaxHp;
         // A dead monster ends the countdown, and with it the attack buttons.
         if (monsterLeftHp<=0)
         {
