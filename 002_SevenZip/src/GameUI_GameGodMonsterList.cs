@@ -149,10 +149,13 @@ public class GameUI_GameGodMonsterList : GameUI {
 		}
 		
 		int count = list_GameMonster.Count;
+		int first = list_Monster [0].index;
 		for (int i = 0; i < list_Monster.Count; i++) {
+			int idx = first + i;
+			list_Monster [i].index = idx;
 			// Extra row widgets beyond the boss count are hidden.
-			if (i <= count - 1) {
-				list_Monster [i].InitData (list_GameMonster [i]);
+			if (idx <= count - 1) {
+				list_Monster [i].InitData (list_GameMonster [idx]);
 				list_Monster [i].gameObject.SetActive (true);
 			} else {
 				list_Monster [i].gameObject.SetActive (false);
