@@ -39,6 +39,7 @@ public class GameUI_GameGodReputationRank : GameUI {
 	
 	private int groupLevel;
 	private Dictionary<int,List<GameInfectRankCtrl>> dic_Rank;
+	private Queue<int> pendingGroups = new Queue<int> ();
 	
 	void OnDestroy ()
 	{
@@ -79,18 +80,23 @@ public class GameUI_GameGodReputationRank : GameUI {
 	
 	private void HandlegameInfectGetDpsRankCallBack (List<GameInfectRankCtrl> list)
 	{
-		// The result is cached under the group selected when the request was made; Dictionary.Add
-		// throws if that key is already present.
-		dic_Rank.Add (groupLevel, list);
-		gameRankList = list;
-		InitData ();
+		// The result is cached under the group of the oldest outstanding request.
+		CacheRank (list);
 	}
 	
 	private void HandlegameInfectGetPrestigeRankCallBack (List<GameInfectRankCtrl> list)
 	{
-		dic_Rank.Add (groupLevel, list);
-		gameRankList = list;
-		InitData ();
+		CacheRank (list);
+	}
+	
+	private void CacheRank (List<GameInfectRankCtrl> list)
+	{
+		int group = pendingGroups.Count > 0 ? pendingGroups.Dequeue () : groupLevel;
+		dic_Rank [group] = list;
+		if (group == groupLevel) {
+			gameRankList = list;
+			InitData ();
+		}
 	}
 	
 	public override void UnitCallBack ()
@@ -239,6 +245,7 @@ public class GameUI_GameGodReputationRank : GameUI {
 	
 	private void GetRankFromServer (int group)
 	{
+		pendingGroups.Enqueue (group);
 		if (isDpsRank) {
 			ServerInfect.Instance.GetDpsRank (group);
 		} else {
