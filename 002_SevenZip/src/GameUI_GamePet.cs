@@ -448,6 +448,7 @@ public class GameUI_GamePet : GameUI {
 		// The upgrade path also removes the detail close handler here, which the other close paths
 		// leave attached.
 		GameUI_Detail_Pet.Ins.closePetDetailCallBack-=ClosePetDetailCallBack;
+		GameUI_GameCardUpdrate.Ins.closeCallBack-=CloseUpgratePetCallBack;
 		nowPet.Reset (nowPet.petId);
 		AppearUI ();
 	}
