@@ -61,6 +61,8 @@ public class GameUI_GameSearchFriend : GameUI
         ServerFriend.Instance.serverSearchFriendOKCallBack -= SearchFriendOKCallBack;
         GameFriends.Instance.clientGPSSearchPeoplesCallBack -= GPSSearchPeopleCallBack;
         GameFriends.Instance.gameCallGetIconOKCallBack -= CallGetIconOK;
+        ServerFriend.Instance.serverAgreeFriendOKCallBack -= AgreeFriendOK;
+        ServerFriend.Instance.serverAddFriendOKCallBack -= AddFriendUIRequestCallBack;
     }
 
     override public void AppearUI()
@@ -213,13 +215,15 @@ public class GameUI_GameSearchFriend : GameUI
         if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(roleID) && ServerFriend.Instance.dic_Friends_Request[roleID].status == 3)
         {
             ServerFriend.Instance.AgreeFriend(roleID);
-            // A handler is added on every click and never removed in this class, so repeated
-            // clicks stack handlers that each run on the reply.
+            // The handler is removed before it is added, so repeated clicks keep a single
+            // handler that runs on the reply.
+            ServerFriend.Instance.serverAgreeFriendOKCallBack -= AgreeFriendOK;
             ServerFriend.Instance.serverAgreeFriendOKCallBack += AgreeFriendOK;
             return;
         }
 
         ServerFriend.Instance.AddFriend(roleID);
+        ServerFriend.Instance.serverAddFriendOKCallBack -= AddFriendUIRequestCallBack;
         ServerFriend.Instance.serverAddFriendOKCallBack += AddFriendUIRequestCallBack;
     }
 
@@ -247,8 +251,8 @@ public class GameUI_GameSearchFriend : GameUI
 
     public void CallGetIconOK(string roldID)
     {
-        // SearchResult.playerID is compared with the icon's role id string by Equals.
-        if (SearchResult.gameObject.activeSelf&&SearchResult.playerID.Equals(roldID))
+        // SearchResult.playerID is compared, as a string, with the icon's role id.
+        if (SearchResult.gameObject.activeSelf&&SearchResult.playerID.ToString().Equals(roldID))
         {
             SearchResult.SetIcon(roldID);
         }
