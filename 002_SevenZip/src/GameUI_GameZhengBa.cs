@@ -61,6 +61,11 @@ public class GameUI_GameZhengBa : GameUI
         if (beOpen)
         {
             beOpen = false;
+            if (IsInvoking("IconAppear"))
+            {
+                CancelInvoke("IconAppear");
+                GameUI_MainManager.uiManager.beLock = false;
+            }
             IconDisAppear();
             KuangClose();
         }

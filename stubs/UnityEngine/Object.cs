@@ -128,6 +128,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineHost.AddInvoke(this, methodName, time, repeatRate); }
 		public void CancelInvoke() { EngineHost.CancelInvoke(this, null); }
 		public void CancelInvoke(string methodName) { EngineHost.CancelInvoke(this, methodName); }
+		public bool IsInvoking(string methodName) { return EngineHost.IsInvoking(this, methodName); }
 
 		public static void print(object message) { Debug.Log(message); }
 	}
