@@ -143,9 +143,8 @@ public class GameUI_Handbook_MasterControl : GameUI
 			obj.transform.localPosition = Vector3.zero;
 			obj.transform.localRotation = Quaternion.identity;
 			obj.transform.localScale = Vector3.one;
-			// Parenting after the local values are set means those values are applied before
-			// parenting, so the final placement depends on this order.
-			obj.transform.parent = transform;
+			// Parenting keeps the local values set above rather than the world placement.
+			obj.transform.SetParent(transform, false);
 			obj.SetActive(true);
 		}
 	}
