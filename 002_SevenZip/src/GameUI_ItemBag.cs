@@ -54,7 +54,7 @@ public class GameUI_ItemBag : GameUI
 
 	public override void Init()
 	{
-		// Init runs on every Open, so these handlers are added again on each call.
+		// Init runs on every Open, so these handlers are removed before being added again on each call.
 		InitCallBack();
 		PlayerUIAnimation();
 		itemManager.Init();
@@ -63,6 +63,7 @@ public class GameUI_ItemBag : GameUI
 
 	public void InitCallBack()
 	{
+		UnitCallBack();
 		GameItemData.Instance.gameUseItemOKCallBack += UseItemCallBack;
 		GameUI_CallBack.Instance.gameChargeDialogOkCallBack += HideUI;
 		GameUI_CallBack.Instance.gameChargePanelCloseCallback += AppearUI;
