@@ -735,7 +735,8 @@ public class GameUI_MainManager : MonoBehaviour
         ServerGuild.Instance.getMyGuildCallBack -= GuildBtnCallBack;
         if (isinguild)
         {
-            // The waiting panel is closed only in the not-in-guild branch.
+            // The waiting panel is closed in both branches.
+            GameUI_Neting.Ins.CloseUI(GameUIType.NONE);
             GameUI_Con_MyUnion.Ins.InstanceUIObj();
             CloseMainMenuUI(GameUIType.NONE);
         }
