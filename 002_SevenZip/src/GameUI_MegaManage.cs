@@ -96,8 +96,7 @@ public class GameUI_MegaManage : GameUI
         mEvolution.SetActive(false);
         GameUI_Con_Choose_Pet.bagType = PetBagType.MEGA;
         GameUI_Con_Choose_Pet.Ins.InstanceUIObj();
-        // These handlers are removed only on cancel, so each trip through SelectPet adds another
-        // pair after a completed pick.
+        // These handlers are removed on a completed pick or on cancel.
         GameUI_GamePetChoose.instance.choosePetOverCallBack += this.SelectePetCallback;
         GameUI_GamePetChoose.instance.choosePetCancelCallBack += this.SelectePetCancelCallBack;
     }
@@ -107,6 +106,8 @@ public class GameUI_MegaManage : GameUI
     /// </summary>
     public void SelectePetCallback(string petId)
     {
+        GameUI_GamePetChoose.instance.choosePetOverCallBack -= this.SelectePetCallback;
+        GameUI_GamePetChoose.instance.choosePetCancelCallBack -= this.SelectePetCancelCallBack;
         mIsSelectedpet = true;
         mPetID = petId;
         this.InitEvoPetData();
