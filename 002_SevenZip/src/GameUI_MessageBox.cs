@@ -62,6 +62,7 @@ public class GameUI_MessageBox : GameUI {
             GameUI_MainManager.uiManager.MessageBoxHide();
         }
         this.messageTipBox.SetActive(false);
+        this.messageTipHide.SetActive(false);
 
         if (this.sendAgainCallBack != null)
             this.sendAgainCallBack();
