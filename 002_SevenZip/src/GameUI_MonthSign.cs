@@ -35,6 +35,8 @@ public class GameUI_MonthSign : GameUI
     /// </summary>
     void Update()
     {
+        if (nowMonth < 1 || nowMonth > 12 || index > System.DateTime.DaysInMonth(System.DateTime.Now.Year, nowMonth))
+            return;
         if (index < nowIndex)
         {
             GameObject baseObj = (GameObject)GameObject.Instantiate(haveSignBase.gameObject);
@@ -50,6 +52,7 @@ public class GameUI_MonthSign : GameUI
             GameObject baseObj = (GameObject)GameObject.Instantiate(tomorrowBase.gameObject);
             GameUI_Ctrl_MonthSignCtrl item = baseObj.GetComponent<GameUI_Ctrl_MonthSignCtrl>();
         }
+        index++;
 	}
 
     public override void Init()
