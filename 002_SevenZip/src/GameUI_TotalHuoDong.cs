@@ -56,6 +56,7 @@ public class GameUI_TotalHuoDong : MonoBehaviour {
     /// </summary>
     public void Open(GameUIType openType) {
         var rootCount = obj_Totle.Count;
+        obj_Active.Clear();
 
         int playerLevel = GamePlayer.Instance.data.playerLevel;
         int levelReq = 0; //等级,开放条件
@@ -217,7 +218,8 @@ public class GameUI_TotalHuoDong : MonoBehaviour {
             // 315.
             obj_Active[i].transform.localPosition = cellWidth * i;
             obj_Active[i].SetActive(true);
-            if (obj_Active[i].GetComponent<GameUI_Ctrl_ButtonUIType>().uiType.Equals(openType)) {
+            GameUI_Ctrl_ButtonUIType activeBtn = obj_Active[i].GetComponent<GameUI_Ctrl_ButtonUIType>();
+            if (activeBtn != null && activeBtn.uiType.Equals(openType)) {
                 index = i;
             }
         }
