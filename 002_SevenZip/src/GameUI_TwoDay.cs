@@ -117,6 +117,9 @@ public class GameUI_TwoDay : GameUI {
     }
 
     void SetPetInfos() {
+        foreach (GameObject oldModel in recycleObjs) {
+            Destroy(oldModel);
+        }
         recycleObjs.Clear();
         string[] pets = GameCards.Instance.SecondDayPets();
         // Pet i uses petTransPoses[i] and petStars[i], so both arrays must be at least as long as
