@@ -310,12 +310,11 @@ public class GameUI_ZhuanPan : GameUI
     /// </summary>
     public void ClickOne()
     {
-        // The network overlay opens before the branch, so in the paid case it is already showing
+        // The network overlay opens only when a draw request is sent, so it is not showing
         // while the diamond confirmation is up.
-        GameUI_Neting.Ins.OpenUI(GameUIType.NONE);
-
         if (GameActivities.Instance.remainFreeTime > 0)
         {
+            GameUI_Neting.Ins.OpenUI(GameUIType.NONE);
             ServerActivities.Instance.ServerLuckyOne();
         }
         else
@@ -331,6 +330,7 @@ public class GameUI_ZhuanPan : GameUI
     void HandleclickOneConfirmCallBacks()
     {
         GameUI_Confirm.Ins.clickConfirmCallBack -= HandleclickOneConfirmCallBacks;
+        GameUI_Neting.Ins.OpenUI(GameUIType.NONE);
         ServerActivities.Instance.ServerLuckyOne();
     }
 
