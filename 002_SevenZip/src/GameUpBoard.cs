@@ -21,7 +21,7 @@ public class GameUpBoard : MonoBehaviour
 	void Update ()
     {
         nowTime += Time.deltaTime;
-        if (nowTime >= allTime)
+        if (nowTime >= allTime && !check)
         {
             SendGetUpBoard();
             nowTime = 0;
@@ -29,9 +29,9 @@ public class GameUpBoard : MonoBehaviour
 
         if(check)
         {
-            // isDone is checked first, so a failed request that has completed takes this branch
+            // Only a completed request without an error takes this branch
             // and its text goes to the JSON parser.
-            if(www.isDone)
+            if(www.isDone && string.IsNullOrEmpty(www.error))
             {
                 check = false; 
                 JsonData jsonGet = JsonMapper.ToObject(www.text);
