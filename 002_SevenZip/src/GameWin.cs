@@ -357,7 +357,7 @@ public class GameWin : MonoBehaviour {
 			
 			moveTo=GamePlayer.Instance.data.exp-levelExpTemp;
 			moveTime=0.5f;
-		}else if(addLevel==1){//升级了;
+		}else if(addLevel>=1){//升级了;
 			int levelExpTemp=0; 
 			if(ServerPlayer.Instance.data.level>2)
 				levelExpTemp=ClientLevelData.Instance.GetLevelCtrl(ServerPlayer.Instance.data.level-1).levelExp;
@@ -379,7 +379,7 @@ public class GameWin : MonoBehaviour {
 			slider.foreground.gameObject.SetActive(false);
 		}
 		
-		if(addLevel==1){
+		if(addLevel>=1){
 			slider.sliderValue=1;
 			levelCurShowLabel.text=ServerPlayer.Instance.data.level.ToString();
 			int lev=ServerPlayer.Instance.data.level;
