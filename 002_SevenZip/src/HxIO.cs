@@ -146,7 +146,7 @@ public class HxIO : HxSingleton<HxIO>
     }
     public Texture LoadEquip(string ResName)
     {
-        Texture tex = ICON[ResName];
+        Texture tex = ICON[EquipPath + ResName];
         if (tex == null)
         {
             tex = (Texture)Resources.Load(Root + TextureRoot + EquipPath + ResName);
@@ -160,7 +160,7 @@ public class HxIO : HxSingleton<HxIO>
             }
             else
             {
-                ICON.Add(ResName, tex);
+                ICON.Add(EquipPath + ResName, tex);
             }
         }
         
@@ -457,7 +457,11 @@ public class HxIO : HxSingleton<HxIO>
         {
 
             tempGo = (GameObject)Resources.Load(Root + otherObjPath + objName);
-            // A missing object caches null, and the following Instantiate is called on that null.
+            // A missing object is not cached and null is returned.
+            if (tempGo == null)
+            {
+                return null;
+            }
             PrefabGo.Add(objName, tempGo);
         }
         tempGo = (GameObject)Object.Instantiate(tempGo);
