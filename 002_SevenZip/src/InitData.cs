@@ -446,6 +446,7 @@ public class InitData : MonoBehaviour
             if (test.error != null)
             {
                 Debug.Log(test.error);
+                StartInitGame();
             }
             else
             {
@@ -518,13 +519,23 @@ public class InitData : MonoBehaviour
             newValue += (int)(Mathf.Pow(10f, 5 - i) * newNums[i]);
         }
 
-        if (newValue > localValue)
+        if (CompareVersion(newNums, localNums) > 0)
         {
-            if (lowValue > localValue)
+            if (CompareVersion(lowNums, localNums) > 0)
                 return GameUpdateState.REQUIREUPDATE;
             return GameUpdateState.CANORNOTUPDATE;
         }
         return GameUpdateState.NOUPDATE;
+    }
+
+    private int CompareVersion(List<int> a, List<int> b)
+    {
+        for (int i = 0; i < a.Count && i < b.Count; i++)
+        {
+            if (a[i] != b[i])
+                return a[i].CompareTo(b[i]);
+        }
+        return 0;
     }
 
     private void HandleupdateGameOkCallBack()
@@ -965,6 +976,11 @@ public class InitData : MonoBehaviour
         using (WWW test = new WWW(BundleURL))
         {
             yield return test;
+            if (test.error != null)
+            {
+                ConfigDownloadFailed(test.error);
+                yield break;
+            }
             {
                 AssetBundleCreateRequest req = AssetBundle.CreateFromMemory(test.bytes);
                 while (!req.isDone)
@@ -1020,6 +1036,11 @@ public class InitData : MonoBehaviour
         using (WWW test = new WWW(BundleURL))
         {
             yield return test;
+            if (test.error != null)
+            {
+                ConfigDownloadFailed(test.error);
+                yield break;
+            }
             {
                 AssetBundleCreateRequest req = AssetBundle.CreateFromMemory(test.bytes);
                 while (!req.isDone)
@@ -1063,6 +1084,11 @@ public class InitData : MonoBehaviour
         using (WWW test = new WWW(BundleURL))
         {
             yield return test;
+            if (test.error != null)
+            {
+                ConfigDownloadFailed(test.error);
+                yield break;
+            }
             {
                 AssetBundleCreateRequest req = AssetBundle.CreateFromMemory(test.bytes);
                 while (!req.isDone)
@@ -1106,6 +1132,14 @@ public class InitData : MonoBehaviour
     {
         GameUI_NetingEx.Ins.HideNetingUI();
         AssetBundleDownLoadFinishCallBack();
+    }
+
+    private void ConfigDownloadFailed(string error)
+    {
+        Debug.Log(error);
+        GameUI_NetingEx.Ins.HideNetingUI();
+        if (GameUI_Title.Ins != null)
+            GameUI_Title.Ins.gameObject.SetActive(true);
     }
 
     #region AssetBundle下载
