@@ -58,7 +58,10 @@ public class LoadHelper
 			// A cached copy is used only when its version equals res.ver; raising ver forces a new
 			// download.
 			yield return test;
-            GameIO.Ins.AddRes(res.type, res.id, (GameObject)test.assetBundle.Load(res.id));
+            if (string.IsNullOrEmpty(test.error) && test.assetBundle != null)
+                GameIO.Ins.AddRes(res.type, res.id, (GameObject)test.assetBundle.Load(res.id));
+            else
+                Debug.LogError(test.error);
            
             index--;
             if (index==0&&loadOver!=null)
