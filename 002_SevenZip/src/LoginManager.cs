@@ -35,10 +35,29 @@ public class LoginManager : MonoBehaviour
     {
     }
 
+    private readonly Queue<Action> mainThreadActions = new Queue<Action>();
+
+    private void RunOnMainThread(Action action)
+    {
+        lock (mainThreadActions)
+        {
+            mainThreadActions.Enqueue(action);
+        }
+    }
+
     // Update is called once per frame
     void Update()
     {
-
+        Action[] pending;
+        lock (mainThreadActions)
+        {
+            pending = mainThreadActions.ToArray();
+            mainThreadActions.Clear();
+        }
+        foreach (Action action in pending)
+        {
+            action();
+        }
     }
 
     public void EnLogin()
@@ -154,7 +173,7 @@ public class LoginManager : MonoBehaviour
                   {
                       GameErrorCheck.ins.AddCheck("Google Email Login Success Name = " + GameUI_Title.Ins.loginSelect.nameLabel.text, 0, "Nothing");
                       Debug.Log("Login was successful.");
-                      StartCoroutine(GetSession(EnLoginType.EmailLogin));
+                      RunOnMainThread(() => StartCoroutine(GetSession(EnLoginType.EmailLogin)));
                   }
               });
     }
@@ -259,12 +278,15 @@ public class LoginManager : MonoBehaviour
             };
             Task signUpTask = user.SignUpAsync().ContinueWith(t =>
             {
-                if (t.IsCompleted)
+                if (!t.IsFaulted && !t.IsCanceled)
                 {
-                    Debug.Log("ParseRegistPlayBtn() SignUp complete");
-                    GameUI_Title.Ins.regist.CloseUI(GameUIType.NONE);
-                    GameUI_Title.Ins.loginSelect.OpenUI(GameUIType.NONE);
-                    LoginEnRegistPlay();
+                    RunOnMainThread(() =>
+                    {
+                        Debug.Log("ParseRegistPlayBtn() SignUp complete");
+                        GameUI_Title.Ins.regist.CloseUI(GameUIType.NONE);
+                        GameUI_Title.Ins.loginSelect.OpenUI(GameUIType.NONE);
+                        LoginEnRegistPlay();
+                    });
                 }
                 else
                 {
@@ -300,7 +322,7 @@ public class LoginManager : MonoBehaviour
             else
             {
                 Debug.Log("Login was successful.");
-                StartCoroutine(GetSession(EnLoginType.EmailLogin));
+                RunOnMainThread(() => StartCoroutine(GetSession(EnLoginType.EmailLogin)));
             }
         });
     }
