@@ -9,7 +9,7 @@ public class LxFcMaker : HxSingleton<LxFcMaker>
 
     /// <summary>
     /// Turns one configured effect into its logic step by enum value. An unlisted value returns
-    /// null after a log line, and callers add that null as it is.
+    /// null after a log line; LxFrameMaker leaves that null out, the skDt makers add it as it is.
     /// </summary>
     public Fc Assemble(GameSkillEffectCtrl gs_eff)
     {

@@ -93,11 +93,12 @@ public class LxFrameMaker : HxSingleton<LxFrameMaker>
         newShell.IDStr = gsc.skillid;
         newShell.SC = gsc;
         newShell.Quality = gsc.quality;
-        // Steps keep the order of gsc.effects, and an unbuilt effect stays in the list as null.
+        // Steps keep the order of gsc.effects; an effect LxFcMaker does not build (null) is left out.
         for (int i = 0; i < gsc.effects.Length; i++)
         {
             Fc newFc = HxSingleton<LxFcMaker>.Ins.Assemble(gsc.effects[i]);
-            newShell.FC.Add(newFc);
+            if (newFc != null)
+                newShell.FC.Add(newFc);
         }
 
         return newShell;
