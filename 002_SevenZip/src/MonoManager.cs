@@ -125,7 +125,15 @@ public class MonoManager : MonoBehaviour
     {
         ResponseHandler newHandler = new ResponseHandler(handler);
 
-        allNetHandlerDic.Add(key, newHandler);
+        ResponseHandler existing;
+        if (allNetHandlerDic.TryGetValue(key, out existing) && existing == null)
+        {
+            allNetHandlerDic[key] = newHandler;
+        }
+        else
+        {
+            allNetHandlerDic.Add(key, newHandler);
+        }
     }
 
     public void RemNetHandler(string key, ResponseHandler handler)
