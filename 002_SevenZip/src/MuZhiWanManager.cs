@@ -85,6 +85,7 @@ public class MuZhiWanManager : SDKPlatformBase
 	public void CancelLogoutCallBack()
 	{
 		GameUI_Confirm.Ins.clickCancelCallBack -= CancelLogoutCallBack;
+		GameUI_Confirm.Ins.clickConfirmCallBack -= ConfirmLogoutCallBack;
 	}
 
 	public override void InitCallBack (SDKPackage package)
