@@ -1,4 +1,5 @@
 using System;
+using System.Text;
 
 public class ScanObj
 {
@@ -14,7 +15,7 @@ public class MyJson
         {
             ScanObj scan = new ScanObj();
             // Turns the two-character text \n into a real newline before scanning.
-            scan.json = json.Replace("\\n","\n");
+            scan.json = ReplaceNewlineEscapes(json);
             scan.seed = 0;
             IJsonNode node = Scan(scan);
             return node;
@@ -24,6 +25,34 @@ public class MyJson
             // Any failure, null input included, is rethrown with the full input text.
             throw new Exception("parse err:" + json, ex);
         }
+    }
+
+    private static string ReplaceNewlineEscapes(string json)
+    {
+        StringBuilder sb = new StringBuilder(json.Length);
+        for (int i = 0; i < json.Length; i++)
+        {
+            char c = json[i];
+            if (c == '\\' && i + 1 < json.Length)
+            {
+                char next = json[i + 1];
+                if (next == 'n')
+                {
+                    sb.Append('\n');
+                }
+                else
+                {
+                    sb.Append(c);
+                    sb.Append(next);
+                }
+                i++;
+            }
+            else
+            {
+                sb.Append(c);
+            }
+        }
+        return sb.ToString();
     }
 
     internal static IJsonNode Scan(ScanObj scan)
