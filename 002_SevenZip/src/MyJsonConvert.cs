@@ -395,6 +395,22 @@ public class MyJsonConvert
                 {
                     newrealType.Fields[fName] = fromJson(field.FieldType, jsonNode[fName] as JsonNode_Object);
                 }
+                else if (field.FieldType.TypeForSystem == typeof(bool))
+                {
+                    newrealType.Fields[fName] = bool.Parse(jsonNode[fName].ToString());
+                }
+                else if (field.FieldType.TypeForSystem == typeof(short))
+                {
+                    newrealType.Fields[fName] = (short)jsonNode[fName].AsInt();
+                }
+                else if (field.FieldType.TypeForSystem == typeof(byte))
+                {
+                    newrealType.Fields[fName] = (byte)jsonNode[fName].AsInt();
+                }
+                else if (field.FieldType.TypeForSystem != null && field.FieldType.TypeForSystem.IsEnum)
+                {
+                    newrealType.Fields[fName] = Enum.ToObject(field.FieldType.TypeForSystem, jsonNode[fName].AsInt());
+                }
                 else
                 {
                     newrealType.Fields[fName] = fromJson(field.FieldType, jsonNode[fName]);
