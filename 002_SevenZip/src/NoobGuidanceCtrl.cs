@@ -769,9 +769,9 @@ public class NoobGuidanceCtrl : MonoBehaviour
 
     private void HandlecityExploreMoveOverCallBack()
     {
-        // At exactly level 7 this handler stays subscribed only until it fires once, then the
-        // level-7 lesson T1110 starts after 1.5 seconds. At any other level it stays subscribed
-        // and each later move also advances the current lesson.
+        // This handler stays subscribed only until it fires once. At exactly level 7 the
+        // level-7 lesson T1110 then starts after 1.5 seconds; at any other level the current
+        // lesson moves on.
         if (GamePlayer.Instance.data.playerLevel == 7)
         {
             GameUI_CallBack.Instance.cityExploreMoveOverCallBack -= HandlecityExploreMoveOverCallBack;
@@ -779,6 +779,7 @@ public class NoobGuidanceCtrl : MonoBehaviour
         }
         else
         {
+            GameUI_CallBack.Instance.cityExploreMoveOverCallBack -= HandlecityExploreMoveOverCallBack;
             WaitOneSecondNext();
         }
     }
