@@ -86,7 +86,7 @@ public class PELTERIA_Helper : MonoBehaviour
     // use for response subtract time
     public static TimeSpan GetSubtractTime(int last_login)
     {
-        DateTime nowTime = DateTime.Now;
+        DateTime nowTime = DateTime.UtcNow;
         DateTime time =new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
         TimeSpan nowTimeSpan = nowTime.Subtract(time);
 
