@@ -27,17 +27,19 @@ public class PELTERIA_TextOutLine : MonoBehaviour
         MeshRenderer mr = GetComponent<MeshRenderer>();
 
         //生成一个mesh来保存文字
-        GameObject o = new GameObject("outline", typeof(TextMesh));
-        // Only one outline child is made here, so only offset 0 (straight up) is drawn unless more
-        // TextMesh children are added.
-        o.transform.parent = transform;
-        o.transform.localScale = new Vector3(1f, 1f, 1f);
-        MeshRenderer mr1 = o.GetComponent<MeshRenderer>();
-        // Builds a new material from this renderer's material so the outline uses the same font
-        // texture.
-        mr1.material = new Material(mr.material);
-        mr1.castShadows = false;
-        mr1.receiveShadows = false;
+        for (int i = 0; i < 8; i++)
+        {
+            GameObject o = new GameObject("outline", typeof(TextMesh));
+            // One outline child is made for each of the eight offset directions.
+            o.transform.parent = transform;
+            o.transform.localScale = new Vector3(1f, 1f, 1f);
+            MeshRenderer mr1 = o.GetComponent<MeshRenderer>();
+            // Builds a new material from this renderer's material so the outline uses the same font
+            // texture.
+            mr1.material = new Material(mr.material);
+            mr1.castShadows = false;
+            mr1.receiveShadows = false;
+        }
     }
 
     void LateUpdate()
