@@ -27,7 +27,8 @@ public class ParticleCtrl : MonoBehaviour
         GetAllParticlSystem();
         // The delay is read once here, so changing SelfDelete after Start does not move the
         // deletion.
-        EchoSystem.Add(new Echo.Msg(Delete), new float[] { SelfDelete });
+        if (AutoDestruct)
+            EchoSystem.Add(new Echo.Msg(Delete), new float[] { SelfDelete });
 	}
 
     void CheckAudioSrc()
