@@ -154,15 +154,18 @@ public class PlayerMoveCtrl : MonoBehaviour {
 		{
 			int newIndex = PELTERIA_Helper.GetTeamLeader();
 			// Leader slot and card unchanged, so the current pet model is kept.
-			if(newIndex.Equals(teamIndex) && GameTeam.Instance.teams[teamIndex].card.id.Equals(this.petInsId))
+			if(newIndex.Equals(teamIndex) && GameTeam.Instance.teams[teamIndex].card != null && GameTeam.Instance.teams[teamIndex].card.id.Equals(this.petInsId))
 			{
 				return;
 			}
-			teamIndex = newIndex;
+			if(GameTeam.Instance.teams[newIndex].card != null)
+				teamIndex = newIndex;
 		}
 		
 		if (this.petObj != null)
             Destroy(this.petObj);
+		if(GameTeam.Instance.teams[teamIndex].card == null)
+			return;
         GameObject petObj = Instantiate(LoadPlayerModeCtrl.Instance.GetPetRoot()) as GameObject;
         petObj.transform.parent = transform.parent;
         petObj.transform.position = player.transform.position + new Vector3(5, 0, 0);
@@ -411,13 +414,16 @@ public class PlayerMoveCtrl : MonoBehaviour {
         player.transform.position = BeginGame_Pos.position;
         if (petObj != null)
             Destroy(petObj.gameObject);
+		teamIndex = 4;
 		if(PELTERIA_Helper.JudgeTeamLeader())
 		{
-			teamIndex = PELTERIA_Helper.GetTeamLeader();
-			// Clearing petInsId stops ExchangePet's early return from keeping the old pet.
-			petInsId = string.Empty;
-			ExchangePet(GameTeam.Instance.teams[teamIndex].card.id);
+			int index = PELTERIA_Helper.GetTeamLeader();
+			if(GameTeam.Instance.teams[index].card != null)
+				teamIndex = index;
 		}
+		// Clearing petInsId stops ExchangePet's early return from keeping the old pet.
+		petInsId = string.Empty;
+		ExchangePet(petInsId);
     }
 
     public Transform NearExplorePos;
