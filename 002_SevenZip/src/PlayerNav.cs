@@ -46,7 +46,11 @@ public class PlayerNav : MonoBehaviour {
 
         PlayerMoveCtrl.instance.PlayerAgent.SetDestination(target);
         isTrace = istrace;
-        DisplayLabelNav();
+        if (istrace) {
+            DisplayLabelNav();
+        } else {
+            HideLabelNav();
+        }
         navTaskID = navTaskid;
         PlayerMoveCtrl.instance.SetMoveTypeRun();
     }
