@@ -193,6 +193,10 @@ public class ServerBattle
         ServerPlayer.Instance.UpdatePlayer(feed.gold);
         List<GameDropCtrl> drpc = new List<GameDropCtrl>();
         //增加material
+        if (feed.drop == null)
+        {
+            feed.drop = new List<DropCtrl>();
+        }
         if (!feed.chipId.Equals(string.Empty))
         {
             DropCtrl matter = new DropCtrl();
