@@ -62,6 +62,10 @@ public class ServerCrystal
 
     private void ComposeCrystalHandler(Response res)
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+        {
+            return;
+        }
         ComposeCrystalFeedBack ctrl = JsonUtil.DeserializeObject<ComposeCrystalFeedBack>(res.value);
         string id = res.args[0].ToString();
         int blessCount = int.Parse(res.args[1].ToString());
