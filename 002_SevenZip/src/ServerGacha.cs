@@ -174,9 +174,14 @@ public class ServerGacha
 
     public void GachaTenHandler(Response res)
     {
+        GameErrorType errorType = res.errorMsg;
+        if (errorType != 0)
+        {
+            return;
+        }
         GachaTenFeedBack feed = JsonUtil.DeserializeObject<GachaTenFeedBack>(res.value);
         ServerPlayer.Instance.UpdatePlayer(feed.gems, feed.gold);
-        // Set on every reply this handler receives.
+        // Set on every successful reply this handler receives.
         wasSettingFirstPetTen = true;
         if (serverPetTenGachaOkCallBack != null)
         {
