@@ -148,6 +148,7 @@ public class ServerGetItems
                 case DropType.SP:
                     {
                         int _count = data.count - ServerPlayer.Instance.data.sp;
+                        ServerPlayer.Instance.data.sp = data.count;
                         ServerGetItemInfo _item = new ServerGetItemInfo();
                         _item.icon = HxSingleton<HxIO>.Ins.LoadOther("sp");
                         _item.name = "sp";
