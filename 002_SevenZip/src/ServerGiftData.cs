@@ -23,7 +23,9 @@ public class ServerGiftData : MonoBehaviour
 		{
 			if (instance == null)
 			{
-				instance = new ServerGiftData();
+				GameObject go = new GameObject("ServerGiftData");
+				DontDestroyOnLoad(go);
+				instance = go.AddComponent<ServerGiftData>();
 				
 			}
 			return instance;
