@@ -91,8 +91,7 @@ public class ServerInfect {
     /// </summary>
     public void RefreshMonsterHanlder(Response res)
     {
-        // Non-OK responses notify no one. The same holds for every handler in this class except
-        // SendFriendHanlder.
+        // Non-OK responses notify no one. The same holds for every handler in this class.
         switch (res.errorMsg)
         {
             case GameErrorType.NO_ERROR:
@@ -116,8 +115,8 @@ public class ServerInfect {
     /// </summary>
     public void SendFriendHanlder(Response res)
     {
-        // Fires whatever errorMsg says, passing args[0] as the message id.
-        if (serverInfectSendFriendCallBack != null)
+        // Fires only when errorMsg is OK, passing args[0] as the message id.
+        if (res.errorMsg == GameErrorType.NO_ERROR && serverInfectSendFriendCallBack != null)
         {
             serverInfectSendFriendCallBack((string)res.args[0]);
         }
