@@ -72,9 +72,9 @@ public class ServerItem {
     /// <param name="item"></param>
     public void AddItem(ServerItemCtrl item)
     {
-        if (datas.ContainsKey(item.id))
+        if (datas.ContainsKey(item.itemId))
         {
-            datas[item.id].count = item.count;
+            datas[item.itemId].count = item.count;
         }
         else
         {
