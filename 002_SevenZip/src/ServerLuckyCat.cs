@@ -179,9 +179,8 @@ public class ServerLuckyCat  {
                 }
 
                 // The picked index is not removed, so the same id can be added more than once. If
-                // there are no candidates, Random.Range(0, 0) returns 0 and indexing the empty
-                // list throws.
-                for (int i = 0; i < cha; i++)
+                // there are no candidates, nothing is added.
+                for (int i = 0; i < cha && notHaveBlessId.Count > 0; i++)
                 {
                     int value = UnityEngine.Random.Range(0, notHaveBlessId.Count);
                     feedback.beckon.blessList.Add(notHaveBlessId[value]);
