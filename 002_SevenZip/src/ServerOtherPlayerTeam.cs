@@ -11,7 +11,7 @@ public class ServerOtherPlayerTeam {
     public Dictionary<string, ServerSkillCtrl[]> skills;
 
     /// <summary>
-    /// Init does not reset this, so pet keys from earlier packages stay across calls.
+    /// Init resets this, so it holds only the pet keys of the current package.
     /// </summary>
     Dictionary<string, string> petDic = new Dictionary<string, string>();
 
@@ -37,6 +37,7 @@ public class ServerOtherPlayerTeam {
 		// There are six team slots; a null card leaves its slot null.
 		teams =  new ServerOtherPlayerTeamCtrl[6];
         skills = new Dictionary<string, ServerSkillCtrl[]>();
+        petDic.Clear();
         for (int i = 0; i < package.card.Count; i++)
         {
             if(package.card[i] == null) {
@@ -65,7 +66,7 @@ public class ServerOtherPlayerTeam {
             teams[e.teamIndex-1].equipments[e.idx-1] = e;
             if (!teams[e.teamIndex - 1].equipDic.ContainsKey(e.equipmentId))
             {                
-                teams[e.teamIndex - 1].equipDic.Add(e.id, null);
+                teams[e.teamIndex - 1].equipDic.Add(e.equipmentId, null);
                 
             }
         }
