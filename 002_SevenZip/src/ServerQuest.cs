@@ -97,6 +97,8 @@ public class ServerQuest
 
     public void QuestFinishHandler(Response res)
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+            return;
         QuestFinishFeedBack questFeedBackCtrl = JsonUtil.DeserializeObject<QuestFinishFeedBack>(res.value);
 
         // Quests with a drop wait in mainQuest_Award until their award is claimed.
@@ -377,6 +379,8 @@ public class ServerQuest
     /// </summary>
     public void GetAwardDailyQuestHandler(Response res) 
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+            return;
         List<DropCtrl> drop = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
         List<GameDropCtrl> g = ServerDrops.Instance.CheckDrop(drop);
         GameDrop.Instance.CheckDrop(g);
