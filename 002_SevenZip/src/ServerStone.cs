@@ -138,11 +138,19 @@ public class ServerStone
     }
 
     /// <summary>
-    /// errorMsg is not checked. Level and exp are copied onto the existing object rather than
+    /// An error is passed to the error callback. Level and exp are copied onto the existing object rather than
     /// replacing it, so any team slot holding that same object sees the change.
     /// </summary>
     public void UpgradeStoneHandler(Response res)
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+        {
+            if (serverUpgradeStoneErrorCallBack != null)
+            {
+                serverUpgradeStoneErrorCallBack(res.errorMsg);
+            }
+            return;
+        }
         ServerUpgradeStoneFeedBack feedback = JsonUtil.DeserializeObject<ServerUpgradeStoneFeedBack>(res.value);
         string id = feedback.stone.id;
         ServerStoneCtrl ctrl = feedback.stone;
