@@ -152,6 +152,7 @@ public class ServerTeam
         {
             ServerEquipment.Instance.dic[preId].teamIndex = 0;
         }
+        ServerEquipment.Instance.dic[nowId].idx = postion;
         if (serverTeamEquipOKCallBack != null)
         {
             serverTeamEquipOKCallBack(prePosition, teamIndex, nowId);
@@ -294,14 +295,14 @@ public class ServerTeam
         {
             if (_i != null)
             {
-                _i.teamIndex = id2;
+                _i.teamIndex = id2 + 1;
             }
         }
         foreach (var _i in equip2)
         {
             if (_i != null)
             {
-                _i.teamIndex = id1;
+                _i.teamIndex = id1 + 1;
             }
         }
 
