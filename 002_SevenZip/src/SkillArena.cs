@@ -26,6 +26,7 @@ public class SkillArena : HxSingleMono<SkillArena>
     public float val = 5f;
 
     public bool ifUse = true;
+    private GameObject anchorPrefab;
     /// <summary>
     /// Opens a close-up on obj: the camera jumps to startPos, then follows a spawned anchor 7 units
     /// above obj, turned 200 degrees.
@@ -35,9 +36,11 @@ public class SkillArena : HxSingleMono<SkillArena>
         val = 3;
         camObj.transform.position = startPos.transform.position;
         mainObj = obj;
-        // The clone replaces the objPrefab field, so a later call clones that clone and the field
-        // then points at the new copy.
-        objPrefab = Instantiate(objPrefab) as GameObject;
+        // The clone replaces the objPrefab field; the original prefab is kept in anchorPrefab and
+        // each call clones that prefab, after destroying the previous copy.
+        if (anchorPrefab == null) anchorPrefab = objPrefab;
+        if (objPrefab != null && objPrefab != anchorPrefab) Destroy(objPrefab);
+        objPrefab = Instantiate(anchorPrefab) as GameObject;
         objPrefab.transform.parent = mainObj.transform;
         objPrefab.transform.localRotation = Quaternion.identity;
         objPrefab.transform.localPosition = new Vector3(0, 7, 0);
