@@ -52,6 +52,11 @@ public class GameUI_GameBeiBao : GameUI
         if (beOpen)
         {
             beOpen = false;
+            if (IsInvoking("IconAppear"))
+            {
+                CancelInvoke("IconAppear");
+                GameUI_MainManager.uiManager.beLock = false;
+            }
             IconDisAppear();
             KuangClose();
         }

@@ -49,6 +49,11 @@ public class GameUI_GameHuoDong : GameUI
         if (beOpen)
         {
             beOpen = false;
+            if (IsInvoking("IconAppear"))
+            {
+                CancelInvoke("IconAppear");
+                GameUI_MainManager.uiManager.beLock = false;
+            }
             IconDisAppear();
             KuangClose();
         }
