@@ -39,8 +39,7 @@ public class GameUI_Con_MyGuildActivity : GameUIConbase
     }
 
     /// <summary>
-    /// The waiting overlay opens before the request and stays open on the in-guild path, where the
-    /// next panel is expected to close it.
+    /// The waiting overlay opens before the request and is closed when the reply arrives.
     /// </summary>
     public void OpenGuild(){
         GameUI_Neting.Ins.OpenUI(GameUIType.NONE);
@@ -56,6 +55,7 @@ public class GameUI_Con_MyGuildActivity : GameUIConbase
     {
         ServerGuild.Instance.getMyGuildCallBack -= this.GuildBtnCallBack;
         if (isinguild){
+            GameUI_Neting.Ins.CloseUI(GameUIType.NONE);
             GameUI_Con_MyUnion.Ins.InstanceUIObj();
         }else{
             GameUI_Neting.Ins.CloseUI(GameUIType.NONE);

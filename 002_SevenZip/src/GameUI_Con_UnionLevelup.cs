@@ -23,6 +23,7 @@ public class GameUI_Con_UnionLevelup : GameUIConbase
     {
         ServerGuild.Instance.getMyGuildCallBack -= this.GuildBtnCallBack;
         if (isinguild){
+            GameUI_Neting.Ins.CloseUI(GameUIType.NONE);
             GameUI_Con_MyUnion.Ins.InstanceUIObj();
         }else{
             GameUI_Neting.Ins.CloseUI(GameUIType.NONE);
