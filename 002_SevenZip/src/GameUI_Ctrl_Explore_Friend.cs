@@ -42,13 +42,15 @@ public class GameUI_Ctrl_Explore_Friend : MonoBehaviour
         if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(playerId) && ServerFriend.Instance.dic_Friends_Request[playerId].status == 3)
         {
             ServerFriend.Instance.AgreeFriend(playerId);
-            // The handler is added after each click, so repeated clicks before the reply add it
-            // more than once; each call removes only one copy.
+            // The handler is removed before it is added, so repeated clicks before the reply keep
+            // a single copy.
+            ServerFriend.Instance.serverAgreeFriendOKCallBack -= AgreeFriendOK;
             ServerFriend.Instance.serverAgreeFriendOKCallBack += AgreeFriendOK;
         }    
         else
         {
             ServerFriend.Instance.AddFriend(playerId);
+            ServerFriend.Instance.serverAddFriendOKCallBack -= AddFriendOKCallBack;
             ServerFriend.Instance.serverAddFriendOKCallBack += AddFriendOKCallBack;
         }
         
