@@ -174,8 +174,9 @@ public class GameUI_FightResult : GameUI
                 rotations[i].from = new Vector3(270.0f, 0, 0);
                 rotations[i].to = new Vector3(270.0f, 180.0f, 0);
                 rotations[i].enabled = true;
-                // The handler is added on every flip and never removed, so a second flip of the
-                // same card would run OnPlayFinished twice.
+                // Removed before it is added, so a second flip of the same card runs
+                // OnPlayFinished once.
+                rotations[i].onFinished -= OnPlayFinished;
                 rotations[i].onFinished += OnPlayFinished;
                 rotations[i].Reset();
                 rotations[i].Play(true);
