@@ -60,7 +60,7 @@ public class GameUI_Page_MainPage : MonoBehaviour
     void RefreshUI()
     {
         // Hours 1 to 12 select slot 0, 13 to 21 slot 1 and 22 to 24 slot 2. DateTime.Hour is never
-        // 24, and hour 0 matches no range, so the marker keeps its previous state.
+        // 24, so hour 0 selects slot 2 as well.
         int Hours = GameActivities.Instance.nowTime.Hour;
 
         if (Hours > 0 && Hours <= 12)
@@ -71,7 +71,7 @@ public class GameUI_Page_MainPage : MonoBehaviour
         {
             TimePoint.ChangePoint(1);
         }
-        if (Hours > 21 && Hours <= 24)
+        if ((Hours > 21 && Hours <= 24) || Hours == 0)
         {
             TimePoint.ChangePoint(2);
         }
