@@ -185,7 +185,7 @@ public partial class GameServer
 		}
 		else
 		{
-			bean["values"][row["type"].ToString()] = (int)row["val"];
+			bean["values"][row["type"].ToString()] = ((int?)bean["values"][row["type"].ToString()] ?? 0) + (int)row["val"];
 		}
 		return Text(new JsonObject { ["drop"] = drops, ["type"] = (int)row["type"], ["value"] = (int)row["val"] }.ToJsonString());
 	}
