@@ -219,4 +219,45 @@ public class BattleTests
 		Assert.Equal(4950 - 350 - 50, e.Copy.hp);
 		Assert.Equal(0, p.SkillKey);
 	}
+
+	/// <summary>
+	/// Player monsters built twice from the same fight data (as the tower's kept team is) get the
+	/// team bonus once each time: the fighter in the data keeps its own strength.
+	/// </summary>
+	[Fact]
+	public void BattleTeamBonusIsNotAddedAgainOnASecondFightFromTheSameData()
+	{
+		Fresh();
+		Fighter pet = F("P1", 1000, 50, 10);
+		pet.strength = 10;
+		HxSingleton<FightData>.Ins.InitPlayerData(new FightDataCtrl { fighters = new List<Fighter> { pet }, power = 5 });
+		BattleMonster bm = HxSingleton<BattleMonster>.Ins;
+		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVP);
+		bm.CreatePlayerMonster(BattleMonster.PlayerType.PVP);
+
+		Assert.Equal(15, bm.PLAYER.MEMBER[0].Copy.strength);
+		Assert.Equal(10, pet.strength);
+	}
+
+	/// <summary>
+	/// A skill that hits every enemy (Fc_42) and then draws hp back from the damage it dealt
+	/// (Fc_16, coefficient 1) heals its caster once by that total, not once for each enemy hit.
+	/// </summary>
+	[Fact]
+	public void BattleDrainHealsTheDamageDealtOnceForAllTargets()
+	{
+		Fresh();
+		GameSkillCtrl drain = Skill("drain", 100, 99,
+			Step(SkillEffectType.Fc_42, SkillEffectTarget.Enemy_All, 100, 0),
+			new GameSkillEffectCtrl { effectType = SkillEffectType.Fc_16, targetType = SkillEffectTarget.Self, coefficient = 1 });
+		Setup(new List<Fighter> { F("P1", 5000, 10, 30, drain) }, new List<Fighter> { F("E1", 5000, 0, 1), F("E2", 5000, 0, 1) });
+		Ghost p = player.MEMBER[0];
+		p.Copy.hp = 1000;
+
+		Assert.True(Round());
+
+		// Each enemy takes a skill hit of 8 + 100; the enemies, with no attack, hit back for 1 each.
+		Assert.Equal(new[] { 4892, 4892 }, new[] { enemy.MEMBER[0].Copy.hp, enemy.MEMBER[1].Copy.hp });
+		Assert.Equal(1000 + 216 - 2, p.Copy.hp);
+	}
 }

@@ -448,6 +448,15 @@ public class CardJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ExpPastTheLastLevelsTotalGivesTheLastLevel()
+	{
+		Login(1);
+		// pet_level has 30 levels; quality 1 needs 4160 in all for level 30
+		Assert.Equal(30, ClientCardExp.Instance.GetLevel(QuType.BAI, 29, 5000));
+		Assert.Equal(29, ClientCardExp.Instance.GetLevel(QuType.BAI, 29, 4160));
+	}
+
+	[Fact]
 	public void ATrainingSlotOpensForGemsAtItsLevel()
 	{
 		Login(5, player => player["player"]["gem"] = 60);

@@ -74,6 +74,25 @@ public class EquipmentJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ExchangingTwoTeamSlotsMovesTheirEquipmentWithThem()
+	{
+		Login();
+		GameTeam.Instance.SetTeam(1, "2");
+		PumpUntil(() => GameTeam.Instance.teams[1].card != null);
+		GameTeam.Instance.GameEquipSomeThing(0, "equip1");
+		PumpUntil(() => GameTeam.Instance.teams[0].equipments[0] != null);
+		GameTeam.Instance.GameEquipSomeThing(1, "equip2");
+		PumpUntil(() => ServerEquipment.Instance.dic["equip2"].teamIndex == 2);
+
+		GameTeam.Instance.ChangeTeamPosition(0, 1);
+		PumpUntil(() => ServerTeam.Instance.teams[0].cardId == "2");
+		// team slots are kept 1-based on the equipment, as the server keeps them
+		Assert.Equal(2, ServerEquipment.Instance.dic["equip1"].teamIndex);
+		Assert.Equal(1, ServerEquipment.Instance.dic["equip2"].teamIndex);
+		Assert.False(box.root.activeSelf);
+	}
+
+	[Fact]
 	public void StrengtheningEquipmentCostsTheTableGoldAndTwiceThePlayerLevelIsRefused()
 	{
 		Login();

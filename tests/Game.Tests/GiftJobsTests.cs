@@ -139,6 +139,17 @@ public class GiftJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ABeckonWithAllEightBlessingsLitIsStillTold()
+	{
+		Login(p => { foreach (JsonNode bless in p["luckycatBean"]["blessList"].AsArray()) bless["extend"] = "1"; });
+		SetUpRoulette();
+
+		GameLuckyCat.Instance.BeckonCat(0);
+		PumpUntil(() => GameLuckyCat.Instance.nowBeckonCount == 1);
+		Assert.Equal(1200, GamePlayer.Instance.data.money);
+	}
+
+	[Fact]
 	public void BeckonsCountToTheLuckyCatAchievementAndEachStepDoneGivesItsDrop()
 	{
 		// the player holds the lucky-cat chain a level up opens: Cj10001 (a beckon, Dr10001: 100 gold), then Cj10002 (3, Dr10000: It10001)
@@ -292,5 +303,35 @@ public class GiftJobsTests : IDisposable
 		Assert.Equal(10, prizes.Count);
 		Assert.Equal(1850, ServerPlayer.Instance.data.gem);
 		Assert.Equal(110, GameActivities.Instance.MyPoint);
+	}
+
+	/// <summary>
+	/// The wheel screen's single turn tapped once the free turn is spent, its diamond confirm dismissed: nothing is
+	/// asked of the server and the wait overlay is not left up over the screen.
+	/// </summary>
+	[Fact]
+	public void DismissingTheWheelsPaidTurnLeavesNoWaitOverlay()
+	{
+		Login();
+		game.Init(GameActivities.Instance);
+		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
+		GameActivities.Instance.InitGameData();
+		GameActivities.Instance.GameLuckyOne();
+		PumpUntil(QueueEmpty);
+		Assert.Equal(0, GameActivities.Instance.remainFreeTime);
+		// the start's wait overlay, the confirm's launcher and prefab, and the wheel screen (not woken: its draw
+		// button's handler needs none of its widgets)
+		GameUI_Neting wait = Program.Make<GameUI_Neting>("NetWait", null);
+		Program.Make("root", wait.gameObject).SetActive(false);
+		Program.Make<GameUI_Con_Other_Confirm>("ConfirmLauncher", null).uiObjName = "GameUIPrefab/GameUI_Confirm";
+		Program.AddPrefabs();
+		GameObject screen = new GameObject("GameUI_ZhuanPan");
+		screen.SetActive(false);
+
+		screen.AddComponent<GameUI_ZhuanPan>().ClickOne();
+		GameUI_Confirm.Ins.ClickCancel();
+
+		Assert.True(QueueEmpty());
+		Assert.False(wait.open);
 	}
 }

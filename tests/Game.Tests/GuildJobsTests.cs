@@ -218,6 +218,39 @@ public class GuildJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void AGuildSearchRowAppliedToAndCancelledOffersToApplyAgain()
+	{
+		Login("device-leo", "Leo");
+		Send(() => ServerGuild.Instance.CreateGuild("Tamers"));
+		Login("device-mia", "Mia");
+		Send(ServerGuild.Instance.GetGuildList);
+		// the wait overlay and the search screen's row, as their prefabs make them
+		GameUI_Neting wait = Program.Make<GameUI_Neting>("NetWait", null);
+		Program.Make("root", wait.gameObject).SetActive(false);
+		wait.pet = Program.Make("pet", wait.gameObject);
+		wait.bg = Program.Make<UISprite>("bg", wait.gameObject);
+		GameUI_Ctrl_UnionFind row = Program.Make<GameUI_Ctrl_UnionFind>("UnionFind", null);
+		row.UnionName = Program.Make<UILabel>("name", row.gameObject);
+		row.PlayerName = Program.Make<UILabel>("leader", row.gameObject);
+		row.GradeIcon = Program.Make<UISprite>("grade", row.gameObject);
+		row.PlayerCount = Program.Make<UILabel>("count", row.gameObject);
+		row.RankBG = Program.Make<UISprite>("rankBg", row.gameObject);
+		row.RankNO = Program.Make<UILabel>("rankNo", row.gameObject);
+		row.btn_EnterUnion = Program.Make("enter", row.gameObject);
+		row.btn_CancelApplyUnion = Program.Make("cancel", row.gameObject);
+		row.UnionID = ServerGuild.Instance.guildList[0].guildId;
+		row.Init();
+
+		Send(() => row.SendMessage("EnterUnion"));
+		Assert.True(row.btn_CancelApplyUnion.activeSelf);
+		Send(() => row.SendMessage("CancelApplyUnion"));
+		// the search screen fills its rows again: the guild cancelled is one to apply to again
+		row.Init();
+		Assert.True(row.btn_EnterUnion.activeSelf);
+		Assert.False(row.btn_CancelApplyUnion.activeSelf);
+	}
+
+	[Fact]
 	public void TheLeaderAcceptsAnApplierWhoThenIsAMember()
 	{
 		string mia = MiaAppliesToLeosGuild();

@@ -273,6 +273,42 @@ public class InfectJobsTests : IDisposable
 		Assert.Equal(1, Infect.beatRank);
 	}
 
+	/// <summary>A group tab of the ranking screen clicked before the screen's first reply shows that group's ranking once both are in.</summary>
+	[Fact]
+	public void ARankingTabClickedBeforeTheFirstReplyShowsItsOwnGroup()
+	{
+		Login();
+		UnityEngine.GameObject main = new UnityEngine.GameObject("GameUI_GameGodMainUI");
+		main.SetActive(false);
+		GameUI_GameGodMainUI.Ins = main.AddComponent<GameUI_GameGodMainUI>();
+		// the prestige ranking's screen as its prefab makes it: seven rows 100 apart
+		UnityEngine.GameObject screen = new UnityEngine.GameObject("GameUI_GameGodReputationRank");
+		screen.SetActive(false);
+		GameUI_GameGodReputationRank ranking = screen.AddComponent<GameUI_GameGodReputationRank>();
+		foreach (FieldInfo f in typeof(GameUI_GameGodReputationRank).GetFields())
+		{
+			if (f.FieldType == typeof(UnityEngine.GameObject)) f.SetValue(ranking, new UnityEngine.GameObject(f.Name));
+		}
+		ranking.itemPanel = new UnityEngine.GameObject("itemPanel").AddComponent<UIPanel>();
+		ranking.list_Rank = new List<GameUI_Ctrl_GodRank>();
+		for (int i = 0; i < 7; i++)
+		{
+			ranking.list_Rank.Add(new UnityEngine.GameObject("row" + i).AddComponent<GameUI_Ctrl_GodRank>());
+			ranking.list_Rank[i].transform.localPosition = new UnityEngine.Vector3(0f, -100f * i, 0f);
+		}
+		List<List<GameInfectRankCtrl>> replies = new List<List<GameInfectRankCtrl>>();
+		GameInfect.GameInfectGetPrestigeRankCallBack got = replies.Add;
+
+		// the screen asks for the player's group (39); the tab of 59 is clicked before the reply
+		GameInfect.Instance.gameInfectGetPrestigeRankCallBack += got;
+		screen.SetActive(true);
+		ranking.SendMessage("ClickGroupLevelLabel", new UnityEngine.GameObject("59_Label"));
+		PumpUntil(() => replies.Count == 2);
+		GameInfect.Instance.gameInfectGetPrestigeRankCallBack -= got;
+
+		Assert.Same(replies[1], ranking.gameRankList);
+	}
+
 	[Fact]
 	public void AMeritAwardIsExchangedForItsMeritUpToItsPurchases()
 	{
@@ -297,5 +333,26 @@ public class InfectJobsTests : IDisposable
 		Send(() => ServerInfect.Instance.ExchangeMeritAward(1));
 		Assert.Equal("This merit award is sold out", box.message.text);
 		Assert.Equal(0, Infect.meritCount);
+	}
+
+	[Fact]
+	public void EnergySpentLateInTheDayComesBackHourlyAfterMidnight()
+	{
+		Login();
+		DateTime now = GameActivities.Instance.nowTime;
+		try
+		{
+			GameActivities.Instance.nowTime = new DateTime(2026, 12, 13, 23, 30, 0);
+			Infect.CutEnergy(5);
+			GameActivities.Instance.nowTime = new DateTime(2026, 12, 14, 1, 10, 0);
+			Infect.RefreshEnergyTime();
+
+			// ten energy less five, and one for each of the hours 0:00 and 1:00 begun since
+			Assert.Equal(7, Infect.energy);
+		}
+		finally
+		{
+			GameActivities.Instance.nowTime = now;
+		}
 	}
 }

@@ -66,8 +66,8 @@ public class MedalJobsTests : IDisposable
 		Assert.Equal(new[] { 1, 1 }, Array.ConvertAll(Medal.chip, c => c.count));
 	}
 
-	[Fact]
-	public void ATimedCombineEndsOnlyOnceItsTimeIsUpOnTheServerClock()
+	/// <summary>A new player's medal combined to level 1, then combined again: the timed combine starts now on the server's clock.</summary>
+	DateTime CombineTwice()
 	{
 		DateTime start = DateTime.Now;
 		Login();
@@ -76,6 +76,13 @@ public class MedalJobsTests : IDisposable
 		PumpUntil(() => Medal.level == 1);
 		GameMedal.Instance.MedalCombine("Me10001");
 		PumpUntil(() => Medal.wasCombine);
+		return start;
+	}
+
+	[Fact]
+	public void ATimedCombineEndsOnlyOnceItsTimeIsUpOnTheServerClock()
+	{
+		DateTime start = CombineTwice();
 		bool finished = false;
 		GameMedal.Instance.gameMedalFinishMedalOkCallBack = () => finished = true;
 
@@ -96,6 +103,22 @@ public class MedalJobsTests : IDisposable
 		Assert.Equal(30, Medal.exp);
 		Assert.Equal(15, Medal.val);
 		Assert.False(Medal.wasCombine);
+		Assert.Equal(new[] { 0, 0 }, Array.ConvertAll(Medal.chip, c => c.count));
+	}
+
+	[Fact]
+	public void AFinishedCombineRaisesTheMedalWithNoScreenListening()
+	{
+		DateTime start = CombineTwice();
+		GameMedal.Instance.gameMedalFinishMedalOkCallBack = null;
+
+		game.server.Now = () => start.AddSeconds(600);
+		GameMedal.Instance.FinishMedal("Me10001");
+		PumpUntil(QueueEmpty);
+
+		Assert.Equal(2, Medal.level);
+		Assert.Equal(30, Medal.exp);
+		Assert.Equal(15, Medal.val);
 		Assert.Equal(new[] { 0, 0 }, Array.ConvertAll(Medal.chip, c => c.count));
 	}
 

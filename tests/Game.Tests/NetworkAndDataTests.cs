@@ -179,4 +179,17 @@ public class MyJsonTests
 		Assert.Equal(new[] { "s1", "s2" }, list.ConvertAll(d => d.id));
 		Assert.Equal(2, list[0].count);
 	}
+
+	/// <summary>An escaped backslash before an n (a Windows path) stays a backslash and an n.</summary>
+	[Fact]
+	public void AnEscapedBackslashBeforeAnNIsReadAsWritten()
+	{
+		EngineHost.Reset();
+		new GameObject("MonoManager").AddComponent<MonoManager>();
+
+		List<DropCtrl> list = (List<DropCtrl>)MyJsonConvert.FromJsonToObjT<List<DropCtrl>>(typeof(DropCtrl), "[{\"id\":\"C:\\\\new\",\"count\":1}]");
+
+		Assert.Equal("C:\\new", list[0].id);
+		Assert.Equal(1, list[0].count);
+	}
 }

@@ -71,6 +71,14 @@ public class PlayerJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ADayNotYetSignedShowsTheSignInReminder()
+	{
+		Login(DateTime.Now);
+
+		Assert.True(GameUI_MainManager.GetRemindState(RemindType.Activity, RemindCtrlType.Sign));
+	}
+
+	[Fact]
 	public void SigningInTakesTheDayDropOnceAndASecondTakeShowsTheErrorTillTheNextDay()
 	{
 		DateTime today = DateTime.Now;

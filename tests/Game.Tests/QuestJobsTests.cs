@@ -74,6 +74,20 @@ public class QuestJobsTests : IDisposable
 		Assert.False(box.root.activeSelf);
 	}
 
+	[Fact]
+	public void AnAlmanacAttributeAddsToABonusOfItsTypeAlreadyHeld()
+	{
+		// the player holds strength +5 from an earlier combination
+		Login(p => p["illustrationCBean"]["values"] = new JsonObject { ["1"] = 5 });
+		Assert.Equal(5, GameAlmanac.Instance.GetAddAttributev(AttributeAddType.STRENGHTH));
+
+		GameAlmanac.Instance.Award("Al10002");
+		PumpUntil(() => GameAlmanac.Instance.JudgeGetAlmanacTotal("Al10002"));
+		PumpUntil(QueueEmpty);
+		// Al10002: strength +5 more
+		Assert.Equal(10, GameAlmanac.Instance.GetAddAttributev(AttributeAddType.STRENGHTH));
+	}
+
 	/// <summary>
 	/// The handbook's card tab as its prefab makes it (the master control, the grid of six tiles, a button for each nature
 	/// 2-7 that sends itself to the grid): each nature's button lists its pets and how many of them the player has.

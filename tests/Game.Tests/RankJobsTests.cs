@@ -133,6 +133,40 @@ public class RankJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void TheArenaScreenListsTheRankAwardsReachedAndATapTakesOne()
+	{
+		Login("device-leo", "Leo");
+		Send(GameRank.Instance.ShowRank);
+		Login("device-leo", "Leo");
+		// the arena screen's two rank award rows (no exchange rows), as its prefab makes them
+		GameUI_Ctrl_ExchangeManager screen = Program.Make<GameUI_Ctrl_ExchangeManager>("Exchange", null);
+		screen.getObjs = new List<GameObject>();
+		for (int i = 0; i < 2; i++)
+		{
+			GameUI_Ctrl_ExchangeItem row = Program.Make<GameUI_Ctrl_ExchangeItem>("Get" + i, screen.gameObject);
+			row.nameLabel = Program.Make<UILabel>("name", row.gameObject);
+			row.descLabel = Program.Make<UILabel>("desc", row.gameObject);
+			row.iconTex = Program.Make<UITexture>("icon", row.gameObject);
+			row.bgBlackSpriteObj = Program.Make("black", row.gameObject);
+			row.iconCtrl = Program.Make<GameUI_Ctrl_Icon>("iconCtrl", row.gameObject);
+			row.iconCtrl.gameObject.AddComponent<BoxCollider>();
+			screen.getObjs.Add(row.gameObject);
+		}
+		screen.exchangeObjs = new List<GameUI_Ctrl_ExchangeItem>();
+		screen.ownerScoreLabel = Program.Make<UILabel>("score", screen.gameObject);
+
+		screen.InitExchangeItems();
+		GameUI_Ctrl_ExchangeItem first = screen.getObjs[0].GetComponent<GameUI_Ctrl_ExchangeItem>();
+		Assert.True(first.gameObject.activeSelf);
+		Assert.True(first.ifCanAward);
+		Send(first.GetReward);
+		screen.CancelCallBack();
+		// arena_rank_award: rank 1 gives 300 potential elixirs
+		Assert.Equal(300, GameItemData.Instance.datas["it_ql002"].count);
+		Assert.False(ServerRank.Instance.arenaAward.ContainsKey("1"));
+	}
+
+	[Fact]
 	public void ViewingARivalLoadsItsTeamForTheTeamView()
 	{
 		string leo = Login("device-leo", "Leo");

@@ -87,6 +87,19 @@ public class ShopJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void TheDailyResetClearsTheDaysBoughtCounts()
+	{
+		Login();
+		GameMall.Instance.MallBuyItem("Ml10003", 1);
+		PumpUntil(() => GameMall.Instance.alreadyBuyItemCountDic.ContainsKey("It1"));
+
+		new GameObject("GameReset").AddComponent<GameReset>().ItemReset();
+
+		Assert.Equal(0, GameMall.Instance.alreadyBuyItemCountDic["It1"]);
+		Assert.Equal(0, GameMall.Instance.alreadyBuyItemCountDic["it_mb"]);
+	}
+
+	[Fact]
 	public void ThePetDrawIsFreeFirstThenPaidInGemsDuringTheCooldown()
 	{
 		Login();

@@ -258,6 +258,57 @@ public class SocialJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void TheChatAskedForWhileARequestIsUnderWayLoadsOnceItIsDone()
+	{
+		ServerChat.Instance.InitData();
+		Login("device-leo", "Leo");
+		Say("hello");
+
+		int added = -1;
+		ServerChat.LoadChatInfoCallBack loaded = count => added = count;
+		ServerChat.Instance.loadChatInfoCallBack += loaded;
+		try
+		{
+			// the signature's request is still queued: the chat is asked for again a second later
+			ServerPlayer.Instance.SetPlayerSignature("busy");
+			ServerChat.Instance.LoadChatInfo();
+			PumpUntil(() => added >= 0);
+		}
+		finally
+		{
+			ServerChat.Instance.loadChatInfoCallBack -= loaded;
+		}
+		Assert.Equal(1, added);
+	}
+
+	/// <summary>The chat ticker reloads the room again after a reload that brought nothing new, so a later message scrolls in.</summary>
+	[Fact]
+	public void TheChatTickerShowsAMessageSaidAfterAnEmptyReload()
+	{
+		ServerChat.Instance.InitData();
+		Login("device-leo", "Leo");
+		int loads = 0;
+		ServerChat.LoadChatInfoCallBack loaded = count => loads++;
+		ServerChat.Instance.loadChatInfoCallBack += loaded;
+		UnityEngine.GameObject ticker = new UnityEngine.GameObject("ChatTicker");
+		ticker.SetActive(false);
+		GameUI_Con_Chat chat = ticker.AddComponent<GameUI_Con_Chat>();
+		chat.label_1 = new UnityEngine.GameObject("label_1").AddComponent<UILabel>();
+		chat.label_2 = new UnityEngine.GameObject("label_2").AddComponent<UILabel>();
+		try
+		{
+			ticker.SetActive(true);
+			PumpUntil(() => loads == 1);
+			Say("anyone here?");
+			PumpUntil(() => chat.label_2.text.Contains("anyone here?"));
+		}
+		finally
+		{
+			ServerChat.Instance.loadChatInfoCallBack -= loaded;
+		}
+	}
+
+	[Fact]
 	public void TheSignatureSetIsKeptInThePlayerData()
 	{
 		Login("device-leo", "Leo");

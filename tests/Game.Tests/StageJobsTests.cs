@@ -250,6 +250,39 @@ public class StageJobsTests : IDisposable
 		Assert.Equal(1400, ServerPlayer.Instance.data.gold);
 	}
 
+	/// <summary>The sweep's result list, scrolled once per panel past the third, ends with its last panel's bottom just in view.</summary>
+	[Fact]
+	public void TheSweepsResultListScrollsItsLastPanelJustIntoView()
+	{
+		Login(10);
+		Play("Ba10000_1", 3);
+		List<List<DropCtrl>> runs = null;
+		ServerBattle.ServerBattleQuickFightCallBack swept = (field, drops) => runs = drops;
+		ServerBattle.Instance.serverBattleQuickFightCallBack += swept;
+		Send(() => ServerBattle.Instance.QuickFight("Ba10000_1", 7));
+		ServerBattle.Instance.serverBattleQuickFightCallBack -= swept;
+
+		// the screen as its prefab makes it: the panels' root at y 190, its scroll tween idle
+		GameUI_BattleQuickFightUI list = new UnityEngine.GameObject("GameUI_BattleQuickFightUI").AddComponent<GameUI_BattleQuickFightUI>();
+		list.childRoot = new UnityEngine.GameObject("childRoot").transform;
+		list.childRoot.localPosition = new UnityEngine.Vector3(0f, 190f, 0f);
+		list.childRoot.gameObject.AddComponent<TweenPosition>().enabled = false;
+		list.moveColl = new UnityEngine.GameObject("moveColl");
+		list.bt_Ok = new UnityEngine.GameObject("bt_Ok");
+		list.prefab_result = new UnityEngine.GameObject("result");
+		list.prefab_result.SetActive(false);
+		GameUI_Ctrl_BattleQuickResults result = list.prefab_result.AddComponent<GameUI_Ctrl_BattleQuickResults>();
+		result.label_Count = new UnityEngine.GameObject("count").AddComponent<UILabel>();
+		result.label_ExpCount = new UnityEngine.GameObject("exp").AddComponent<UILabel>();
+		result.label_GoldCount = new UnityEngine.GameObject("gold").AddComponent<UILabel>();
+		result.bg = new UnityEngine.GameObject("bg").transform;
+		list.Init("Ba10000_1", runs);
+		PumpUntil(() => list.bt_Ok.activeSelf && !list.childRoot.GetComponent<TweenPosition>().enabled);
+
+		// seven gold-only panels 190 apart: the last one's bottom at -1330 is raised to -570
+		Assert.Equal(950f, list.childRoot.localPosition.y);
+	}
+
 	[Fact]
 	public void TheGoldStageOpensAfterItsFieldAndAWinGivesItsGoldAndCrystal()
 	{

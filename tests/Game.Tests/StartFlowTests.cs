@@ -66,6 +66,21 @@ public class StartFlowTests
 		Assert.Equal(0, exitCode);
 	}
 
+	/// <summary>The update check compares a version part by part: a newest version 2.2.15 is older than the game's 2.3.4.</summary>
+	[Fact]
+	public void AnOlderVersionWithATwoDigitPartAsksForNoUpdate()
+	{
+		EngineHost.Reset();
+		SDKManager.ins = new GameObject("SDKManager").AddComponent<SDKManager>();
+		SDKManager.ins.platformType = SDKPlatformType.ENGOOGLEPLAY;
+		InitData init = new GameObject("InitData").AddComponent<InitData>();
+		System.Reflection.BindingFlags own = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		typeof(InitData).GetField("versionUpdateConfigDic", own).SetValue(init, new Dictionary<string, VersionUpdateConfigCtrl>
+			{ { "ENGOOGLEPLAY", new VersionUpdateConfigCtrl { lowVersion = "2.0.0", newVersion = "2.2.15" } } });
+
+		Assert.Equal(GameUpdateState.NOUPDATE, typeof(InitData).GetMethod("CheckUpdateStateNew", own).Invoke(init, null));
+	}
+
 	/// <summary>
 	/// A guest plays to MainThread.Init, logs out (SDKServer.GameLogOut) and a new player logs in by e-mail in the same
 	/// run: the login again reads the new player's data (the tables stay loaded), names the role the player picks on the
@@ -135,6 +150,25 @@ public class StartFlowTests
 			// role 2 is a girl's (data/role.json)
 			Assert.Equal(SexType.F, GamePlayer.Instance.data.sex);
 		}
+	}
+
+	/// <summary>The tip the e-mail sign-up shows for an address that is not one, closed by its button: its blocker goes with it.</summary>
+	[Fact]
+	public void ClosingTheSignUpsTipTakesItsBlockerAway()
+	{
+		// the start's message box with its tip box
+		GameUI_MessageBox box = LoggedInGame.MessageBox();
+		box.messageTipBox = Make("tipBox", box.gameObject);
+		box.messageTipHide = Make("tipHide", box.gameObject);
+		box.messageTipText = Make<UILabel>("tipText", box.messageTipBox);
+		box.messageTipBtnMsg = Make<UIButtonMessage>("tipButton", box.messageTipBox);
+		box.OpenMessageTipBox("Please enter a real email address");
+		Assert.True(box.messageTipHide.activeSelf);
+
+		box.messageTipBtnMsg.SendMessage("OnClick");
+
+		Assert.False(box.messageTipBox.activeSelf);
+		Assert.False(box.messageTipHide.activeSelf);
 	}
 
 	/// <summary>The title's server list: its rows are the servers getlobby gives; the one tapped is kept and the login goes to its address.</summary>
