@@ -240,13 +240,19 @@ public class GiftJobsTests : IDisposable
 		Assert.Equal(2, GameLuckyCat.Instance.blessList.Count(b => b.extend == "1"));
 	}
 
-	[Fact]
-	public void TheSlotMachineTakesEachSpinsPriceAndGivesItsWinUntilTheDaysSpinsAreUsed()
+	/// <summary>A new player logged in with the activities' state read at the player's level.</summary>
+	void LoginWithActivities()
 	{
 		Login();
 		game.Init(GameActivities.Instance);
 		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
 		GameActivities.Instance.InitGameData();
+	}
+
+	[Fact]
+	public void TheSlotMachineTakesEachSpinsPriceAndGivesItsWinUntilTheDaysSpinsAreUsed()
+	{
+		LoginWithActivities();
 		List<int> won = new List<int>();
 		GameActivities.GameSlotCallBack spun = gem => won.Add(gem);
 		GameActivities.Instance.gameSlotCallBack += spun;
@@ -271,10 +277,7 @@ public class GiftJobsTests : IDisposable
 	[Fact]
 	public void TheLuckyWheelTurnsFreeFirstThenForItsGemsAndGivesAPrizeATurn()
 	{
-		Login();
-		game.Init(GameActivities.Instance);
-		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
-		GameActivities.Instance.InitGameData();
+		LoginWithActivities();
 		Assert.True(GameActivities.Instance.CanLucky);
 		List<GameDropCtrl> prizes = null;
 		GameActivities.GameOneCallBack one = drops => prizes = drops;
@@ -312,10 +315,7 @@ public class GiftJobsTests : IDisposable
 	[Fact]
 	public void DismissingTheWheelsPaidTurnLeavesNoWaitOverlay()
 	{
-		Login();
-		game.Init(GameActivities.Instance);
-		GamePlayer.Instance.data.playerLevel = ServerPlayer.Instance.data.level;
-		GameActivities.Instance.InitGameData();
+		LoginWithActivities();
 		GameActivities.Instance.GameLuckyOne();
 		PumpUntil(QueueEmpty);
 		Assert.Equal(0, GameActivities.Instance.remainFreeTime);
