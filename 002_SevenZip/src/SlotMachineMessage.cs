@@ -37,10 +37,12 @@ public class SlotMachineMessage : MonoBehaviour {
 
     public void Hide()
     {
-        // Start also calls Hide, so a callback set earlier would run again then.
+        // Start also calls Hide, so a callback set before Start runs then.
         if (Evn != null)
         {
-            Evn();
+            MsgCallBack cb = Evn;
+            Evn = null;
+            cb();
         }
 
         gameObject.SetActive(false);
