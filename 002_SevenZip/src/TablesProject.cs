@@ -107,6 +107,12 @@ public class ServerEducate {
     }
 
     public void EndEducateHandler(Response res) {
+        if (res.errorMsg != GameErrorType.NO_ERROR) {
+            if (serverEndEducateErrorCallBack != null) {
+                serverEndEducateErrorCallBack.Invoke(res.errorMsg);
+            }
+            return;
+        }
         ServerEducateEndFeedBack obj = JsonUtil.DeserializeObject<ServerEducateEndFeedBack>(res.value);
 
         // The slot index comes from args, not from the response body.
