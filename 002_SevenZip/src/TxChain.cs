@@ -42,8 +42,8 @@ public class TxChain : MonoBehaviour {
 	Vector3 target = Vector3.zero;
 	void Update () {
 		if (null != Linker) {
-			// Uses the linker's local position as if it were world space.
-			SetLinkPos(Linker.localPosition);
+			// Uses the linker's world position.
+			SetLinkPos(Linker.position);
 		}
 		LinkTo();
 	}
