@@ -64,8 +64,8 @@ public class TxFrozenBeam : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (null != Linker) {
-			// Local position is used here as a world target.
-			SetLinkPos(Linker.localPosition);
+			// World position is used here as the target.
+			SetLinkPos(Linker.position);
 		}
 		LinkTo();
 		BeamHit();
