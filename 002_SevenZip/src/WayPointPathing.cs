@@ -43,6 +43,7 @@ public class WayPointPathing : MonoBehaviour
 		if(SceneManager.Ins.TempScene==string.Empty || SceneManager.Ins.TempScene == "City")
    		{
 			begin = city;
+			CurrentPointName = begin.name;
 		}else if(!CurrentPointName.Equals(string.Empty))
 		{
 			// CurrentPointName must name a waypoint under WayPointRoot that has a WayPoint
@@ -278,11 +279,11 @@ public class WayPointPathing : MonoBehaviour
 
 			foreach (WayPoint item in wayBattlePoints) {
 				// Ba10000 is shown only while the main quest is Rw10000 or Rw10001. Stages up to
-				// nowLastBattleId get SetGB(true), and later stages get SetGB(false).
+				// nowLastBattleId get SetGB(true), and later stages and other points get SetGB(false).
 				if(item.GuanQieName.Equals("Ba10000")&& !ctrl.id.Equals("Rw10000") && !ctrl.id.Equals("Rw10001"))
 				{
 					item.gameObject.SetActive(false);
-				}else if(battle!=null && !battle.Equals(string.Empty) && GetBattleIndex(item.GuanQieName)<=GetBattleIndex(battle))
+				}else if(battle!=null && !battle.Equals(string.Empty) && IsBattleName(item.GuanQieName) && GetBattleIndex(item.GuanQieName)<=GetBattleIndex(battle))
 				{
 					item.gameObject.SetActive(true);
 					item.SetGB(true);
@@ -316,6 +317,12 @@ public class WayPointPathing : MonoBehaviour
 			// position.
 			Plaint.transform.localPosition = wp.transform.localPosition+new Vector3(0, 50, 0);
 		}
+	}
+
+	private bool IsBattleName (string name)
+	{
+		int num;
+		return !string.IsNullOrEmpty(name) && name.StartsWith("Ba") && int.TryParse(name.Replace("Ba", string.Empty), out num);
 	}
 
 	/// <summary>
