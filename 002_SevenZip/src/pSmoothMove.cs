@@ -7,9 +7,9 @@ public class pSmoothMove : MonoBehaviour {
 		Vector3 vel = Vector3.zero;
 		
 		transform.position =  Vector3.SmoothDamp (transform.position, tar, ref vel, 0.05f);
-		// Disables itself once the x velocity reaches exactly zero, which may take a while to
+		// Disables itself once the velocity reaches zero, which may take a while to
 		// happen.
-		if(vel.x == 0)
+		if(vel == Vector3.zero)
 			enabled = false;
 	}
 }
