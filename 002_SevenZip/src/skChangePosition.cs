@@ -23,8 +23,9 @@ public class skChangePosition : sk
 
 	private void GetLaunchAnchor()
 	{
-		// Unlike the other skills the list is not cleared, so a reused instance keeps adding
-		// positions and spawns effects at old spots too.
+		// Like the other skills the list is cleared, so a reused instance holds only
+		// the positions of the current cast.
+		this.TxLaunchAnchor.Clear();
 		for (int i = 0; i < this.CurrentDt.SecondryTarget.Count; i++) 
 		{
 			this.TxLaunchAnchor.Add(this.CurrentDt.SecondryTarget[i].BOARD.transform.position);
