@@ -27,10 +27,10 @@ public class skLiquidRing : sk {
     void GetStartAnchor(){ TxStartAnchor = CurrentDt.SKCaster.SHELL.CHARFRAME.LaunchAnchor.position; }
 
     /// <summary>
-    /// This list is appended to, not cleared, so each anchor already in it gets another projectile
-    /// on the next launch.
+    /// This list is cleared and refilled, so each launch gets one projectile per current secondary target.
     /// </summary>
     void GetLaunchAnchor(){ 
+        TxLaunchAnchor.Clear();
         for (int i=0; i<CurrentDt.SecondryTarget.Count; i++) {
             TxLaunchAnchor.Add(CurrentDt.SecondryTarget [i].SHELL.CHARFRAME.BodyAnchor.position);
         }
