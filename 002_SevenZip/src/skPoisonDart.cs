@@ -22,10 +22,11 @@ public class skPoisonDart : sk {
     }
 
     /// <summary>
-    /// This list is appended to without clearing, so anchors already stored also get effects on the
+    /// This list is cleared and refilled on each cast, so only the current targets get effects on the
     /// next launch.
     /// </summary>
     void GetLaunchAnchor(){ 
+        TxLaunchAnchor.Clear ();
         for (int i=0; i<CurrentDt.SecondryTarget.Count; i++) {
             TxLaunchAnchor.Add (CurrentDt.SecondryTarget [i].SHELL.CHARFRAME.StepAnchor.position);
         }
