@@ -260,4 +260,60 @@ public class BattleTests
 		Assert.Equal(new[] { 4892, 4892 }, new[] { enemy.MEMBER[0].Copy.hp, enemy.MEMBER[1].Copy.hp });
 		Assert.Equal(1000 + 216 - 2, p.Copy.hp);
 	}
+
+	/// <summary>
+	/// A skill's show (its sk, found by the skill's name) is made at the first cast and run again at
+	/// each later one: a second cast, on another target, spawns its effect for that target only, not
+	/// again at the first target's spot.
+	/// </summary>
+	[Theory]
+	[InlineData(typeof(skChangePosition))]
+	[InlineData(typeof(skLiquidRing))]
+	[InlineData(typeof(skPoisonDart))]
+	public void BattleSkillShowCastAgainSpawnsEffectsOnlyForTheCurrentTargets(System.Type kind)
+	{
+		Fresh();
+		Setup(new List<Fighter> { F("P1", 5000, 10, 10, Skill("show", 100, 0)) }, new List<Fighter> { F("E1", 5000, 10, 5), F("E2", 5000, 10, 5) });
+		Ghost p = player.MEMBER[0];
+		p.BOARD.Dir = p.BOARD.transform;
+		foreach (Ghost g in new[] { p, enemy.MEMBER[0], enemy.MEMBER[1] })
+		{
+			if (g != p) g.BOARD.transform.position = new Vector3(0, 0, 10 * g.BOARD.Column);
+			g.SHELL = new GameObject(g.Name).AddComponent<Monster>();
+			g.SHELL.transform.position = g.BOARD.transform.position;
+			g.SHELL.CHARFRAME = g.SHELL.gameObject.AddComponent<CharFrame>();
+			g.SHELL.CHARFRAME.LaunchAnchor = g.SHELL.CHARFRAME.BodyAnchor = g.SHELL.CHARFRAME.StepAnchor = g.SHELL.transform;
+			GameObject body = new GameObject("Body");
+			body.transform.parent = g.SHELL.transform;
+			body.AddComponent<Animation>();
+			g.SHELL.BODY = body.AddComponent<PetBody>();
+			g.SHELL.BODY.ANIME = body.AddComponent<MOTION>();
+		}
+		// the show's prefab: the skill's body effect (a projectile, switched off) and its steps
+		GameObject effect = new GameObject("Effect");
+		effect.AddComponent<TrackMovement>();
+		effect.SetActive(false);
+		GameObject prefab = new GameObject("show");
+		sk show = (sk)prefab.AddComponent(kind);
+		kind.GetField("TxBody").SetValue(show, effect);
+		show.cmds = new cmd[] { prefab.AddComponent<cmdWaitOnTrigger>(), prefab.AddComponent<cmdStandby>() };
+		EngineHost.AddPrefab(HxSingleton<SkillSystem>.Ins.Path + "show", prefab);
+
+		foreach (Ghost target in enemy.MEMBER)
+		{
+			bool over = false;
+			p.ActionOverCall.TempLink(() => over = true);
+			p.AbilityCardReady(p.ABILITY.TotalAbility[0]);
+			p.AbilityProcess();
+			for (int f = 0; f < 300 && !over; f++) EngineHost.RunFrames(1);
+			Assert.True(over);
+			Assert.Same(target, p.ABILITY.TotalAbility[0].PrimaryTarget);
+			target.Copy.hp = 0;
+		}
+
+		List<float> spots = new List<float>();
+		foreach (TrackMovement t in Object.FindObjectsOfType<TrackMovement>()) spots.Add(t.transform.position.z);
+		spots.Sort();
+		Assert.Equal(new[] { 10f, 20f }, spots);
+	}
 }

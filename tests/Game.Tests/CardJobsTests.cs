@@ -448,6 +448,21 @@ public class CardJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void EndingASlotWithNoPetInTrainingGivesTheServersError()
+	{
+		Login(3);
+		GameErrorType refused = GameErrorType.NO_ERROR;
+		ServerEducate.ServerEndEducateErrorCallBack error = type => refused = type;
+		ServerEducate.Instance.serverEndEducateErrorCallBack += error;
+		// the first slot is open but trains no pet
+		GameEducate.Instance.EndEducate(1);
+		PumpUntil(() => refused != GameErrorType.NO_ERROR);
+		ServerEducate.Instance.serverEndEducateErrorCallBack -= error;
+		Assert.Equal(GameErrorType.GRID_INDEX_NOT_EXISTS_ERROR, refused);
+		Assert.True(box.root.activeSelf);
+	}
+
+	[Fact]
 	public void ExpPastTheLastLevelsTotalGivesTheLastLevel()
 	{
 		Login(1);

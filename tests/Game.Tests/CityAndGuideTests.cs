@@ -235,6 +235,64 @@ public class CityAndGuideTests
 	}
 
 	/// <summary>
+	/// The field map as its scene sets it: the waypoints under the map's root, the city first (a point that is no
+	/// stage), then the stages named; the map wakes as the scene opens, coming from the scene given.
+	/// </summary>
+	static WayPointPathing FieldMap(string fromScene, params string[] stages)
+	{
+		HxSingleton<SceneManager>.Ins.TempScene = fromScene;
+		GameObject root = Make("WayPointRoot", null);
+		root.SetActive(false);
+		WayPointPathing map = root.AddComponent<WayPointPathing>();
+		map.WayPointRoot = root;
+		map.Plaint = Make("Plaint", null);
+		map.MainQuestPos = Make("MainQuestPos", null);
+		map.city = Make<WayPoint>("City", root.transform);
+		foreach (string stage in stages) Make<WayPoint>(stage, root.transform).GuanQieName = stage;
+		root.SetActive(true);
+		return map;
+	}
+
+	/// <summary>
+	/// Back on the map from the city after visiting Ba10005, the balloon flies from the city: to Ba10006, six stages
+	/// on, it may go, and the player is then there.
+	/// </summary>
+	[Fact]
+	public void BackFromTheCityTheBalloonFliesFromTheCity()
+	{
+		EngineHost.Reset();
+		WayPointPathing.CurrentPointName = "Ba10005";
+		try
+		{
+			WayPointPathing map = FieldMap("City", "Ba10005", "Ba10006");
+			Assert.Same(map.city, map.begin);
+
+			Assert.True(map.JudgeCanUsBalloon("Ba10006"));
+			Assert.Equal("Ba10006", map.begin.name);
+			Assert.Equal("Ba10006", WayPointPathing.CurrentPointName);
+		}
+		finally { HxSingleton<SceneManager>.Ins.TempScene = string.Empty; }
+	}
+
+	/// <summary>
+	/// The map opens with the talk quest Rw10002 and Ba10001 the newest stage: past the city's point, no stage, the
+	/// points after it are set too (Ba10000, the guide's stage, hidden after Rw10001).
+	/// </summary>
+	[Fact]
+	public void TheMapSetsItsStagesAfterTheCitysPoint()
+	{
+		EngineHost.Reset();
+		GameQuestData.Instance.mainQuestID = "Rw10002";
+		GameQuestData.Instance.current_MainQuest = new GameQuestCtrl { id = "Rw10002", getType = QuestCompleteType.NPCTALK, getValue = new[] { "Dl10001" } };
+		GameBattles.Instance.nowLastBattleId = "Ba10001";
+		WayPointPathing map = FieldMap(string.Empty, "Ba10000");
+		EngineHost.RunFrames(1);
+
+		Assert.True(map.Plaint.activeSelf);
+		Assert.False(map.FindGuanQia("Ba10000").activeSelf);
+	}
+
+	/// <summary>
 	/// Winning Ba10000_2 finishes quest Rw10001: the Lobby over the city, as the start builds them, opens the first pet's
 	/// choice; the player takes the second pet, the server gives it, the game puts it in the team, and the stage's result
 	/// goes on: the next field opens and the main quest is Rw10002. The game loads its tables and the player's data itself
