@@ -133,7 +133,7 @@ public partial class GameServer
 		JsonNode bean = player.player["luckycatBean"];
 		JsonNode data = player.player["player"];
 		int maxFree = (int)game["luckycat_beckon_count_base"];
-		int maxPaid = int.Parse((string)((JsonArray)Table("vip"))[2]["vipList"][(int)data["vipLevel"]]) + 12;
+		int maxPaid = int.Parse((string)Table("vip")[2]["vipList"][(int)data["vipLevel"]]) + 12;
 		// the client adds the beckon's gold and gem to the player's: a paid one's gem is its cost taken
 		int gem = 0;
 		if (paid)

@@ -247,7 +247,7 @@ namespace UnityEngine
 				foreach (Transform t in g.transform.AllUnder())
 					foreach (Component c in t.go.components) if (c is MonoBehaviour && !c.destroyed) l.Add((MonoBehaviour)c);
 				foreach (MonoBehaviour b in l) Deactivate(b);
-				foreach (MonoBehaviour b in l) if (b.awoken && !b.destroyed) { b.destroyed = true; Message2(b, "OnDestroy"); }
+				foreach (MonoBehaviour b in l) if (b.awoken && !b.destroyed) { b.destroyed = true; MessageToEnded(b, "OnDestroy"); }
 				foreach (Transform t in g.transform.AllUnder())
 				{
 					t.go.destroyed = true;
@@ -265,7 +265,7 @@ namespace UnityEngine
 				if (b != null)
 				{
 					Deactivate(b);
-					if (b.awoken) { b.destroyed = true; Message2(b, "OnDestroy"); }
+					if (b.awoken) { b.destroyed = true; MessageToEnded(b, "OnDestroy"); }
 				}
 				Ended(cp);
 				cp.gameObject.components.Remove(cp);
@@ -275,7 +275,7 @@ namespace UnityEngine
 		}
 
 		// OnDestroy runs although the behaviour is already marked as ended
-		static void Message2(MonoBehaviour b, string name)
+		static void MessageToEnded(MonoBehaviour b, string name)
 		{
 			if (Methods(b.GetType(), name).Length > 0) Call(b, name, null, false);
 		}

@@ -16,7 +16,7 @@ public class SkillJobsTests : IDisposable
 	GameUI_MessageBox box => game.box;
 
 	/// <summary>Logs a new device in (pet 2 given the fields set on the server first, with what setUp changes there) and loads its pets, skills, items and equipment as the login handlers do.</summary>
-	void Login(JsonObject card2 = null, Action<JsonObject> setUp = null)
+	void Login(JsonObject card2Fields = null, Action<JsonObject> setUp = null)
 	{
 		game = new LoggedInGame(new ClientDataBase[] { ClientBaseConfig.Instance, ClientLanguageData.Instance, ClientCardData.Instance, ClientCardExp.Instance,
 			ClientSkillData.Instance, ClientSkillEffectData.Instance, ClientLuckData.Instance, ClientItemData.Instance, ClientEquipment.Instance, ClientSkillReset.Instance, ClientSkillLimit.Instance, ClientSkillSectionData.Ins, ClientLevelData.Instance });
@@ -36,7 +36,7 @@ public class SkillJobsTests : IDisposable
 			JsonObject player = game.PlayerOnServer(uid);
 			setUp?.Invoke(player);
 			JsonNode card = player["packages"]["card"][1];
-			foreach (KeyValuePair<string, JsonNode> field in card2 ?? new JsonObject())
+			foreach (KeyValuePair<string, JsonNode> field in card2Fields ?? new JsonObject())
 			{
 				card[field.Key] = field.Value.DeepClone();
 			}
