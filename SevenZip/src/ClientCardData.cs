@@ -105,12 +105,12 @@ public class ClientCardData : ClientDataBase
 		dic_Handbook = new Dictionary<eCardNature, List<string>>();
 		foreach (string key in dic.Keys)
 		{
-			eCardNature key2 = (eCardNature)dic[key].nature;
-			if (!dic_Handbook.ContainsKey(key2))
+			eCardNature nature = (eCardNature)dic[key].nature;
+			if (!dic_Handbook.ContainsKey(nature))
 			{
-				dic_Handbook.Add(key2, new List<string>());
+				dic_Handbook.Add(nature, new List<string>());
 			}
-			dic_Handbook[key2].Add(key);
+			dic_Handbook[nature].Add(key);
 		}
 		foreach (KeyValuePair<eCardNature, List<string>> item in dic_Handbook)
 		{
@@ -136,7 +136,6 @@ public class ClientCardData : ClientDataBase
 		{
 			return -1;
 		}
-		int num = dic[str2].tinySpot.CompareTo(dic[str1].tinySpot);
-		return num;
+		return dic[str2].tinySpot.CompareTo(dic[str1].tinySpot);
 	}
 }

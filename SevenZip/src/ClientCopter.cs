@@ -108,37 +108,37 @@ public class ClientCopter : ClientDataBase
 	public void InitGroupData(Dictionary<string, Dictionary<string, int>> towerGroupList)
 	{
 		towerGroupDic = new Dictionary<string, List<int>>();
-		List<int> list = new List<int>();
-		List<int> list2 = new List<int>();
-		List<int> list3 = new List<int>();
-		List<int> list4 = new List<int>();
+		List<int> group30List = new List<int>();
+		List<int> group50List = new List<int>();
+		List<int> group70List = new List<int>();
+		List<int> group100List = new List<int>();
 		Dictionary<string, Dictionary<string, int>>.ValueCollection values = towerGroupList.Values;
 		foreach (Dictionary<string, int> item in values)
 		{
-			foreach (KeyValuePair<string, int> item2 in item)
+			foreach (KeyValuePair<string, int> entry in item)
 			{
-				if (item2.Key.Equals("group30"))
+				if (entry.Key.Equals("group30"))
 				{
-					list.Add(item2.Value);
+					group30List.Add(entry.Value);
 				}
-				else if (item2.Key.Equals("group50"))
+				else if (entry.Key.Equals("group50"))
 				{
-					list2.Add(item2.Value);
+					group50List.Add(entry.Value);
 				}
-				else if (item2.Key.Equals("group70"))
+				else if (entry.Key.Equals("group70"))
 				{
-					list3.Add(item2.Value);
+					group70List.Add(entry.Value);
 				}
-				else if (item2.Key.Equals("groupGreaterThan70"))
+				else if (entry.Key.Equals("groupGreaterThan70"))
 				{
-					list4.Add(item2.Value);
+					group100List.Add(entry.Value);
 				}
 			}
 		}
-		towerGroupDic.Add("group30", list);
-		towerGroupDic.Add("group50", list2);
-		towerGroupDic.Add("group70", list3);
-		towerGroupDic.Add("group100", list4);
+		towerGroupDic.Add("group30", group30List);
+		towerGroupDic.Add("group50", group50List);
+		towerGroupDic.Add("group70", group70List);
+		towerGroupDic.Add("group100", group100List);
 	}
 
 	/// <summary>
@@ -148,16 +148,16 @@ public class ClientCopter : ClientDataBase
 	public void InitPointData(Dictionary<string, string[]> tower5AwardDic)
 	{
 		pointDic = new Dictionary<string, List<string>>();
-		List<string> list = new List<string>();
-		List<string> list2 = new List<string>();
+		List<string> point30List = new List<string>();
+		List<string> point45List = new List<string>();
 		Dictionary<string, string[]>.ValueCollection values = tower5AwardDic.Values;
 		foreach (string[] item in values)
 		{
-			list.Add(item[1]);
-			list2.Add(item[2]);
+			point30List.Add(item[1]);
+			point45List.Add(item[2]);
 		}
-		pointDic.Add("point30", list);
-		pointDic.Add("point45", list2);
+		pointDic.Add("point30", point30List);
+		pointDic.Add("point45", point45List);
 	}
 
 	/// <summary>

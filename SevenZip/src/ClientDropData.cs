@@ -55,8 +55,8 @@ public class ClientDropData : ClientDataBase {
             texs.Add(HxSingleton<HxIO>.Ins.LoadItem(ClientItemData.Instance.datas[id].icon));
             return texs;
         }
-        ClientDropCtrl[] array = dic[id];
-        foreach (ClientDropCtrl ctrl in array)
+        ClientDropCtrl[] dropCtrls = dic[id];
+        foreach (ClientDropCtrl ctrl in dropCtrls)
         {
             // type is stored as text, and int.Parse throws FormatException on anything
             // non-numeric. A type with no case here, such as HUOLI or a chip type, adds no

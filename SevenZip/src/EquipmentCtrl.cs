@@ -26,8 +26,8 @@ public class EquipmentCtrl
 				// 1.
 				if (GameActivities.Instance.equipmentDic.ContainsKey("level"))
 				{
-					int num = GameActivities.Instance.equipmentDic["level"];
-					if (num >= val)
+					int level = GameActivities.Instance.equipmentDic["level"];
+					if (level >= val)
 					{
 						return 1;
 					}

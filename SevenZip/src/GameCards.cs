@@ -405,13 +405,13 @@ public class GameCards : GameBase
 		}
 		// The level gain has to be taken before ClientUpdateCard overwrites the local level. Read
 		// afterwards, it would always be 0.
-		int obj = main.level - dic[main.id].level;
+		int levelGain = main.level - dic[main.id].level;
 		ClientUpdateCard(main);
 		ClientRemoveCard(deleteCard);
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		if (this.gameUpdateCardOKCallBack != null)
 		{
-			this.gameUpdateCardOKCallBack(obj);
+			this.gameUpdateCardOKCallBack(levelGain);
 		}
 	}
 
@@ -444,7 +444,7 @@ public class GameCards : GameBase
 	{
 		// The gain is measured against the local level before that level is overwritten from the
 		// server copy.
-		int obj = ServerCard.Instance.dic[mainId].level - dic[mainId].level;
+		int levelGain = ServerCard.Instance.dic[mainId].level - dic[mainId].level;
 		dic[mainId].level = ServerCard.Instance.dic[mainId].level;
 		dic[mainId].allExp = ServerCard.Instance.dic[mainId].exp;
 		// Star count is baseStar plus 40% of the level, rounded down. For example, level 8 gives
@@ -473,7 +473,7 @@ public class GameCards : GameBase
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		if (this.gameUpdateCardOKCallBack != null)
 		{
-			this.gameUpdateCardOKCallBack(obj);
+			this.gameUpdateCardOKCallBack(levelGain);
 		}
 	}
 
@@ -567,13 +567,12 @@ public class GameCards : GameBase
 	/// </summary>
 	public void ResolveCardOKHandler(int trp, string[] args)
 	{
-		string[] array = args;
-		foreach (string text in array)
+		foreach (string id in args)
 		{
-			GameCardCtrl gameCardCtrl = dic[text];
+			GameCardCtrl gameCardCtrl = dic[id];
 			allCardDic[(eCardNature)gameCardCtrl.data.nature].Remove(gameCardCtrl);
 			allCardDic[eCardNature.None].Remove(gameCardCtrl);
-			dic.Remove(text);
+			dic.Remove(id);
 		}
 		GamePlayer.Instance.data.trainPoint = ServerPlayer.Instance.data.trp;
 		if (this.gameResolveCardOKCallBack != null)
@@ -684,21 +683,21 @@ public class GameCards : GameBase
 	/// </summary>
 	private void InheritPetOKCallBack(Response res)
 	{
-		Debug.Log((object)("GameRes:" + res.value));
+		Debug.Log("GameRes:" + res.value);
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		GameItemData.Instance.RemoveItemCount(ClientPetInherit.Instance.inheritData.itemId, ClientPetInherit.Instance.inheritData.amount);
-		string text = res.args[0].ToString();
-		string text2 = res.args[1].ToString();
-		GameCardCtrl gameCardCtrl = instance.dic[text];
-		GameCardCtrl gameCardCtrl2 = instance.dic[text2];
-		gameCardCtrl2.baseStar = gameCardCtrl.baseStar;
+		string giverId = res.args[0].ToString();
+		string receiverId = res.args[1].ToString();
+		GameCardCtrl giverCard = instance.dic[giverId];
+		GameCardCtrl receiverCard = instance.dic[receiverId];
+		receiverCard.baseStar = giverCard.baseStar;
 		// The receiver's stats are rebuilt as its own base stats from ClientCardData plus the
 		// giver's added amounts. The receiver's earlier bonuses are replaced, not summed.
-		gameCardCtrl2.artifice = gameCardCtrl.AddAft + ClientCardData.Instance.GetClientCardCtrl(gameCardCtrl2.cardId).artifice;
-		gameCardCtrl2.strength = gameCardCtrl.AddStr + ClientCardData.Instance.GetClientCardCtrl(gameCardCtrl2.cardId).strength;
-		gameCardCtrl2.intelligence = gameCardCtrl.AddIni + ClientCardData.Instance.GetClientCardCtrl(gameCardCtrl2.cardId).intelligence;
+		receiverCard.artifice = giverCard.AddAft + ClientCardData.Instance.GetClientCardCtrl(receiverCard.cardId).artifice;
+		receiverCard.strength = giverCard.AddStr + ClientCardData.Instance.GetClientCardCtrl(receiverCard.cardId).strength;
+		receiverCard.intelligence = giverCard.AddIni + ClientCardData.Instance.GetClientCardCtrl(receiverCard.cardId).intelligence;
 		// Removal comes last, after every value of the giving pet has been read.
-		instance.RemoveCard(text);
+		instance.RemoveCard(giverId);
 		if (this.gameInheritPetOKCallBack != null)
 		{
 			this.gameInheritPetOKCallBack();
@@ -992,25 +991,25 @@ public class GameCards : GameBase
 	{
 		GameCardCtrl card = dic[id];
 		List<GameCardCtrl> list = allCardDic[card.nature];
-		List<GameCardCtrl> list2 = (from com in list
+		List<GameCardCtrl> candidates = (from com in list
 			where card.cardId.Equals(com.cardId) && !WasCompanion(com.id)
 			select com).ToList();
 		foreach (GameTeamCtrl team in GameTeam.Instance.teams)
 		{
-			if (team.card != null && list2.Contains(team.card))
+			if (team.card != null && candidates.Contains(team.card))
 			{
-				list2.Remove(team.card);
+				candidates.Remove(team.card);
 			}
 		}
 		foreach (string trainingPets in GameEducate.Instance.trainingPetsList)
 		{
-			if (list2.Contains(dic[trainingPets]))
+			if (candidates.Contains(dic[trainingPets]))
 			{
-				list2.Remove(dic[trainingPets]);
+				candidates.Remove(dic[trainingPets]);
 			}
 		}
-		list2.Remove(card);
-		return list2;
+		candidates.Remove(card);
+		return candidates;
 	}
 
 	public List<GameCardCtrl> GetUpgradeCard(Dictionary<string, string> removeList)
@@ -1057,11 +1056,11 @@ public class GameCards : GameBase
 			}
 		}
 		List<GameCardCtrl> list = tempCard.OrderByDescending((GameCardCtrl card) => card.data.tinySpot * 1000 + card.level).Where((GameCardCtrl card) => !remo.ContainsKey(card.cardId) && !WasCompanion(card.id)).ToList();
-		foreach (GameTeamCtrl team2 in GameTeam.Instance.teams)
+		foreach (GameTeamCtrl team in GameTeam.Instance.teams)
 		{
-			if (team2.card != null)
+			if (team.card != null)
 			{
-				list.Remove(team2.card);
+				list.Remove(team.card);
 			}
 		}
 		return list;
@@ -1121,13 +1120,13 @@ public class GameCards : GameBase
 	/// </summary>
 	public string[] SecondDayPets()
 	{
-		string[] array = new string[3];
-		string text = string.Empty;
-		text = GetChoosePet();
-		array[0] = text;
-		string text2 = (array[1] = ClientEvolution.Instance.dic[text].lastId);
-		array[2] = ClientEvolution.Instance.dic[text2].lastId;
-		return array;
+		string[] pets = new string[3];
+		string starterId = string.Empty;
+		starterId = GetChoosePet();
+		pets[0] = starterId;
+		string secondId = (pets[1] = ClientEvolution.Instance.dic[starterId].lastId);
+		pets[2] = ClientEvolution.Instance.dic[secondId].lastId;
+		return pets;
 	}
 
 	/// <summary>
@@ -1320,22 +1319,22 @@ public class GameCards : GameBase
 	/// </summary>
 	public int[] GetMeltCount(List<string> ids)
 	{
-		int[] array = new int[4];
-		int num = 0;
+		int[] counts = new int[4];
+		int totalExp = 0;
 		for (int i = 0; i < ids.Count; i++)
 		{
 			string key = ids[i];
 			GameCardCtrl gameCardCtrl = dic[key];
-			num += ClientCardExp.Instance.GetAllExp(gameCardCtrl.quality, gameCardCtrl.level);
+			totalExp += ClientCardExp.Instance.GetAllExp(gameCardCtrl.quality, gameCardCtrl.level);
 		}
-		array[0] = Mathf.FloorToInt((float)num / 100000f);
-		num -= array[0] * 100000;
-		array[1] = Mathf.FloorToInt((float)num / 10000f);
-		num -= array[1] * 10000;
-		array[2] = Mathf.FloorToInt((float)num / 1000f);
-		num -= array[2] * 1000;
-		array[3] = Mathf.FloorToInt((float)num / 100f);
-		return array;
+		counts[0] = Mathf.FloorToInt((float)totalExp / 100000f);
+		totalExp -= counts[0] * 100000;
+		counts[1] = Mathf.FloorToInt((float)totalExp / 10000f);
+		totalExp -= counts[1] * 10000;
+		counts[2] = Mathf.FloorToInt((float)totalExp / 1000f);
+		totalExp -= counts[2] * 1000;
+		counts[3] = Mathf.FloorToInt((float)totalExp / 100f);
+		return counts;
 	}
 
 	public void UnLockSkill(string cardId, int index)

@@ -323,8 +323,8 @@ public class GameInfect : GameBase
     /// </summary>
     public void ExchangeMeritAwardOk(int index, ServerInfectMeritAwardCtrl ctrl)
     {
-        List<GameDropCtrl> ctrl2 = ServerDrops.Instance.CheckDrop(ctrl.drop);
-        GameDrop.Instance.CheckDrop(ctrl2);
+        List<GameDropCtrl> drops = ServerDrops.Instance.CheckDrop(ctrl.drop);
+        GameDrop.Instance.CheckDrop(drops);
         if (dic_MeritAward.ContainsKey(index))
         {
             dic_MeritAward[index]++;
@@ -366,9 +366,9 @@ public class GameInfect : GameBase
             dic_Infect_AlreadAward.Add(messageId, true);
             // Gained prestige is the last-hit bonus plus the normal bonus. It goes to both
             // lifetime prestige and progressRate, and only progressRate is cleared by a reset.
-            int num = ctrl.lastBeatPrestige + ctrl.normalBeatPrestige;
-            infect_Data.prestige += num;
-            infect_Data.progressRate += num;
+            int gainedPrestige = ctrl.lastBeatPrestige + ctrl.normalBeatPrestige;
+            infect_Data.prestige += gainedPrestige;
+            infect_Data.progressRate += gainedPrestige;
             infect_Data.prestigeRank = ctrl.rankPrestige;
             ServerPlayer.Instance.UpdatePlayer(ServerPlayer.Instance.data.gold + ctrl.foundMonsterGold);
             if (this.gameGetHitRwardCallBack != null)
@@ -401,10 +401,10 @@ public class GameInfect : GameBase
         // Beat score is the damage fraction times the monster's total prestige, plus 1, truncated
         // toward zero. Example: 250 of 1000 HP with totalPrestige 40 gives 0.25 * 40 + 1 = 11.
         // Float division keeps small hits from becoming 0. Only a new best replaces beatScore.
-        int num = (int)((float)hitHp / (float)dic_InfectMonster[messageId].monsterMaxHp * ClientInfectData.Instance.GetInfectMonster(dic_InfectMonster[messageId].monsterId).totalPrestige + 1f);
-        if (num > infect_Data.beatScore)
+        int hitScore = (int)((float)hitHp / (float)dic_InfectMonster[messageId].monsterMaxHp * ClientInfectData.Instance.GetInfectMonster(dic_InfectMonster[messageId].monsterId).totalPrestige + 1f);
+        if (hitScore > infect_Data.beatScore)
         {
-            infect_Data.beatScore = num;
+            infect_Data.beatScore = hitScore;
         }
         // TempHitData is the same object as hitCtrl, so the next line also changes hitCtrl.leftHp
         // to the damage dealt. The monster's remaining HP was already stored above.
@@ -425,7 +425,7 @@ public class GameInfect : GameBase
     {
         hitMessageId = messageId;
         infect_Data.CutEnergy(hitType);
-        Debug.Log((object)("infectHitType:" + hitType + " nowCount :" + infect_Data.energy));
+        Debug.Log("infectHitType:" + hitType + " nowCount :" + infect_Data.energy);
         dic_InfectMonster[messageId].monsterLeftHp = leftHp;
         InitInfectMonsterFightData(messageId);
         InitInfectPlayerFightData();
@@ -506,8 +506,7 @@ public class GameInfect : GameBase
     {
         GameTeamCtrl[] teams = GameTeam.Instance.teams;
         List<Fighter> list = new List<Fighter>();
-        GameTeamCtrl[] array = teams;
-        foreach (GameTeamCtrl gameTeamCtrl in array)
+        foreach (GameTeamCtrl gameTeamCtrl in teams)
         {
             Fighter fighter = new Fighter();
             if (gameTeamCtrl != null && gameTeamCtrl.card != null)
@@ -576,21 +575,21 @@ public class GameInfect : GameBase
     {
         infect_Data.prestigeRank = rank.rank;
         list_PrestigeRank = new List<GameInfectRankCtrl>();
-        int num = rank.infectRankList.Count - 3;
-        int num2 = int.Parse(GamePlayer.Instance.data.playerId);
+        int topCount = rank.infectRankList.Count - 3;
+        int selfPlayerId = int.Parse(GamePlayer.Instance.data.playerId);
         if (groupLevel == GetLevelGrop())
         {
             // When the player is in the top 20 of a full 23-row reply but their slot holds someone
             // else, their own row is inserted at that rank.
-            if (rank.rank <= 20 && rank.infectRankList.Count == 23 && rank.infectRankList[rank.rank - 1].playerId != num2)
+            if (rank.rank <= 20 && rank.infectRankList.Count == 23 && rank.infectRankList[rank.rank - 1].playerId != selfPlayerId)
             {
-                rank.infectRankList.Insert(rank.rank - 1, rank.infectRankList[num + 1]);
+                rank.infectRankList.Insert(rank.rank - 1, rank.infectRankList[topCount + 1]);
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < topCount; i++)
             {
                 // Rows carrying the player's id are skipped except at the player's rank, and zero
                 // scores are never listed.
-                if ((rank.infectRankList[i].playerId != num2 || rank.rank == i + 1) && rank.infectRankList[i].prestigeScore != 0)
+                if ((rank.infectRankList[i].playerId != selfPlayerId || rank.rank == i + 1) && rank.infectRankList[i].prestigeScore != 0)
                 {
                     GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
                     gameInfectRankCtrl.Init(rank.infectRankList[i], i + 1, rank.infectRankList[i].prestigeScore);
@@ -600,33 +599,33 @@ public class GameInfect : GameBase
             // Players ranked 20 or lower also get up to three trailing rows. Rank 20 adds only
             // rank 21, and rank 21 adds 21 and 22. From rank 22 on it adds rank-1, rank and
             // rank+1, so rank 30 shows 29, 30 and 31. Rows with playerId 0 are skipped.
-            if (rank.infectRankList[num + 1].prestigeScore != 0 && rank.rank >= 20)
+            if (rank.infectRankList[topCount + 1].prestigeScore != 0 && rank.rank >= 20)
             {
-                int num3 = rank.rank - 19;
-                if (num3 > 3)
+                int trailingCount = rank.rank - 19;
+                if (trailingCount > 3)
                 {
-                    num3 = 3;
+                    trailingCount = 3;
                 }
-                for (int j = rank.infectRankList.Count - num3; j < rank.infectRankList.Count; j++)
+                for (int j = rank.infectRankList.Count - trailingCount; j < rank.infectRankList.Count; j++)
                 {
-                    if (rank.infectRankList[j].playerId != 0 && rank.infectRankList[num + 1].prestigeScore != 0)
+                    if (rank.infectRankList[j].playerId != 0 && rank.infectRankList[topCount + 1].prestigeScore != 0)
                     {
-                        GameInfectRankCtrl gameInfectRankCtrl2 = new GameInfectRankCtrl();
-                        gameInfectRankCtrl2.Init(rank.infectRankList[j], rank.rank + j - (rank.infectRankList.Count - 2), rank.infectRankList[j].prestigeScore);
-                        list_PrestigeRank.Add(gameInfectRankCtrl2);
+                        GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
+                        gameInfectRankCtrl.Init(rank.infectRankList[j], rank.rank + j - (rank.infectRankList.Count - 2), rank.infectRankList[j].prestigeScore);
+                        list_PrestigeRank.Add(gameInfectRankCtrl);
                     }
                 }
             }
         }
         else
         {
-            for (int k = 0; k < num; k++)
+            for (int k = 0; k < topCount; k++)
             {
                 if (rank.infectRankList[k].prestigeScore != 0)
                 {
-                    GameInfectRankCtrl gameInfectRankCtrl3 = new GameInfectRankCtrl();
-                    gameInfectRankCtrl3.Init(rank.infectRankList[k], k + 1, rank.infectRankList[k].prestigeScore);
-                    list_PrestigeRank.Add(gameInfectRankCtrl3);
+                    GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
+                    gameInfectRankCtrl.Init(rank.infectRankList[k], k + 1, rank.infectRankList[k].prestigeScore);
+                    list_PrestigeRank.Add(gameInfectRankCtrl);
                 }
             }
         }
@@ -644,50 +643,50 @@ public class GameInfect : GameBase
     {
         infect_Data.beatRank = rank.rank;
         list_PrestigeRank = new List<GameInfectRankCtrl>();
-        int num = rank.infectRankList.Count - 3;
-        int num2 = int.Parse(GamePlayer.Instance.data.playerId);
+        int topCount = rank.infectRankList.Count - 3;
+        int selfPlayerId = int.Parse(GamePlayer.Instance.data.playerId);
         if (groupLevel == GetLevelGrop())
         {
-            if (rank.rank <= 20 && rank.infectRankList.Count == 23 && rank.infectRankList[rank.rank - 1].playerId != num2)
+            if (rank.rank <= 20 && rank.infectRankList.Count == 23 && rank.infectRankList[rank.rank - 1].playerId != selfPlayerId)
             {
-                rank.infectRankList.Insert(rank.rank - 1, rank.infectRankList[num + 1]);
+                rank.infectRankList.Insert(rank.rank - 1, rank.infectRankList[topCount + 1]);
             }
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < topCount; i++)
             {
-                if ((rank.infectRankList[i].playerId != num2 || rank.rank == i + 1) && rank.infectRankList[i].beatScore != 0)
+                if ((rank.infectRankList[i].playerId != selfPlayerId || rank.rank == i + 1) && rank.infectRankList[i].beatScore != 0)
                 {
                     GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
                     gameInfectRankCtrl.Init(rank.infectRankList[i], i + 1, rank.infectRankList[i].beatScore);
                     list_PrestigeRank.Add(gameInfectRankCtrl);
                 }
             }
-            if (rank.infectRankList[num + 1].beatScore != 0 && rank.rank >= 20)
+            if (rank.infectRankList[topCount + 1].beatScore != 0 && rank.rank >= 20)
             {
-                int num3 = rank.rank - 19;
-                if (num3 > 3)
+                int trailingCount = rank.rank - 19;
+                if (trailingCount > 3)
                 {
-                    num3 = 3;
+                    trailingCount = 3;
                 }
-                for (int j = rank.infectRankList.Count - num3; j < rank.infectRankList.Count; j++)
+                for (int j = rank.infectRankList.Count - trailingCount; j < rank.infectRankList.Count; j++)
                 {
-                    if (rank.infectRankList[j].playerId != 0 && rank.infectRankList[num + 1].beatScore != 0)
+                    if (rank.infectRankList[j].playerId != 0 && rank.infectRankList[topCount + 1].beatScore != 0)
                     {
-                        GameInfectRankCtrl gameInfectRankCtrl2 = new GameInfectRankCtrl();
-                        gameInfectRankCtrl2.Init(rank.infectRankList[j], rank.rank + j - (rank.infectRankList.Count - 2), rank.infectRankList[j].beatScore);
-                        list_PrestigeRank.Add(gameInfectRankCtrl2);
+                        GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
+                        gameInfectRankCtrl.Init(rank.infectRankList[j], rank.rank + j - (rank.infectRankList.Count - 2), rank.infectRankList[j].beatScore);
+                        list_PrestigeRank.Add(gameInfectRankCtrl);
                     }
                 }
             }
         }
         else
         {
-            for (int k = 0; k < num; k++)
+            for (int k = 0; k < topCount; k++)
             {
                 if (rank.infectRankList[k].beatScore != 0)
                 {
-                    GameInfectRankCtrl gameInfectRankCtrl3 = new GameInfectRankCtrl();
-                    gameInfectRankCtrl3.Init(rank.infectRankList[k], k + 1, rank.infectRankList[k].beatScore);
-                    list_PrestigeRank.Add(gameInfectRankCtrl3);
+                    GameInfectRankCtrl gameInfectRankCtrl = new GameInfectRankCtrl();
+                    gameInfectRankCtrl.Init(rank.infectRankList[k], k + 1, rank.infectRankList[k].beatScore);
+                    list_PrestigeRank.Add(gameInfectRankCtrl);
                 }
             }
         }

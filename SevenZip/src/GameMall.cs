@@ -180,10 +180,10 @@ public class GameMall : GameBase
 		string key = GetKey(flag);
 		if (alreadyBuyItemCountDic.ContainsKey(key))
 		{
-			int num = alreadyBuyItemCountDic[key];
-			num += count;
+			int boughtCount = alreadyBuyItemCountDic[key];
+			boughtCount += count;
 			alreadyBuyItemCountDic.Remove(key);
-			alreadyBuyItemCountDic.Add(key, num);
+			alreadyBuyItemCountDic.Add(key, boughtCount);
 		}
 		else
 		{
@@ -209,19 +209,19 @@ public class GameMall : GameBase
 	/// </summary>
 	public string GetKey(string flag)
 	{
-		string text = null;
+		string itemId = null;
 		ClientMallCtrl[] datas = ClientMallData.Instance.datas;
 		foreach (ClientMallCtrl clientMallCtrl in datas)
 		{
 			if (clientMallCtrl.flag.Equals(flag))
 			{
-				text = clientMallCtrl.itemId;
+				itemId = clientMallCtrl.itemId;
 				break;
 			}
 		}
-		if (text != null)
+		if (itemId != null)
 		{
-			return GameTools.GetAlreadyBuyKey(text);
+			return GameTools.GetAlreadyBuyKey(itemId);
 		}
 		return null;
 	}
@@ -273,8 +273,8 @@ public class GameMall : GameBase
 		{
 			return true;
 		}
-		int num = Instance.alreadyBuyItemCountDic[key];
-		if (canBuyCount - num > 0)
+		int boughtCount = Instance.alreadyBuyItemCountDic[key];
+		if (canBuyCount - boughtCount > 0)
 		{
 			return true;
 		}
@@ -300,7 +300,7 @@ public class GameMall : GameBase
 			{
 				key = "it_nn";
 			}
-			int num = Instance.alreadyBuyItemCountDic[key];
+			int boughtCount = Instance.alreadyBuyItemCountDic[key];
 			List<int> list = null;
 			if (type == ItemUseType.Bread)
 			{
@@ -310,11 +310,11 @@ public class GameMall : GameBase
 			{
 				list = ClientMallData.Instance.milkPrices;
 			}
-			if (num == 0)
+			if (boughtCount == 0)
 			{
 				return list[0];
 			}
-			return list[num] - list[num - 1];
+			return list[boughtCount] - list[boughtCount - 1];
 		}
 		foreach (KeyValuePair<string, ItemUseType> item in especItemDic)
 		{

@@ -38,8 +38,7 @@ public class GameUI_BattleQuickFightUI : MonoBehaviour
 		bt_Ok.SetActive(false);
 		Drop = listDrop;
 		index = 0;
-		string[] array = fieldId.Split('_');
-		string battleId = array[0];
+		string battleId = fieldId.Split('_')[0];
 		exp = ClientBattleData.Instance.GetClientFieldCtrl(battleId, fieldId).exp;
 		StartShowResults();
 	}
@@ -54,27 +53,27 @@ public class GameUI_BattleQuickFightUI : MonoBehaviour
 		int count = Drop.Count;
 		if (index < count)
 		{
-			GameObject gameObject = Object.Instantiate(prefab_result) as GameObject;
-			gameObject.transform.parent = childRoot;
-			gameObject.transform.localRotation = Quaternion.identity;
-			gameObject.transform.localScale = Vector3.one;
-			GameUI_Ctrl_BattleQuickResults component = gameObject.GetComponent<GameUI_Ctrl_BattleQuickResults>();
-			gameObject.gameObject.SetActive(true);
-			component.Init(Drop[index], exp, index + 1);
+			GameObject resultObj = Object.Instantiate(prefab_result) as GameObject;
+			resultObj.transform.parent = childRoot;
+			resultObj.transform.localRotation = Quaternion.identity;
+			resultObj.transform.localScale = Vector3.one;
+			GameUI_Ctrl_BattleQuickResults resultCtrl = resultObj.GetComponent<GameUI_Ctrl_BattleQuickResults>();
+			resultObj.gameObject.SetActive(true);
+			resultCtrl.Init(Drop[index], exp, index + 1);
 			// Panels sit 190 apart, plus the extra drop rows (offY, zero or negative) of the
 			// panels above.
-			gameObject.transform.localPosition = new Vector3(0f, index * -190 + offY, 0f);
-			offY += component.DropOffy;
-			float num = gameObject.transform.localPosition.y + (float)component.DropOffy - 190f;
+			resultObj.transform.localPosition = new Vector3(0f, index * -190 + offY, 0f);
+			offY += resultCtrl.DropOffy;
+			float bottomY = resultObj.transform.localPosition.y + (float)resultCtrl.DropOffy - 190f;
 			// If this panel's bottom falls below -570, childRoot scrolls up. For example, the
 			// fourth panel with one drop row: -570 + 0 - 190 = -760.
-			if (num < -570f)
+			if (bottomY < -570f)
 			{
-				TweenPosition component2 = childRoot.GetComponent<TweenPosition>();
-				component2.from = component2.transform.localPosition;
-				component2.to = component2.from + new Vector3(0f, Mathf.Abs(num) - (570f + (component2.from.y - (float)tempY)));
-				component2.Reset();
-				component2.Play(true);
+				TweenPosition tween = childRoot.GetComponent<TweenPosition>();
+				tween.from = tween.transform.localPosition;
+				tween.to = tween.from + new Vector3(0f, Mathf.Abs(bottomY) - (570f + (tween.from.y - (float)tempY)));
+				tween.Reset();
+				tween.Play(true);
 			}
 			index++;
 		}

@@ -20,66 +20,62 @@ public class GameUI_Ctrl_Activity_LimitBuy_BuyBag : MonoBehaviour
 
 	public void Reduce()
 	{
-		int num = int.Parse(mCountInput.text);
+		int count = int.Parse(mCountInput.text);
 		// Quantity never goes below zero here; Buy rejects zero separately.
-		if (num > 0)
+		if (count > 0)
 		{
-			num--;
+			count--;
 		}
-		mCountInput.text = num.ToString();
-		// price * num is int arithmetic and can overflow for large quantities typed or added.
-		int num2 = price * num;
-		mPrice.text = num2.ToString();
+		mCountInput.text = count.ToString();
+		// price * count is int arithmetic and can overflow for large quantities typed or added.
+		mPrice.text = (price * count).ToString();
 	}
 
 	public void ReduceTen()
 	{
-		int num = int.Parse(mCountInput.text);
-		if (num >= 10)
+		int count = int.Parse(mCountInput.text);
+		if (count >= 10)
 		{
-			num -= 10;
+			count -= 10;
 		}
 		else
 		{
-			num = 0;
+			count = 0;
 		}
-		mCountInput.text = num.ToString();
-		int num2 = price * num;
-		mPrice.text = num2.ToString();
+		mCountInput.text = count.ToString();
+		mPrice.text = (price * count).ToString();
 	}
 
 	public void Add()
 	{
-		int num = int.Parse(mCountInput.text);
-		num++;
-		mCountInput.text = num.ToString();
-		int num2 = price * num;
-		mPrice.text = num2.ToString();
+		int count = int.Parse(mCountInput.text);
+		count++;
+		mCountInput.text = count.ToString();
+		mPrice.text = (price * count).ToString();
 	}
 
 	public void AddTen()
 	{
-		int num = int.Parse(mCountInput.text);
-		num += 10;
-		mCountInput.text = num.ToString();
-		int num2 = price * num;
-		mPrice.text = num2.ToString();
+		int count = int.Parse(mCountInput.text);
+		count += 10;
+		mCountInput.text = count.ToString();
+		mPrice.text = (price * count).ToString();
 	}
 
 	public void Buy()
 	{
-		int num;
-		if (!int.TryParse(mCountInput.text, out num))
+		int count;
+		if (!int.TryParse(mCountInput.text, out count))
 		{
 			OnSubmit();
 			return;
 		}
-		if (num < 1)
+		if (count < 1)
 		{
 			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "数量不能小于1");
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		}
-		else if (price * num > GamePlayer.Instance.data.gem)
+		else if (price * count > GamePlayer.Instance.data.gem)
 		{
 			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "钻石不足");
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
@@ -94,8 +90,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_BuyBag : MonoBehaviour
 	{
 		if (int.TryParse(mCountInput.text, out int result))
 		{
-			int num = price * result;
-			mPrice.text = num.ToString();
+			mPrice.text = (price * result).ToString();
 			return;
 		}
 		GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "請輸入數字");

@@ -100,17 +100,17 @@ public class GameUI_Ctrl_BattleAward : MonoBehaviour
 
 	private void InitDrop(string battleId)
 	{
-		string text;
+		string dropId;
 		if (type == AwardUIType.Clear)
 		{
-			text = ClientBattleData.Instance.GetClientBattleCtrl(battleId).rewardStage;
+			dropId = ClientBattleData.Instance.GetClientBattleCtrl(battleId).rewardStage;
 		}
 		else
 		{
-			text = ClientBattleData.Instance.GetClientBattleCtrl(battleId).reward;
+			dropId = ClientBattleData.Instance.GetClientBattleCtrl(battleId).reward;
 		}
 		// With no reward id, it logs and returns before the slots are reset.
-		if (text.Equals(string.Empty))
+		if (dropId.Equals(string.Empty))
 		{
 			Debug.LogError("battle drop error!!!!!");
 			return;
@@ -123,16 +123,15 @@ public class GameUI_Ctrl_BattleAward : MonoBehaviour
 			tx_PetQuality[i].transform.localPosition = Vector3.zero;
 			iconCtrl[i].gameObject.SetActive(false);
 		}
-		// num counts filled slots only. Trp and any unlisted type skip without using a slot, so
+		// slotIndex counts filled slots only. Trp and any unlisted type skip without using a slot, so
 		// the icons stay packed. The reward must fit in tx_Icon and label_DropCount.
-		ClientDropCtrl[] itemsInDrop = ClientDropData.Instance.dic[text];
-		int num = 0;
+		ClientDropCtrl[] itemsInDrop = ClientDropData.Instance.dic[dropId];
+		int slotIndex = 0;
 		maxStar.text = GameBattles.Instance.GetBattleMaxStar(battleId).ToString();
-		ClientDropCtrl[] array = itemsInDrop;
-		foreach (ClientDropCtrl clientDropCtrl in array)
+		foreach (ClientDropCtrl clientDropCtrl in itemsInDrop)
 		{
-			label_DropCount[num].text = "X" + clientDropCtrl.count;
-			iconCtrl[num].gameObject.SetActive(true);
+			label_DropCount[slotIndex].text = "X" + clientDropCtrl.count;
+			iconCtrl[slotIndex].gameObject.SetActive(true);
 			// The type is stored as text, and int.Parse throws on a non-numeric value.
 			switch ((DropType)int.Parse(clientDropCtrl.type))
 			{
@@ -140,56 +139,56 @@ public class GameUI_Ctrl_BattleAward : MonoBehaviour
 			// below do the same.
 			case DropType.CARD:
 			case DropType.CardChip:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.CARD);
-				tx_PetQuality[num].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + ClientCardData.Instance.dic[clientDropCtrl.id].quality);
-				tx_PetQuality[num].gameObject.SetActive(true);
-				iconCtrl[num].Init(clientDropCtrl.id, DropType.CARD);
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.CARD);
+				tx_PetQuality[slotIndex].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + ClientCardData.Instance.dic[clientDropCtrl.id].quality);
+				tx_PetQuality[slotIndex].gameObject.SetActive(true);
+				iconCtrl[slotIndex].Init(clientDropCtrl.id, DropType.CARD);
+				slotIndex++;
 				continue;
 			case DropType.EQUIP:
 			case DropType.EquipmentChip:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.EQUIP);
-				iconCtrl[num].Init(clientDropCtrl.id, DropType.EQUIP);
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.EQUIP);
+				iconCtrl[slotIndex].Init(clientDropCtrl.id, DropType.EQUIP);
+				slotIndex++;
 				continue;
 			case DropType.SKILL:
 			case DropType.SkillChip:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.SKILL);
-				tx_PetQuality[num].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_" + ClientSkillData.Instance.GetClientSkillCtrl(clientDropCtrl.id).quality);
-				tx_PetQuality[num].gameObject.SetActive(true);
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.SKILL);
+				tx_PetQuality[slotIndex].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_" + ClientSkillData.Instance.GetClientSkillCtrl(clientDropCtrl.id).quality);
+				tx_PetQuality[slotIndex].gameObject.SetActive(true);
 				// Skill frames are larger (140) and pushed to z -2.
-				tx_PetQuality[num].transform.localScale = new Vector3(140f, 140f, 1f);
-				tx_PetQuality[num].transform.localPosition = new Vector3(0f, 0f, -2f);
-				iconCtrl[num].Init(clientDropCtrl.id, DropType.SKILL);
-				num++;
+				tx_PetQuality[slotIndex].transform.localScale = new Vector3(140f, 140f, 1f);
+				tx_PetQuality[slotIndex].transform.localPosition = new Vector3(0f, 0f, -2f);
+				iconCtrl[slotIndex].Init(clientDropCtrl.id, DropType.SKILL);
+				slotIndex++;
 				continue;
 			case DropType.ITEM:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.ITEM);
-				tx_PetQuality[num].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
-				tx_PetQuality[num].gameObject.SetActive(true);
-				iconCtrl[num].Init(clientDropCtrl.id, DropType.ITEM);
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.ITEM);
+				tx_PetQuality[slotIndex].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
+				tx_PetQuality[slotIndex].gameObject.SetActive(true);
+				iconCtrl[slotIndex].Init(clientDropCtrl.id, DropType.ITEM);
+				slotIndex++;
 				continue;
 			// EXP, GEM and GOLD have no detail view, so their collider is closed instead of
 			// calling Init.
 			case DropType.EXP:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.EXP);
-				iconCtrl[num].CloseCollider();
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.EXP);
+				iconCtrl[slotIndex].CloseCollider();
+				slotIndex++;
 				continue;
 			case DropType.GEM:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.GEM);
-				tx_PetQuality[num].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
-				tx_PetQuality[num].gameObject.SetActive(true);
-				iconCtrl[num].CloseCollider();
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.GEM);
+				tx_PetQuality[slotIndex].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
+				tx_PetQuality[slotIndex].gameObject.SetActive(true);
+				iconCtrl[slotIndex].CloseCollider();
+				slotIndex++;
 				continue;
 			case DropType.GOLD:
-				tx_Icon[num].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.GOLD);
-				tx_PetQuality[num].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
-				tx_PetQuality[num].gameObject.SetActive(true);
-				iconCtrl[num].CloseCollider();
-				num++;
+				tx_Icon[slotIndex].mainTexture = ClientDropData.Instance.GetDropIcon(clientDropCtrl.id, DropType.GOLD);
+				tx_PetQuality[slotIndex].mainTexture = HxSingleton<HxIO>.Ins.LoadItem("bg");
+				tx_PetQuality[slotIndex].gameObject.SetActive(true);
+				iconCtrl[slotIndex].CloseCollider();
+				slotIndex++;
 				continue;
 			case DropType.Trp:
 				continue;

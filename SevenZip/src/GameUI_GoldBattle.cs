@@ -110,12 +110,12 @@ public class GameUI_GoldBattle : GameUI
 	/// </summary>
 	public void CheckPos()
 	{
-		GameObject gameObject = list_Battle[0].gameObject;
-		GameObject gameObject2 = list_Battle[6].gameObject;
-		float num = gameObject.transform.position.y - triggerObj.transform.position.y;
-		float num2 = gameObject2.transform.position.y - triggerObj.transform.position.y;
-		float num3 = num + num2;
-		if (num3 < 0f - offect)
+		GameObject firstRowObj = list_Battle[0].gameObject;
+		GameObject lastRowObj = list_Battle[6].gameObject;
+		float firstOffsetY = firstRowObj.transform.position.y - triggerObj.transform.position.y;
+		float lastOffsetY = lastRowObj.transform.position.y - triggerObj.transform.position.y;
+		float offsetSum = firstOffsetY + lastOffsetY;
+		if (offsetSum < 0f - offect)
 		{
 			// Topest and Butest stop recycling at index 0 and at the last entry, so battleData is
 			// never indexed out of range.
@@ -129,14 +129,14 @@ public class GameUI_GoldBattle : GameUI
 				item.Init(battleData[item.index]);
 			}
 		}
-		else if (num3 > offect && !Butest())
+		else if (offsetSum > offect && !Butest())
 		{
 			list_Battle[0].gameObject.transform.localPosition -= new Vector3(0f, offect * 7f, 0f);
-			GameUI_Ctrl_GoldBattle item2 = list_Battle[0];
+			GameUI_Ctrl_GoldBattle item = list_Battle[0];
 			list_Battle.RemoveAt(0);
-			list_Battle.Add(item2);
-			item2.index += 7;
-			item2.Init(battleData[item2.index]);
+			list_Battle.Add(item);
+			item.index += 7;
+			item.Init(battleData[item.index]);
 		}
 	}
 

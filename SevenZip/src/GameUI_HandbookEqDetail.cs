@@ -58,12 +58,12 @@ public class GameUI_HandbookEqDetail : GameUI
 		label_EqDesc.text = equipCtrl.desc;
 		EqIcon.mainTexture = HxSingleton<HxIO>.Ins.LoadEquip(equipCtrl.icon);
 		// Quality is capped at six stars, so the bar is at most 300 units wide (50 per star).
-		int num = equipCtrl.quality;
-		if (num >= 6)
+		int starCount = equipCtrl.quality;
+		if (starCount >= 6)
 		{
-			num = 6;
+			starCount = 6;
 		}
-		sprite_Star.transform.localScale = new Vector3(50 * num, 49f, 0f);
+		sprite_Star.transform.localScale = new Vector3(50 * starCount, 49f, 0f);
 		// The attribute label depends on the slot position; a position not listed keeps the
 		// previous text.
 		switch ((EquipmentPositionType)equipCtrl.position)

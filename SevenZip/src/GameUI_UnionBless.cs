@@ -54,16 +54,16 @@ public class GameUI_UnionBless : GameUI
     }
 
     /// <summary>
-    /// Needs blessDrop to have at least items.Length entries, or array[i] throws.
+    /// Needs blessDrop to have at least items.Length entries, or blessDrops[i] throws.
     /// </summary>
     public override void Init()
     {
         this.labelPoint.text = GameGuild.Instance.guildPoint.ToString();
         this.labelCost.text = string.Format("Every pray cost \n{0} individual contributions", ClientBaseConfig.Instance.data.guildBlessGem);
-        GuildBlessDrop[] array = GameGuild.Instance.blessDrop.ToArray();
+        GuildBlessDrop[] blessDrops = GameGuild.Instance.blessDrop.ToArray();
         for (int i = 0; i < items.Length; i++)
         {
-            items[i].Init(array[i]);
+            items[i].Init(blessDrops[i]);
         }
     }
 
@@ -151,35 +151,35 @@ public class GameUI_UnionBless : GameUI
     {
         // drop[0] throws if the list is empty.
         Debug.Log("droptype:" + drop[0].type + "id:" + drop[0].id + "count:" + drop[0].count);
-        GuildBlessDrop[] array = GameGuild.Instance.blessDrop.ToArray();
-        for (int i = 0; i < array.Length; i++)
+        GuildBlessDrop[] blessDrops = GameGuild.Instance.blessDrop.ToArray();
+        for (int i = 0; i < blessDrops.Length; i++)
         {
             for (int k = 0; k < drop.Count; k++)
             {
                 if (drop[k].type == DropType.GEM || drop[k].type == DropType.GOLD)
                 {
-                    if ((int)drop[k].type == array[i].dropType && array[i].count == drop[k].count)
+                    if ((int)drop[k].type == blessDrops[i].dropType && blessDrops[i].count == drop[k].count)
                     {
                         targetIndex = i + 1;
                     }
                 }
-                else if (drop[k].type == DropType.CARD && (int)drop[k].type == array[i].dropType)
+                else if (drop[k].type == DropType.CARD && (int)drop[k].type == blessDrops[i].dropType)
                 {
                     // Card and equipment drops carry instance ids, so the match looks up the owned
                     // object's template id.
-                    if (GameCards.Instance.dic[drop[k].id].cardId.Equals(array[i].dropId) && array[i].count == drop[k].count)
+                    if (GameCards.Instance.dic[drop[k].id].cardId.Equals(blessDrops[i].dropId) && blessDrops[i].count == drop[k].count)
                     {
                         targetIndex = i + 1;
                     }
                 }
-                else if (drop[k].type == DropType.EQUIP && (int)drop[k].type == array[i].dropType)
+                else if (drop[k].type == DropType.EQUIP && (int)drop[k].type == blessDrops[i].dropType)
                 {
-                    if (GameEquipment.Instance.dic[drop[k].id].equipId.Equals(array[i].dropId) && array[i].count == drop[k].count)
+                    if (GameEquipment.Instance.dic[drop[k].id].equipId.Equals(blessDrops[i].dropId) && blessDrops[i].count == drop[k].count)
                     {
                         targetIndex = i + 1;
                     }
                 }
-                else if (array[i].dropType == (int)drop[k].type && array[i].dropId == drop[k].id && array[i].count == drop[k].count)
+                else if (blessDrops[i].dropType == (int)drop[k].type && blessDrops[i].dropId == drop[k].id && blessDrops[i].count == drop[k].count)
                 {
                     targetIndex = i + 1;
                 }

@@ -5,12 +5,12 @@ using UnityEngine;
 public class NetworkUtil
 {
 
-	public static  void Post(int msgID, out WWW url, byte[] bytes, string text)
+	public static  void Post(int msgID, out WWW url, byte[] bytes, string requestUrl)
 	{
 
-		text = Encryt(text);
+		requestUrl = Encryt(requestUrl);
 
-		NetworkGameObject.AddStr("_____Post:"+text);
+		NetworkGameObject.AddStr("_____Post:"+requestUrl);
 
 
 		// The shared NetBase.hash headers are rewritten here, so each request carries the latest
@@ -35,7 +35,7 @@ public class NetworkUtil
 		f.AddField ("1", "1");
 		byte[] b = f.data;
 
-		url = new WWW(text,b, NetBase.hash);
+		url = new WWW(requestUrl,b, NetBase.hash);
 
 	}
 

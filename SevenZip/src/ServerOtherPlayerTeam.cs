@@ -47,10 +47,10 @@ public class ServerOtherPlayerTeam {
             teams[i] = new ServerOtherPlayerTeamCtrl();
             teams[i].card = package.card[i];
             // The key is cardId without its last two characters, e.g. "abcd12" becomes "abcd".
-            string xxx = teams[i].card.cardId.Substring(0,teams[i].card.cardId.Length - 2);
-            if (!petDic.ContainsKey(xxx))
+            string petKey = teams[i].card.cardId.Substring(0,teams[i].card.cardId.Length - 2);
+            if (!petDic.ContainsKey(petKey))
             {
-                petDic.Add(xxx, null);
+                petDic.Add(petKey, null);
             }            
             teams[i].equipments = new ServerEquipmentCtrl[5];
 
@@ -96,32 +96,32 @@ public class ServerOtherPlayerTeam {
                     // flag last. Tokens containing "pet" must be a team pet key and tokens
                     // containing "eqp" must be in that card's equipDic; other tokens are not
                     // checked.
-                    string[] xx = luck[j].Split('_');
-                    string flag = xx[xx.Length - 1];
+                    string[] tokens = luck[j].Split('_');
+                    string luckId = tokens[tokens.Length - 1];
                     LuckCtrl l = new LuckCtrl();
-                    l.luckName = ClientLuckData.Instance.GetLuck(flag).luckName;
+                    l.luckName = ClientLuckData.Instance.GetLuck(luckId).luckName;
                     teams[i].lucks.Add(l);
-                    bool ble = true;
-                    for(int t = 0; t < xx.Length - 1; t++)
+                    bool allFound = true;
+                    for(int t = 0; t < tokens.Length - 1; t++)
                     {
-                        if(xx[t].Contains("pet"))
+                        if(tokens[t].Contains("pet"))
                         {
-                            if(!petDic.ContainsKey(xx[t]))
+                            if(!petDic.ContainsKey(tokens[t]))
                             {
-                                ble = false;
+                                allFound = false;
                             }
                         }
-                        else if (xx[t].Contains("eqp"))
+                        else if (tokens[t].Contains("eqp"))
                         {
 
-                            if (!teams[i].equipDic.ContainsKey(xx[t]))
+                            if (!teams[i].equipDic.ContainsKey(tokens[t]))
                             {
-                                ble = false;
+                                allFound = false;
                             }
                         }
                     }
                     // True only when every pet and eqp requirement was found.
-                    l.fix = ble;
+                    l.fix = allFound;
                 }
             }
         }
