@@ -130,12 +130,12 @@ public class ClientBattleData : ClientDataBase
 	/// </summary>
 	public ClientBattleCtrl GetClientBattleCtrl(string id)
 	{
-		string text = id.Replace("Ba", string.Empty);
-		int num = int.Parse(text);
-		num -= 10000;
-		if (datas.Length > num)
+		string battleNumber = id.Replace("Ba", string.Empty);
+		int index = int.Parse(battleNumber);
+		index -= 10000;
+		if (datas.Length > index)
 		{
-			return datas[num];
+			return datas[index];
 		}
 		return null;
 	}
@@ -156,11 +156,11 @@ public class ClientBattleData : ClientDataBase
 	/// </summary>
 	public ClientFieldInfo GetClientFieldCtrl(string fieldId)
 	{
-		string[] array = fieldId.Split('_');
-		string text = array[0].Replace("Ba", string.Empty);
+		string[] parts = fieldId.Split('_');
+		string battleNumber = parts[0].Replace("Ba", string.Empty);
 		ClientFieldInfo clientFieldInfo = new ClientFieldInfo();
-		clientFieldInfo.id = (int.Parse(text) - 10000).ToString() + "_" + array[1];
-		clientFieldInfo.fieldName = GetClientFieldCtrl(array[0], fieldId).fieldName;
+		clientFieldInfo.id = (int.Parse(battleNumber) - 10000).ToString() + "_" + parts[1];
+		clientFieldInfo.fieldName = GetClientFieldCtrl(parts[0], fieldId).fieldName;
 		return clientFieldInfo;
 	}
 

@@ -8,8 +8,8 @@ public class ClientSkillSectionData:ClientDataBase
 {
     public static ClientSkillSectionData instance;
 
-    private string key1 = "art_section_md5";
-    private string key2 = "art_section_nature_md5";
+    private string sectionConfigKey = "art_section_md5";
+    private string sectionNatureConfigKey = "art_section_nature_md5";
 
     public Dictionary<string, SkillSectionCtrl> allSkillSectionsDic;
 
@@ -42,12 +42,12 @@ public class ClientSkillSectionData:ClientDataBase
         base.LoadConfig();
 
         // Both tables are parsed with no MD5Right call, unlike the other loaders.
-        TextAsset configAsset1 = (TextAsset)InitData.Instance.bundle.Load(key1);
+        TextAsset sectionAsset = (TextAsset)InitData.Instance.bundle.Load(sectionConfigKey);
 
-        allSkillSectionsDic = JsonUtil.DeserializeObject<Dictionary<string, SkillSectionCtrl>>(configAsset1.text);
+        allSkillSectionsDic = JsonUtil.DeserializeObject<Dictionary<string, SkillSectionCtrl>>(sectionAsset.text);
 
-        TextAsset configAsset2 = (TextAsset)InitData.Instance.bundle.Load(key2);
-        allMaterialDic = JsonUtil.DeserializeObject<Dictionary<string, SkillMaterialCtrl>>(configAsset2.text);
+        TextAsset sectionNatureAsset = (TextAsset)InitData.Instance.bundle.Load(sectionNatureConfigKey);
+        allMaterialDic = JsonUtil.DeserializeObject<Dictionary<string, SkillMaterialCtrl>>(sectionNatureAsset.text);
     }
 
     public override void Init()

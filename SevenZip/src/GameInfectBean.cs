@@ -42,10 +42,10 @@ public class GameInfectBean
     public void RefreshEnergyTime()
     {
         DateTime obj = GameActivities.Instance.nowTime;
-        int num = (int)(new DateTime(obj.Year, obj.Month, obj.Day, obj.Hour, 0, 0) - new DateTime(energyTime.Year, energyTime.Month, energyTime.Day, energyTime.Hour, 0, 0)).TotalHours;
-        if (num > 0 && energy < GameInfect.EnergyMaxCount)
+        int hoursPassed = (int)(new DateTime(obj.Year, obj.Month, obj.Day, obj.Hour, 0, 0) - new DateTime(energyTime.Year, energyTime.Month, energyTime.Day, energyTime.Hour, 0, 0)).TotalHours;
+        if (hoursPassed > 0 && energy < GameInfect.EnergyMaxCount)
         {
-            energy += num;
+            energy += hoursPassed;
             if (energy >= GameInfect.EnergyMaxCount)
             {
                 energy = GameInfect.EnergyMaxCount;

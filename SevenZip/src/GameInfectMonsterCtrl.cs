@@ -103,24 +103,24 @@ public class GameInfectMonsterCtrl
     {
         get
         {
-            string text = string.Empty;
+            string statePrefix = string.Empty;
             if (isDie)
             {
-                text = "1";
+                statePrefix = "1";
                 if (SelfAttack)
                 {
-                    text = ((!isGetReward) ? "5" : "3");
+                    statePrefix = ((!isGetReward) ? "5" : "3");
                 }
             }
             else
             {
-                text = "4";
+                statePrefix = "4";
                 if (monsterFlee)
                 {
-                    text = "2";
+                    statePrefix = "2";
                 }
             }
-            return text + messageId;
+            return statePrefix + messageId;
         }
     }
 

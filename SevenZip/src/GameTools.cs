@@ -964,25 +964,25 @@ public class GameTools
 
             List<int> callback = null;
 
-            bool flag = false;
+            bool isSpecialProp = false;
 
             if (itemId.Equals("it_nn"))
             {
                 callback = ClientMallData.Instance.milkPrices;
-                flag = true;
+                isSpecialProp = true;
             }
             else if (itemId.Equals("it_mb"))
             {
                 callback = ClientMallData.Instance.breadPrices;
-                flag = true;
+                isSpecialProp = true;
             }
             else if (itemId.Equals("it_buzhuo_dashiqiu"))
             {
                 callback = ClientMallData.Instance.masterballPrices;
-                flag = true;
+                isSpecialProp = true;
             }
 
-            if (flag)
+            if (isSpecialProp)
             {
                 if (alreadyBuyCount == 0)
                 {

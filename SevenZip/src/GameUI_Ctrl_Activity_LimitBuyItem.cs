@@ -44,18 +44,18 @@ public class GameUI_Ctrl_Activity_LimitBuyItem : MonoBehaviour
 		}
 		// The dropId must exist in opDropConfigs and hold no more entries than there are item
 		// slots, or indexing throws.
-		OpDropCtrl[] array = ServerActivities.Instance.opDropConfigs[mData.dropId];
+		OpDropCtrl[] drops = ServerActivities.Instance.opDropConfigs[mData.dropId];
 		for (int i = 0; i < items.Length; i++)
 		{
 			items[i].gameObject.SetActive(true);
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < drops.Length; j++)
 		{
-			if (j < array.Length)
+			if (j < drops.Length)
 			{
-				items[j].type = (DropType)array[j].dropType;
-				items[j].id = array[j].dropId;
-				items[j].count = array[j].count;
+				items[j].type = (DropType)drops[j].dropType;
+				items[j].id = drops[j].dropId;
+				items[j].count = drops[j].count;
 				items[j].Init();
 			}
 			else
@@ -64,7 +64,7 @@ public class GameUI_Ctrl_Activity_LimitBuyItem : MonoBehaviour
 			}
 		}
 		// Slots beyond the drop count are hidden so entries from an earlier chest do not linger.
-		for (int k = array.Length; k < items.Length; k++)
+		for (int k = drops.Length; k < items.Length; k++)
 		{
 			items[k].gameObject.SetActive(false);
 		}

@@ -132,22 +132,22 @@ public class GameUI_DailyQuest : GameUI
 		this.effIndex = -1;
 		for (int j = 0; j < this.progressCtrl.Length; j++)
 		{
-			int num = (int)this.progressCtrl[j].type;
-			string text = string.Empty;
+			int slotPoint = (int)this.progressCtrl[j].type;
+			string awardId = string.Empty;
 			bool isCanGet = false;
 			// Each chest slot is matched to the drop entry whose point threshold equals the slot's
-			// type value; with no match text stays empty and the lookup below throws.
-			foreach (KeyValuePair<string, ClientDailyQuestDropCtrl> current in datas_DailyQuestDrop)
+			// type value; with no match awardId stays empty and the lookup below throws.
+			foreach (KeyValuePair<string, ClientDailyQuestDropCtrl> dropEntry in datas_DailyQuestDrop)
 			{
-				if (current.Value.point == num)
+				if (dropEntry.Value.point == slotPoint)
 				{
-					text = current.Key;
+					awardId = dropEntry.Key;
 					break;
 				}
 			}
-			if (this.point >= datas_DailyQuestDrop[text].point)
+			if (this.point >= datas_DailyQuestDrop[awardId].point)
 			{
-				if (this.dic_GetAward.ContainsKey(text))
+				if (this.dic_GetAward.ContainsKey(awardId))
 				{
 					isCanGet = false;
 				}
@@ -159,7 +159,7 @@ public class GameUI_DailyQuest : GameUI
 				// glow marks the highest reached chest, and only if it is unclaimed.
 				this.effIndex = j;
 			}
-			this.progressCtrl[j].InitData(isCanGet, text);
+			this.progressCtrl[j].InitData(isCanGet, awardId);
 		}
 		if (this.effIndex >= 0 && !this.dic_GetAward.ContainsKey(this.progressCtrl[this.effIndex].awardId))
 		{
@@ -170,38 +170,38 @@ public class GameUI_DailyQuest : GameUI
 		{
 			this.eff_Progress.SetActive(false);
 		}
-		Dictionary<eDailyQuestType, int> dictionary = new Dictionary<eDailyQuestType, int>();
+		Dictionary<eDailyQuestType, int> doneCountByType = new Dictionary<eDailyQuestType, int>();
 		for (int k = 0; k < data.dailyTaskBeans.Length; k++)
 		{
 			// Add throws if the server sends the same quest type twice.
-			dictionary.Add((eDailyQuestType)data.dailyTaskBeans[k].type, data.dailyTaskBeans[k].count);
+			doneCountByType.Add((eDailyQuestType)data.dailyTaskBeans[k].type, data.dailyTaskBeans[k].count);
 		}
-		foreach (KeyValuePair<string, Dictionary<string, ClientDailyQuestCtrl>> current2 in ClientQuestData.Instance.datas_DailyQuest)
+		foreach (KeyValuePair<string, Dictionary<string, ClientDailyQuestCtrl>> questGroup in ClientQuestData.Instance.datas_DailyQuest)
 		{
-			int num2 = 0;
+			int doneCount = 0;
 			// Quest groups are keyed by the numeric value of eDailyQuestType as a string.
-			eDailyQuestType eDailyQuestType = (eDailyQuestType)int.Parse(current2.Key);
-			if (dictionary.ContainsKey(eDailyQuestType))
+			eDailyQuestType questType = (eDailyQuestType)int.Parse(questGroup.Key);
+			if (doneCountByType.ContainsKey(questType))
 			{
-				num2 = dictionary[eDailyQuestType];
+				doneCount = doneCountByType[questType];
 			}
 			ClientDailyQuestCtrl item = new ClientDailyQuestCtrl();
 			// Tiers are keyed "1" to "Count"; the first tier whose target exceeds the done count
 			// is shown, otherwise the last tier, for example counts 5, 10, 20 with 12 done shows
 			// the 20 tier.
-			for (int l = 1; l <= current2.Value.Count; l++)
+			for (int l = 1; l <= questGroup.Value.Count; l++)
 			{
 				string key = l.ToString();
-				if (current2.Value.ContainsKey(key))
+				if (questGroup.Value.ContainsKey(key))
 				{
-					if (num2 < current2.Value[key].count)
+					if (doneCount < questGroup.Value[key].count)
 					{
-						item = current2.Value[key];
+						item = questGroup.Value[key];
 						break;
 					}
-					if (l == current2.Value.Count)
+					if (l == questGroup.Value.Count)
 					{
-						item = current2.Value[key];
+						item = questGroup.Value[key];
 						break;
 					}
 				}
@@ -209,8 +209,8 @@ public class GameUI_DailyQuest : GameUI
 			// These lists only grow; a second refresh callback appends another full set after the
 			// first.
 			this.list_DialyData.Add(item);
-			this.list_DialyCount.Add(num2);
-			this.list_DialyType.Add(eDailyQuestType);
+			this.list_DialyCount.Add(doneCount);
+			this.list_DialyType.Add(questType);
 		}
 		this.uiCtrl.SetActive(true);
 		this.InitListData();
@@ -255,14 +255,14 @@ public class GameUI_DailyQuest : GameUI
 
 	public void CheckPos()
 	{
-		GameObject gameObject = this.list_DialyCtrl[0].gameObject;
-		GameObject gameObject2 = this.list_DialyCtrl[6].gameObject;
-		float num = gameObject.transform.position.y - this.triggerObj.transform.position.y;
-		float num2 = gameObject2.transform.position.y - this.triggerObj.transform.position.y;
+		GameObject firstRow = this.list_DialyCtrl[0].gameObject;
+		GameObject seventhRow = this.list_DialyCtrl[6].gameObject;
+		float firstRowOffset = firstRow.transform.position.y - this.triggerObj.transform.position.y;
+		float seventhRowOffset = seventhRow.transform.position.y - this.triggerObj.transform.position.y;
 		// The sum of the first and seventh rows' offsets from the trigger tells how far the block
 		// has scrolled past its middle; beyond 135 either way a row is moved to the other end.
-		float num3 = num + num2;
-		if (num3 < -135f)
+		float offsetSum = firstRowOffset + seventhRowOffset;
+		if (offsetSum < -135f)
 		{
 			if (!this.Topest())
 			{
@@ -276,16 +276,16 @@ public class GameUI_DailyQuest : GameUI
 				item.InitData(this.list_DialyData[item.index], this.list_DialyCount[item.index], this.list_DialyType[item.index]);
 			}
 		}
-		else if (num3 > 135f && !this.Butest())
+		else if (offsetSum > 135f && !this.Butest())
 		{
 			// The top row jumps down seven row heights and becomes the bottom row, showing the
 			// entry seven places later.
 			this.list_DialyCtrl[0].gameObject.transform.localPosition -= new Vector3(0f, this.offect * 7f, 0f);
-			GameUI_Ctrl_DailyQuest item2 = this.list_DialyCtrl[0];
+			GameUI_Ctrl_DailyQuest item = this.list_DialyCtrl[0];
 			this.list_DialyCtrl.RemoveAt(0);
-			this.list_DialyCtrl.Add(item2);
-			item2.index += 7;
-			item2.InitData(this.list_DialyData[item2.index], this.list_DialyCount[item2.index], this.list_DialyType[item2.index]);
+			this.list_DialyCtrl.Add(item);
+			item.index += 7;
+			item.InitData(this.list_DialyData[item.index], this.list_DialyCount[item.index], this.list_DialyType[item.index]);
 		}
 	}
 
@@ -311,7 +311,7 @@ public class GameUI_DailyQuest : GameUI
 		// Kept so the claim button and its server reply know which chest slot was opened.
 		this.getAwardTempIndex = index;
 		ClientDailyQuestDropCtrl clientDailyQuestDropCtrl = ClientQuestData.Instance.datas_DailyQuestDrop[awardId];
-		ClientDropCtrl[] array = ClientDropData.Instance.dic[clientDailyQuestDropCtrl.dropId];
+		ClientDropCtrl[] drops = ClientDropData.Instance.dic[clientDailyQuestDropCtrl.dropId];
 		this.label_Drop_Point.text = clientDailyQuestDropCtrl.point.ToString();
 		if (this.point >= clientDailyQuestDropCtrl.point && !this.dic_GetAward.ContainsKey(awardId))
 		{
@@ -327,14 +327,14 @@ public class GameUI_DailyQuest : GameUI
 		{
 			this.drop_Icon[i].transform.parent.gameObject.SetActive(false);
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < drops.Length; j++)
 		{
 			// At most four drop items are shown because the popup has four icon slots.
 			if (j >= 4)
 			{
 				break;
 			}
-			InfecDropCtrl infecDropView = ClientDropData.Instance.GetInfecDropView(array[j]);
+			InfecDropCtrl infecDropView = ClientDropData.Instance.GetInfecDropView(drops[j]);
 			this.drop_Icon[j].transform.parent.gameObject.SetActive(true);
 			this.drop_Icon[j].mainTexture = infecDropView.icon;
 			if (infecDropView.qualityIcon != null)
@@ -347,20 +347,20 @@ public class GameUI_DailyQuest : GameUI
 				this.drop_Bg[j].gameObject.SetActive(false);
 			}
 			this.drop_Count[j].text = "X" + infecDropView.count.ToString();
-			GameUI_Ctrl_Icon component = this.drop_Icon[j].transform.parent.gameObject.GetComponent<GameUI_Ctrl_Icon>();
+			GameUI_Ctrl_Icon iconCtrl = this.drop_Icon[j].transform.parent.gameObject.GetComponent<GameUI_Ctrl_Icon>();
 			switch (infecDropView.type)
 			{
 			case DropType.CARD:
-				component.Init(array[j].id, DropType.CARD);
+				iconCtrl.Init(drops[j].id, DropType.CARD);
 				break;
 			case DropType.EQUIP:
-				component.Init(array[j].id, DropType.EQUIP);
+				iconCtrl.Init(drops[j].id, DropType.EQUIP);
 				break;
 			case DropType.ITEM:
-				component.Init(array[j].id, DropType.ITEM);
+				iconCtrl.Init(drops[j].id, DropType.ITEM);
 				break;
 			default:
-				component.CloseCollider();
+				iconCtrl.CloseCollider();
 				break;
 			}
 		}
@@ -379,9 +379,9 @@ public class GameUI_DailyQuest : GameUI
 
 	public void GoSkip(eDailyQuestType eType)
 	{
-		// num stays 0 for unlisted types and for equipment upgrade, so the level warning below
+		// openLevel stays 0 for unlisted types and for equipment upgrade, so the level warning below
 		// never shows for them.
-		int num = 0;
+		int openLevel = 0;
 		switch (eType)
 		{
 		case eDailyQuestType.TypeBattlePVE:
@@ -389,8 +389,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_MainManager.uiManager.GoToBattle();
 			break;
 		case eDailyQuestType.TypeBattleElite:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_EliteBattle);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_EliteBattle);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -398,8 +398,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_EliteBattle.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeBattleMedal:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_Medal);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_Medal);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -407,8 +407,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_Medal.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeBattlePVP:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.MainMenu_Rank);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.MainMenu_Rank);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -416,13 +416,13 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_Rank.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeEquipUpgrade:
-			num = 0;
+			openLevel = 0;
 			this.CloseUI(GameUIType.NONE);
 			GameUI_Con_Bag_Equipment.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeExplore:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.MainMenu_Explore);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.MainMenu_Explore);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -438,8 +438,8 @@ public class GameUI_DailyQuest : GameUI
 			}
 			break;
 		case eDailyQuestType.TypeInfec:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_FuBen_God);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_FuBen_God);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -447,8 +447,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_GodMain.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypePetPotential:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Pet_Potential);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Pet_Potential);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -456,8 +456,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_Bag_Pet.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypePetTrain:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_Train);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_Train);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -465,8 +465,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_Pet_Train.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeStone:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_GachaStone);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_Cultivate_GachaStone);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -475,8 +475,8 @@ public class GameUI_DailyQuest : GameUI
 			GameUI_Con_Stone.Ins.InstanceUIObj();
 			break;
 		case eDailyQuestType.TypeTower:
-			num = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_FuBen_Tower);
-			if (GamePlayer.Instance.data.playerLevel < num)
+			openLevel = ClientLevelUpData.Instance.GetOpenLevel(GameUIType.Game_FuBen_Tower);
+			if (GamePlayer.Instance.data.playerLevel < openLevel)
 			{
 				break;
 			}
@@ -486,9 +486,9 @@ public class GameUI_DailyQuest : GameUI
 		}
 		// When a branch stopped early for a level below the unlock level, this shows the message
 		// with that level appended.
-		if (GamePlayer.Instance.data.playerLevel < num)
+		if (GamePlayer.Instance.data.playerLevel < openLevel)
 		{
-			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_96) + num.ToString());
+			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_96) + openLevel.ToString());
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		}
 	}

@@ -80,12 +80,12 @@ public class GameUI_God : GameUI
 	/// </summary>
 	public override void Init()
 	{
-		string text = mainPath;
+		string panelPath = mainPath;
 		if (GameUI_Con_GodMain.Ins.HitLose)
 		{
 			if (GameInfect.Instance.JudgeCanGetPrestigeAward())
 			{
-				text += PrestigeExchangePath;
+				panelPath += PrestigeExchangePath;
 				uiType = GodUIType.Other;
 			}
 			else if (GameUI_Con_GodMain.Ins.OpenMonsterList)
@@ -93,46 +93,45 @@ public class GameUI_God : GameUI
 				// Consumed here so the monster list opens only once per request rather than on
 				// every reopen.
 				GameUI_Con_GodMain.Ins.OpenMonsterList = false;
-				text += MonsterListPath;
+				panelPath += MonsterListPath;
 				uiType = GodUIType.MonsterList;
 			}
 			else
 			{
-				text += AttackPanelPath;
+				panelPath += AttackPanelPath;
 				uiType = GodUIType.Attack;
 			}
 		}
 		else if (GameUI_Con_GodMain.Ins.OpenTrigger)
 		{
-			text += AttackPanelPath;
+			panelPath += AttackPanelPath;
 			uiType = GodUIType.Attack;
 		}
 		else
 		{
-			text += MainPanelPath;
+			panelPath += MainPanelPath;
 			uiType = GodUIType.Main;
 		}
 		// The path is mainPath plus a panel suffix, so each suffix must name a prefab under
 		// Resources or Load returns null and the cast fails.
-		GameObject gameObject = (GameObject)Object.Instantiate(Resources.Load(text));
-		CurrentUI = gameObject.GetComponent<GameUI>();
+		GameObject panel = (GameObject)Object.Instantiate(Resources.Load(panelPath));
+		CurrentUI = panel.GetComponent<GameUI>();
 		// Parenting before resetting the local transform keeps the panel at the root's origin and
 		// unit scale whatever the prefab was saved with.
-		gameObject.transform.parent = panelRoot.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		panel.transform.parent = panelRoot.transform;
+		panel.transform.localPosition = Vector3.zero;
+		panel.transform.localRotation = Quaternion.identity;
+		panel.transform.localScale = new Vector3(1f, 1f, 1f);
 	}
 
 	private void LoadUIPanel(string path)
 	{
-		string path2 = mainPath + path;
-		GameObject gameObject = (GameObject)Object.Instantiate(Resources.Load(path2));
-		CurrentUI = gameObject.GetComponent<GameUI>();
-		gameObject.transform.parent = panelRoot.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
+		GameObject panel = (GameObject)Object.Instantiate(Resources.Load(mainPath + path));
+		CurrentUI = panel.GetComponent<GameUI>();
+		panel.transform.parent = panelRoot.transform;
+		panel.transform.localPosition = Vector3.zero;
+		panel.transform.localRotation = Quaternion.identity;
+		panel.transform.localScale = new Vector3(1f, 1f, 1f);
 		PlayerUIAnimation();
 	}
 

@@ -301,16 +301,16 @@ public class GameUI_GuanQiaChildCtrl : MonoBehaviour {
 			Front_No.gameObject.SetActive(true);
 
 			Btn_Fight.SetActive(true);
-			int vipLevel2 = GamePlayer.Instance.data.vipLevel;
+			int vipLevel = GamePlayer.Instance.data.vipLevel;
 			
 			if(NowCount >= MaxCount){
 				//  扫荡
 				Btn_QuickFight.SetActive(false);
-				if(vipLevel2 == 0 && StarCount >= 3){
+				if(vipLevel == 0 && StarCount >= 3){
 					Btn_QuickFightUseGems.SetActive(true);
 					
 				}
-				else if(vipLevel2 > 0){
+				else if(vipLevel > 0){
 					Btn_QuickFightUseGems.SetActive(true);
 					
 				}
@@ -321,12 +321,12 @@ public class GameUI_GuanQiaChildCtrl : MonoBehaviour {
 			}
 			else{
 				Btn_QuickFightUseGems.SetActive(false);
-				if(vipLevel2 == 0 && StarCount >= 3){
+				if(vipLevel == 0 && StarCount >= 3){
 					
 					Btn_QuickFight.SetActive(true);
 					
 				}
-				else if(vipLevel2 > 0){
+				else if(vipLevel > 0){
 					Btn_QuickFight.SetActive(true);
 					
 				}
@@ -400,12 +400,12 @@ public class GameUI_GuanQiaChildCtrl : MonoBehaviour {
 		
 		int gem = GetResetBattleGems();
 
-        string str2 = "Buy 5 mission allowances with {0} Diamonds";
+        string buyMessage = "Buy 5 mission allowances with {0} Diamonds";
         
-        str2 = string.Format(str2, gem);
+        buyMessage = string.Format(buyMessage, gem);
                         
 
-        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.ALL, str2);
+        GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.ALL, buyMessage);
         
 		GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		// Both handlers remove both subscriptions, so whichever button is clicked, nothing stays
@@ -566,13 +566,13 @@ public class GameUI_GuanQiaChildCtrl : MonoBehaviour {
 
 		GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		GameUI_Confirm.Ins.clickConfirmCallBack += QuickFightConfirmOkCallBack;
-		GameUI_Confirm.Ins.clickCancelCallBack += HandleclickCancelCallBack1;
+		GameUI_Confirm.Ins.clickCancelCallBack += HandleQuickFightCancelCallBack;
 		
 	}
 	
-	private void HandleclickCancelCallBack1(){
+	private void HandleQuickFightCancelCallBack(){
 		GameUI_Confirm.Ins.clickConfirmCallBack -= QuickFightConfirmOkCallBack;
-		GameUI_Confirm.Ins.clickCancelCallBack -= HandleclickCancelCallBack1;
+		GameUI_Confirm.Ins.clickCancelCallBack -= HandleQuickFightCancelCallBack;
 	}
 	 #region 购买快速战斗
 	/// <summary>
@@ -595,7 +595,7 @@ public class GameUI_GuanQiaChildCtrl : MonoBehaviour {
 	/// </summary>
 	public void QuickFightConfirmOkCallBack(){
 		GameUI_Confirm.Ins.clickConfirmCallBack -= QuickFightConfirmOkCallBack;
-		GameUI_Confirm.Ins.clickCancelCallBack -= HandleclickCancelCallBack1;
+		GameUI_Confirm.Ins.clickCancelCallBack -= HandleQuickFightCancelCallBack;
 		// One stamina per run, e.g. 5 runs need at least 5 stamina.
 		if(!JudgeStValue(canQuickFightCount))
 		{

@@ -110,12 +110,12 @@ public class GameUI_HandbookCollect : GameUI
 	/// </summary>
 	public void CheckPos()
 	{
-		GameObject gameObject = list_Card[0].gameObject;
-		GameObject gameObject2 = list_Card[3].gameObject;
-		float num = gameObject.transform.position.y - triggerObj.transform.position.y;
-		float num2 = gameObject2.transform.position.y - triggerObj.transform.position.y;
-		float num3 = num + num2;
-		if (num3 < -275f)
+		GameObject firstRow = list_Card[0].gameObject;
+		GameObject fourthRow = list_Card[3].gameObject;
+		float firstRowOffset = firstRow.transform.position.y - triggerObj.transform.position.y;
+		float fourthRowOffset = fourthRow.transform.position.y - triggerObj.transform.position.y;
+		float offsetSum = firstRowOffset + fourthRowOffset;
+		if (offsetSum < -275f)
 		{
 			if (!Topest())
 			{
@@ -128,14 +128,14 @@ public class GameUI_HandbookCollect : GameUI
 				item.InitData(list_bookName[item.index], ItemType);
 			}
 		}
-		else if (num3 > 275f && !Butest())
+		else if (offsetSum > 275f && !Butest())
 		{
 			list_Card[0].gameObject.transform.localPosition -= new Vector3(0f, offect * 4f, 0f);
-			GameUI_HandbookItemChild item2 = list_Card[0];
+			GameUI_HandbookItemChild item = list_Card[0];
 			list_Card.RemoveAt(0);
-			list_Card.Add(item2);
-			item2.index += 4;
-			item2.InitData(list_bookName[item2.index], ItemType);
+			list_Card.Add(item);
+			item.index += 4;
+			item.InitData(list_bookName[item.index], ItemType);
 		}
 	}
 

@@ -93,12 +93,12 @@ public class GameUI_HandbookEvolution : GameUI
 
 	public void CheckPos()
 	{
-		GameObject gameObject = list_Card[0].gameObject;
-		GameObject gameObject2 = list_Card[5].gameObject;
-		float num = gameObject.transform.position.y - triggerObj.transform.position.y;
-		float num2 = gameObject2.transform.position.y - triggerObj.transform.position.y;
-		float num3 = num + num2;
-		if (num3 < -186f)
+		GameObject firstRow = list_Card[0].gameObject;
+		GameObject sixthRow = list_Card[5].gameObject;
+		float firstRowOffset = firstRow.transform.position.y - triggerObj.transform.position.y;
+		float sixthRowOffset = sixthRow.transform.position.y - triggerObj.transform.position.y;
+		float offsetSum = firstRowOffset + sixthRowOffset;
+		if (offsetSum < -186f)
 		{
 			if (!Topest())
 			{
@@ -110,14 +110,14 @@ public class GameUI_HandbookEvolution : GameUI
 				item.Init(list_Data[item.index]);
 			}
 		}
-		else if (num3 > 186f && !Butest())
+		else if (offsetSum > 186f && !Butest())
 		{
 			list_Card[0].gameObject.transform.localPosition -= new Vector3(0f, offect * 6f, 0f);
-			GameUI_Ctrl_HandbookEvolution item2 = list_Card[0];
+			GameUI_Ctrl_HandbookEvolution item = list_Card[0];
 			list_Card.RemoveAt(0);
-			list_Card.Add(item2);
-			item2.index += 6;
-			item2.Init(list_Data[item2.index]);
+			list_Card.Add(item);
+			item.index += 6;
+			item.Init(list_Data[item.index]);
 		}
 	}
 

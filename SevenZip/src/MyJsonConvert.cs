@@ -101,10 +101,10 @@ public class MyJsonConvert
                 foreach (JsonNode_Array item in list)
                 {
                     var temp = new List<CLRSharp_Instance>();
-                    foreach (var item2 in item)
+                    foreach (var element in item)
                     {
-                        var temp2 = fromJson(realType, item2) as CLRSharp_Instance;
-                        temp.Add(temp2);
+                        var instance = fromJson(realType, element) as CLRSharp_Instance;
+                        temp.Add(instance);
                     }
                     listinstance.Add(temp);
                 }
@@ -117,9 +117,9 @@ public class MyJsonConvert
                 foreach(JsonNode_Array item in list)
                 {
                     var temp = new List<string>();
-                    foreach(var item2 in item)
+                    foreach(var element in item)
                     {
-                        temp.Add(item2.AsString());
+                        temp.Add(element.AsString());
                     }
                     liststring.Add(temp);
                 }
@@ -132,9 +132,9 @@ public class MyJsonConvert
                 foreach(JsonNode_Array item in list)
                 {
                     var temp = new List<int>();
-                    foreach(var item2 in item)
+                    foreach(var element in item)
                     {
-                        temp.Add(item2.AsInt());
+                        temp.Add(element.AsInt());
                     }
                     listint.Add(temp);
                 }
@@ -330,9 +330,9 @@ public class MyJsonConvert
                     {
                         var temp = new List<CLRSharp_Instance>();
                         var type = field.FieldType.SubTypes[0].SubTypes[0];
-                        foreach (JsonNode_Object item2 in item.AsList())
+                        foreach (JsonNode_Object element in item.AsList())
                         {
-                            temp.Add(fromJson(type, item2) as CLRSharp_Instance);
+                            temp.Add(fromJson(type, element) as CLRSharp_Instance);
                         }
                         retlist.Add(temp);
                     }

@@ -102,12 +102,12 @@ public class NetworkCtrl
 			return;
 		}
 
-		string text = e.www.text;
+		string responseText = e.www.text;
 		byte[] bytes = e.www.bytes;
 		e.www.Dispose();
 		m_WaitingList.RemoveAt(0);
 
-		Response res = PackageModel.GetResponse(text, bytes);
+		Response res = PackageModel.GetResponse(responseText, bytes);
 		res.args = e.param.GetArgs();
 		if (e.param.GetParamString().Contains("login/getsession"))
 		{
