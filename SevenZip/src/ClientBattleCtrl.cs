@@ -24,13 +24,12 @@ public class ClientBattleCtrl
 	/// </summary>
 	public ClientFieldCtrl GetField(string id)
 	{
-		string[] array = id.Split('_');
-		string s = array[1];
-		int num = int.Parse(s);
-		num--;
-		if (field.Length > num)
+		string[] parts = id.Split('_');
+		int fieldIndex = int.Parse(parts[1]);
+		fieldIndex--;
+		if (field.Length > fieldIndex)
 		{
-			return field[num];
+			return field[fieldIndex];
 		}
 		return null;
 	}

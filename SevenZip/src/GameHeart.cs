@@ -322,8 +322,8 @@ public class GameHeart : MonoBehaviour {
 			error = int.Parse(cleanString.Substring(indexError + 7, indexMsg - indexError - 9));
 			msg = cleanString.Substring(indexMsg + 5, lastIndex - indexMsg - 7);
 		}
-		GameErrorType error1 = (GameErrorType)error;
-		switch (error1)
+		GameErrorType errorType = (GameErrorType)error;
+		switch (errorType)
 		{
 			case GameErrorType.NO_ERROR:
 				msg = GameTools.cleanString(msg);
@@ -417,8 +417,8 @@ public class GameHeart : MonoBehaviour {
 		string[] tempHorInfo = upInfo.Split('_');
 		// The int overload of Random.Range excludes the upper bound, so the index stays inside the
 		// array.
-		int num = UnityEngine.Random.Range(0,tempHorInfo.Length);
-		return tempHorInfo[num];
+		int index = UnityEngine.Random.Range(0,tempHorInfo.Length);
+		return tempHorInfo[index];
 	}
 	/// <summary>
 	/// 可以修改心跳时间

@@ -195,16 +195,16 @@ public class GameTeam : GameBase
 	/// </summary>
 	public int GetTotalAttackVal()
 	{
-		int num = 0;
+		int total = 0;
 		foreach (GameTeamCtrl t in teams)
 		{
 			if (t.card != null && t.card.id != null)
 			{
 				t.card.InitFightData();
-				num += t.card.CardAllFightPoint;
+				total += t.card.CardAllFightPoint;
 			}
 		}
-		return num;
+		return total;
 	}
 
 	/// <summary>
@@ -230,41 +230,41 @@ public class GameTeam : GameBase
 
 	public void GameEquipSomeThing(int teamIndex, string equipmentId)
 	{
-		// Equipment position is 1-based, and 0 has no slot of its own. num2 is the team the item
+		// Equipment position is 1-based, and 0 has no slot of its own. preTeamIndex is the team the item
 		// is on now, or -1.
-		int num = (int)GameEquipment.Instance.dic[equipmentId].position;
-		int num2 = GameEquipment.Instance.dic[equipmentId].teamIndex;
-		if (num > 0 && teams[teamIndex].equipments[num - 1] != null)
+		int position = (int)GameEquipment.Instance.dic[equipmentId].position;
+		int preTeamIndex = GameEquipment.Instance.dic[equipmentId].teamIndex;
+		if (position > 0 && teams[teamIndex].equipments[position - 1] != null)
 		{
-			ServerTeam.Instance.ServerEquipSomething(num2, teamIndex, equipmentId, teams[teamIndex].equipments[num - 1].id);
+			ServerTeam.Instance.ServerEquipSomething(preTeamIndex, teamIndex, equipmentId, teams[teamIndex].equipments[position - 1].id);
 		}
 		else
 		{
-			ServerTeam.Instance.ServerEquipSomething(num2, teamIndex, equipmentId, string.Empty);
+			ServerTeam.Instance.ServerEquipSomething(preTeamIndex, teamIndex, equipmentId, string.Empty);
 		}
 	}
 
 	public void EquipSomeThingOKCallBack(int preTeamIndex, int nowTeamIndex, string equipId)
 	{
-		int num = (int)GameEquipment.Instance.dic[equipId].position;
-		// Position 0 is stored in the first slot, so num - 1 is never negative. For example,
+		int position = (int)GameEquipment.Instance.dic[equipId].position;
+		// Position 0 is stored in the first slot, so position - 1 is never negative. For example,
 		// position 3 maps to equipments[2].
-		if (num == 0)
+		if (position == 0)
 		{
-			num = 1;
+			position = 1;
 		}
 		// The item is cleared from its old slot first, so it never sits in two slots. -1 means it
 		// was on no team.
 		if (preTeamIndex != -1)
 		{
-			teams[preTeamIndex].equipments[num - 1] = null;
+			teams[preTeamIndex].equipments[position - 1] = null;
 		}
-		if (teams[nowTeamIndex].equipments[num - 1] != null)
+		if (teams[nowTeamIndex].equipments[position - 1] != null)
 		{
 			// The displaced item is unlinked from the team.
-			teams[nowTeamIndex].equipments[num - 1].teamIndex = -1;
+			teams[nowTeamIndex].equipments[position - 1].teamIndex = -1;
 		}
-		teams[nowTeamIndex].equipments[num - 1] = GameEquipment.Instance.dic[equipId];
+		teams[nowTeamIndex].equipments[position - 1] = GameEquipment.Instance.dic[equipId];
 		GameEquipment.Instance.dic[equipId].teamIndex = nowTeamIndex;
 		if (gameEquipSomeThingOKCallBack != null)
 		{
@@ -305,16 +305,16 @@ public class GameTeam : GameBase
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			string text = list[i];
-			string[] array = text.Split(new char[]
+			string entry = list[i];
+			string[] parts = entry.Split(new char[]
 			{
 				'_'
 			});
-			// Only array[1] is read as the position, so ids must not contain '_'. For example,
+			// Only parts[1] is read as the position, so ids must not contain '_'. For example,
 			// "<id>_2" goes to equipments[1].
-			int num = int.Parse(array[1]) - 1;
-			teams[teamIndex - 1].equipments[num] = GameEquipment.Instance.dic[array[0]];
-			teams[teamIndex - 1].equipments[num].teamIndex = teamIndex - 1;
+			int slotIndex = int.Parse(parts[1]) - 1;
+			teams[teamIndex - 1].equipments[slotIndex] = GameEquipment.Instance.dic[parts[0]];
+			teams[teamIndex - 1].equipments[slotIndex].teamIndex = teamIndex - 1;
 		}
 		if (gameAutoInstallEquipmentOKCallBack != null)
 		{
@@ -364,11 +364,11 @@ public class GameTeam : GameBase
 			teams[teamIndex].stones[posIndex] = null;
 		}
 		// This is read after nowId's old slot is cleared, because both stones may share a team.
-		int teamIndex2 = GameStone.Instance.allStonesDic[preId].teamIndex;
-		int posIndex2 = GameStone.Instance.allStonesDic[preId].posIndex;
-		GameStone.Instance.allStonesDic[nowId].teamIndex = teamIndex2;
-		GameStone.Instance.allStonesDic[nowId].posIndex = posIndex2;
-		teams[teamIndex2].stones[posIndex2] = GameStone.Instance.allStonesDic[nowId];
+		int preTeamIndex = GameStone.Instance.allStonesDic[preId].teamIndex;
+		int prePosIndex = GameStone.Instance.allStonesDic[preId].posIndex;
+		GameStone.Instance.allStonesDic[nowId].teamIndex = preTeamIndex;
+		GameStone.Instance.allStonesDic[nowId].posIndex = prePosIndex;
+		teams[preTeamIndex].stones[prePosIndex] = GameStone.Instance.allStonesDic[nowId];
 		// preId ends up unplaced, with -1/-1.
 		GameStone.Instance.allStonesDic[preId].teamIndex = -1;
 		GameStone.Instance.allStonesDic[preId].posIndex = -1;
@@ -397,15 +397,15 @@ public class GameTeam : GameBase
 	{
 		for (int i = 0; i < list.Count; i++)
 		{
-			string text = list[i];
-			string[] array = text.Split(new char[]
+			string entry = list[i];
+			string[] parts = entry.Split(new char[]
 			{
 				'_'
 			});
-			int num = int.Parse(array[1]) - 1;
-			teams[teamIndex].stones[num] = GameStone.Instance.allStonesDic[array[0]];
-			teams[teamIndex].stones[num].teamIndex = teamIndex;
-			teams[teamIndex].stones[num].posIndex = num;
+			int posIndex = int.Parse(parts[1]) - 1;
+			teams[teamIndex].stones[posIndex] = GameStone.Instance.allStonesDic[parts[0]];
+			teams[teamIndex].stones[posIndex].teamIndex = teamIndex;
+			teams[teamIndex].stones[posIndex].posIndex = posIndex;
 		}
 		if (gameAutoInstallStoneOKCallBack != null)
 		{
@@ -424,10 +424,10 @@ public class GameTeam : GameBase
 	/// </summary>
 	private void ChangeTeamPositionCallBack(int index1, int index2)
 	{
-		GameCardCtrl card = teams[index1].card;
-		GameCardCtrl card2 = teams[index2].card;
-		card.teamIndex = index2;
-		card2.teamIndex = index1;
+		GameCardCtrl firstCard = teams[index1].card;
+		GameCardCtrl secondCard = teams[index2].card;
+		firstCard.teamIndex = index2;
+		secondCard.teamIndex = index1;
 		if (teams[index1].equipments != null)
 		{
 			foreach (GameEquipmentCtrl gameEquipmentCtrl in teams[index1].equipments)
@@ -450,21 +450,21 @@ public class GameTeam : GameBase
 		}
 		if (teams[index2].equipments != null)
 		{
-			foreach (GameEquipmentCtrl gameEquipmentCtrl2 in teams[index2].equipments)
+			foreach (GameEquipmentCtrl gameEquipmentCtrl in teams[index2].equipments)
 			{
-				if (gameEquipmentCtrl2 != null)
+				if (gameEquipmentCtrl != null)
 				{
-					gameEquipmentCtrl2.teamIndex = index1;
+					gameEquipmentCtrl.teamIndex = index1;
 				}
 			}
 		}
 		if (teams[index2].stones != null)
 		{
-			foreach (GameStoneCtrl gameStoneCtrl2 in teams[index2].stones)
+			foreach (GameStoneCtrl gameStoneCtrl in teams[index2].stones)
 			{
-				if (gameStoneCtrl2 != null)
+				if (gameStoneCtrl != null)
 				{
-					gameStoneCtrl2.teamIndex = index1;
+					gameStoneCtrl.teamIndex = index1;
 				}
 			}
 		}

@@ -103,8 +103,7 @@ public class GameUI_Ctrl_Activity_LimiBuy : GameUI
 			Vector3 localPosition = mBox[i].transform.localPosition;
 			// Maps a count onto a 480-unit bar centred on zero: with maxCount 100, a count of 50
 			// sits at x = 0 and 100 at x = 240.
-			float num = (float)groupBuyList[i].count / (float)maxCount * 480f - 240f;
-			localPosition.x = num;
+			localPosition.x = (float)groupBuyList[i].count / (float)maxCount * 480f - 240f;
 			mBox[i].transform.localPosition = localPosition;
 		}
 		mBoxBuyCount.text = mBuyCount.text + "/" + maxCount;

@@ -46,14 +46,14 @@ public class GameUI_Ctrl_Activity_PreciousLvUpItem : MonoBehaviour
 			break;
 		}
 		// Unlike the group-buy panel, slots are not re-enabled first, so this assumes a fresh row.
-		OpDropCtrl[] array = ServerActivities.Instance.opDropConfigs[mData.dropId];
-		for (int i = 0; i < array.Length; i++)
+		OpDropCtrl[] dropConfigs = ServerActivities.Instance.opDropConfigs[mData.dropId];
+		for (int i = 0; i < dropConfigs.Length; i++)
 		{
-			if (i < array.Length)
+			if (i < dropConfigs.Length)
 			{
-				items[i].type = (DropType)array[i].dropType;
-				items[i].id = array[i].dropId;
-				items[i].count = array[i].count;
+				items[i].type = (DropType)dropConfigs[i].dropType;
+				items[i].id = dropConfigs[i].dropId;
+				items[i].count = dropConfigs[i].count;
 				items[i].Init();
 			}
 			else
@@ -61,7 +61,7 @@ public class GameUI_Ctrl_Activity_PreciousLvUpItem : MonoBehaviour
 				items[i].Hide();
 			}
 		}
-		for (int j = array.Length; j < items.Length; j++)
+		for (int j = dropConfigs.Length; j < items.Length; j++)
 		{
 			items[j].gameObject.SetActive(false);
 		}

@@ -95,11 +95,11 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 		this.font_MonsterFlee.SetActive(false);
 		this.leftTimeRoot.SetActive(false);
 		this.dropRoot.SetActive(false);
-		string text = string.Empty;
-		// The text built in this method is never read.
+		string stateCode = string.Empty;
+		// The stateCode built in this method is never read.
 		if (ctrl.isDie)
 		{
-			text = "20";
+			stateCode = "20";
 			// The victory view and chest appear only if this player attacked; the chest is open
 			// and animated until the reward has been claimed.
 			if (ctrl.SelfAttack)
@@ -118,7 +118,7 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 				}
 				else
 				{
-					text = "00";
+					stateCode = "00";
 					this.TR_Award.Play(true);
 					this.sprite_Box.spriteName = "box_o";
 					this.sprite_Box.MakePixelPerfect();
@@ -132,15 +132,15 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 		}
 		else
 		{
-			text = "1";
+			stateCode = "1";
 			if (ctrl.monsterFlee)
 			{
-				text += "3";
+				stateCode += "3";
 				this.font_MonsterFlee.SetActive(true);
 			}
 			else
 			{
-				text += "0";
+				stateCode += "0";
 				this.overTime = ctrl.fleeTime;
 				this.isReciprocal = true;
 				this.leftTimeRoot.SetActive(true);
@@ -170,10 +170,10 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 		this.font_MonsterFlee.SetActive(false);
 		this.leftTimeRoot.SetActive(false);
 		this.dropRoot.SetActive(false);
-		string text = string.Empty;
+		string stateCode = string.Empty;
 		if (gameInfectMonsterData.isDie)
 		{
-			text = "20";
+			stateCode = "20";
 			if (gameInfectMonsterData.SelfAttack)
 			{
 				this.win.SetActive(true);
@@ -190,7 +190,7 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 				}
 				else
 				{
-					text = "00";
+					stateCode = "00";
 					this.TR_Award.Play(true);
 					this.sprite_Box.spriteName = "box_o";
 					this.sprite_Box.MakePixelPerfect();
@@ -204,15 +204,15 @@ public class GameUI_Ctrl_GodMonster : MonoBehaviour
 		}
 		else
 		{
-			text = "1";
+			stateCode = "1";
 			if (gameInfectMonsterData.monsterFlee)
 			{
-				text += "3";
+				stateCode += "3";
 				this.font_MonsterFlee.SetActive(true);
 			}
 			else
 			{
-				text += "0";
+				stateCode += "0";
 				this.overTime = gameInfectMonsterData.fleeTime;
 				this.isReciprocal = true;
 				this.leftTimeRoot.SetActive(true);

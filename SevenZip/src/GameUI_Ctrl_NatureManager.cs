@@ -71,8 +71,8 @@ public class GameUI_Ctrl_NatureManager : MonoBehaviour
         script.label.text = natureTemp;
         
         string str = nature.Replace("Nature", string.Empty);
-        int num = int.Parse(str);
-        petChoose.ChangeNature((eCardNature)num);
+        int natureValue = int.Parse(str);
+        petChoose.ChangeNature((eCardNature)natureValue);
         CloseMenu();
         beOpen = false;
 

@@ -62,8 +62,7 @@ public class GameUI_Ctrl_PotentialManager : MonoBehaviour {
 		//潜力书
 		if(GameItemData.Instance.datas.ContainsKey("it_ql002"))
 		{
-			int num = GameItemData.Instance.datas["it_ql002"].count;
-			havePotentialPoint.text = num.ToString();
+			havePotentialPoint.text = GameItemData.Instance.datas["it_ql002"].count.ToString();
 		}
 		else 
 		{

@@ -41,7 +41,7 @@ public class GameUI_Ctrl_Rank : DynamicListManagerBase
     {
         for (int i = 0; i < this.itemObjs.Count; i++) 
         { 
-            ((GameUI_Ctrl_RankItem)(object)itemObjs[i]).Release();
+            ((GameUI_Ctrl_RankItem)itemObjs[i]).Release();
         }
     }
     void Start()
@@ -168,7 +168,7 @@ public class GameUI_Ctrl_Rank : DynamicListManagerBase
     {
         base.SetOneItem(itemObj,dataCtrl,index);
 
-        GameUI_Ctrl_RankItem rankItemBase = (GameUI_Ctrl_RankItem)(object)itemObj;
+        GameUI_Ctrl_RankItem rankItemBase = (GameUI_Ctrl_RankItem)itemObj;
         GameRankCtrl ctrl = (GameRankCtrl)dataCtrl;
 
         if (rankItemBase == null)
@@ -380,8 +380,8 @@ public class GameUI_Ctrl_Rank : DynamicListManagerBase
         int len = name.Length;
         // Estimated width: 30 per unit counted by GetWordCount and 18 for every other character.
         // For example, 2 counted units in a 5-character name give 60 + 54 = 114.
-        int len1 =  wordCount*30 + (len - wordCount) *18;
+        int width =  wordCount*30 + (len - wordCount) *18;
 
-        return len1;
+        return width;
     }
 }

@@ -174,76 +174,76 @@ public class NoobGuidanceCtrl : MonoBehaviour
         DestroyCurrentCopyBt();
         // GameObject.Find only finds active objects, so the button named here must be visible when
         // the step runs, or the lookup yields null and this throws.
-        Transform transform = GameObject.Find(BtName).transform;
+        Transform original = GameObject.Find(BtName).transform;
         // The copy is drawn on this controller's layer above the grey backdrop, so the player
         // presses the copy while the real button stays covered; the copy's UIButtonMessage routes
         // the press back to the method named by funName.
-        Transform transform2 = UnityEngine.Object.Instantiate(transform) as Transform;
+        Transform copy = UnityEngine.Object.Instantiate(original) as Transform;
         // The copy is first placed under the original's parent so that copying position, rotation
         // and scale gives the same world placement before it is moved under CopyBtRoot.
-        transform2.parent = transform.parent;
-        transform2.position = transform.position;
-        transform2.localRotation = transform.localRotation;
-        transform2.localScale = transform.localScale;
-        transform2.parent = CopyBtRoot;
-        Transform[] componentsInChildren = transform2.GetComponentsInChildren<Transform>();
-        foreach (Transform transform3 in componentsInChildren)
+        copy.parent = original.parent;
+        copy.position = original.position;
+        copy.localRotation = original.localRotation;
+        copy.localScale = original.localScale;
+        copy.parent = CopyBtRoot;
+        Transform[] componentsInChildren = copy.GetComponentsInChildren<Transform>();
+        foreach (Transform child in componentsInChildren)
         {
-            transform3.gameObject.layer = base.gameObject.layer;
+            child.gameObject.layer = base.gameObject.layer;
         }
-        transform2.name = transform.name;
+        copy.name = original.name;
         // The original and the copy can be seen by different cameras, so the position is taken to
         // screen space with the original's camera and back to world space with this layer's
         // camera, which keeps the copy over the same pixels.
-        Camera camera = NGUITools.FindCameraForLayer(transform.gameObject.layer);
-        Camera camera2 = NGUITools.FindCameraForLayer(base.gameObject.layer);
-        Vector3 vector = camera.WorldToScreenPoint(transform2.position);
-        vector = camera2.ScreenToWorldPoint(vector);
-        vector.z = 0f;
-        transform2.position = vector;
-        Vector3 localPosition = transform2.localPosition;
+        Camera originalCamera = NGUITools.FindCameraForLayer(original.gameObject.layer);
+        Camera guideCamera = NGUITools.FindCameraForLayer(base.gameObject.layer);
+        Vector3 point = originalCamera.WorldToScreenPoint(copy.position);
+        point = guideCamera.ScreenToWorldPoint(point);
+        point.z = 0f;
+        copy.position = point;
+        Vector3 localPosition = copy.localPosition;
         // A local z of -5 sets the copy in front of the backdrop and dialogue on the same root.
         localPosition.z = -5f;
-        transform2.localPosition = localPosition;
+        copy.localPosition = localPosition;
         // Scale is reset to one after reparenting; the 3D-camera variant skips this and keeps the
         // original's local scale.
-        transform2.localScale = Vector3.one;
-        UIButtonMessage uIButtonMessage = transform2.gameObject.AddComponent<UIButtonMessage>();
-        uIButtonMessage.target = base.gameObject;
-        uIButtonMessage.functionName = funName;
-        CurrentCopyBt = transform2.gameObject;
+        copy.localScale = Vector3.one;
+        UIButtonMessage buttonMessage = copy.gameObject.AddComponent<UIButtonMessage>();
+        buttonMessage.target = base.gameObject;
+        buttonMessage.functionName = funName;
+        CurrentCopyBt = copy.gameObject;
         CurrentCopyBt.transform.parent.gameObject.SetActive(true);
     }
 
     public void CopyBtFun3DCamera(string BtName, string funName)
     {
         DestroyCurrentCopyBt();
-        Transform transform = GameObject.Find(BtName).transform;
-        Transform transform2 = UnityEngine.Object.Instantiate(transform) as Transform;
-        transform2.parent = transform.parent;
-        transform2.position = transform.position;
-        transform2.localRotation = transform.localRotation;
-        transform2.localScale = transform.localScale;
-        transform2.parent = CopyBtRoot;
-        Transform[] componentsInChildren = transform2.GetComponentsInChildren<Transform>();
-        foreach (Transform transform3 in componentsInChildren)
+        Transform original = GameObject.Find(BtName).transform;
+        Transform copy = UnityEngine.Object.Instantiate(original) as Transform;
+        copy.parent = original.parent;
+        copy.position = original.position;
+        copy.localRotation = original.localRotation;
+        copy.localScale = original.localScale;
+        copy.parent = CopyBtRoot;
+        Transform[] componentsInChildren = copy.GetComponentsInChildren<Transform>();
+        foreach (Transform child in componentsInChildren)
         {
-            transform3.gameObject.layer = base.gameObject.layer;
+            child.gameObject.layer = base.gameObject.layer;
         }
-        transform2.name = transform.name;
-        Camera camera = NGUITools.FindCameraForLayer(transform.gameObject.layer);
-        Camera camera2 = NGUITools.FindCameraForLayer(base.gameObject.layer);
-        Vector3 vector = camera.WorldToScreenPoint(transform2.position);
-        vector = camera2.ScreenToWorldPoint(vector);
-        vector.z = 0f;
-        transform2.position = vector;
-        Vector3 localPosition = transform2.localPosition;
+        copy.name = original.name;
+        Camera originalCamera = NGUITools.FindCameraForLayer(original.gameObject.layer);
+        Camera guideCamera = NGUITools.FindCameraForLayer(base.gameObject.layer);
+        Vector3 point = originalCamera.WorldToScreenPoint(copy.position);
+        point = guideCamera.ScreenToWorldPoint(point);
+        point.z = 0f;
+        copy.position = point;
+        Vector3 localPosition = copy.localPosition;
         localPosition.z = -5f;
-        transform2.localPosition = localPosition;
-        UIButtonMessage uIButtonMessage = transform2.gameObject.AddComponent<UIButtonMessage>();
-        uIButtonMessage.target = base.gameObject;
-        uIButtonMessage.functionName = funName;
-        CurrentCopyBt = transform2.gameObject;
+        copy.localPosition = localPosition;
+        UIButtonMessage buttonMessage = copy.gameObject.AddComponent<UIButtonMessage>();
+        buttonMessage.target = base.gameObject;
+        buttonMessage.functionName = funName;
+        CurrentCopyBt = copy.gameObject;
         CurrentCopyBt.transform.parent.gameObject.SetActive(true);
         // The copy may sit in a drag panel; its drag forwarding is turned off so the highlighted
         // button cannot scroll the panel behind the mask.
@@ -411,7 +411,7 @@ public class NoobGuidanceCtrl : MonoBehaviour
             // In the city T1009 does not open; the clear award for the first battle is requested
             // instead, and its callback moves on to T1010.
             ServerBattle.Instance.GetBattleClearAward("Ba10001");
-            ServerBattle.Instance.getBattleClearAwardCallBack += HandlegetBattleClearAwardCallBack1;
+            ServerBattle.Instance.getBattleClearAwardCallBack += HandleFirstBattleClearAwardCallBack;
             return;
         }
         else if (noobId.Equals("T1101") && GamePlayer.Instance.data.playerLevel >= 7)
@@ -421,8 +421,8 @@ public class NoobGuidanceCtrl : MonoBehaviour
         // Enum.Parse throws on an id that is not a NoobGuidanceName member, so every id passed
         // here must also exist in that enum, as well as a child under GuidanceRoot.
         NoobGuidanceName noobGuidanceName = (NoobGuidanceName)Enum.Parse(typeof(NoobGuidanceName), noobId);
-        Transform transform = GuidanceRoot.FindChild(noobId);
-        if (transform == null)
+        Transform guidance = GuidanceRoot.FindChild(noobId);
+        if (guidance == null)
         {
             Debug.LogError(Enum.GetName(typeof(NoobGuidanceName), noobGuidanceName) + " is not in Child");
             return;
@@ -447,7 +447,7 @@ public class NoobGuidanceCtrl : MonoBehaviour
         {
             CurrentGuidance.HideAllStep();
         }
-        CurrentGuidance = transform.GetComponent<NoobGuidanceChildCtrl>();
+        CurrentGuidance = guidance.GetComponent<NoobGuidanceChildCtrl>();
         MainQuestUICtrl.instance.CloseAndOpenNoobEff(false);
         // T3000 keeps the open game UI, since it is shown over the battle screen; every other
         // lesson closes all UI first.
@@ -455,12 +455,12 @@ public class NoobGuidanceCtrl : MonoBehaviour
         {
             GameUI_MainManager.CloseAllUI();
         }
-        StartCoroutine(CheckMainQuest(transform, noobGuidanceName));
+        StartCoroutine(CheckMainQuest(guidance, noobGuidanceName));
     }
 
-    private void HandlegetBattleClearAwardCallBack1(List<GetItemCtrl> ctrl, string battleId)
+    private void HandleFirstBattleClearAwardCallBack(List<GetItemCtrl> ctrl, string battleId)
     {
-        ServerBattle.Instance.getBattleClearAwardCallBack -= HandlegetBattleClearAwardCallBack1;
+        ServerBattle.Instance.getBattleClearAwardCallBack -= HandleFirstBattleClearAwardCallBack;
         ChooseNoobOpen("T1010");
     }
 
@@ -552,14 +552,14 @@ public class NoobGuidanceCtrl : MonoBehaviour
 
     public void OpenBattleCallBack(string battle)
     {
-        string text = MainQuestUICtrl.instance.questID;
+        string questId = MainQuestUICtrl.instance.questID;
         // Only the battles started under these early main quests, or battle Ba10002 under the
         // later set, show the T3000 battle hint.
-        if (text.Equals("Rw10003") || text.Equals("Rw10004") || text.Equals("Rw10005") || text.Equals("Rw10006") || text.Equals("Rw10007") || text.Equals("Rw10008") || text.Equals("Rw10009") || text.Equals("Rw10010") || text.Equals("Rw10011"))
+        if (questId.Equals("Rw10003") || questId.Equals("Rw10004") || questId.Equals("Rw10005") || questId.Equals("Rw10006") || questId.Equals("Rw10007") || questId.Equals("Rw10008") || questId.Equals("Rw10009") || questId.Equals("Rw10010") || questId.Equals("Rw10011"))
         {
             ChooseNoobOpen("T3000");
         }
-        else if (text.Equals("Rw10014") || text.Equals("Rw10015") || text.Equals("Rw10016") || text.Equals("Rw10017") || text.Equals("Rw10018") || text.Equals("Rw10020"))
+        else if (questId.Equals("Rw10014") || questId.Equals("Rw10015") || questId.Equals("Rw10016") || questId.Equals("Rw10017") || questId.Equals("Rw10018") || questId.Equals("Rw10020"))
         {
             if (battle.Equals("Ba10002"))
             {

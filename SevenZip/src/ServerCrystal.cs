@@ -37,13 +37,13 @@ public class ServerCrystal
         equipmentCrystalInfo = new Dictionary<string, List<ServerEquipmentCrystalInfo>>();
         foreach (string key in _equipmentCrystalInfo.Keys)
         {
-            Dictionary<string, string> tt = _equipmentCrystalInfo[key];
+            Dictionary<string, string> crystalIds = _equipmentCrystalInfo[key];
             equipmentCrystalInfo[key] = new List<ServerEquipmentCrystalInfo>();
-            foreach (string key2 in tt.Keys)
+            foreach (string indexKey in crystalIds.Keys)
             {
                 ServerEquipmentCrystalInfo tCtrl = new ServerEquipmentCrystalInfo();
-                tCtrl.index = int.Parse(key2);
-                tCtrl.id = tt[key2];
+                tCtrl.index = int.Parse(indexKey);
+                tCtrl.id = crystalIds[indexKey];
                 equipmentCrystalInfo[key].Add(tCtrl);
             }
         }

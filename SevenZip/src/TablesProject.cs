@@ -418,9 +418,9 @@ public class ServerEmail {
         List<GetItemCtrl> list = new List<GetItemCtrl>();
         // A null or empty drop list still fires the callback, with an empty item list.
         if (l != null && l.Count > 0) {
-            List<GameDropCtrl> list1 = ServerDrops.Instance.CheckDrop(l);
-            GameDrop.Instance.CheckDrop (list1);
-            list = GameTools.GetShowList (list1);
+            List<GameDropCtrl> gameDrops = ServerDrops.Instance.CheckDrop(l);
+            GameDrop.Instance.CheckDrop (gameDrops);
+            list = GameTools.GetShowList (gameDrops);
         }
         if (serverEmailReadCallBack != null) {
             serverEmailReadCallBack.Invoke(str,list);
