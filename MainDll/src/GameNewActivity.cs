@@ -526,7 +526,7 @@ public class GameNewActivity : GameNewBase
         List<GetNewLotteryRankFeedBack> feed = (List<GetNewLotteryRankFeedBack>)MyJsonConvert.FromJsonToObjT<List<GetNewLotteryRankFeedBack>>(typeof(GetNewLotteryRankFeedBack), res.value);                
         UnityEngine.Debug.Log("Value:" + res.value);
         UnityEngine.Debug.Log("FeedCount:" + feed.Count);
-        MonoManager.Ins.CallMethod((object)feed, "GetLotteryRank_Game");
+        MonoManager.Ins.CallMethod(feed, "GetLotteryRank_Game");
     }
     #endregion
 }

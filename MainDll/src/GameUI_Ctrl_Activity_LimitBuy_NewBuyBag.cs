@@ -66,12 +66,12 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
     /// </summary>
     public void Reduce(GameObject go)
     {
-        int num = int.Parse(mCountInput.text);
-        if (num > 0)
-            num -= 1;
-        mCountInput.text = num.ToString();
+        int count = int.Parse(mCountInput.text);
+        if (count > 0)
+            count -= 1;
+        mCountInput.text = count.ToString();
 
-        int _price = price * num;
+        int _price = price * count;
         mPrice.text = _price.ToString();
     }
 
@@ -80,34 +80,34 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
     /// </summary>
     public void ReduceTen(GameObject go)
     {
-        int num = int.Parse(mCountInput.text);
-        if (num >= 10)
-            num -= 10;
+        int count = int.Parse(mCountInput.text);
+        if (count >= 10)
+            count -= 10;
         else
-            num = 0;
-        mCountInput.text = num.ToString();
+            count = 0;
+        mCountInput.text = count.ToString();
 
-        int _price = price * num;
+        int _price = price * count;
         mPrice.text = _price.ToString();
     }
 
     public void Add(GameObject go)
     {
-        int num = int.Parse(mCountInput.text);
-        num += 1;
-        mCountInput.text = num.ToString();
+        int count = int.Parse(mCountInput.text);
+        count += 1;
+        mCountInput.text = count.ToString();
 
-        int _price = price * num;
+        int _price = price * count;
         mPrice.text = _price.ToString();
     }
 
     public void AddTen(GameObject go)
     {
-        int num = int.Parse(mCountInput.text);
-        num += 10;
-        mCountInput.text = num.ToString();
+        int count = int.Parse(mCountInput.text);
+        count += 10;
+        mCountInput.text = count.ToString();
 
-        int _price = price * num;
+        int _price = price * count;
         mPrice.text = _price.ToString();
     }
 
@@ -117,26 +117,26 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
     /// </summary>
     public void Buy(GameObject go)
     {
-        int num;
-        if (!int.TryParse(mCountInput.text, out num))
+        int count;
+        if (!int.TryParse(mCountInput.text, out count))
         {
             OnSubmit(go);
             return;
         }
-        if (num < 1)
+        if (count < 1)
         {
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "数量不能小于1");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             return;
         }
-        int _price = price * num;
+        int _price = price * count;
         if (_price > GamePlayer.Instance.data.gem)
         {
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "钻石不足");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
             return;
         }
-        GameNewActivity.Instance.GameOPGroupBuy(num);
+        GameNewActivity.Instance.GameOPGroupBuy(count);
 
         GameUI_Ctrl_Activity_NewLimiBuy.Ins.CloseBuyItem(null);
     }
@@ -146,10 +146,10 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
     /// </summary>
     public void OnSubmit(GameObject go)
     {
-        int num;
-        if (int.TryParse(mCountInput.text, out num))
+        int count;
+        if (int.TryParse(mCountInput.text, out count))
         {
-            int _price = price * num;
+            int _price = price * count;
             mPrice.text = _price.ToString();
         }
         else
@@ -157,7 +157,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_NewBuyBag : GameUIbase
 
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, "請輸入數字");
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
-            num = 1;
+            count = 1;
             mCountInput.text = "1";
             mPrice.text = price.ToString();
         }

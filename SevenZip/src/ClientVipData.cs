@@ -99,16 +99,16 @@ public class ClientVipData : ClientDataBase
 				{
 					chargeDatas = JsonUtil.DeserializeObject<ClientChargeCtrl[]>(textAsset.text);
 					HandleDescDatas();
-					TextAsset textAsset2 = InitData.Instance.bundle.Load(configKey7) as TextAsset;
-					Debug.Log(textAsset2.text);
-					Dictionary<string, ClientChargeCtrlEN> dictionary = JsonUtil.DeserializeObject<Dictionary<string, ClientChargeCtrlEN>>(textAsset2.text);
-					List<ClientStoreTemp> list = new List<ClientStoreTemp>();
-					List<ClientStoreTemp> list2 = new List<ClientStoreTemp>();
+					TextAsset platformPayAsset = InitData.Instance.bundle.Load(configKey7) as TextAsset;
+					Debug.Log(platformPayAsset.text);
+					Dictionary<string, ClientChargeCtrlEN> platformCharges = JsonUtil.DeserializeObject<Dictionary<string, ClientChargeCtrlEN>>(platformPayAsset.text);
+					List<ClientStoreTemp> appleProducts = new List<ClientStoreTemp>();
+					List<ClientStoreTemp> androidProducts = new List<ClientStoreTemp>();
 					// Runs once per instance: the dictionaries are never cleared, so a second pass
 					// would call Add on an existing key and throw. Type 3 goes to both stores,
 					// platform 0 to Android, and platform 1 to Apple only when the key has the
 					// product prefix.
-					foreach (KeyValuePair<string, ClientChargeCtrlEN> item in dictionary)
+					foreach (KeyValuePair<string, ClientChargeCtrlEN> item in platformCharges)
 					{
 						if (item.Value.type == 3)
 						{
@@ -136,54 +136,54 @@ public class ClientVipData : ClientDataBase
 							ClientStoreTemp clientStoreTemp = new ClientStoreTemp();
 							clientStoreTemp.gems = en_apple_ChargeDic[key].gems;
 							clientStoreTemp.key = key;
-							list.Add(clientStoreTemp);
+							appleProducts.Add(clientStoreTemp);
 						}
 					}
-					foreach (string key2 in en_android_ChargeDic.Keys)
+					foreach (string key in en_android_ChargeDic.Keys)
 					{
-						if (en_android_ChargeDic[key2].type != 2 && en_android_ChargeDic[key2].type != 3)
+						if (en_android_ChargeDic[key].type != 2 && en_android_ChargeDic[key].type != 3)
 						{
-							ClientStoreTemp clientStoreTemp2 = new ClientStoreTemp();
-							clientStoreTemp2.gems = en_android_ChargeDic[key2].gems;
-							clientStoreTemp2.key = key2;
-							list2.Add(clientStoreTemp2);
+							ClientStoreTemp clientStoreTemp = new ClientStoreTemp();
+							clientStoreTemp.gems = en_android_ChargeDic[key].gems;
+							clientStoreTemp.key = key;
+							androidProducts.Add(clientStoreTemp);
 						}
 					}
 					// Sorts ascending by gems, so gems 500, 100, 1000 become 100, 500, 1000.
 					// List.Sort is unstable, so products with equal gems may come out in any
 					// order.
-					list2.Sort(CompareDinosBygems);
-					list.Sort(CompareDinosBygems);
-					foreach (ClientStoreTemp item2 in list)
+					androidProducts.Sort(CompareDinosBygems);
+					appleProducts.Sort(CompareDinosBygems);
+					foreach (ClientStoreTemp product in appleProducts)
 					{
-						en_apple_productList.Add(item2.key);
+						en_apple_productList.Add(product.key);
 					}
-					foreach (ClientStoreTemp item3 in list2)
+					foreach (ClientStoreTemp product in androidProducts)
 					{
-						en_android_productList.Add(item3.key);
+						en_android_productList.Add(product.key);
 					}
 					// Takes row 0's per-tier values and drops any at or below zero. A non-numeric
 					// entry makes int.Parse throw.
 					chargeMoneys = new List<int>();
 					string[] vipList = datas[0].vipList;
-					foreach (string text in vipList)
+					foreach (string vipValue in vipList)
 					{
-						int num3 = int.Parse(text);
-						if (num3 > 0)
+						int money = int.Parse(vipValue);
+						if (money > 0)
 						{
-							chargeMoneys.Add(num3);
+							chargeMoneys.Add(money);
 						}
 					}
-					List<string> list3 = new List<string>();
+					List<string> inventoryIds = new List<string>();
 					// Only Android types 0 and 2 are sent to the inventory query.
-					foreach (KeyValuePair<string, ClientChargeCtrlEN> item4 in en_android_ChargeDic)
+					foreach (KeyValuePair<string, ClientChargeCtrlEN> item in en_android_ChargeDic)
 					{
-						if (item4.Value.type == 0 || item4.Value.type == 2)
+						if (item.Value.type == 0 || item.Value.type == 2)
 						{
-							list3.Add(item4.Key);
+							inventoryIds.Add(item.Key);
 						}
 					}
-					AfGooglePlayManager.Instance.AfGooglePlayManagerQueryInventory(list3);
+					AfGooglePlayManager.Instance.AfGooglePlayManagerQueryInventory(inventoryIds);
 				}
 			}
 		}
@@ -203,8 +203,7 @@ public class ClientVipData : ClientDataBase
 
 	public void HandleDescDatas()
 	{
-		ClientVipDescCtrl[] array = descDatas;
-		foreach (ClientVipDescCtrl clientVipDescCtrl in array)
+		foreach (ClientVipDescCtrl clientVipDescCtrl in descDatas)
 		{
 			// Splits on the full-width stop '。'. A trailing stop leaves an empty last item.
 			string[] items = clientVipDescCtrl.des.Split('。');

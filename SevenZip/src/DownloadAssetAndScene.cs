@@ -129,11 +129,11 @@ public class DownloadAssetAndScene : MonoBehaviour
 		self.loadBattleFieldOKCallBack -= LoadMapOKCallBack;
 		self.timeOutCallBack -= TimeOutCallBack;
 		HxSingleton<ModxIO>.Ins.Save(self.model, loadObj);
-		LightmapData[] array = new LightmapData[1];
+		LightmapData[] lightmaps = new LightmapData[1];
 		LightmapData lightmapData = new LightmapData();
 		lightmapData.lightmapFar = lightMap;
-		array[0] = lightmapData;
-		LightmapSettings.lightmaps = array;
+		lightmaps[0] = lightmapData;
+		LightmapSettings.lightmaps = lightmaps;
 		bundleObjs.Remove(self);
 		if (dic.ContainsKey(self.model))
 		{

@@ -66,14 +66,14 @@ public class GameAlmanac : GameBase
 		// Must run after Init, which creates these maps. Dictionary.Add throws on a repeated id,
 		// so each server list must hold distinct ids.
 		string[] combinIds = ServerAlmanac.Instance.almanac.combinIds;
-		int num = combinIds.Length;
-		for (int i = 0; i < num; i++)
+		int count = combinIds.Length;
+		for (int i = 0; i < count; i++)
 		{
 			dic_GainTotal.Add(combinIds[i], true);
 		}
 		string[] illustrationIds = ServerAlmanac.Instance.almanac.illustrationIds;
-		num = illustrationIds.Length;
-		for (int j = 0; j < num; j++)
+		count = illustrationIds.Length;
+		for (int j = 0; j < count; j++)
 		{
 			dic_GetCombinTotal.Add(illustrationIds[j], true);
 		}
@@ -83,11 +83,11 @@ public class GameAlmanac : GameBase
 		{
 			dic_AddAttributev.Add(int.Parse(key), ServerAlmanac.Instance.almanac.values[key]);
 		}
-		foreach (string key2 in ClientAlmanacData.Instance.dic.Keys)
+		foreach (string key in ClientAlmanacData.Instance.dic.Keys)
 		{
 			GameAlmanacCtrl gameAlmanacCtrl = new GameAlmanacCtrl();
-			gameAlmanacCtrl.Init(key2, ClientAlmanacData.Instance.dic[key2]);
-			datas[gameAlmanacCtrl.type].Add(key2, gameAlmanacCtrl);
+			gameAlmanacCtrl.Init(key, ClientAlmanacData.Instance.dic[key]);
+			datas[gameAlmanacCtrl.type].Add(key, gameAlmanacCtrl);
 			allIds[gameAlmanacCtrl.type].Add(gameAlmanacCtrl.almanacId);
 		}
 	}

@@ -234,11 +234,11 @@ public class GameEquipment : GameBase
 		RemoveEquipment(ids);
 		// Must run before money is overwritten. For example, server gold 1500 and local money 1200
 		// give 300 gained.
-		int num = ServerPlayer.Instance.data.gold - (int)GamePlayer.Instance.data.money;
+		int gainedGold = ServerPlayer.Instance.data.gold - (int)GamePlayer.Instance.data.money;
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		if (gameResolveEquipmentOKCallBack != null)
 		{
-			gameResolveEquipmentOKCallBack(ids, num);
+			gameResolveEquipmentOKCallBack(ids, gainedGold);
 		}
 	}
 
@@ -293,11 +293,10 @@ public class GameEquipment : GameBase
 		dic[refineEquipmentId].InitData(ServerEquipment.Instance.dic[refineEquipmentId]);
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		// The material lists are '_'-joined ids. Removing an id that is not present does nothing.
-		string[] array = refineEquipsStr.Split('_');
-		RemoveEquipment(array);
-		string[] array2 = refineChipsStr.Split('_');
-		string[] array3 = array2;
-		foreach (string key in array3)
+		string[] equipIds = refineEquipsStr.Split('_');
+		RemoveEquipment(equipIds);
+		string[] chipIds = refineChipsStr.Split('_');
+		foreach (string key in chipIds)
 		{
 			// Removes the whole chip entry, not one unit of it.
 			chipDic.Remove(key);
@@ -415,7 +414,7 @@ public class GameEquipment : GameBase
 		List<string> list = new List<string>();
 		foreach (GameEquipmentCtrl value in dic.Values)
 		{
-			if (value.position != _type && (int)value.position != 0)
+			if (value.position != _type && value.position != EquipmentPositionType.ALL)
 			{
 				continue;
 			}
@@ -529,11 +528,11 @@ public class GameEquipment : GameBase
 	{
       List<GameEquipmentCtrl> list = dic.Values.Where(equipment => (equipment.position == equipType)).ToList();
       // With teamIndex -1 worth +10000, free items outrank any item on a team.
-      List<GameEquipmentCtrl> list2 = list.OrderByDescending(equip => equip.AutoInstallVal).ToList();
+      List<GameEquipmentCtrl> sortedList = list.OrderByDescending(equip => equip.AutoInstallVal).ToList();
 		// Returns null if nothing fits the slot or if the best match is already on a team.
-		if (list2.Count > 0 && list2[0].teamIndex == -1)
+		if (sortedList.Count > 0 && sortedList[0].teamIndex == -1)
 		{
-			return list2[0];
+			return sortedList[0];
 		}
 		return null;
 	}

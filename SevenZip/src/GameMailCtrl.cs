@@ -108,12 +108,12 @@ public class GameMailCtrl
 	{
 		if (Dic_Mail.Count > 0)
 		{
-			int num = 0;
+			int latestSendTime = 0;
 			foreach (ServerMailContextCtrl value in Dic_Mail.Values)
 			{
-				if (value.send_time > num)
+				if (value.send_time > latestSendTime)
 				{
-					num = value.send_time;
+					latestSendTime = value.send_time;
 					recently_Mail = value;
 				}
 			}

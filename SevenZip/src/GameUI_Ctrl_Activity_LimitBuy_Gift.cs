@@ -12,18 +12,18 @@ public class GameUI_Ctrl_Activity_LimitBuy_Gift : MonoBehaviour
 	public void Init()
 	{
 		mDropId = GameActivities.Instance.groupBuyDropId;
-		OpDropCtrl[] array = ServerActivities.Instance.opDropConfigs[mDropId];
+		OpDropCtrl[] drops = ServerActivities.Instance.opDropConfigs[mDropId];
 		for (int i = 0; i < items.Length; i++)
 		{
 			items[i].gameObject.SetActive(true);
 		}
-		for (int j = 0; j < array.Length; j++)
+		for (int j = 0; j < drops.Length; j++)
 		{
-			if (j < array.Length)
+			if (j < drops.Length)
 			{
-				items[j].type = (DropType)array[j].dropType;
-				items[j].id = array[j].dropId;
-				items[j].count = array[j].count;
+				items[j].type = (DropType)drops[j].dropType;
+				items[j].id = drops[j].dropId;
+				items[j].count = drops[j].count;
 				items[j].Init();
 			}
 			else
@@ -32,7 +32,7 @@ public class GameUI_Ctrl_Activity_LimitBuy_Gift : MonoBehaviour
 			}
 		}
 		// Hides unused slots; the drop list must not exceed items.Length.
-		for (int k = array.Length; k < items.Length; k++)
+		for (int k = drops.Length; k < items.Length; k++)
 		{
 			items[k].gameObject.SetActive(false);
 		}

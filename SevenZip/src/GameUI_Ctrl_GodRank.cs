@@ -101,8 +101,8 @@ public class GameUI_Ctrl_GodRank : MonoBehaviour
 			this.tx_Pet[j].transform.parent.gameObject.SetActive(false);
 		}
 		int i = 0;
-		int num = ctrl.cardId.Length;
-		while (i < num)
+		int cardCount = ctrl.cardId.Length;
+		while (i < cardCount)
 		{
 			ClientCardCtrl clientCardCtrl = ClientCardData.Instance.GetClientCardCtrl(ctrl.cardId[i]);
 			this.tx_Pet[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl.icon);

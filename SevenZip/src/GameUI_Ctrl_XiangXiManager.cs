@@ -108,31 +108,31 @@ public class GameUI_Ctrl_XiangXiManager : MonoBehaviour
 		this.pdef.text = gameCardCtrl.pd.ToString();
 		this.mdef.text = gameCardCtrl.md.ToString();
 		// Width is 60 units per star, so 3 stars give a 180-wide strip at height 60.
-		this.star.gameObject.transform.localScale = new Vector3((float)(60 * gameCardCtrl.data.tinySpot), 60f, 1f);
+		this.star.gameObject.transform.localScale = new Vector3(60 * gameCardCtrl.data.tinySpot, 60f, 1f);
 		int[] luckyVal = gameCardCtrl.GetLuckyVal();
 		string[] partnerList = ClientCardData.Instance.GetPartnerList(gameCardCtrl.cardId);
-		string text = string.Empty;
+		string partnerNames = string.Empty;
 		int i = 0;
-		int num = partnerList.Length;
-		while (i < num)
+		int partnerCount = partnerList.Length;
+		while (i < partnerCount)
 		{
 			ClientCardCtrl clientCardCtrl = ClientCardData.Instance.dic[partnerList[i]];
-			text = text + "  " + GameTools.GetColorFontEx((QuType)clientCardCtrl.quality, clientCardCtrl.name);
+			partnerNames = partnerNames + "  " + GameTools.GetColorFontEx((QuType)clientCardCtrl.quality, clientCardCtrl.name);
 			i++;
 		}
-		this.descPartner.text = text;
+		this.descPartner.text = partnerNames;
 		if (gameCardCtrl.CanEvolution)
 		{
 			// The max-star strip is shown only when the pet can still evolve past its current star
 			// count.
-			int num2 = gameCardCtrl.GetmaxStar();
-			if (num2 != gameCardCtrl.data.tinySpot)
+			int maxStarCount = gameCardCtrl.GetmaxStar();
+			if (maxStarCount != gameCardCtrl.data.tinySpot)
 			{
-				this.maxStar.gameObject.transform.localScale = new Vector3((float)(60 * num2), 60f, 1f);
-				int num3 = num2 - gameCardCtrl.data.tinySpot;
+				this.maxStar.gameObject.transform.localScale = new Vector3(60 * maxStarCount, 60f, 1f);
+				int extraStars = maxStarCount - gameCardCtrl.data.tinySpot;
 				// Shifts the current stars left by half the extra width so both strips line up on
 				// the left edge; 3 of 5 stars gives 2 extra and an x of -60.
-				this.star.gameObject.transform.localPosition = new Vector3(-60f * (float)num3 / 2f, 0f, 0f);
+				this.star.gameObject.transform.localPosition = new Vector3(-60f * extraStars / 2f, 0f, 0f);
 				this.maxStar.enabled = true;
 				this.maxStar.color = Color.black;
 			}
@@ -201,10 +201,9 @@ public class GameUI_Ctrl_XiangXiManager : MonoBehaviour
 		}
 		this.petModel = obj;
 		Transform[] componentsInChildren = this.petModel.GetComponentsInChildren<Transform>();
-		Transform[] array = componentsInChildren;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < componentsInChildren.Length; i++)
 		{
-			Transform transform = array[i];
+			Transform transform = componentsInChildren[i];
 			// Every child goes onto layer 25 so the model renders only through the camera that
 			// draws that layer.
 			transform.gameObject.layer = 25;

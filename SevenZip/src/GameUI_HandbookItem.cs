@@ -28,7 +28,7 @@ public class GameUI_HandbookItem : MonoBehaviour
 		get
 		{
 			// Pages round up: five entries give three pages.
-			return Mathf.CeilToInt((float)MaxIntPage / 2f);
+			return Mathf.CeilToInt(MaxIntPage / 2f);
 		}
 	}
 
@@ -36,14 +36,14 @@ public class GameUI_HandbookItem : MonoBehaviour
 	{
 		// The second slot is shown only when the page's second entry exists: page 3 of five
 		// entries hides it.
-		int num = intPage * 2;
-		bool flag = true;
+		int secondEntry = intPage * 2;
+		bool showSecond = true;
 		MaxIntPage = GameAlmanac.Instance.allIds[ItemType].Count;
-		if (num > MaxIntPage)
+		if (secondEntry > MaxIntPage)
 		{
-			flag = false;
+			showSecond = false;
 		}
-		if (flag)
+		if (showSecond)
 		{
 			HandBookItem2.gameObject.SetActive(true);
 		}
@@ -56,8 +56,8 @@ public class GameUI_HandbookItem : MonoBehaviour
 	private bool CanCheckPageFront(int page)
 	{
 		// Moving forward needs the new page's first entry (page * 2 - 1) to exist.
-		int num = page * 2 - 1;
-		if (num > MaxIntPage)
+		int firstEntry = page * 2 - 1;
+		if (firstEntry > MaxIntPage)
 		{
 			return false;
 		}

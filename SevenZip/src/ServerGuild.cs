@@ -227,7 +227,7 @@ public class ServerGuild
 			UnityEngine.Debug.Log(res.args[0].ToString());
             // The guild id echoed in args[0] is recorded as applied.
             applyList.Add(res.args[0].ToString());
-            if ((int)res.errorMsg != 0)
+            if (res.errorMsg != GameErrorType.NO_ERROR)
             {
                 if (null != addGuildErrorCallBack)
                 {
@@ -265,7 +265,7 @@ public class ServerGuild
 
 		private void CreateGuildHandler (Response res)
 		{
-            if ((int)res.errorMsg != 0)
+            if (res.errorMsg != GameErrorType.NO_ERROR)
 			{
 			   if (null != createGuildErrorCallBack)
 			   {
@@ -288,7 +288,7 @@ public class ServerGuild
 
 		private void ExitGuildHandler (Response res)
 		{
-		    if ((int)res.errorMsg != 0)
+		    if (res.errorMsg != GameErrorType.NO_ERROR)
 		    {
 		        if (null != exitGuildErrorCallBack)
 		        {
@@ -589,7 +589,7 @@ public class ServerGuild
 
 		private void ServerGuildBossPreHitHandler (Response res)
 		{
-		    if ((int) res.errorMsg != 0)
+		    if (res.errorMsg != GameErrorType.NO_ERROR)
 		    {
 		        return;
 		    }
@@ -609,7 +609,7 @@ public class ServerGuild
 
         private void ServerGuildBossHitHandler(Response res)
         {
-            if ((int) res.errorMsg == 0)
+            if (res.errorMsg == GameErrorType.NO_ERROR)
             {
                 GameGuildBossHitreward data = new GameGuildBossHitreward();
                 data.reward = JsonUtil.DeserializeObject<GameGuildBossReward>(res.value);
@@ -695,7 +695,7 @@ public class ServerGuild
             // Name search is a case-sensitive substring match against the cached list. An empty
             // name matches every guild.
             List<ServerGuildCtrl> l = guildList.FindAll(guild => guild.guildName.Contains(Name));
-            List<ServerGuildCtrl> g = l.OrderByDescending(guild1 => guild1.leaderLevel).ToList();
+            List<ServerGuildCtrl> g = l.OrderByDescending(guild => guild.leaderLevel).ToList();
             return g;
         }
 
@@ -704,7 +704,7 @@ public class ServerGuild
             // Only guilds that still have room are listed, shown from the highest leader level
             // down.
             List<ServerGuildCtrl> l = guildList.Where(guild => guild.guildNumNow < guild.guildNumMax).ToList();
-            List<ServerGuildCtrl> g = l.OrderByDescending(guild1 => guild1.leaderLevel).ToList();
+            List<ServerGuildCtrl> g = l.OrderByDescending(guild => guild.leaderLevel).ToList();
             return g;
         }
 

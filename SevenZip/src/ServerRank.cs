@@ -224,18 +224,18 @@ public class ServerRank
                 // res.args[0] is the count and res.args[1] is the dropId.
                 int count = int.Parse(res.args[0].ToString());
                 string dropId = res.args[1].ToString();
-                bool flag = false;
+                bool found = false;
                 // Adds the count to every entry with this dropId. If none matches, a new entry
                 // starts with purchase equal to the count.
                 foreach (var item in exchangeDatas)
                 {
                     if (item.dropId.Equals(dropId))
                     {
-                        flag = true;
+                        found = true;
                         item.purchase += count;
                     }
                 }
-                if (!flag)
+                if (!found)
                 {
                     RankExchange rankExchange = new RankExchange();
                     rankExchange.dropId = dropId;

@@ -263,7 +263,7 @@ public class WayPointPathing : MonoBehaviour
 			}else
 			{
 				battle = ctrl.getValue[0];
-				wp = wayPoints.Find(wp1=>wp1.gameObject.name.Equals(battle));
+				wp = wayPoints.Find(waypoint=>waypoint.gameObject.name.Equals(battle));
 			}
 			if(wp!=null)
 			{
@@ -308,7 +308,7 @@ public class WayPointPathing : MonoBehaviour
 		}else
 		{
 			battle = quest.getValue[0];
-			wp = wayPoints.Find(wp1=>wp1.gameObject.name.Equals(battle));
+			wp = wayPoints.Find(waypoint=>waypoint.gameObject.name.Equals(battle));
 		}
 		if(wp!=null)
 		{
@@ -321,8 +321,8 @@ public class WayPointPathing : MonoBehaviour
 
 	private bool IsBattleName (string name)
 	{
-		int num;
-		return !string.IsNullOrEmpty(name) && name.StartsWith("Ba") && int.TryParse(name.Replace("Ba", string.Empty), out num);
+		int battleNumber;
+		return !string.IsNullOrEmpty(name) && name.StartsWith("Ba") && int.TryParse(name.Replace("Ba", string.Empty), out battleNumber);
 	}
 
 	/// <summary>
@@ -332,9 +332,9 @@ public class WayPointPathing : MonoBehaviour
 	public int GetBattleIndex (string battleID)
 	{
 		string index = battleID.Replace ("Ba", string.Empty);
-		int num =int.Parse(index)-10000;
+		int battleIndex =int.Parse(index)-10000;
 
-		return num;
+		return battleIndex;
 	}
 	
 	public void HideWayPoint()
