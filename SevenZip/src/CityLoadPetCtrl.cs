@@ -103,7 +103,7 @@ public class CityLoadPetCtrl : MonoBehaviour
         }
         DownloadAssetAndScene.ins.loadOnePetOKCallBack -= HandleloadOnePetOKCallBack;
 
-        GameObject boot = (GameObject)Object.Instantiate((Object)loadObj);
+        GameObject boot = (GameObject)Object.Instantiate(loadObj);
         boot.transform.parent = parentRoot;
         boot.transform.localPosition = Vector3.zero;
         boot.transform.localScale = Vector3.one;

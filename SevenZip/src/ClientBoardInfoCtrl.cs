@@ -21,18 +21,18 @@ public class ClientBoardInfoCtrl
 	{
 		get
 		{
-			string text = info;
+			string result = info;
 			for (int i = 0; i < urls.Count; i++)
 			{
-				string oldValue = "[Url" + i.ToString() + "]";
-				text = text.Replace(oldValue, urls[i]);
+				string urlTag = "[Url" + i.ToString() + "]";
+				result = result.Replace(urlTag, urls[i]);
 			}
 			for (int j = 0; j < args.Count; j++)
 			{
-				string oldValue2 = "[Arg" + j.ToString() + "]";
-				text = text.Replace(oldValue2, args[j]);
+				string argTag = "[Arg" + j.ToString() + "]";
+				result = result.Replace(argTag, args[j]);
 			}
-			return text;
+			return result;
 		}
 	}
 }

@@ -55,11 +55,11 @@ public class ClientCardExp : ClientDataBase
 	/// </summary>
 	public int GetNeedExp(QuType quality, int level)
 	{
-		int num2 = GetAllExp(quality, level);
+		int currentAllExp = GetAllExp(quality, level);
 		if (dic.ContainsKey((level + 1).ToString()))
 		{
 			int allExp = GetAllExp(quality, level + 1);
-			return allExp - num2;
+			return allExp - currentAllExp;
 		}
 		return int.MaxValue;
 	}
@@ -90,7 +90,7 @@ public class ClientCardExp : ClientDataBase
 	/// </summary>
 	public int GetAllExp(QuType quality, int level)
 	{
-		int num = (int)quality - 1;
-		return dic[level.ToString()][num];
+		int column = (int)quality - 1;
+		return dic[level.ToString()][column];
 	}
 }

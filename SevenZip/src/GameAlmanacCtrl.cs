@@ -62,14 +62,14 @@ public class GameAlmanacCtrl
 	{
 		get
 		{
-			string text = string.Empty;
+			string content = string.Empty;
 			// Percentage types append "%", so CRITICAL with value 5 reads "Crit Rate+5%".
 			// Penetration, defence and the LV types show a label with no value, and unlisted types
 			// give an empty string.
 			switch (attributeType)
 			{
 			case AttributeAddType.NONE:
-				return text;
+				return content;
 			case AttributeAddType.STRENGHTH:
 				return ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_1) + "+" + attributeValue;
 			case AttributeAddType.INTELLIGENCE:
@@ -115,7 +115,7 @@ public class GameAlmanacCtrl
 			case AttributeAddType.SPEED:
 				return "Speed+" + attributeValue;
 			default:
-				return text;
+				return content;
 			}
 		}
 	}
@@ -129,58 +129,58 @@ public class GameAlmanacCtrl
 	{
 		get
 		{
-			string text = string.Empty;
+			string displayName = string.Empty;
 			Texture result = null;
 			// An id missing from the client table returns null and clears almanacIconName.
 			if (ClientAlmanacData.Instance.dic.ContainsKey(almanacId))
 			{
-				string text2 = ClientAlmanacData.Instance.dic[almanacId].dropId;
-				if (text2 != null && !text2.Equals(string.Empty))
+				string almanacDropId = ClientAlmanacData.Instance.dic[almanacId].dropId;
+				if (almanacDropId != null && !almanacDropId.Equals(string.Empty))
 				{
-					ClientDropCtrl[] array = ClientDropData.Instance.dic[text2];
+					ClientDropCtrl[] drops = ClientDropData.Instance.dic[almanacDropId];
 					// Only the first drop entry is used. An unlisted type string leaves no texture
 					// and an empty name.
-					switch (array[0].type)
+					switch (drops[0].type)
 					{
 					case "sk":
-						result = HxSingleton<HxIO>.Ins.LoadSkill(array[0].id);
-						text = ClientSkillData.Instance.dic[array[0].id].name;
+						result = HxSingleton<HxIO>.Ins.LoadSkill(drops[0].id);
+						displayName = ClientSkillData.Instance.dic[drops[0].id].name;
 						attributeValue = 1;
 						break;
 					case "eq":
-						result = HxSingleton<HxIO>.Ins.LoadEquip(array[0].id);
-						text = ClientEquipment.Instance.dic[array[0].id].name;
+						result = HxSingleton<HxIO>.Ins.LoadEquip(drops[0].id);
+						displayName = ClientEquipment.Instance.dic[drops[0].id].name;
 						attributeValue = 1;
 						break;
 					case "card":
-						result = HxSingleton<HxIO>.Ins.LoadPetIcon(array[0].id);
-						text = ClientCardData.Instance.dic[array[0].id].name;
+						result = HxSingleton<HxIO>.Ins.LoadPetIcon(drops[0].id);
+						displayName = ClientCardData.Instance.dic[drops[0].id].name;
 						attributeValue = 1;
 						break;
 					case "gem":
 						result = HxSingleton<HxIO>.Ins.LoadOther("gem");
-						text = "gem+" + array[0].count;
-						attributeValue = array[0].count;
+						displayName = "gem+" + drops[0].count;
+						attributeValue = drops[0].count;
 						break;
 					case "st":
 						result = HxSingleton<HxIO>.Ins.LoadOther("st");
-						text = "st+" + array[0].count;
-						attributeValue = array[0].count;
+						displayName = "st+" + drops[0].count;
+						attributeValue = drops[0].count;
 						break;
 					case "sp":
 						result = HxSingleton<HxIO>.Ins.LoadOther("sp");
-						text = "sp+" + array[0].count;
-						attributeValue = array[0].count;
+						displayName = "sp+" + drops[0].count;
+						attributeValue = drops[0].count;
 						break;
 					case "exp":
 						result = HxSingleton<HxIO>.Ins.LoadOther("exp");
-						text = "exp+" + array[0].count;
-						attributeValue = array[0].count;
+						displayName = "exp+" + drops[0].count;
+						attributeValue = drops[0].count;
 						break;
 					case "gold":
 						result = HxSingleton<HxIO>.Ins.LoadOther("gold");
-						text = "gold+" + array[0].count;
-						attributeValue = array[0].count;
+						displayName = "gold+" + drops[0].count;
+						attributeValue = drops[0].count;
 						break;
 					}
 				}
@@ -190,36 +190,36 @@ public class GameAlmanacCtrl
 					switch (attributeType)
 					{
 					case AttributeAddType.STRENGHTH:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_1) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_1) + "+" + attributeValue;
 						break;
 					case AttributeAddType.INTELLIGENCE:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_2) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_2) + "+" + attributeValue;
 						break;
 					case AttributeAddType.ARTIFICE:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_3) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_3) + "+" + attributeValue;
 						break;
 					case AttributeAddType.DODGE:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_18) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_18) + "+" + attributeValue;
 						break;
 					case AttributeAddType.BLOCK:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_20) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_20) + "+" + attributeValue;
 						break;
 					case AttributeAddType.HIT:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_19) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_19) + "+" + attributeValue;
 						break;
 					case AttributeAddType.TENACITY:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_17) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_17) + "+" + attributeValue;
 						break;
 					case AttributeAddType.WRECK:
-						text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_21) + "+" + attributeValue;
+						displayName = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_21) + "+" + attributeValue;
 						break;
 					case AttributeAddType.SPEED:
-						text = "SPEED +" + attributeValue;
+						displayName = "SPEED +" + attributeValue;
 						break;
 					}
 				}
 			}
-			almanacIconName = text;
+			almanacIconName = displayName;
 			return result;
 		}
 	}
@@ -245,14 +245,12 @@ public class GameAlmanacCtrl
 		case AlmanacType.CARD:
 			{
 				// Each component starts with have false; isGain later checks the gained set.
-				string[] combin_cardid = ctrl.combin_cardid;
-				string[] array2 = combin_cardid;
-				foreach (string text2 in array2)
+				foreach (string cardId in ctrl.combin_cardid)
 				{
-					GameAlmanaArgCtrl gameAlmanaArgCtrl3 = new GameAlmanaArgCtrl();
-					gameAlmanaArgCtrl3.id = text2;
-					gameAlmanaArgCtrl3.have = false;
-					args.Add(gameAlmanaArgCtrl3);
+					GameAlmanaArgCtrl arg = new GameAlmanaArgCtrl();
+					arg.id = cardId;
+					arg.have = false;
+					args.Add(arg);
 				}
 				break;
 			}
@@ -260,27 +258,23 @@ public class GameAlmanacCtrl
 		{
 			// Reached whenever no card or skill ids exist, so combin_equipmentid must be non-null
 			// here or the foreach throws.
-			string[] combin_equipmentid = ctrl.combin_equipmentid;
-			string[] array = combin_equipmentid;
-			foreach (string text in array)
+			foreach (string equipmentId in ctrl.combin_equipmentid)
 			{
-				GameAlmanaArgCtrl gameAlmanaArgCtrl2 = new GameAlmanaArgCtrl();
-				args.Add(gameAlmanaArgCtrl2);
-				gameAlmanaArgCtrl2.id = text;
-				gameAlmanaArgCtrl2.have = false;
+				GameAlmanaArgCtrl arg = new GameAlmanaArgCtrl();
+				args.Add(arg);
+				arg.id = equipmentId;
+				arg.have = false;
 			}
 			break;
 		}
 		case AlmanacType.SKILL:
 		{
-			string[] combin_skillid = ctrl.combin_skillid;
-			string[] array3 = combin_skillid;
-			foreach (string text3 in array3)
+			foreach (string skillId in ctrl.combin_skillid)
 			{
-				GameAlmanaArgCtrl gameAlmanaArgCtrl = new GameAlmanaArgCtrl();
-				args.Add(gameAlmanaArgCtrl);
-				gameAlmanaArgCtrl.id = text3;
-				gameAlmanaArgCtrl.have = false;
+				GameAlmanaArgCtrl arg = new GameAlmanaArgCtrl();
+				args.Add(arg);
+				arg.id = skillId;
+				arg.have = false;
 			}
 			break;
 		}

@@ -102,8 +102,7 @@ public class GameEquipmentCtrl
 		{
 			// base + growth*level, truncated toward zero. For example, base 100, growth 15, level
 			// 4 gives 160, and NextValue gives 175.
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -111,8 +110,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -120,8 +118,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -129,8 +126,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -138,8 +134,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -147,8 +142,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -156,8 +150,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -165,8 +158,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -174,8 +166,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -183,8 +174,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -192,8 +182,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)level);
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)level);
 		}
 	}
 
@@ -201,8 +190,7 @@ public class GameEquipmentCtrl
 	{
 		get
 		{
-			int result = data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
-			return result;
+			return data.baseValue + (int)((float)data.growthValue * (float)(level + 1));
 		}
 	}
 
@@ -236,8 +224,7 @@ public class GameEquipmentCtrl
 		nature = data.nature;
 		type = (EquipmentType)data.type;
 		position = (EquipmentPositionType)data.position;
-		int num = data.quality;
-		quality = (QuType)num;
+		quality = (QuType)data.quality;
 		plusType = ctrl.plusType;
 		plusLevel = ctrl.plusLevel;
 		plusValue = ctrl.plusValue;

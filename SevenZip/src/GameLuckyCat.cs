@@ -208,11 +208,11 @@ public class GameLuckyCat : GameBase
 		GamePlayer.Instance.data.gem = ServerPlayer.Instance.data.gem;
 		GamePlayer.Instance.data.money = ServerPlayer.Instance.data.gold;
 		blessCount = ServerLuckyCat.Instance.blessCount;
-		foreach (CatBless bless2 in blessList)
+		foreach (CatBless owned in blessList)
 		{
-			if (bless2.id.Equals(bless.id))
+			if (owned.id.Equals(bless.id))
 			{
-				bless2.extend = bless.extend;
+				owned.extend = bless.extend;
 				break;
 			}
 		}
@@ -297,15 +297,15 @@ public class GameLuckyCat : GameBase
 	/// </summary>
 	public bool IsLightOn(string blessId)
 	{
-		int num = int.Parse(blessId.Substring(5, 1));
-		if (num == 5)
+		int digit = int.Parse(blessId.Substring(5, 1));
+		if (digit == 5)
 		{
 			return true;
 		}
 		foreach (CatBless bless in Instance.blessList)
 		{
-			int num2 = int.Parse(bless.id);
-			if (num2 == num && int.Parse(bless.extend) > 0)
+			int blessNumber = int.Parse(bless.id);
+			if (blessNumber == digit && int.Parse(bless.extend) > 0)
 			{
 				return true;
 			}
@@ -338,11 +338,11 @@ public class GameLuckyCat : GameBase
 	/// </summary>
 	private void MiaoMiaoMulCallBack()
 	{
-		int obj = ServerLuckyCat.Instance.hasMiaoMiaoCount - hasMiaoMiaoCount;
+		int gainedCount = ServerLuckyCat.Instance.hasMiaoMiaoCount - hasMiaoMiaoCount;
 		hasMiaoMiaoCount = ServerLuckyCat.Instance.hasMiaoMiaoCount;
 		if (gameMiaoMiaoZhaoCaiMulOkCallBack != null)
 		{
-			gameMiaoMiaoZhaoCaiMulOkCallBack(obj);
+			gameMiaoMiaoZhaoCaiMulOkCallBack(gainedCount);
 		}
 	}
 }

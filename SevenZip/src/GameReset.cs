@@ -95,8 +95,7 @@ public class GameReset : MonoBehaviour {
 		foreach(KeyValuePair<string,int> data in GameMall.Instance.alreadyBuyItemCountDic)
 		{
 			string itemId = data.Key;
-			int num = 0;
-			dic.Add(itemId,num);
+			dic.Add(itemId,0);
 		}
 		GameMall.Instance.alreadyBuyItemCountDic = dic;
 	}

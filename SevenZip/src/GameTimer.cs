@@ -36,15 +36,14 @@ public class GameTimer : MonoBehaviour
 	/// </summary>
 	public void CheckTimer()
 	{
-		float realtimeSinceStartup = Time.realtimeSinceStartup;
-		int num = Mathf.FloorToInt(realtimeSinceStartup);
-		if (num > this.timeCheck)
+		int nowSecond = Mathf.FloorToInt(Time.realtimeSinceStartup);
+		if (nowSecond > this.timeCheck)
 		{
 			if (this.timerRunCallBack != null)
 			{
-				this.timerRunCallBack(num - this.timeCheck);
+				this.timerRunCallBack(nowSecond - this.timeCheck);
 			}
-			this.timeCheck = num;
+			this.timeCheck = nowSecond;
 		}
 	}
 

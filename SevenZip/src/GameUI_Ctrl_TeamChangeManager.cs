@@ -38,16 +38,16 @@ public class GameUI_Ctrl_TeamChangeManager : MonoBehaviour
     /// </summary>
     public void CheckPosition(int index)
     {
-        GameUI_Ctrl_TeamChangePet pet1 = pets[index];
-        Vector3 pos = pet1.gameObject.transform.localPosition;
-        Vector2 p1 = new Vector2(pos.x, pos.y);
+        GameUI_Ctrl_TeamChangePet draggedPet = pets[index];
+        Vector3 pos = draggedPet.gameObject.transform.localPosition;
+        Vector2 dragPoint = new Vector2(pos.x, pos.y);
         float dis = 100000;
         int togetIndex=index;
         for (int i = 0; i < pets.Length; i++)
         {
             Vector3 p = pets[i].startPosition;
-            Vector2 p2 = new Vector2(p.x, p.y);
-            float changeDis = Vector2.Distance(p1,p2);
+            Vector2 slotPoint = new Vector2(p.x, p.y);
+            float changeDis = Vector2.Distance(dragPoint,slotPoint);
             if (changeDis < dis&&!pets[i].beLock)
             {
                 dis = changeDis;
@@ -82,22 +82,22 @@ public class GameUI_Ctrl_TeamChangeManager : MonoBehaviour
         
         pets[index1].gameObject.transform.localPosition = pets[index1].startPosition;
         pets[index2].gameObject.transform.localPosition = pets[index2].startPosition;
-        GameObject obj1 = pets[index1].petModel;
-        GameObject obj2 = pets[index2].petModel;
+        GameObject model1 = pets[index1].petModel;
+        GameObject model2 = pets[index2].petModel;
         pets[index1].gameObject.transform.localPosition = pets[index1].startPosition;
         pets[index2].gameObject.transform.localPosition = pets[index2].startPosition;
-        if (obj1 != null)
+        if (model1 != null)
         {
-            obj1.transform.parent = pets[index2].gameObject.transform;
-            obj1.transform.localPosition = Vector3.zero;
+            model1.transform.parent = pets[index2].gameObject.transform;
+            model1.transform.localPosition = Vector3.zero;
         }
-        if (obj2 != null)
+        if (model2 != null)
         {
-            obj2.transform.parent = pets[index1].gameObject.transform;
-            obj2.transform.localPosition = Vector3.zero;
+            model2.transform.parent = pets[index1].gameObject.transform;
+            model2.transform.localPosition = Vector3.zero;
         }
-        pets[index1].petModel = obj2;
-        pets[index2].petModel = obj1;
+        pets[index1].petModel = model2;
+        pets[index2].petModel = model1;
     }
 
 

@@ -447,21 +447,21 @@ public class GameUI_GameExplore : GameUI {
         Drop_YinBi.gameObject.SetActive(false);
 
         //遍历奖励列表
-        bool flag;	//记录已经生成的物品
+        bool merged;	//记录已经生成的物品
         foreach (DropCtrl drops in drop)
         {
-            flag = false;
+            merged = false;
             //当生成的物品列表不为空时，遍历列表，初始化已经生成了的物品
             foreach (GameUI_Ctrl_ExploreDrop UI_iteam in List_Iteam)
             {
                 if (UI_iteam.id.Equals(drops.id))
                 {
-                    flag = true;
+                    merged = true;
                     UI_iteam.AddCount(drops.count);
                     break;
                 }
             }
-            if (flag)
+            if (merged)
             {
                 continue;
             }
@@ -524,25 +524,25 @@ public class GameUI_GameExplore : GameUI {
     /// <returns></returns>
     Texture GetDropIcon(DropType type, string id)
     {
-        Texture text = null;
+        Texture icon = null;
         switch (type)
         {
             case DropType.CARD:
-                text = HxSingleton<HxIO>.Ins.LoadPetIcon(ClientCardData.Instance.GetClientCardCtrl(id).icon);
+                icon = HxSingleton<HxIO>.Ins.LoadPetIcon(ClientCardData.Instance.GetClientCardCtrl(id).icon);
                 break;
             case DropType.EQUIP:
-                text = HxSingleton<HxIO>.Ins.LoadEquip(ClientEquipment.Instance.GetEquipCtrl(id).icon);
+                icon = HxSingleton<HxIO>.Ins.LoadEquip(ClientEquipment.Instance.GetEquipCtrl(id).icon);
                 break;
             case DropType.SKILL:
-                text = HxSingleton<HxIO>.Ins.LoadSkill(ClientSkillData.Instance.GetClientSkillCtrl(id).icon);
+                icon = HxSingleton<HxIO>.Ins.LoadSkill(ClientSkillData.Instance.GetClientSkillCtrl(id).icon);
                 break;
             case DropType.ITEM:
-                text = HxSingleton<HxIO>.Ins.LoadItem(ClientItemData.Instance.GetClientItemCtrl(id).icon);
+                icon = HxSingleton<HxIO>.Ins.LoadItem(ClientItemData.Instance.GetClientItemCtrl(id).icon);
                 break;
             default:
                 break;
         }
-        return text;
+        return icon;
     }
 
     #endregion

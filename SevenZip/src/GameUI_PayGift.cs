@@ -168,7 +168,7 @@ public class GameUI_PayGift : GameUI
         else
             chargeneedChange = false;
 
-        int num = chargeGiftList.Count;
+        int giftCount = chargeGiftList.Count;
 
         // The scroll offset and the panel clip offset are reset together. If only one of them were
         // reset, the rows would be drawn outside the visible clip area.
@@ -184,7 +184,7 @@ public class GameUI_PayGift : GameUI
         {
             chargeList[i] = mChargeList[i];
             mChargeList[i].index = mChargeList[i].baseIndex;
-            if (i <= num - 1)
+            if (i <= giftCount - 1)
             {
                 mChargeList[i].Init(chargeGiftList[i]);
                 mChargeList[i].gameObject.SetActive(true);
@@ -207,17 +207,17 @@ public class GameUI_PayGift : GameUI
     /// </summary>
     public void CheckChargePos()
     {
-        GameObject go = chargeList[0].gameObject;
+        GameObject firstRow = chargeList[0].gameObject;
         // Assumes exactly seven pooled rows. The list is only checked when there are at least
         // seven gifts.
-        GameObject go2 = chargeList[6].gameObject;
+        GameObject lastRow = chargeList[6].gameObject;
 
-        float s = go.transform.position.y - triggerObj.transform.position.y;
-        float s2 = go2.transform.position.y - triggerObj.transform.position.y;
+        float firstOffset = firstRow.transform.position.y - triggerObj.transform.position.y;
+        float lastOffset = lastRow.transform.position.y - triggerObj.transform.position.y;
 
-        float s3 = s + s2;
+        float drift = firstOffset + lastOffset;
 
-        if (s3 < -150f)
+        if (drift < -150f)
         {
             //重置
 
@@ -233,7 +233,7 @@ public class GameUI_PayGift : GameUI
                 tmp.Init(chargeGiftList[tmp.index]);
             }
         }
-        else if (s3 > 150)
+        else if (drift > 150)
         {
             if (!ChargeButest())
             {
@@ -309,7 +309,7 @@ public class GameUI_PayGift : GameUI
         else
             rankneedChange = false;
 
-        int num = chargeGiftRankList.Count;
+        int rankCount = chargeGiftRankList.Count;
 
         this.gameObject.transform.localPosition = new Vector3(transform.localPosition.x, 0, 0);
         Vector4 clipRange = this.gameObject.GetComponent<UIPanel>().clipRange;
@@ -320,7 +320,7 @@ public class GameUI_PayGift : GameUI
         {
             rankList[i] = mRankList[i];
             mRankList[i].index = mRankList[i].baseIndex;
-            if (i <= num - 1)
+            if (i <= rankCount - 1)
             {
                 mRankList[i].Init(chargeGiftRankList[i]);
                 mRankList[i].gameObject.SetActive(true);
@@ -340,15 +340,15 @@ public class GameUI_PayGift : GameUI
     /// </summary>
     public void CheckRankPos()
     {
-        GameObject go = rankList[0].gameObject;
-        GameObject go2 = rankList[6].gameObject;
+        GameObject firstRow = rankList[0].gameObject;
+        GameObject lastRow = rankList[6].gameObject;
 
-        float s = go.transform.position.y - triggerObj.transform.position.y;
-        float s2 = go2.transform.position.y - triggerObj.transform.position.y;
+        float firstOffset = firstRow.transform.position.y - triggerObj.transform.position.y;
+        float lastOffset = lastRow.transform.position.y - triggerObj.transform.position.y;
 
-        float s3 = s + s2;
+        float drift = firstOffset + lastOffset;
 
-        if (s3 < -150f)
+        if (drift < -150f)
         {
             //重置
 
@@ -362,7 +362,7 @@ public class GameUI_PayGift : GameUI
                 tmp.Init(chargeGiftRankList[tmp.index]);
             }
         }
-        else if (s3 > 150)
+        else if (drift > 150)
         {
             if (!RankButest())
             {

@@ -29,7 +29,7 @@ public class GameUI_ZaJinGuan:GameUI
 	public UILabel hammerNum;
 	public UILabel hammerPrice;
 	
-	private int content3;
+	private int currentScore;
 	
 	private List<GameUI_ZajinGuanItem> mItemList = new List<GameUI_ZajinGuanItem>();
 	
@@ -127,24 +127,24 @@ public class GameUI_ZaJinGuan:GameUI
 	
 	void InitCurrentScore()
 	{
-		string content1 = string.Empty;
-		string content2 = string.Empty;
+		string freeTimesText = string.Empty;
+		string pointsText = string.Empty;
 		// With no pot config, the labels show empty strings and the score keeps its previous
 		// value, which is 0 on first open.
 		if (ServerActivities.Instance.opPotConfigs.Length>0)
 		{
-			content1 = ServerActivities.Instance.opPotQBean.remainFree;
+			freeTimesText = ServerActivities.Instance.opPotQBean.remainFree;
 			// The config info string is underscore-separated; field 2 holds the points figure
 			// shown here, field 3 the force-refresh diamond cost, field 4 the keep-unbroken cost
 			// and field 5 the rule text. Fewer fields throw IndexOutOfRangeException.
-			content2 = ServerActivities.Instance.opPotConfigs[0].info.Split(new char[]{'_'})[2];
-			content3 = ServerActivities.Instance.opPotQBean.score;
+			pointsText = ServerActivities.Instance.opPotConfigs[0].info.Split(new char[]{'_'})[2];
+			currentScore = ServerActivities.Instance.opPotQBean.score;
 		}
 		
-		freeTimes.text = content1;
-		JiFenNum.text = content2;
-		score.text = content3.ToString();
-		score2.text = content3.ToString();
+		freeTimes.text = freeTimesText;
+		JiFenNum.text = pointsText;
+		score.text = currentScore.ToString();
+		score2.text = currentScore.ToString();
 	}
 	
 

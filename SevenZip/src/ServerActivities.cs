@@ -643,7 +643,7 @@ public class ServerActivities
     }
     void QiangZhiFreshHandler(Response res)
     {
-        OpPotQBean list = JsonUtil.DeserializeObject<OpPotQBean>(res.value);
+        OpPotQBean potBean = JsonUtil.DeserializeObject<OpPotQBean>(res.value);
         string retcount = res.args[0].ToString();
         // Only a first argument of "1" deducts gems. Any other value just replaces the local pot
         // state with the server copy.
@@ -656,10 +656,10 @@ public class ServerActivities
             ServerPlayer.Instance.UpdatePlayer(gem,ServerPlayer.Instance.data.gold);
         }
         // The whole bean is replaced, so any local pot edits made earlier are dropped.
-        opPotQBean = list;
+        opPotQBean = potBean;
         if (qiangZhiFreshCallBack != null)
         {
-            qiangZhiFreshCallBack(list);
+            qiangZhiFreshCallBack(potBean);
         }
     }
     #endregion

@@ -58,7 +58,7 @@ public class ServerInvite {
         }
     }
 
-    public delegate void ServerGetInvitePricesOKCallBack(int num,List<GameDropCtrl> ctrls);
+    public delegate void ServerGetInvitePricesOKCallBack(int count,List<GameDropCtrl> ctrls);
     public event ServerGetInvitePricesOKCallBack serverGetInvitePricesOKCallBack;
     /// <summary>
     /// 领取邀请奖励。
