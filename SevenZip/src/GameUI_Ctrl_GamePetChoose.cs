@@ -342,7 +342,7 @@ public class GameUI_Ctrl_GamePetChoose : MonoBehaviour {
         // Takes min(7, Count) ids. For example, 4 cards queue ids 0 to 3, and 20 cards queue ids 0
         // to 6.
         for (int i = 0; i < 7; i++) {
-            if (i <= (int)idIndex - 1) {
+            if (i <= idIndex - 1) {
                 ids.Add(gamePetList[i].id);
             }
         }
@@ -975,20 +975,20 @@ public class GameUI_Ctrl_GamePetChoose : MonoBehaviour {
             break;
 
         case PetBagType.MELT:
-            var ctrl2 = obj.GetComponent<GameUI_Ctrl_PetBag>();
-            if (!meltList.ContainsKey(ctrl2.petId)) {
+            var meltCtrl = obj.GetComponent<GameUI_Ctrl_PetBag>();
+            if (!meltList.ContainsKey(meltCtrl.petId)) {
                 // Adding is refused once the count reaches maxChooseCount. If maxChooseCount is 0
                 // or less, every add is refused.
                 if (meltList.Keys.Count >= maxChooseCount) {
                     GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_137));
                     GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
                 } else {
-                    ctrl2.AddChooseTag();
-                    meltList.Add(ctrl2.petId, null);
+                    meltCtrl.AddChooseTag();
+                    meltList.Add(meltCtrl.petId, null);
                 }
             } else {
-                ctrl2.CancelChooseTag();
-                meltList.Remove(ctrl2.petId);
+                meltCtrl.CancelChooseTag();
+                meltList.Remove(meltCtrl.petId);
             }
             // The confirm area is shown only while at least one card is picked.
             if (meltList.Keys.Count != 0) {
@@ -1000,18 +1000,18 @@ public class GameUI_Ctrl_GamePetChoose : MonoBehaviour {
             break;
 
         case PetBagType.UPDATEOTHER:
-            var ctrl3 = obj.GetComponent<GameUI_Ctrl_PetBag>();
-            if (!upgradeList.ContainsKey(ctrl3.petId)) {
+            var upgradeCtrl = obj.GetComponent<GameUI_Ctrl_PetBag>();
+            if (!upgradeList.ContainsKey(upgradeCtrl.petId)) {
                 if (upgradeList.Keys.Count >= 8) {
                     GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_137));
                     GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
                 } else {
-                    ctrl3.AddChooseTag();
-                    upgradeList.Add(ctrl3.petId, null);
+                    upgradeCtrl.AddChooseTag();
+                    upgradeList.Add(upgradeCtrl.petId, null);
                 }
             } else {
-                ctrl3.CancelChooseTag();
-                upgradeList.Remove(ctrl3.petId);
+                upgradeCtrl.CancelChooseTag();
+                upgradeList.Remove(upgradeCtrl.petId);
             }
             if (upgradeList.Keys.Count != 0) {
                 hide.SetActive(false);

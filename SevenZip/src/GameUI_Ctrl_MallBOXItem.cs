@@ -90,15 +90,15 @@ public class GameUI_Ctrl_MallBOXItem : MonoBehaviour
 				}
 				break;
 			case TreasureBoxType.CuprumBox:
-				int needBoxCount2 = 10 - boxCount;
-				if (needBoxCount2 > 0)
+				int needCuprumBoxCount = 10 - boxCount;
+				if (needCuprumBoxCount > 0)
 				{
 					toHunt = false;
 				}
 				else
 				{
-					int needKeyCount2 = 10 - keyCount;
-					if (needKeyCount2 > 0)
+					int needCuprumKeyCount = 10 - keyCount;
+					if (needCuprumKeyCount > 0)
 					{
 						toHunt = false;
 					}

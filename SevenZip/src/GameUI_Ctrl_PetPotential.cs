@@ -38,15 +38,15 @@ public class GameUI_Ctrl_PetPotential : MonoBehaviour {
     /// </summary>
     public void  Init()
 	{
-        GameCardCtrl instance = GameCards.Instance.dic[PetId];
-        UiPanelLabelsInstance.LabelPtValue.text = instance.pt.ToString();
-        UiPanelLabelsInstance.LabelPdValue.text = instance.pd.ToString();
-        UiPanelLabelsInstance.LabelMdValue.text = instance.md.ToString();
+        GameCardCtrl card = GameCards.Instance.dic[PetId];
+        UiPanelLabelsInstance.LabelPtValue.text = card.pt.ToString();
+        UiPanelLabelsInstance.LabelPdValue.text = card.pd.ToString();
+        UiPanelLabelsInstance.LabelMdValue.text = card.md.ToString();
 
-        UiPanelLabelsInstance.LabelStarFromValue.text = instance.star.ToString();
+        UiPanelLabelsInstance.LabelStarFromValue.text = card.star.ToString();
         // The preview always shows the next star as current star + 1, with no check against a
         // maximum star.
-        UiPanelLabelsInstance.LabelStarToValue.text = (instance.star + 1).ToString();
+        UiPanelLabelsInstance.LabelStarToValue.text = (card.star + 1).ToString();
 
         int nplayer = GamePlayer.Instance.data.playerLevel;
         UiPanelLabelsInstance.LabelGoldValue.text = ClientPotentialData.Instance.GetPotentialData(nplayer).ToString();

@@ -26,7 +26,7 @@ public class GameUI_Ctrl_UnionshopItem : MonoBehaviour
         {
             // For item drops the name color comes from the quality of the level 1 stone with the
             // same dropId.
-            itemName.text = GameTools.GetColorFontEx((QuType)(int)ClientStoneData.Instance.GetStoneCtrl(mClient.dropId, 1).quality, mClient.Name);
+            itemName.text = GameTools.GetColorFontEx((QuType)ClientStoneData.Instance.GetStoneCtrl(mClient.dropId, 1).quality, mClient.Name);
             icon.gameObject.transform.localScale = new Vector3(128, 128, 1);
         }
         else

@@ -54,7 +54,7 @@ public class GameUI_GameEmail : GameUI
             {
                 continue;
             }
-            GameObject _obj = (GameObject)Instantiate(Prefab_Email) as GameObject;
+            GameObject _obj = (GameObject)Instantiate(Prefab_Email);
 
             _obj.transform.parent = grid.transform;
             _obj.transform.localPosition = Vector3.zero;
@@ -97,7 +97,7 @@ public class GameUI_GameEmail : GameUI
     public void OpenEmailInfo(string emailId)
     {
         // Opened at z -100 so the detail panel sits in front of the list.
-        GameObject _child = (GameObject)Instantiate(Resources.Load(GameUI_Con_Email.Ins.emailContentUI)) as GameObject;
+        GameObject _child = (GameObject)Instantiate(Resources.Load(GameUI_Con_Email.Ins.emailContentUI));
         _child.transform.parent = base.transform;
         _child.transform.localPosition = new Vector3(0, 0, -100);
         _child.transform.localRotation = Quaternion.identity;

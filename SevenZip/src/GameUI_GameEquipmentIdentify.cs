@@ -53,10 +53,10 @@ public class GameUI_GameEquipmentIdentify : GameUI
         eff.transform.localPosition = Vector3.zero;
         eff.transform.localScale = Vector3.one;
 
-        GameObject eff2 = Instantiate(valueEffect) as GameObject;
-        eff2.transform.parent = valuePos;
-        eff2.transform.localPosition = Vector3.zero;
-        eff2.transform.localScale = Vector3.one;
+        GameObject valueEff = Instantiate(valueEffect) as GameObject;
+        valueEff.transform.parent = valuePos;
+        valueEff.transform.localPosition = Vector3.zero;
+        valueEff.transform.localScale = Vector3.one;
     }
 
     public override void Init()

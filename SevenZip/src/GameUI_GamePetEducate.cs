@@ -284,7 +284,7 @@ public class GameUI_GamePetEducate : GameUI
         {
             if (c != null && c.card != null && !dic.ContainsKey(c.card.id))
             {
-                dic.Add(c.card.id, (string)null);
+                dic.Add(c.card.id, null);
             }
         }
 
@@ -292,7 +292,7 @@ public class GameUI_GamePetEducate : GameUI
         {
             if (c != null && c.card != null && !dic.ContainsKey(c.card.id))
             {
-                dic.Add(c.card.id, (string)null);
+                dic.Add(c.card.id, null);
             }
         }
         return dic;

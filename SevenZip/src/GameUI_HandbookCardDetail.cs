@@ -88,22 +88,22 @@ public class GameUI_HandbookCardDetail : MonoBehaviour
 			label_AptitudeHp.text = clientCardCtrl.hp.ToString();
 		}
 		label_CardExplain.text = clientCardCtrl.desc;
-		GameObject gameObject = HxSingleton<HxIO>.Ins.LoadPet(clientCardCtrl.model);
+		GameObject petModel = HxSingleton<HxIO>.Ins.LoadPet(clientCardCtrl.model);
 		// The scale is captured before reparenting and then written back, so the model keeps its
 		// own scale under cardPrefabRoot.
-		Vector3 localScale = gameObject.transform.localScale;
-		gameObject.transform.parent = cardPrefabRoot.transform;
-		gameObject.transform.localPosition = Vector3.zero;
-		gameObject.transform.localRotation = Quaternion.identity;
-		gameObject.transform.localScale = localScale;
-		Transform[] componentsInChildren = gameObject.GetComponentsInChildren<Transform>();
+		Vector3 localScale = petModel.transform.localScale;
+		petModel.transform.parent = cardPrefabRoot.transform;
+		petModel.transform.localPosition = Vector3.zero;
+		petModel.transform.localRotation = Quaternion.identity;
+		petModel.transform.localScale = localScale;
+		Transform[] childTransforms = petModel.GetComponentsInChildren<Transform>();
 		// Every child is moved to this panel's layer so the model is drawn by the same camera as
 		// the UI.
-		foreach (Transform transform in componentsInChildren)
+		foreach (Transform child in childTransforms)
 		{
-			transform.gameObject.layer = base.gameObject.layer;
+			child.gameObject.layer = base.gameObject.layer;
 		}
-		anim = gameObject.GetComponent<Animation>();
+		anim = petModel.GetComponent<Animation>();
 		sprite_AttType.spriteName = "Att_" + clientCardCtrl.attackType;
 		sprite_CardNature.spriteName = "Q_" + clientCardCtrl.nature;
 		// The star bar is 50 units wide per tinySpot, so 3 gives a width of 150 and 0 gives zero

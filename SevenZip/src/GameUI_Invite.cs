@@ -86,8 +86,8 @@ public class GameUI_Invite : GameUI
 	{
 		// The clicked object is a child of its reward button, which holds the invite count to
 		// claim.
-		GameUI_Ctrl_InviteBtn component = obj.transform.parent.gameObject.GetComponent<GameUI_Ctrl_InviteBtn>();
-		GameInvite.Instance.GetInvitePrices(component.needCount);
+		GameUI_Ctrl_InviteBtn inviteBtn = obj.transform.parent.gameObject.GetComponent<GameUI_Ctrl_InviteBtn>();
+		GameInvite.Instance.GetInvitePrices(inviteBtn.needCount);
 	}
 
 	public void GetInvitePriceOKCallBack(List<GetItemCtrl> list)

@@ -91,8 +91,8 @@ public class GameUI_ItemBag : GameUI
 				itemManager.detail.SetActive(false);
 				return;
 			}
-			Dictionary<string, string[]> dictionary = ClientItemData.Instance.datas[itemManager.nowItem.itemId].fun;
-			foreach (string[] value in dictionary.Values)
+			Dictionary<string, string[]> funs = ClientItemData.Instance.datas[itemManager.nowItem.itemId].fun;
+			foreach (string[] value in funs.Values)
 			{
 				for (int i = 0; i < value.Length; i++)
 				{
@@ -186,18 +186,18 @@ public class GameUI_ItemBag : GameUI
 		// st is reported in preference to sp. Only one message shows even when both are non-zero.
 		if (st != 0)
 		{
-			string language = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_205);
-			string language2 = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_206);
-			string content = language + st + language2;
-			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, content);
+			string stPrefix = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_205);
+			string stSuffix = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_206);
+			string stMessage = stPrefix + st + stSuffix;
+			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, stMessage);
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		}
 		else if (sp != 0)
 		{
-			string language3 = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_205);
-			string language4 = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_207);
-			string content2 = language3 + sp + language4;
-			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, content2);
+			string spPrefix = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_205);
+			string spSuffix = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_207);
+			string spMessage = spPrefix + sp + spSuffix;
+			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.SHOW, spMessage);
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 		}
 		if (itemManager.nowItem != null && GameItemData.Instance.datas.ContainsKey(itemManager.nowItem.itemId))

@@ -53,7 +53,7 @@ public class GameUI_LevelUp : GameUI
 
 	public void ClickGet(GameObject obj)
 	{
-		GameUI_Ctrl_LevelUp component = obj.transform.parent.gameObject.GetComponent<GameUI_Ctrl_LevelUp>();
+		GameUI_Ctrl_LevelUp levelUpCtrl = obj.transform.parent.gameObject.GetComponent<GameUI_Ctrl_LevelUp>();
 		// Every child except the one named BG must be named with a level number, since int.Parse
 		// throws on any other name.
 		for (int i = 0; i < obj.transform.childCount; i++)

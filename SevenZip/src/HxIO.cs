@@ -594,8 +594,8 @@ public class HxIO : HxSingleton<HxIO>
         tObj = Resources.Load(path + objName);
         if (tObj == null)
         {
-            string path2 = AssetBundleTools.GetModelSavePath() + "Model." + objName + ".assetbundle";
-            AssetBundle bundle = AssetBundle.CreateFromFile(path2);
+            string bundlePath = AssetBundleTools.GetModelSavePath() + "Model." + objName + ".assetbundle";
+            AssetBundle bundle = AssetBundle.CreateFromFile(bundlePath);
             if (bundle != null)
             {
                 GameObject maps = Object.Instantiate(bundle.mainAsset) as GameObject;
@@ -618,9 +618,9 @@ public class HxIO : HxSingleton<HxIO>
         tObj = Resources.Load(path + objName);
         if (tObj == null)
         {
-            string path2 = AssetBundleTools.GetModelSavePath() + "NPC." + objName + ".assetbundle";
-			Debug.Log(path2);
-            AssetBundle bundle = AssetBundle.CreateFromFile(path2);
+            string bundlePath = AssetBundleTools.GetModelSavePath() + "NPC." + objName + ".assetbundle";
+			Debug.Log(bundlePath);
+            AssetBundle bundle = AssetBundle.CreateFromFile(bundlePath);
             if (bundle != null)
             {
                 GameObject maps = Object.Instantiate(bundle.mainAsset) as GameObject;
@@ -654,9 +654,9 @@ public class HxIO : HxSingleton<HxIO>
         tObj = Resources.Load(path + objName);
         if (tObj == null)
         {
-            string path2 = AssetBundleTools.GetModelSavePath() + "NPC." + objName + ".assetbundle";
-			Debug.Log(path2);
-            AssetBundle bundle = AssetBundle.CreateFromFile(path2);
+            string bundlePath = AssetBundleTools.GetModelSavePath() + "NPC." + objName + ".assetbundle";
+			Debug.Log(bundlePath);
+            AssetBundle bundle = AssetBundle.CreateFromFile(bundlePath);
             if (bundle != null)
             {
                 GameObject maps = Object.Instantiate(bundle.mainAsset) as GameObject;
@@ -692,8 +692,8 @@ public class HxIO : HxSingleton<HxIO>
         Object tObj = Resources.Load(NONEPath + "NONE" + r);
         if (tObj == null)
         {
-            string path2 = AssetBundleTools.GetModelSavePath() + "NONE.NONE" + r + ".assetbundle";
-            AssetBundle bundle = AssetBundle.CreateFromFile(path2);
+            string bundlePath = AssetBundleTools.GetModelSavePath() + "NONE.NONE" + r + ".assetbundle";
+            AssetBundle bundle = AssetBundle.CreateFromFile(bundlePath);
             if (bundle != null)
             {
                 tObj = bundle.mainAsset;

@@ -29,7 +29,7 @@ public class HxSingleton<T> where T : new()
         // Counts every instance created, once per first access.
         Counter++;
         // default(T) is null for class types, so this always creates a new instance.
-        T single = (T)default(T) != null ? default(T) : new T();
+        T single = default(T) != null ? default(T) : new T();
 		return single;
 	}
 }

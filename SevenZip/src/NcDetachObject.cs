@@ -13,7 +13,7 @@ public class NcDetachObject : NcEffectBehaviour
 	/// </summary>
 	public static NcDetachObject Create( GameObject parentObj, GameObject linkObject )
 	{
-		NcDetachObject script = parentObj.AddComponent< NcDetachObject>() as NcDetachObject;
+		NcDetachObject script = parentObj.AddComponent< NcDetachObject>();
 		script.m_LinkGameObject = linkObject;
 
 		return script;

@@ -148,7 +148,7 @@ public class ServerExplore
     }
     public void DoExploreHandler(Response res) {
         // A non-zero error changes no state and fires no callback.
-        if ((int)res.errorMsg == 0) {
+        if (res.errorMsg == GameErrorType.NO_ERROR) {
             ServerExploreFeedBack back = JsonUtil.DeserializeObject<ServerExploreFeedBack>(res.value);
             ExploreCount = back.alreadyCount;
             
@@ -183,7 +183,7 @@ public class ServerExplore
     }
 
     public void UpgradeExploreCriticalHandler(Response res) {
-        if ((int)res.errorMsg == 0) {
+        if (res.errorMsg == GameErrorType.NO_ERROR) {
             ServerCritFeedBack back = JsonUtil.DeserializeObject<ServerCritFeedBack>(res.value);
             CritCount = back.cd.count;
             // Only gems change here; gold is passed back unchanged.
@@ -204,7 +204,7 @@ public class ServerExplore
     }
 
     public void FreshExploreHandler(Response res) {
-        if ((int)res.errorMsg == 0) {
+        if (res.errorMsg == GameErrorType.NO_ERROR) {
             ServerCDCtrl back = JsonUtil.DeserializeObject<ServerCDCtrl>(res.value);
             ExploreCount = back.count;
             NowCdTime = back.cd;

@@ -247,7 +247,7 @@ public class ServerFriend
 
     public void AddFriendHanlder(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerFriendCtrl item = JsonUtil.DeserializeObject<ServerFriendCtrl>(res.value);
             // The sent request is stored locally; a repeat playerId makes Add throw.
@@ -274,7 +274,7 @@ public class ServerFriend
 
     public void AgreeFriendHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerFriendCtrl ctrl = JsonUtil.DeserializeObject<ServerFriendCtrl>(res.value);
             // Removed from the requests before being added as a friend; Add throws if the id is
@@ -303,7 +303,7 @@ public class ServerFriend
 
     public void DegreeFriendHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             // The role id comes from the request args, not from the reply body.
             int roleid = (int)res.args[0];
@@ -322,7 +322,7 @@ public class ServerFriend
 
     public void RemoveFriendHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             // The role id is taken from the request args.
             int roleid = (int)res.args[0];
@@ -341,7 +341,7 @@ public class ServerFriend
 
     public void SearchFriendHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             // On failure no callback fires, so the none callback is never raised here.
             ServerFriendCtrl ctrl = JsonUtil.DeserializeObject<ServerFriendCtrl>(res.value);
@@ -359,7 +359,7 @@ public class ServerFriend
 
     public void SetGPSCoordinateHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             ServerFeedBackBase item = JsonUtil.DeserializeObject<ServerFeedBackBase>(res.value);
             if (serverGPSCoordinateCallBack != null)
@@ -375,7 +375,7 @@ public class ServerFriend
     }
     public void GPSSearchPlayersHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             NearPlayerFeedBack ctrl = JsonUtil.DeserializeObject<NearPlayerFeedBack>(res.value);
             // It passes ctrl.player straight on, which may be null.
@@ -394,7 +394,7 @@ public class ServerFriend
     }
     public void SceneRobotsHandler(Response res)
     {
-        if (res.errorMsg == 0)
+        if (res.errorMsg == GameErrorType.NO_ERROR)
         {
             // The reply value is a JSON list of robots.
             List<ServerRobotCtrl> item = JsonUtil.DeserializeObject<List<ServerRobotCtrl>>(res.value);

@@ -14,11 +14,11 @@ public class SingleBackCtrl
 			// seen. Example: "1^5^20^300" gives start 1, end 5, gem 20, gold 300.
 			if (_args == null)
 			{
-				string[] array = allVal.Split('^');
-				_args = new int[array.Length];
-				for (int i = 0; i < array.Length; i++)
+				string[] parts = allVal.Split('^');
+				_args = new int[parts.Length];
+				for (int i = 0; i < parts.Length; i++)
 				{
-					_args[i] = int.Parse(array[i]);
+					_args[i] = int.Parse(parts[i]);
 				}
 			}
 			return _args;

@@ -62,7 +62,7 @@ public class SkillCard : MonoBehaviour
 			SkillName.text = ENCurrent.Name;
 			// Quality is taken as starting from 1. Quality 1 uses INK[0], and INK needs one colour
 			// for each quality level.
-			PropertyICON.color = INK[(int)(ENCurrent.Quality)-1];
+			PropertyICON.color = INK[ENCurrent.Quality-1];
 			SkillICON.MainTexture(new Texture[]{Property, Skill});
 			PetICON.mainTexture = Pet;
 			Show();
