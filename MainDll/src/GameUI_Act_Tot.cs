@@ -114,7 +114,7 @@ public class GameUI_Act_Tot : GameUIbase {
     }
     public static  GameObject GetUIObj(string name, Transform root)
     {
-        GameObject prefab = ResourcesEx.loadobjInres(name) as GameObject;
+        GameObject prefab = ResourcesEx.loadobjInres(name);
         if (prefab == null)
         {
             return null;

@@ -416,12 +416,12 @@ public class GameUI_Ctrl_Activity_NewLimiBuy : GameUIbase
 
     void CheckTime()
     {
-        var tmp1 = GameNewActivity.Instance.groupBuyLeftTime;
+        var leftTime = GameNewActivity.Instance.groupBuyLeftTime;
         // Days, hours, minutes and seconds each followed by its localized unit text.
-        mRestTime.text = tmp1.Days + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_38) +
-            tmp1.Hours + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_39) +
-            tmp1.Minutes + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_40) +
-            tmp1.Seconds + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_41);
+        mRestTime.text = leftTime.Days + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_38) +
+            leftTime.Hours + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_39) +
+            leftTime.Minutes + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_40) +
+            leftTime.Seconds + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_41);
     }
 
     public void ClickClose(GameObject go)

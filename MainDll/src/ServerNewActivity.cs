@@ -37,7 +37,7 @@ public class ServerNewActivity {
 		var ds =  ServerDrops.Instance.CheckDrop (drops);
 		// The id comes from the request args, not the response, because the helper adds it with
 		// AddArg before posting.
-		string id = ((List<object>)res.args)[0].ToString();
+		string id = res.args[0].ToString();
 		// When items is null the claim is not recorded locally, but the UI callback still runs.
 		if(opStoneCombineQBean.items!=null) {
 			if(opStoneCombineQBean.items.ContainsKey(id)) {
@@ -62,7 +62,7 @@ public class ServerNewActivity {
 	private void ServerOpDailyCostHandler(Response res){
 		var drops = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
 		var ds = ServerDrops.Instance.CheckDrop (drops);
-		string id = ((List<object>)res.args)[0].ToString();
+		string id = res.args[0].ToString();
 		if(opDailyCostQBean.items!=null) {
 			if(opDailyCostQBean.items.ContainsKey(id)) {
 				opDailyCostQBean.items[id] = "1";
@@ -95,7 +95,7 @@ public class ServerNewActivity {
 		var ds = ServerDrops.Instance.CheckDrop (drops);
 		// Adds the bought quantity passed as the request arg, e.g. a count of 3 raises the
 		// player's group-buy count by 3.
-		opLimitedGroupbuyQBean.count +=  int.Parse(((List<object>)res.args)[0].ToString());
+		opLimitedGroupbuyQBean.count +=  int.Parse(res.args[0].ToString());
 		Debug.Log("GameCtrl:"+ds.Count);
 		MonoManager.Ins. CallMethod (ds, "GameGroupBuyCallBack_Server");
 	}
@@ -109,7 +109,7 @@ public class ServerNewActivity {
 	private void ServerOpGetGroupBuyAwardHandler(Response res){
 		var drops = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
 		var ds = ServerDrops.Instance.CheckDrop (drops);
-		string id = ((List<object>)res.args)[0].ToString();
+		string id = res.args[0].ToString();
 		if(opLimitedGroupbuyQBean.items!=null) {
 			if(opLimitedGroupbuyQBean.items.ContainsKey(id)) {
 				opLimitedGroupbuyQBean.items[id] = "1";

@@ -51,7 +51,7 @@ public class AddFriendRequestPanel_UI : MonoBehaviour {
     {
 		// An existing request with status 3 is agreed to instead of sending a new one. An unknown
 		// id sends a new request.
-		if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(playerId) && ServerFriend.Instance.dic_Friends_Request[playerId].status == 3)
+		if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(playerId) && ServerFriend.Instance.dic_Friends_Request[playerId].status == (int)FriendStatus.OTHERAPPLY)
 		{
 			ServerFriend.Instance.AgreeFriend(playerId);
 		}

@@ -23,7 +23,7 @@ public class CameraTextureCtrl : MonoBehaviour {
 		// needs a readable texture.
 		Object[] objs = Resources.LoadAll(path,typeof(Texture2D));
 		Texture2D texture2d = objs[0] as Texture2D;
-		Texture2D newtexture2d = new Texture2D((int)100, (int)100);
+		Texture2D newtexture2d = new Texture2D(100, 100);
 		// LoadImage resizes to the image's own size, so Bilinear brings it back to 100×100.
 		newtexture2d.LoadImage( texture2d.EncodeToPNG() );
 		TextureScale.Bilinear(newtexture2d, 100, 100);

@@ -116,7 +116,7 @@ public class ClientRoleNameData : ClientDataBase
         //随机名
         int randName = 0;
         string name;
-        if (sex == 0)
+        if (sex == (int)SexType.F)
         {
             randName = UnityEngine.Random.Range(0, data_Female.Count);
             name = data_Female[randName];

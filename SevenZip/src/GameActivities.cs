@@ -518,7 +518,7 @@ public class GameActivities : GameBase
         List<OpDropCtrl> list = instance.awardList;
         foreach (OpDropCtrl drop in list)
         {
-            if (drop.dropType == 1)
+            if (drop.dropType == (int)DropType.CARD)
             {
                 petId = drop.dropId;
                 break;

@@ -272,9 +272,9 @@ public class GameBattles : GameBase
                 fighters.Add(null);
             }
         }
-        FightDataCtrl ctrl1 = new FightDataCtrl();
-        ctrl1.fighters = fighters;
-        HxSingleton<FightData>.Ins.InitPlayerData(ctrl1);
+        FightDataCtrl ctrl = new FightDataCtrl();
+        ctrl.fighters = fighters;
+        HxSingleton<FightData>.Ins.InitPlayerData(ctrl);
     }
     private void InitFirstFightBattleData()
     {
@@ -324,14 +324,14 @@ public class GameBattles : GameBase
         // Assistance is keyed by the field id plus "_esp". Each monster takes its own position,
         // creating a fighter there or re-initializing the team fighter already in it. That
         // position must be below the team length.
-        string[] teams1 = ClientBattleData.Instance.GetAssistance(fieldId + "_esp");
-        if (teams1 != null)
+        string[] assistanceIds = ClientBattleData.Instance.GetAssistance(fieldId + "_esp");
+        if (assistanceIds != null)
         {
-            for (int i = 0; i < teams1.Length; i++)
+            for (int i = 0; i < assistanceIds.Length; i++)
             {
-                if (!teams1[i].Equals(string.Empty))
+                if (!assistanceIds[i].Equals(string.Empty))
                 {
-                    ClientMonsterCtrl data = ClientMonsterData.Instance.dic[teams1[i]];
+                    ClientMonsterCtrl data = ClientMonsterData.Instance.dic[assistanceIds[i]];
                     if (fighters[data.position] == null)
                     {
                         fighter = new Fighter();
@@ -345,9 +345,9 @@ public class GameBattles : GameBase
                 }
             }
         }
-        FightDataCtrl ctrl1 = new FightDataCtrl();
-        ctrl1.fighters = fighters;
-        HxSingleton<FightData>.Ins.InitPlayerData(ctrl1);
+        FightDataCtrl ctrl = new FightDataCtrl();
+        ctrl.fighters = fighters;
+        HxSingleton<FightData>.Ins.InitPlayerData(ctrl);
     }
 
     /// <summary>

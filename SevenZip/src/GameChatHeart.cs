@@ -109,8 +109,8 @@ public class GameChatHeart : MonoBehaviour {
 			msg = val.Substring(indexMsg + 5, lastIndex - indexMsg - 7);
 		}
 		// A reply with no "error" text keeps error at 0 and is handled as the ERR_NULL case.
-		GameErrorType error1 = (GameErrorType)error;
-		switch (error1)
+		GameErrorType errorType = (GameErrorType)error;
+		switch (errorType)
 		{
 			case GameErrorType.NO_ERROR:
 				ServerChat.Instance.LoadChatInfoHandler(msg);

@@ -170,9 +170,9 @@ public class GameCrystal : GameBase
         if (datas.ContainsKey(_id))
         {
 
-            int count2 = datas[_id].count;
+            int heldCount = datas[_id].count;
             // When fewer than count are held, nothing is removed and the count is left unchanged.
-            if (count2 >= count)
+            if (heldCount >= count)
             {
                 datas[_id].count = datas[_id].count - count;
 

@@ -110,7 +110,7 @@ public class GameFriends : GameBase
         {
             // Every request is recorded with its status as an int. Only OTHERAPPLY entries also
             // get a full GameFriendCtrl.
-            dic_CompleteApply.Add(item.playerId, (int)item.status);
+            dic_CompleteApply.Add(item.playerId, item.status);
 
             
 
@@ -211,7 +211,7 @@ public class GameFriends : GameBase
     void CallAddFriendOK(int roleId)
     {
         ServerFriendCtrl ctrl = ServerFriend.Instance.dic_Friends_Request[roleId];
-        dic_CompleteApply.Add(ctrl.playerId, (int)ctrl.status);
+        dic_CompleteApply.Add(ctrl.playerId, ctrl.status);
         if (this.clientAddFriendOKCallBack != null)
         {
             this.clientAddFriendOKCallBack();

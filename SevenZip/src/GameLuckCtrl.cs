@@ -116,12 +116,12 @@ public class GameLuckCtrl
     {
         // "pet01_eqp02_L1" gives id "L1" and objects pet01 and eqp02. A repeated object segment
         // makes Add throw.
-        string[] array = luckData.Split('_');
-        id = array[array.Length - 1];
+        string[] parts = luckData.Split('_');
+        id = parts[parts.Length - 1];
         luckyDic = new Dictionary<string, GameLuckObjCtrl>();
-        for (int i = 0; i < array.Length - 1; i++)
+        for (int i = 0; i < parts.Length - 1; i++)
         {
-            string str = array[i];
+            string str = parts[i];
             if (i == 0)
             {
                 if (str.Contains("pet"))
@@ -233,9 +233,9 @@ public class GameLuckObjCtrl
                     {
                         string str = GameTeam.Instance.teams[i].card.cardId;
                         //分割进化次数
-                        string[] array = str.Split('_');
+                        string[] parts = str.Split('_');
                         //检测分割后的第一个字符串是否为配套的id(卡牌名称)，如果是，则判断为取得
-                        if (array[0].Equals(this.id))
+                        if (parts[0].Equals(this.id))
                         {
                             return true;
                         }

@@ -55,7 +55,7 @@ public class GameMail : GameBase
 	/// </summary>
 	public void InitGameMail()
 	{
-		int @int = PlayerPrefs.GetInt("MailLastTime" + GamePlayer.Instance.data.playerId);
+		int lastMailTime = PlayerPrefs.GetInt("MailLastTime" + GamePlayer.Instance.data.playerId);
 		Dictionary<string, ServerMailCtrl> dic = ServerMail.Instance.dic;
 		foreach (string key in ServerMail.Instance.dic.Keys)
 		{
@@ -67,7 +67,7 @@ public class GameMail : GameBase
 				DicMail.Add(key, gameMailCtrl);
 				foreach (ServerMailContextCtrl value in gameMailCtrl.Dic_Mail.Values)
 				{
-					if (value.send_time > @int)
+					if (value.send_time > lastMailTime)
 					{
 						NewMailCount++;
 					}
@@ -188,7 +188,7 @@ public class GameMail : GameBase
 	/// </summary>
 	private void AddNewMailCallBack(Dictionary<string, ServerSendMailFeedBack> args)
 	{
-		int @int = PlayerPrefs.GetInt("MailLastTime" + GamePlayer.Instance.data.playerId);
+		int lastMailTime = PlayerPrefs.GetInt("MailLastTime" + GamePlayer.Instance.data.playerId);
 		newPlayerMail.Clear();
 		foreach (ServerSendMailFeedBack value in args.Values)
 		{
@@ -217,14 +217,14 @@ public class GameMail : GameBase
 			}
 			else
 			{
-				GameMailCtrl gameMailCtrl2 = new GameMailCtrl();
-				gameMailCtrl2.InitNew(value);
-				DicMail.Add(gameMailCtrl2.roleid, gameMailCtrl2);
-				newPlayerMail.Add(gameMailCtrl2.roleid, gameMailCtrl2);
+				GameMailCtrl gameMailCtrl = new GameMailCtrl();
+				gameMailCtrl.InitNew(value);
+				DicMail.Add(gameMailCtrl.roleid, gameMailCtrl);
+				newPlayerMail.Add(gameMailCtrl.roleid, gameMailCtrl);
 			}
 			// Counts a mail only if it is newer than the last check and was not sent by the
 			// player.
-			if (value.new_mail.send_time > @int && value.new_mail.roleid != GamePlayer.Instance.data.playerId.ToString())
+			if (value.new_mail.send_time > lastMailTime && value.new_mail.roleid != GamePlayer.Instance.data.playerId.ToString())
 			{
 				NewMailCount++;
 			}

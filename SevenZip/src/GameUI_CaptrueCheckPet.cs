@@ -118,7 +118,7 @@ public class GameUI_CaptrueCheckPet : GameUI {
         for (int i = 0; i < itemMaxCount; i++)
         {
             Vector3 _position = list_Card[i].transform.localPosition;
-            _position.y = offect * (int)(i / 3) * -1;
+            _position.y = offect * (i / 3) * -1;
             list_Card[i].transform.localPosition = _position;
         }
         // Returns the panel and its clip to the top and stops any spring motion, so the new list

@@ -525,9 +525,9 @@ public class GameUI_Skill_SkillList : GameUI
 					beLock = true;
 				}else
 				{
-					GameSkillCtrl ctrl2 = new GameSkillCtrl();
-					ctrl2.InitData(nextSkills[index], string.Empty, 1);
-					GameUI_Con_Detail_Skill.skill = ctrl2;
+					GameSkillCtrl ctrl = new GameSkillCtrl();
+					ctrl.InitData(nextSkills[index], string.Empty, 1);
+					GameUI_Con_Detail_Skill.skill = ctrl;
 					GameUI_Con_Detail_Skill.Ins.InstanceUIObj();
 					GameUI_Detail_Skill.ins.closeSkillDetailCallBack += DetailClose;
 					beLock = true;
@@ -561,9 +561,9 @@ public class GameUI_Skill_SkillList : GameUI
 					GameUI_Con_Detail_Skill.Ins.InstanceUIObj();
 				}else
 				{
-					GameSkillCtrl ctrl2 = new GameSkillCtrl();
-					ctrl2.InitData(nextSkills[index], string.Empty, 1);
-					GameUI_Con_Detail_Skill.skill = ctrl2;
+					GameSkillCtrl ctrl = new GameSkillCtrl();
+					ctrl.InitData(nextSkills[index], string.Empty, 1);
+					GameUI_Con_Detail_Skill.skill = ctrl;
 					GameUI_Con_Detail_Skill.Ins.InstanceUIObj();
 				}
 			}

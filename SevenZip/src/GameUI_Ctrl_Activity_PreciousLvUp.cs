@@ -95,10 +95,10 @@ public class GameUI_Ctrl_Activity_PreciousLvUp : GameUI
 			obj.SetActive(true);
 			obj.transform.parent = table;
 			obj.transform.localPosition = startPos + new Vector3(0f, offY, 0f) * nowInitIndex;
-			GameUI_Ctrl_Activity_PreciousLvUpItem component = obj.GetComponent<GameUI_Ctrl_Activity_PreciousLvUpItem>();
-			mItemList.Add(component);
-			component.mIndex = nowInitIndex;
-			component.Init(GameActivities.Instance.stoneCombineList[nowInitIndex]);
+			GameUI_Ctrl_Activity_PreciousLvUpItem item = obj.GetComponent<GameUI_Ctrl_Activity_PreciousLvUpItem>();
+			mItemList.Add(item);
+			item.mIndex = nowInitIndex;
+			item.Init(GameActivities.Instance.stoneCombineList[nowInitIndex]);
 			nowInitIndex++;
 		}
 	}

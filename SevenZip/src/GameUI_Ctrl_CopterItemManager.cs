@@ -54,7 +54,7 @@ public class GameUI_Ctrl_CopterItemManager : MonoBehaviour
     public void ChallengeANpc(GameObject obj)
     {
         clickIndex = int.Parse(obj.name.Substring(0, 1));
-        GameObject newChooseZR = (GameObject)GameObject.Instantiate(GameUI_GameCopter.instance.towerZhenRongObj) as GameObject;
+        GameObject newChooseZR = (GameObject)GameObject.Instantiate(GameUI_GameCopter.instance.towerZhenRongObj);
         newChooseZR.transform.parent = GameUI_GameCopter.instance.startCtrl.transform.parent;
         newChooseZR.transform.localScale = Vector3.one;
         newChooseZR.transform.localPosition = Vector3.zero;
@@ -133,22 +133,22 @@ public class GameUI_Ctrl_CopterItemManager : MonoBehaviour
             int middleMonsterCount = towerCtrl.middleMonsterCount[UnityEngine.Random.Range(0, towerCtrl.middleMonsterCount.Length)];
             int hardMonsterCount = towerCtrl.hardMonsterCount[UnityEngine.Random.Range(0, towerCtrl.hardMonsterCount.Length)];
 
-            int npcCount1 = GetNpcCount(easyMonsterCount, easyPlayerCount);
-            int npcCount2 = GetNpcCount(middleMonsterCount, middlePlayerCount);
-            int npcCount3 = GetNpcCount(hardMonsterCount, hardPlayerCount);
+            int easyNpcCount = GetNpcCount(easyMonsterCount, easyPlayerCount);
+            int middleNpcCount = GetNpcCount(middleMonsterCount, middlePlayerCount);
+            int hardNpcCount = GetNpcCount(hardMonsterCount, hardPlayerCount);
 
             playerCounts = new int[] { easyPlayerCount, middlePlayerCount, hardPlayerCount };
-            npcCounts = new int[] { npcCount1, npcCount2, npcCount3 };
+            npcCounts = new int[] { easyNpcCount, middleNpcCount, hardNpcCount };
             GameTools.SetTowerPetsCountsStr(playerCounts, npcCounts);
         }
         else
         {
             // The saved format is three comma separated values: entry 0 holds player counts, entry
             // 1 holds enemy counts.
-            string[] playerAndNpcAllCount = towerPetsCountStr[0].Split(',');
-            string[] playerAndNpcAllCount2 = towerPetsCountStr[1].Split(',');
-            playerCounts = new int[] { int.Parse(playerAndNpcAllCount[0]), int.Parse(playerAndNpcAllCount[1]), int.Parse(playerAndNpcAllCount[2]) };
-            npcCounts = new int[] { int.Parse(playerAndNpcAllCount2[0]), int.Parse(playerAndNpcAllCount2[1]), int.Parse(playerAndNpcAllCount2[2]) };
+            string[] playerCountParts = towerPetsCountStr[0].Split(',');
+            string[] npcCountParts = towerPetsCountStr[1].Split(',');
+            playerCounts = new int[] { int.Parse(playerCountParts[0]), int.Parse(playerCountParts[1]), int.Parse(playerCountParts[2]) };
+            npcCounts = new int[] { int.Parse(npcCountParts[0]), int.Parse(npcCountParts[1]), int.Parse(npcCountParts[2]) };
         }
 
         // Pass 0 builds the player teams and pass 1 builds the enemy teams; the two passes don't

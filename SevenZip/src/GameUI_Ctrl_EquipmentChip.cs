@@ -34,7 +34,7 @@ public class GameUI_Ctrl_EquipmentChip : MonoBehaviour {
 
         // Star strip width grows by 60 per quality step and is capped at 6, e.g. quality 4 gives
         // 240, anything above 6 gives 360.
-        int th = (int)e.quality;
+        int th = e.quality;
         if (th >= 6)
             th = 6;
         star.gameObject.transform.localScale = new Vector3(60 * th, 60, 1);

@@ -32,7 +32,7 @@ public class GameUI_Ctrl_EquipmentChipItemRefine : MonoBehaviour
 
         qualityBG.spriteName = "Quality_" + e.quality.ToString();
         
-        int th = (int)e.quality;
+        int th = e.quality;
         // Width is 60 per quality step, capped at 6 steps, so 360 at most.
         if (th >= 6)
             th = 6;

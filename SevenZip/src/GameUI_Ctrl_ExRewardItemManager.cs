@@ -33,9 +33,9 @@ public class GameUI_Ctrl_ExRewardItemManager : MonoBehaviour
 			{
 				// Card icons sit on a quality background "Q_Lv" plus quality, scaled to 90.
 				items[i].GetComponent<GameUI_Ctrl_Icon>().Init(topDrops[i].dropId, DropType.CARD);
-				ClientCardCtrl clientCardCtrl3 = ClientCardData.Instance.GetClientCardCtrl(topDrops[i].dropId);
-				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl3.icon);
-				item_bgs[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + clientCardCtrl3.quality);
+				ClientCardCtrl clientCardCtrl = ClientCardData.Instance.GetClientCardCtrl(topDrops[i].dropId);
+				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl.icon);
+				item_bgs[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + clientCardCtrl.quality);
 				item_bgs[i].transform.localScale = new Vector3(90f, 90f, 0f);
 				item_count[i].text = "X" + topDrops[i].count;
 				item_type[i].text = string.Empty;
@@ -46,9 +46,9 @@ public class GameUI_Ctrl_ExRewardItemManager : MonoBehaviour
 				// Chips reuse the card or equipment icon and open its detail as the whole item,
 				// marked by the first character of a language string.
 				items[i].GetComponent<GameUI_Ctrl_Icon>().Init(topDrops[i].dropId, DropType.CARD);
-				ClientCardCtrl clientCardCtrl2 = ClientCardData.Instance.GetClientCardCtrl(topDrops[i].dropId);
-				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl2.icon);
-				item_bgs[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + clientCardCtrl2.quality);
+				ClientCardCtrl clientCardCtrl = ClientCardData.Instance.GetClientCardCtrl(topDrops[i].dropId);
+				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl.icon);
+				item_bgs[i].mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + clientCardCtrl.quality);
 				item_bgs[i].transform.localScale = new Vector3(90f, 90f, 0f);
 				item_count[i].text = "X" + topDrops[i].count;
 				item_type[i].text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_53).Substring(0, 1);
@@ -68,8 +68,8 @@ public class GameUI_Ctrl_ExRewardItemManager : MonoBehaviour
 			case DropType.EquipmentChip:
 			{
 				items[i].GetComponent<GameUI_Ctrl_Icon>().Init(topDrops[i].dropId, DropType.EQUIP);
-				ClientEquipmentCtrl equipCtrl2 = ClientEquipment.Instance.GetEquipCtrl(topDrops[i].dropId);
-				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadEquip(equipCtrl2.icon);
+				ClientEquipmentCtrl equipCtrl = ClientEquipment.Instance.GetEquipCtrl(topDrops[i].dropId);
+				item_icons[i].mainTexture = HxSingleton<HxIO>.Ins.LoadEquip(equipCtrl.icon);
 				item_bgs[i].gameObject.SetActive(false);
 				item_count[i].text = "X" + topDrops[i].count;
 				item_type[i].text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_50).Substring(0, 1);

@@ -39,7 +39,7 @@ public class GameUI_Ctrl_Explore_Friend : MonoBehaviour
     {
         // If this player already has a request with status 3, that request is accepted instead of
         // a new one being sent.
-        if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(playerId) && ServerFriend.Instance.dic_Friends_Request[playerId].status == 3)
+        if (ServerFriend.Instance.dic_Friends_Request.ContainsKey(playerId) && ServerFriend.Instance.dic_Friends_Request[playerId].status == (int)FriendStatus.OTHERAPPLY)
         {
             ServerFriend.Instance.AgreeFriend(playerId);
             // The handler is removed before it is added, so repeated clicks before the reply keep

@@ -33,11 +33,11 @@ public class GameUI_Ctrl_FuLiDrop : MonoBehaviour {
 			break;
 		// Chip drops reuse the card lookup and icons, and also show the fragment overlay.
 		case DropType.CardChip:
-			ClientCardCtrl clientCardCtrl1 = ClientCardData.Instance.GetClientCardCtrl(dropCtrl.dropId);
-			label_Name.text = clientCardCtrl1.name;
+			ClientCardCtrl chipCardCtrl = ClientCardData.Instance.GetClientCardCtrl(dropCtrl.dropId);
+			label_Name.text = chipCardCtrl.name;
 			label_Count.text = "x" + dropCtrl.count;
-			tx_Icon.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(clientCardCtrl1.icon);
-			tx_Icon_Bg.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + clientCardCtrl1.quality);
+			tx_Icon.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon(chipCardCtrl.icon);
+			tx_Icon_Bg.mainTexture = HxSingleton<HxIO>.Ins.LoadPetIcon("Q_Lv" + chipCardCtrl.quality);
 			this.tx_Icon_Bg.gameObject.SetActive(true);
 			suiPian.SetActive(true);
 			break;
