@@ -56,7 +56,6 @@ public class ClientQuestData : ClientDataBase
 
         // Writes the whole daily quest text to the Unity log on every load.
         Debug.Log("configKey_DailyQuest" + textAsset.text);
-        datas_DailyQuest = JsonUtil.DeserializeObject<Dictionary<string, Dictionary<string, ClientDailyQuestCtrl>>>(textAsset.text);
         if (!GameTools.MD5Right(configKey_DailyQuest, textAsset.text))
         {
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.CENTER, "Error, please login again");
@@ -64,6 +63,7 @@ public class ClientQuestData : ClientDataBase
             InitCallBack();
             return;
         }
+        datas_DailyQuest = JsonUtil.DeserializeObject<Dictionary<string, Dictionary<string, ClientDailyQuestCtrl>>>(textAsset.text);
 
         textAsset = (TextAsset)InitData.Instance.bundle.Load(configKey_DailyQuestDrop);
         if (!GameTools.MD5Right(configKey_DailyQuestDrop, textAsset.text))
