@@ -65,15 +65,16 @@ public class GameErrorCheck : MonoBehaviour {
 
 	IEnumerator SendCheck()
 	{
-		// Spaces are stripped before the JSON goes into the query string.
+		// Spaces are stripped before the JSON goes into the form.
 		checkArgs = checkArgs.Replace(" ", string.Empty);			//替换空格
 
 		//客户端子服专用接口
-		string url = NetBase.CheckLogUrl + "/cardcdkeyserver/checklog/dopost?message=" + checkArgs ;
+		string url = NetBase.CheckLogUrl + "/cardcdkeyserver/checklog/dopost";
 
 		// A non-empty form body makes WWW send a POST carrying NetBase.hash as headers.
 		WWWForm form = new WWWForm();
 		form.AddField("1","1");
+		form.AddField("message", checkArgs);
 		byte[] datas = form.data;
 		WWW www = new WWW(url, datas, NetBase.hash);
 		yield return www;

@@ -180,7 +180,7 @@ public partial class GameServer
 		}
 		if (path == "cardcdkeyserver/checklog/dopost")
 		{
-			// the client's error report, printed above
+			// the client's error report: its message comes in the form body
 			return Text("1");
 		}
 		if (path == "cardchatserver/op/getranklist")

@@ -151,6 +151,33 @@ public class NetworkQueueTests
 			Assert.Empty(NetworkCtrl.m_WaitingList);
 		}
 	}
+
+	/// <summary>An error report after the session is had: its message, the session's cookie in it, goes in the post's form, not in the address.</summary>
+	[Fact]
+	public void AnErrorReportPostsItsMessageInTheFormNotInTheAddress()
+	{
+		int port = FreePort();
+		Start(port);
+		NetBase.CheckLogUrl = "http://127.0.0.1:" + port;
+		NetBase.hash["LCookie"] = "session-1";
+		NetworkCtrl.mbGetsessionOVer = true;
+		GameErrorCheck check = new GameObject("GameErrorCheck").AddComponent<GameErrorCheck>();
+		using (HttpListener listener = new HttpListener())
+		{
+			listener.Prefixes.Add(NetBase.CheckLogUrl + "/");
+			listener.Start();
+			System.Threading.Tasks.Task<HttpListenerContext> report = listener.GetContextAsync();
+
+			check.AddCheck("session is null", 0, "Nothing");
+			PumpUntil(() => report.IsCompleted);
+
+			HttpListenerRequest request = report.Result.Request;
+			string form = new System.IO.StreamReader(request.InputStream).ReadToEnd();
+			report.Result.Response.Close();
+			Assert.Equal("/cardcdkeyserver/checklog/dopost", request.RawUrl);
+			Assert.Contains("\"error\":\"sessionisnull\",\"url\":\"Nothing\",\"errorMsg\":0,\"hash\":\"session-1\"}]", System.Web.HttpUtility.ParseQueryString(form)["message"]);
+		}
+	}
 }
 
 /// <summary>
