@@ -253,11 +253,11 @@ public class GameMall : GameBase
 		string dailyKey = null;
 		if (type == ItemUseType.Bread)
 		{
-			dailyKey = "sc002";
+			dailyKey = "sc003";
 		}
 		else if (type == ItemUseType.Milk)
 		{
-			dailyKey = "sc003";
+			dailyKey = "sc002";
 		}
 		int canBuyCount = ClientVipData.Instance.GetCanBuyCount(dailyKey);
 		string key = null;

@@ -99,6 +99,32 @@ public class ShopJobsTests : IDisposable
 		Assert.Equal(0, GameMall.Instance.alreadyBuyItemCountDic["it_mb"]);
 	}
 
+	/// <summary>
+	/// The player info's bread and milk buttons ask IfCanBuy: each bought count against the daily limit of the mall flag
+	/// that buys it (especItemDic, as the fast-buy panel buys), here a vip table whose milk row (sc002) allows 3 at VIP 0.
+	/// </summary>
+	[Fact]
+	public void BreadAndMilkAreEachLimitedByTheirOwnFlagsDailyLimit()
+	{
+		Login();
+		LoadVipTable();
+		ClientVipCtrl milkRow = ClientVipData.Instance.datas[5];
+		string[] limits = milkRow.vipList;
+		milkRow.vipList = new[] { "3", "3", "3", "3", "3", "3" };
+		try
+		{
+			GameMall.Instance.alreadyBuyItemCountDic["it_mb"] = 1;
+			GameMall.Instance.alreadyBuyItemCountDic["it_nn"] = 1;
+			Assert.Equal(1, ClientVipData.Instance.GetCanBuyCount(GameMall.Instance.especItemDic.First(e => e.Value == ItemUseType.Bread).Key));
+			Assert.False(GameMall.Instance.IfCanBuy(ItemUseType.Bread));
+			Assert.True(GameMall.Instance.IfCanBuy(ItemUseType.Milk));
+		}
+		finally
+		{
+			milkRow.vipList = limits;
+		}
+	}
+
 	[Fact]
 	public void ThePetDrawIsFreeFirstThenPaidInGemsDuringTheCooldown()
 	{
