@@ -133,8 +133,8 @@ public class GameUI_Ctrl_Cultivate : MonoBehaviour
 
     public void Confirm()
     {
-        // Confirm applies the staged type. Only pet and skill rebuild the item list; chip types
-        // keep the old list and button sprite.
+        // Confirm applies the staged type and its button sprite. Only pet and skill rebuild the
+        // item list; chip types keep the old list.
         GameCultivate.Instance.consumeType = tempConsumeType;
         choosePanel.SetActive(false);
         switch (tempConsumeType)
@@ -146,6 +146,12 @@ public class GameUI_Ctrl_Cultivate : MonoBehaviour
             case ConsumeType.Skill:
                 GameUI_Ctrl_CultivateManager.instance.ShowSkill();
                 chooseButtonBg.spriteName = consumeNames[2];
+                break;
+            case ConsumeType.PetBlock:
+                chooseButtonBg.spriteName = consumeNames[1];
+                break;
+            case ConsumeType.SkillBlock:
+                chooseButtonBg.spriteName = consumeNames[3];
                 break;
         }
 

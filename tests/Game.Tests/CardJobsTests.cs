@@ -520,4 +520,35 @@ public class CardJobsTests : IDisposable
 		Assert.Equal(0, ServerPractice.Instance.data.block_level);
 		Assert.Equal(2, GameCards.Instance.chipDic["Ca10002"].count);
 	}
+
+	[Fact]
+	public void ConfirmingAChipConsumeTypeShowsItOnTheChooseButton()
+	{
+		Login(1);
+		// the cultivate screen's stat tabs and consume choice as its prefab makes them
+		UISprite[] Sprites(string name) => Enumerable.Range(0, 4).Select(i => new GameObject(name + i).AddComponent<UISprite>()).ToArray();
+		GameObject[] Objects(string name) => Enumerable.Range(0, 4).Select(i => new GameObject(name + i)).ToArray();
+		GameUI_Ctrl_CultivateManager manager = new GameObject("CultivateManager").AddComponent<GameUI_Ctrl_CultivateManager>();
+		manager.tabClickBgSprites = Sprites("tabClick");
+		manager.tabNotClickBgSprites = Sprites("tabNotClick");
+		manager.tabClickFontObjs = Objects("fontClick");
+		manager.tabNotClickFontObjs = Objects("fontNotClick");
+		manager.panelBgSprites = new GameObject("panelBg").AddComponent<UISprite>();
+		GameUI_Ctrl_Cultivate cultivate = new GameObject("Cultivate").AddComponent<GameUI_Ctrl_Cultivate>();
+		cultivate.choosePanel = new GameObject("choosePanel");
+		cultivate.consumeButtonBgSprites = Sprites("consume");
+		cultivate.chooseButtonBg = new GameObject("chooseBg").AddComponent<UISprite>();
+		cultivate.chooseButtonBg.spriteName = "jingling";
+
+		// the buttons are named Choose0 (pet) to Choose3 (skill chip); the sprites go pet, pet chip, skill, skill chip
+		cultivate.ShowChoosePanel();
+		cultivate.ChooseCultivate(new GameObject("Choose1"));
+		cultivate.Confirm();
+		Assert.Equal(ConsumeType.PetBlock, GameCultivate.Instance.consumeType);
+		Assert.Equal("yingzi", cultivate.chooseButtonBg.spriteName);
+		cultivate.ShowChoosePanel();
+		cultivate.ChooseCultivate(new GameObject("Choose3"));
+		cultivate.Confirm();
+		Assert.Equal("suipian", cultivate.chooseButtonBg.spriteName);
+	}
 }
