@@ -41,6 +41,10 @@ public class ServerEat
 
     public void EatHandler(Response res)
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+        {
+            return;
+        }
         int stamina = int.Parse(res.value);
         int index = (int)res.args[0];
         result[index] = true;

@@ -51,8 +51,16 @@ public class ServerSign
 
     public void SignInHandler(Response res)
     {
-        // Set to signed-in for every reply, whatever errorMsg holds. The drops are then converted
-        // and passed to listeners.
+        // An error reply goes to the error listeners only. Otherwise the player is set signed-in and
+        // the drops are converted and passed to listeners.
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+        {
+            if (serverSignErrorCallBack != null)
+            {
+                serverSignErrorCallBack(res.errorMsg);
+            }
+            return;
+        }
         have_signin = true;
         List<DropCtrl> tempDropCtrl = JsonUtil.DeserializeObject<List<DropCtrl>>(res.value);
         if (serverSignOverOKCallBack != null)

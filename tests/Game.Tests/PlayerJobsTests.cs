@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static LoggedInGame;
@@ -71,6 +72,28 @@ public class PlayerJobsTests : IDisposable
 	}
 
 	[Fact]
+	public void ASecondMealInTheSameMealTimeIsRefusedWithoutAnException()
+	{
+		Login(DateTime.Today.AddHours(12.5));
+		GameEat.Instance.Eat(0);
+		PumpUntil(() => GameEat.Instance.morning.HaveEat);
+
+		TextWriter console = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			GameEat.Instance.Eat(0);
+			PumpUntil(QueueEmpty);
+		}
+		finally { Console.SetOut(console); }
+
+		Assert.Equal("It is not meal time now", box.message.text);
+		Assert.Equal(60, ServerPlayer.Instance.data.stamina);
+		Assert.DoesNotContain("Exception:", log.ToString());
+	}
+
+	[Fact]
 	public void ADayNotYetSignedShowsTheSignInReminder()
 	{
 		Login(DateTime.Now);
@@ -112,6 +135,33 @@ public class PlayerJobsTests : IDisposable
 		GameSign.Instance.SignIn();
 		PumpUntil(() => GameSign.Instance.items[1].haveGot);
 		Assert.Equal(1, ServerItem.Instance.datas["It10001"].count);
+	}
+
+	[Fact]
+	public void ARefusedSignInRaisesTheSignErrorAndNoAward()
+	{
+		Login(DateTime.Now);
+		GameSign.Instance.SignIn();
+		PumpUntil(() => GameSign.Instance.items[0].haveGot);
+		GameErrorType refused = GameErrorType.NO_ERROR;
+		int awards = 0;
+		ServerSign.ServerSignErrorCallBack onError = error => refused = error;
+		GameSign.GameSignOverOKCallBack onAward = list => awards++;
+		ServerSign.Instance.serverSignErrorCallBack += onError;
+		GameSign.Instance.gameSignOverOKCallBack += onAward;
+		try
+		{
+			GameSign.Instance.SignIn();
+			PumpUntil(QueueEmpty);
+		}
+		finally
+		{
+			ServerSign.Instance.serverSignErrorCallBack -= onError;
+			GameSign.Instance.gameSignOverOKCallBack -= onAward;
+		}
+
+		Assert.Equal(GameErrorType.LOGIN_SIGN_AWARD_ALREADY_USED_ERROR, refused);
+		Assert.Equal(0, awards);
 	}
 
 	[Fact]
