@@ -426,7 +426,10 @@ public class GameStone : GameBase
             stoneList[ctrl.type].Add(ctrl);
         }
         stv = feed.stv;
-        gameVisitStoneTenTimesOKCallBack(lists);
+        if (gameVisitStoneTenTimesOKCallBack != null)
+        {
+            gameVisitStoneTenTimesOKCallBack(lists);
+        }
     }
 
     private IEnumerator SendTenTimesCallBack(VisitStoneTenTimesFeedBack feed)

@@ -240,6 +240,28 @@ public class EquipmentJobsTests : IDisposable
 		Assert.Equal(13, ServerStone.Instance.dic.Count);
 	}
 
+	/// <summary>A ten draw whose reply comes when no draw screen listens (it was closed): the stones go in the bag, and no error is logged.</summary>
+	[Fact]
+	public void TenStonesDrawnWithNoScreenListeningGoInTheBag()
+	{
+		Login();
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			GameStone.Instance.GameVisitStoneTenTimes();
+			PumpUntil(QueueEmpty);
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.Equal(13, GameStone.Instance.GetAllStones().Count);
+		Assert.Equal(13, GameStone.Instance.stoneList[GameProType.NONE].Count);
+	}
+
 	[Fact]
 	public void PuttingStonesOnAPetAtOneKeyFillsItsOpenSlots()
 	{
