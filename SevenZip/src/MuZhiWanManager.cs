@@ -108,7 +108,7 @@ public class MuZhiWanManager : SDKPlatformBase
 		if (package.errorMessage.Equals("1"))
 		{
 			SDKPackage pkg = new SDKPackage();
-			pkg.platformType = ((int)SDKPlatformType.MI).ToString();
+			pkg.platformType = ((int)SDKPlatformType.MUZHIWAN).ToString();
 			pkg.sessionOrToken = package.sessionOrToken;
 			pkg.uuId = InitData.Instance.deviceId;
 			SDKServer.Ins.SDKLogin(pkg);

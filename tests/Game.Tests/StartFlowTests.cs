@@ -209,6 +209,21 @@ public class StartFlowTests
 		}
 	}
 
+	/// <summary>A login the MuZhiWan platform's SDK reports goes to the game's server tagged with that platform's type.</summary>
+	[Fact]
+	public void AMuZhiWanLoginIsTaggedWithItsOwnPlatform()
+	{
+		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[0]))
+		{
+			MonoManager.Ins.InitDll("SecurityDll");
+			MuZhiWanManager platform = new GameObject("MuZhiWanManager").AddComponent<MuZhiWanManager>();
+
+			platform.LoginCallBack(new SDKPackage { errorMessage = "1", sessionOrToken = "token" });
+
+			Assert.Equal(((int)SDKPlatformType.MUZHIWAN).ToString(), NetworkCtrl.m_EventList[0].param.GetArgs()[0]);
+		}
+	}
+
 	/// <summary>
 	/// Stamina recovers on the server as the client counts it (a point each statmina_recover_interval, 300 s in the
 	/// game table, below the level's stamina): a meal after two fights and 450 s gives 28 + 1 + the meal's 30.
