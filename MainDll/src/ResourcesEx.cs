@@ -13,6 +13,9 @@ public class ResourcesEx
     }
 
     static Dictionary<string, Object> resourcesDic = new Dictionary<string, Object>();
+    // Textures and materials are cached apart from the prefabs, as one name can stand for each.
+    static Dictionary<string, Object> texDic = new Dictionary<string, Object>();
+    static Dictionary<string, Object> materialDic = new Dictionary<string, Object>();
     void Start()
     {
         
@@ -36,7 +39,7 @@ public class ResourcesEx
             name = "Emergency";
         }
         Object tmp = null;
-        if (resourcesDic.TryGetValue(name, out tmp))
+        if (texDic.TryGetValue(name, out tmp))
         {
             return tmp as Texture;
         }
@@ -66,7 +69,7 @@ public class ResourcesEx
                 }
                 // Add throws if the key is already present. The earlier TryGetValue keeps this
                 // from happening on a single thread.
-                resourcesDic.Add(name, tmp);
+                texDic.Add(name, tmp);
                 // The texture is cached before the bundle is handed back, so later calls never
                 // reopen the file.
                 AssetMainManager.UnLoadAssets(assets);
@@ -77,7 +80,7 @@ public class ResourcesEx
             tmp = Resources.Load(path);
             if (tmp != null)
             {
-                resourcesDic.Add(name, tmp);
+                texDic.Add(name, tmp);
                 return tmp as Texture;
             }
         
@@ -170,7 +173,7 @@ public class ResourcesEx
     public static Material LoadMaterial(string name)
     {
         Object tmp = null;
-        if (resourcesDic.TryGetValue(name, out tmp))
+        if (materialDic.TryGetValue(name, out tmp))
         {
             return tmp as Material;
         }
@@ -195,7 +198,7 @@ public class ResourcesEx
                     tn = tn.Substring(tn.LastIndexOf(".") + 1);
                     tmp = assets.Load(tn);
                 }
-                resourcesDic.Add(name, tmp);
+                materialDic.Add(name, tmp);
                 AssetMainManager.UnLoadAssets(assets);
                 return tmp as Material;
             }
@@ -204,7 +207,7 @@ public class ResourcesEx
             tmp = Resources.Load(path);
             if (tmp != null)
             {
-                resourcesDic.Add(name, tmp);
+                materialDic.Add(name, tmp);
                 return tmp as Material;
             }
 
