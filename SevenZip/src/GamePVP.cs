@@ -72,7 +72,7 @@ public class GamePVPData
 				self[i].str  = GameTeam.Instance.teams[i].card.strength;
 				self[i].ini  = GameTeam.Instance.teams[i].card.intelligence;
 				self[i].aft  = GameTeam.Instance.teams[i].card.artifice;
-				self[i].Hp   = GameTeam.Instance.teams[i].card.artifice;
+				self[i].Hp   = GameTeam.Instance.teams[i].card.hpValue;
 				self[i].pStrike = GameTeam.Instance.teams[i].card.data.pr;
 				self[i].mStrike = GameTeam.Instance.teams[i].card.artifice;
 				self[i].pResBase   = GameTeam.Instance.teams[i].card.data.pr;

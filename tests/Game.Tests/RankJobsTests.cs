@@ -182,6 +182,18 @@ public class RankJobsTests : IDisposable
 		Assert.Null(ServerOtherPlayerTeam.Ins.teams[1]);
 	}
 
+	[Fact]
+	public void ThePvpSummaryTakesEachTeamPetsHp()
+	{
+		Login("device-leo", "Leo");
+
+		GamePVPData pvp = new GamePVPData();
+		pvp.Init();
+
+		// the life the pet's card shows (GameFormula.GetHP), not its artifice 10
+		Assert.Equal(GameTeam.Instance.teams[0].card.hpValue, pvp.self[0].Hp);
+	}
+
 	/// <summary>Fights the PVP fight the challenge set up, through the game's battle code, to its end; gives whether the enemy fell.</summary>
 	static bool FightPvp()
 	{
