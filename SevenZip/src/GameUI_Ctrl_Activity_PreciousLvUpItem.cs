@@ -24,6 +24,7 @@ public class GameUI_Ctrl_Activity_PreciousLvUpItem : MonoBehaviour
 	public void Init(StoneCombineCtrl data)
 	{
 		mData = data;
+		mRefCount.text = data.val.ToString() + " Level";
 		// State -1 shows claimed, 0 shows a grey unavailable button, 1 shows an active claim
 		// button.
 		switch (data.state)

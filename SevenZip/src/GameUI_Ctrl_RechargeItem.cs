@@ -43,11 +43,10 @@ public class GameUI_Ctrl_RechargeItem : MonoBehaviour
                 name.text = ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_61);
                 icon.mainTexture = HxSingleton<HxIO>.Ins.LoadOther("gold");
                 break;
-            // ITEM sets only the name; the icon texture is left as it was, and itemIcon is never
-            // used.
             case DropType.ITEM:
                 string itemIcon = ClientItemData.Instance.GetClientItemCtrl(id).icon;
                 name.text = ClientItemData.Instance.GetClientItemCtrl(id).name;
+                icon.mainTexture = HxSingleton<HxIO>.Ins.LoadItem(itemIcon);
                 break;
         }
 

@@ -45,9 +45,10 @@ public class GameUI_ZajinGuanItem : MonoBehaviour
                 switch (tempType)
                 {
                 	
-                    // Skill chips leave the icon and name as they were, so a reused row keeps the
-                    // previous reward's display.
                     case DropType.SkillChip:
+                        ClientSkillCtrl tempSkillCtrlChip = ClientSkillData.Instance.GetClientSkillCtrl(id);
+                        icon.mainTexture = HxSingleton<HxIO>.Ins.LoadSkill(tempSkillCtrlChip.icon);
+                        name.text = tempSkillCtrlChip.name + "[ff0000](" + ClientLanguageData.Instance.GetLanguage(GameLanguage.LANG_50) + ")[-]";
                         break;
                     case DropType.ITEM:																							  
                         ClientItemCtrl tempItemCtrl = ClientItemData.Instance.GetClientItemCtrl(id);

@@ -318,4 +318,57 @@ public class ActivityJobsTests : IDisposable
 		MonoManager.Ins.CancelCallBack(page, "GetLotteryRank_Game", false);
 		Assert.Equal(1, Field(Assert.Single(((IEnumerable)rank[0]).Cast<object>()), "lottery"));
 	}
+
+	/// <summary>A pot exchange row whose drop is a skill chip (the row's prefab: its labels, icon and buttons) shows the chip's skill.</summary>
+	[Fact]
+	public void APotExchangeRowOfASkillChipShowsItsSkill()
+	{
+		LoginEvents(p => p["opDropConfigs"]["1"] = new JsonArray(new JsonObject { ["dropType"] = (int)DropType.SkillChip, ["dropId"] = "Sk10001", ["count"] = 1 }));
+		ClientSkillData.Instance.Init();
+		ClientSkillData.Instance.LoadConfig();
+		GameActivities.Instance.initZajinGuanInfo();
+		GameUI_ZajinGuanItem row = Program.Make<GameUI_ZajinGuanItem>("row", null);
+		(row.mCount, row.mSoccer, row.name) = (Program.Make<UILabel>("count", null), Program.Make<UILabel>("soccer", null), Program.Make<UILabel>("name", null));
+		(row.icon, row.mGet, row.mHaveGet) = (Program.Make<UITexture>("icon", null), Program.Make("get", null), Program.Make("haveGet", null));
+		row.Init(GameActivities.Instance.soccerChargeList[0]);
+		Assert.Equal("Leaf Cut[ff0000]( Chip)[-]", row.name.text);
+	}
+
+	/// <summary>The stone combine event's milestone row (its prefab: its label, buttons and a drop slot) shows the level it asks.</summary>
+	[Fact]
+	public void AStoneCombineRowShowsTheLevelItAsks()
+	{
+		JsonObject player = null;
+		LoginEvents(p => player = p);
+		ServerActivities.Instance.opStoneCombineConfigs = JsonUtil.DeserializeObject<List<OpActivity>>(player["opStoneCombineConfigs"].ToJsonString());
+		ServerActivities.Instance.opStoneCombineQBean = JsonUtil.DeserializeObject<OpStoneCombineQBean>(player["opStoneCombineQBean"].ToJsonString());
+		GameActivities.Instance.InitStoneCombine();
+		GameUI_Ctrl_Activity_PreciousLvUpItem row = Program.Make<GameUI_Ctrl_Activity_PreciousLvUpItem>("row", null);
+		row.mRefCount = Program.Make<UILabel>("count", null);
+		(row.mGet, row.mHaveGet, row.mGetBg, row.mGetBg_Grey) = (Program.Make("get", null), Program.Make("haveGet", null), Program.Make("getBg", null), Program.Make("getBgGrey", null));
+		GameUI_Ctrl_AwardChargeItem slot = Program.Make<GameUI_Ctrl_AwardChargeItem>("slot", null);
+		(slot.bg, slot.icon, slot.name, slot.itemCount) = (Program.Make<UISprite>("bg", null), Program.Make<UITexture>("icon", null), Program.Make<UILabel>("name", null), Program.Make<UILabel>("itemCount", null));
+		row.items = new[] { slot };
+		// sc2: stones at level 3
+		row.Init(GameActivities.Instance.stoneCombineList[1]);
+		Assert.Equal("3 Level", row.mRefCount.text);
+	}
+
+	/// <summary>A recharge reward row shown first for gold, then for an item, shows the item's icon.</summary>
+	[Fact]
+	public void ARechargeRewardRowOfAnItemShowsItsIcon()
+	{
+		LoginEvents();
+		UnityEngine.Texture potion = new UnityEngine.Texture2D(2, 2);
+		HxSingleton<HxIO>.Ins.ICON = new HxQueue<UnityEngine.Texture>();
+		HxSingleton<HxIO>.Ins.ICON.Add("ic_It10001", potion);
+		GameUI_Ctrl_RechargeItem row = Program.Make<GameUI_Ctrl_RechargeItem>("row", null);
+		(row.icon, row.count, row.name) = (Program.Make<UITexture>("icon", null), Program.Make<UILabel>("count", null), Program.Make<UILabel>("name", null));
+		(row.type, row.id, row.itemCount) = (DropType.GOLD, "gold", 100);
+		row.Init();
+		(row.type, row.id, row.itemCount) = (DropType.ITEM, "It10001", 1);
+		row.Init();
+		Assert.Equal("Potion", row.name.text);
+		Assert.Same(potion, row.icon.mainTexture);
+	}
 }
