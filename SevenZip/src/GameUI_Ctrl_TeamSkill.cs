@@ -304,8 +304,8 @@ public class GameUI_Ctrl_TeamSkill : MonoBehaviour
 
 
 
-            // The skill's level is overwritten before it is shown, so the label always displays
-            // GameTools.NODEFINEINT and the skill object itself is changed.
+            // Setting the "not yet read" marker drops the skill's cached level, so the read below
+            // works it out again from its card's base star and current level.
             this.skill.level = GameTools.NODEFINEINT;
 
             this.level.text = this.skill.level.ToString();

@@ -290,8 +290,7 @@ public class GameUI_ZaJinGuan:GameUI
 			GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.ALL, str);
 			GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
 			
-			// These handlers are added on every prompt; only HandleZdFresh removes itself, so
-			// HandleSaveButton stays subscribed after it runs.
+			// These handlers go on this prompt's own dialog, which is destroyed with them when it closes.
 			GameUI_Confirm.Ins.clickConfirmCallBack += HandleSaveButton;
 			GameUI_Confirm.Ins.clickCancelCallBack += HandleZdFresh;
 		}

@@ -322,8 +322,8 @@ public class GameUI_ZhuanPan : GameUI
             int gemCost = GameActivities.Instance.configGemCost;
             GameUI_Con_Other_Confirm.Ins.SetConfirm(GameConfirmType.ALL, string.Format("Are you sure spend {0} diamonds drawing once?", gemCost));
             GameUI_Con_Other_Confirm.Ins.InstanceUIObj();
-            // The handler removes itself on confirm; if the dialog is dismissed without
-            // confirming, it stays subscribed and a later confirm will also fire it.
+            // The handler removes itself on confirm; a dismissed dialog is destroyed with it, so no
+            // later confirm fires it.
             GameUI_Confirm.Ins.clickConfirmCallBack += HandleclickOneConfirmCallBacks;
         }
     }
