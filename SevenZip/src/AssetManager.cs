@@ -213,6 +213,14 @@ public class AssetManager : MonoBehaviour {
                 if (path.EndsWith(".assetbundle")) {
                     if (!File.Exists(path + ".zip"))
                         needDownload3dModelDic.Add(item.fileName, item);
+                    else {
+                        byte[] hash;
+                        using (FileStream file = new FileStream(path + ".zip", FileMode.Open, FileAccess.Read, FileShare.Read)) {
+                            hash = md5Generator.ComputeHash(file);
+                        }
+                        if (item.md5 != null && BitConverter.ToString(hash) != item.md5)
+                            needDownload3dModelDic.Add(item.fileName, item);
+                    }
                 }
             }
         }

@@ -17,6 +17,8 @@ public class DownloadAssetAndScene : MonoBehaviour
 
 	private bool timeOut;
 
+	private bool sceneLoading;
+
 	public event LoadOnePetOKCallBack loadOnePetOKCallBack;
 
 	private void Awake()
@@ -26,10 +28,15 @@ public class DownloadAssetAndScene : MonoBehaviour
 
 	private void Update()
 	{
+		foreach (BundleObj bundleObj in bundleObjs.ToArray())
+		{
+			bundleObj.DoUpdate();
+		}
 	}
 
 	/// <summary>
-	/// The result goes only to loadOnePetOKCallBack; this path never calls AllLoad.
+	/// The result is saved in ModxIO and goes to loadOnePetOKCallBack; when a StartLoad waits on it and it finishes last,
+	/// AllLoad fires.
 	/// </summary>
 	public void LoadOnePet(BundleData arg)
 	{
@@ -48,6 +55,7 @@ public class DownloadAssetAndScene : MonoBehaviour
 	{
 		self.loadObjOKCallBack -= LoadOnePetCallBack;
 		self.timeOutCallBack -= TimeOutCallBack;
+		HxSingleton<ModxIO>.Ins.Save(self.model, loadObj);
 		bundleObjs.Remove(self);
 		if (dic.ContainsKey(modelName))
 		{
@@ -57,6 +65,10 @@ public class DownloadAssetAndScene : MonoBehaviour
 		{
 			this.loadOnePetOKCallBack(loadObj, modelName);
 		}
+		if (sceneLoading && bundleObjs.Count == 0)
+		{
+			AllLoad();
+		}
 	}
 
 	/// <summary>
@@ -64,6 +76,7 @@ public class DownloadAssetAndScene : MonoBehaviour
 	/// </summary>
 	public void StartLoad(List<BundleData> args)
 	{
+		sceneLoading = true;
 		for (int i = 0; i < args.Count; i++)
 		{
 			if (dic.ContainsKey(args[i].modName))
@@ -113,6 +126,10 @@ public class DownloadAssetAndScene : MonoBehaviour
 		if (dic.ContainsKey(modelName))
 		{
 			dic.Remove(modelName);
+		}
+		if (this.loadOnePetOKCallBack != null)
+		{
+			this.loadOnePetOKCallBack(loadObj, modelName);
 		}
 		if (bundleObjs.Count == 0)
 		{
@@ -170,6 +187,7 @@ public class DownloadAssetAndScene : MonoBehaviour
 
 	private void AllLoad()
 	{
+		sceneLoading = false;
 		GameUI_CallBack.Instance.LoadSceneAssetsOver();
 	}
 }

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -218,5 +222,104 @@ public class MyJsonTests
 
 		Assert.Equal("C:\\new", list[0].id);
 		Assert.Equal(1, list[0].count);
+	}
+}
+
+/// <summary>
+/// The downloads of 3D models from the CDN: AssetManager's update check and DownloadAssetAndScene's loads.
+/// </summary>
+public class ModelDownloadTests
+{
+	static byte[] Zip(string entry, string text)
+	{
+		MemoryStream m = new MemoryStream();
+		using (ZipArchive z = new ZipArchive(m, ZipArchiveMode.Create, true))
+		using (StreamWriter w = new StreamWriter(z.CreateEntry(entry).Open()))
+			w.Write(text);
+		return m.ToArray();
+	}
+
+	/// <summary>A model downloaded before whose zip on the CDN has another md5 is downloaded again and unpacked over the old one.</summary>
+	[Fact]
+	public void AModelWhoseZipChangedOnTheCdnIsDownloadedAgain()
+	{
+		EngineHost.Reset();
+		EngineHost.Platform = RuntimePlatform.Android;
+		string cdn = Path.Combine(Path.GetTempPath(), "cdn-" + Guid.NewGuid().ToString("N")), oldCdn = NetBase.CDNUrl;
+		Directory.CreateDirectory(Path.Combine(cdn, "models"));
+		Directory.CreateDirectory(Path.Combine(cdn, "real"));
+		byte[] newZip = Zip("m1.assetbundle", "new");
+		File.WriteAllBytes(Path.Combine(cdn, "real", "m1.assetbundle.zip"), newZip);
+		File.WriteAllText(Path.Combine(cdn, "models", "CDNAddress.txt"), "{\"AND0\":\"file://" + cdn + "/real\"}");
+		File.WriteAllText(Path.Combine(cdn, "models", "Android_3DModelVersionConfig.txt"), "[{\"fileName\":\"m1.assetbundle\",\"md5\":\"" + BitConverter.ToString(MD5.HashData(newZip)) + "\",\"number\":2}]");
+		string local = Directory.CreateDirectory(AssetBundleTools.GetConfigPath()).FullName + "/m1.assetbundle";
+		File.WriteAllBytes(local + ".zip", Zip("m1.assetbundle", "old"));
+		File.WriteAllText(local, "old");
+		LoadingAnimationEx loading = new GameObject("Loading").AddComponent<LoadingAnimationEx>();
+		foreach (FieldInfo f in typeof(LoadingAnimationEx).GetFields(BindingFlags.Public | BindingFlags.Instance))
+			f.SetValue(loading, f.FieldType == typeof(GameObject) ? new GameObject(f.Name) : f.FieldType == typeof(Transform) ? new GameObject(f.Name).transform : (object)new GameObject(f.Name).AddComponent(f.FieldType));
+		AssetManager assets = new GameObject("AssetManager").AddComponent<AssetManager>();
+		bool finished = false;
+		assets.assetBundleDownLoadFinishCallBack += () => finished = true;
+		try
+		{
+			NetBase.CDNUrl = "file://" + cdn;
+			assets.CheckAssetBundle();
+			PumpUntil(() => finished);
+
+			Assert.Equal("new", File.ReadAllText(local));
+		}
+		finally
+		{
+			NetBase.CDNUrl = oldCdn;
+			File.Delete(local);
+			File.Delete(local + ".zip");
+			Directory.Delete(cdn, true);
+		}
+	}
+
+	/// <summary>A scene's load started while a single pet's load is pending is over when that pet arrives last.</summary>
+	[Fact]
+	public void ASceneLoadWaitingOnASinglePetLoadIsOverWhenThatPetArrivesLast()
+	{
+		EngineHost.Reset();
+		TcpListener t = new TcpListener(IPAddress.Loopback, 0);
+		t.Start();
+		string oldCdn = NetBase.CDNUrl;
+		NetBase.CDNUrl = "http://127.0.0.1:" + ((IPEndPoint)t.LocalEndpoint).Port;
+		t.Stop();
+		DownloadAssetAndScene loads = new GameObject("DownloadAssetAndScene").AddComponent<DownloadAssetAndScene>();
+		int over = 0, saved = HxSingleton<ModxIO>.Ins.ModPrefab.Count;
+		GameUI_CallBack.LoadSceneAssetsOverCallBack count = () => over++;
+		GameUI_CallBack.Instance.loadSceneAssetsOverCallBack += count;
+		using (HttpListener listener = new HttpListener())
+		{
+			try
+			{
+				listener.Prefixes.Add(NetBase.CDNUrl + "/");
+				listener.Start();
+				System.Threading.Tasks.Task<HttpListenerContext> pet = listener.GetContextAsync();
+				loads.LoadOnePet(new BundleData { type = BundleType.Pet, modName = "p1" });
+				PumpUntil(() => pet.IsCompleted);
+				System.Threading.Tasks.Task<HttpListenerContext> scene = listener.GetContextAsync();
+				loads.StartLoad(new List<BundleData> { new BundleData { type = BundleType.Pet, modName = "p2" } });
+				PumpUntil(() => scene.IsCompleted);
+
+				// the scene's own pet arrives first: the single pet is still pending
+				scene.Result.Response.Close(Zip("p2_Mod", "p2"), false);
+				PumpUntil(() => HxSingleton<ModxIO>.Ins.ModPrefab.Count == saved + 1);
+				Assert.Equal(0, over);
+				pet.Result.Response.Close(Zip("p1_Mod", "p1"), false);
+				PumpUntil(() => over == 1);
+
+				Assert.Equal("/p1.assetbundle", pet.Result.Request.RawUrl);
+				Assert.False(loads.Beloading());
+			}
+			finally
+			{
+				GameUI_CallBack.Instance.loadSceneAssetsOverCallBack -= count;
+				NetBase.CDNUrl = oldCdn;
+			}
+		}
 	}
 }
