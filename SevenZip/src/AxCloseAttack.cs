@@ -24,11 +24,15 @@ public class AxCloseAttack : Ax
 
     public void Froward()
     {        
-        MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+        // Without a primary target the monster keeps its facing.
+        if (MainFrame.LogicFrame.PrimaryTarget != null)
+        {
+            MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+        }
     }
     void TxStart()
     {
-        if (MainFrame.LogicFrame!=null)
+        if (MainFrame.LogicFrame!=null && MainFrame.LogicFrame.PrimaryTarget != null)
         {
             TxLaunchPos = MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.BodyAnchor.position;
         }

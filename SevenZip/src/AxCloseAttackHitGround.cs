@@ -20,14 +20,18 @@ public class AxCloseAttackHitGround : Ax
 
     public void Froward()
     {        
-        MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+        // Without a primary target the monster keeps its facing.
+        if (MainFrame.LogicFrame.PrimaryTarget != null)
+        {
+            MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+        }
     }
     /// <summary>
     /// StepAnchor is used, so the effect sits on the ground instead of at body height.
     /// </summary>
     void TxStart()
     {
-        if (MainFrame.LogicFrame!=null)
+        if (MainFrame.LogicFrame!=null && MainFrame.LogicFrame.PrimaryTarget != null)
         {
             TxLaunchPos = MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor.position;
         }

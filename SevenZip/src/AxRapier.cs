@@ -20,12 +20,14 @@ public class AxRapier : Ax {
 		}
 		
 		public void Froward() {
-			// Throws if there is no primary target.
-			MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+			// Without a primary target the monster keeps its facing.
+			if (null != MainFrame.LogicFrame.PrimaryTarget) {
+				MainFrame.SHELL.transform.LookAt(MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.StepAnchor, Vector3.up);
+			}
 		}
 		
 		void TxStart() {
-			if (null != MainFrame.LogicFrame) {
+			if (null != MainFrame.LogicFrame && null != MainFrame.LogicFrame.PrimaryTarget) {
 				// Captured at launch, so the burst stays there if the target moves.
 				TxLaunchPos = MainFrame.LogicFrame.PrimaryTarget.CHARFRAME.BodyAnchor.position;
 			}

@@ -12,9 +12,9 @@ public class BattleBoard : MonoBehaviour
 
 	Ghost WakeUpGhost = null;
     /// <summary>
-    /// The backup holds 6 slots, so a PrimaryTargetID longer than 6 would overflow it.
+    /// Null until ChangeTargetID saves the targets; then as long as PrimaryTargetID was.
     /// </summary>
-    int[] PrimaryTargetID_BackUp = new int[6];
+    int[] PrimaryTargetID_BackUp = null;
 	
 	/// <summary>
 	/// Points every target slot at one ID after saving the old ones; calling it twice saves over
@@ -31,12 +31,15 @@ public class BattleBoard : MonoBehaviour
 
     public void ResumeTargetID()
     {
-        // A copy is made so later edits to the backup do not change the live targets.
-        PrimaryTargetID = (int[])PrimaryTargetID_BackUp.Clone();
+        // A copy is made so later edits to the backup do not change the live targets; without a
+        // backup the targets stay as they are.
+        if (PrimaryTargetID_BackUp != null)
+            PrimaryTargetID = (int[])PrimaryTargetID_BackUp.Clone();
     }
 
     private void BackUpTargetID()
     {
+        PrimaryTargetID_BackUp = new int[PrimaryTargetID.Length];
         for (int i = 0; i < PrimaryTargetID.Length; ++i)
         {
             PrimaryTargetID_BackUp[i] = PrimaryTargetID[i];

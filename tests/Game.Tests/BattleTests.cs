@@ -316,4 +316,49 @@ public class BattleTests
 		spots.Sort();
 		Assert.Equal(new[] { 10f, 20f }, spots);
 	}
+
+	/// <summary>
+	/// A strike step whose frame has no primary target still plays out and ends with
+	/// ActionOver, which moves the frame on.
+	/// </summary>
+	[Theory]
+	[InlineData(typeof(AxRapier))]
+	[InlineData(typeof(AxCloseAttack))]
+	[InlineData(typeof(AxCloseAttackHitGround))]
+	public void BattleStrikeWithoutATargetStillEndsItsStep(System.Type step)
+	{
+		Fresh();
+		AxFrame frame = new GameObject("Frame").AddComponent<AxFrame>();
+		Ax strike = (Ax)new GameObject("Strike").AddComponent(step);
+		strike.ClipName = Ax.CLIPNAME.None;
+		step.GetField("Explow").SetValue(strike, new GameObject("Burst"));
+		frame.ax.Add(strike);
+		frame.SystemOnline(new GameObject("Caster").AddComponent<Monster>(), new LxFrame());
+		bool next = false;
+		strike.AxNext.TempLink(() => next = true);
+
+		frame.ProbeReady();
+		for (int f = 0; f < 300 && !next; f++) EngineHost.RunFrames(1);
+
+		Assert.True(next);
+	}
+
+	/// <summary>
+	/// A board aiming at fewer than six slots, pointed at one slot and then resumed, gets back its
+	/// own targets; resumed with nothing saved, it keeps them.
+	/// </summary>
+	[Fact]
+	public void BattleBoardResumeGivesBackItsOwnTargets()
+	{
+		Fresh();
+		BattleBoard b = new GameObject("Board").AddComponent<BattleBoard>();
+		b.PrimaryTargetID = new[] { 3, 1, 2 };
+		b.ResumeTargetID();
+		Assert.Equal(new[] { 3, 1, 2 }, b.PrimaryTargetID);
+
+		b.ChangeTargetID(2);
+		Assert.Equal(new[] { 2, 2, 2 }, b.PrimaryTargetID);
+		b.ResumeTargetID();
+		Assert.Equal(new[] { 3, 1, 2 }, b.PrimaryTargetID);
+	}
 }
