@@ -472,9 +472,10 @@ public class GameUI_Title : GameUI
 
   public void GameRigistOK(Response res)
   {
-    // DeleteAll erases every saved preference, including ServerIndex, LoginName and EnLoginType,
-    // not only login data.
-    PlayerPrefs.DeleteAll();
+    // Only the saved login of the account used before is dropped; the chosen server and other
+    // preferences stay.
+    PlayerPrefs.DeleteKey("LoginName");
+    PlayerPrefs.DeleteKey("LoginPassword");
     regist.CloseUI(GameUIType.NONE);
     login.OpenUI(GameUIType.NONE);
     login.button.SetActive(true);

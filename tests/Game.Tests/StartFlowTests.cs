@@ -209,6 +209,29 @@ public class StartFlowTests
 		}
 	}
 
+	/// <summary>A new name registered on the title's register panel: the login shows it and the server the player picked stays chosen.</summary>
+	[Fact]
+	public void RegisteringANameKeepsTheChosenServer()
+	{
+		using (LoggedInGame game = new LoggedInGame(new ClientDataBase[0]))
+		{
+			Program.CreateTitleScene();
+			EngineHost.RunFrames(1);
+			GameUI_Title title = GameUI_Title.Ins;
+			PlayerPrefs.SetInt("ServerIndex", 1);
+			game.init.deviceId = "device-" + Guid.NewGuid().ToString("N");
+			game.init.accountState = AccountState.DEVICE_NOT_BIND;
+			(title.regist.nameLabel.text, title.regist.passLabel.text, title.regist.passAgainLabel.text) = ("Brock", "pewter1", "pewter1");
+
+			title.GameRegist();
+			PumpUntil(QueueEmpty);
+
+			Assert.Equal("Brock", title.login.name.text);
+			Assert.Equal(1, PlayerPrefs.GetInt("ServerIndex", -1));
+			PlayerPrefs.DeleteKey("ServerIndex");
+		}
+	}
+
 	/// <summary>A login the MuZhiWan platform's SDK reports goes to the game's server tagged with that platform's type.</summary>
 	[Fact]
 	public void AMuZhiWanLoginIsTaggedWithItsOwnPlatform()
