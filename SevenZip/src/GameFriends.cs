@@ -142,6 +142,14 @@ public class GameFriends : GameBase
             return;
         }
         ServerFriend.Instance.serverSceneRobotsCallBack += CallSceneRobotsOK;
+        ServerFriend.Instance.serverSearchFriendOKCallBack += CallSearchFriendOK;
+        ServerFriend.Instance.serverSearchFriendNoneCallBack += CallSearchFriendNone;
+        ServerFriend.Instance.serverAddFriendOKCallBack += CallAddFriendOK;
+        ServerFriend.Instance.serverAddFriendErrorCallBack += CallAddFriendError;
+        ServerFriend.Instance.serverRemoveFriendOKCallBack += CallRemoveFriendOK;
+        ServerFriend.Instance.serverAgreeFriendOKCallBack += CallAgreeFriendOK;
+        ServerFriend.Instance.serverAgreeFriendErrorCallBack += CallAgreeFriendError;
+        ServerFriend.Instance.serverDegreeFriendOKCallBack += CallDegreeFriendOK;
 
 
     }
@@ -150,6 +158,14 @@ public class GameFriends : GameBase
     {
         // Removing a handler that was never added is a no-op for C# events.
         ServerFriend.Instance.serverSceneRobotsCallBack -= CallSceneRobotsOK;
+        ServerFriend.Instance.serverSearchFriendOKCallBack -= CallSearchFriendOK;
+        ServerFriend.Instance.serverSearchFriendNoneCallBack -= CallSearchFriendNone;
+        ServerFriend.Instance.serverAddFriendOKCallBack -= CallAddFriendOK;
+        ServerFriend.Instance.serverAddFriendErrorCallBack -= CallAddFriendError;
+        ServerFriend.Instance.serverRemoveFriendOKCallBack -= CallRemoveFriendOK;
+        ServerFriend.Instance.serverAgreeFriendOKCallBack -= CallAgreeFriendOK;
+        ServerFriend.Instance.serverAgreeFriendErrorCallBack -= CallAgreeFriendError;
+        ServerFriend.Instance.serverDegreeFriendOKCallBack -= CallDegreeFriendOK;
     }
     #endregion
 
@@ -162,7 +178,7 @@ public class GameFriends : GameBase
 
     public delegate void GameSearchFriendOKCallBack(GameFriendCtrl ctrl);
     public event GameSearchFriendOKCallBack gameSearchFriendOKCallBack;
-    void CallSearchFriendOK(FriendCtrl ctrl)
+    void CallSearchFriendOK(ServerFriendCtrl ctrl)
     {
         GameFriendCtrl gameCtrl = new GameFriendCtrl();
         gameCtrl.Init(ctrl);
@@ -205,13 +221,13 @@ public class GameFriends : GameBase
     }
 
     /// <summary>
-    /// roleId must already be in the server request dictionary, or the indexer throws
-    /// KeyNotFoundException. A second success for the same id makes Add throw.
+    /// Records the request ServerFriend has just stored; asking the same player again (after a
+    /// refusal) overwrites its status.
     /// </summary>
     void CallAddFriendOK(int roleId)
     {
         ServerFriendCtrl ctrl = ServerFriend.Instance.dic_Friends_Request[roleId];
-        dic_CompleteApply.Add(ctrl.playerId, ctrl.status);
+        dic_CompleteApply[ctrl.playerId] = ctrl.status;
         if (this.clientAddFriendOKCallBack != null)
         {
             this.clientAddFriendOKCallBack();
@@ -237,14 +253,14 @@ public class GameFriends : GameBase
     }
 
     /// <summary>
-    /// The friend is built from the request entry, which must still exist. Adding an id already in
-    /// dic throws. The request is then dropped from both apply maps.
+    /// The friend is built from the entry ServerFriend has just moved to its friends and stored in
+    /// dic, replacing any older entry of that id. The request is then dropped from both apply maps.
     /// </summary>
     void CallAgreeFriendOK(int roldId)
     {
         GameFriendCtrl ctrl = new GameFriendCtrl();
-        ctrl.Init(ServerFriend.Instance.dic_Friends_Request[roldId]);
-        dic.Add(ctrl.roleId, ctrl);
+        ctrl.Init(ServerFriend.Instance.dic_Friends[roldId]);
+        dic[ctrl.roleId] = ctrl;
 
         dic_CompleteApply.Remove(roldId);
         dic_OtherApply.Remove(roldId);

@@ -52,6 +52,10 @@ public class ServerDailySign
 
     private void DailySigninHandler(Response res)
     {
+        if (res.errorMsg != GameErrorType.NO_ERROR)
+        {
+            return;
+        }
         if (GamePlayer.Instance.data.vipLevel >= ClientDailySign.Instance.GetDialySignData(currentMonth, currentDay).vipLevel)
         {
             currentSignCount = 2;

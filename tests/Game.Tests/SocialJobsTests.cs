@@ -21,15 +21,18 @@ public class SocialJobsTests : IDisposable
 	// the last playerdata's signature
 	string signature;
 
-	/// <summary>Logs the device in, names its player and loads its player, friends and mail as GetPlayerDataHandler does; gives its id.</summary>
+	/// <summary>Logs the device in, names its player and loads its player, friends and mail as GetPlayerDataHandler does, then the game's friends as the login does; gives its id.</summary>
 	int Login(string device, string name)
 	{
-		return game.Login(feed =>
+		int id = game.Login(feed =>
 		{
 			ServerFriend.Instance.InitData(feed.friendList);
 			ServerEmail.Instance.InitData(feed.emailDataList);
 			signature = feed.signature;
 		}, device, name);
+		game.Init(GameFriends.Instance);
+		GameFriends.Instance.InitGameData();
+		return id;
 	}
 
 	/// <summary>Leo asks Mia and she accepts; Mia is logged in. Gives Leo's id.</summary>
@@ -91,6 +94,9 @@ public class SocialJobsTests : IDisposable
 		ServerFriendCtrl found = null;
 		ServerFriend.ServerSearchFriendOKCallBack got = c => found = c;
 		ServerFriend.Instance.serverSearchFriendOKCallBack += got;
+		GameFriendCtrl seen = null;
+		GameFriends.GameSearchFriendOKCallBack shown = c => seen = c;
+		GameFriends.Instance.gameSearchFriendOKCallBack += shown;
 		try
 		{
 			GameFriends.Instance.SearchFriend("Mia");
@@ -98,6 +104,7 @@ public class SocialJobsTests : IDisposable
 
 			Assert.Equal(mia, found.playerId);
 			Assert.Equal("Mia", found.name);
+			Assert.Equal("Mia", seen.name);
 			Assert.Equal(0, found.status);
 			Assert.False(box.root.activeSelf);
 
@@ -112,6 +119,7 @@ public class SocialJobsTests : IDisposable
 		finally
 		{
 			ServerFriend.Instance.serverSearchFriendOKCallBack -= got;
+			GameFriends.Instance.gameSearchFriendOKCallBack -= shown;
 		}
 	}
 
@@ -150,6 +158,24 @@ public class SocialJobsTests : IDisposable
 		Login("device-leo", "Leo");
 		Assert.Equal(1, ServerFriend.Instance.dic_Friends[mia].status);
 		Assert.Empty(ServerFriend.Instance.dic_Friends_Request);
+	}
+
+	[Fact]
+	public void TheGamesFriendsFollowARequestItsAcceptanceAndTheDeletion()
+	{
+		int leo;
+		int mia = LeoAsksMia(out leo);
+		Assert.True(GameFriends.Instance.FindFriendIsApply(mia));
+		Login("device-mia", "Mia");
+
+		GameFriends.Instance.AgreeFriend(leo);
+		PumpUntil(QueueEmpty);
+		Assert.True(GameFriends.Instance.FindFriendFromName("Leo"));
+		Assert.False(GameFriends.Instance.FindFriendIsApply(leo));
+
+		GameFriends.Instance.RemoveFriend(leo);
+		PumpUntil(QueueEmpty);
+		Assert.False(GameFriends.Instance.FindFriendFromName("Leo"));
 	}
 
 	[Fact]
