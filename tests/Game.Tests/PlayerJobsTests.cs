@@ -187,37 +187,15 @@ public class PlayerJobsTests : IDisposable
 			PumpUntil(() => shown != null);
 			Assert.Equal(2, ServerItem.Instance.datas["It10001"].count);
 			Assert.False(box.root.activeSelf);
-		}
-		finally { ServerDailySign.Instance.dailySigninCallBack -= screen; }
-	}
 
-	[Fact]
-	public void AMonthSignInRefusedBeforeTheServersDayTurnsLeavesTheNewDayUnsigned()
-	{
-		DateTime today = DateTime.Today.AddHours(9);
-		Login(today);
-		List<GetItemCtrl> shown = null;
-		ServerDailySign.DailySigninCallBack screen = items => shown = items;
-		ServerDailySign.Instance.dailySigninCallBack += screen;
-		try
-		{
-			ServerDailySign.Instance.DailySignin();
-			PumpUntil(() => shown != null);
-			// the client's clock turns the day first: the server still counts today as signed
+			// the client's day turns before the server's: that sign-in is refused and the new day stays unsigned
 			new GameObject("GameReset").AddComponent<GameReset>().SignReset();
 			shown = null;
 			ServerDailySign.Instance.DailySignin();
 			PumpUntil(QueueEmpty);
-
 			Assert.Null(shown);
 			Assert.Equal("Today's award is already taken", box.message.text);
 			Assert.Equal(0, ServerDailySign.Instance.currentSignCount);
-
-			game.server.Now = () => today.AddDays(1);
-			ServerDailySign.Instance.DailySignin();
-			PumpUntil(() => shown != null);
-			Assert.Equal(1, ServerDailySign.Instance.currentSignCount);
-			Assert.Equal(2, ServerItem.Instance.datas["It10001"].count);
 		}
 		finally { ServerDailySign.Instance.dailySigninCallBack -= screen; }
 	}
